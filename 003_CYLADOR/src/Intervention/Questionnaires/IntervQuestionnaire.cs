@@ -1,0 +1,34 @@
+namespace CYLADOR.Intervention.Questionnaires
+{
+    /// <summary>
+    /// Questionnaire-specific subclass of IntervPlanQuest whose categories are always built as
+    /// IntervQuestionnaireCategory.
+    /// </summary>
+    public class IntervQuestionnaire : IntervPlanQuest
+    {
+        #region Constructors
+        public IntervQuestionnaire(IntervQuestionnaireSchema intervQuestionnaireSchema, long intervId, CYLADOR.SpirometryData.ParticipantInfo participantInfo)
+            : base(intervQuestionnaireSchema, intervId, participantInfo)
+        {
+        }
+
+
+        public IntervQuestionnaire(long id, IntervQuestionnaireSchema intervQuestionnaireSchema, long intervId, CYLADOR.SpirometryData.ParticipantInfo participantInfo)
+            : base(id, intervQuestionnaireSchema, intervId, participantInfo)
+        {
+        }
+        #endregion
+
+        #region Virtual method overrides
+
+        /// <summary>
+        /// The cast below throws InvalidCastException if the schema passed in is not an
+        /// IntervQuestionnaireCategorySchema.
+        /// </summary>
+        public override IntervPlanQuestCategory CreateCategory(long categoryID, IntervPlanQuestCategorySchema categorySchema)
+        {
+            return new IntervQuestionnaireCategory(categoryID, this, (IntervQuestionnaireCategorySchema)categorySchema);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+
+using Base_Lib;
+using CYLADOR.ReferenceEq.Custom;
+
+namespace CYLADOR.ReferenceEq.European
+{
+    #region Class ReferenceEquations_Euro
+
+    public class ReferenceEquations_Euro : ReferenceEquations
+    {
+        #region Properties
+        public override int NumOfRefEqParams
+        {
+            // Four coefficient kinds: intercept, age, height, and the lower residual standard
+            // deviation.
+            get { return 4; }
+        }
+        #endregion Properties
+
+        #region Constructor
+        /// <summary>
+        /// Races without European data are unmarked, so CalculateValue sends them to the fallback
+        /// set, which must not be null for those races.
+        /// </summary>
+        public ReferenceEquations_Euro(ReferenceEquations refToUseEquationsIfRaceDataMissing) :
+            base(ReferenceEquationsType.EuropeanPopulation, refToUseEquationsIfRaceDataMissing)
+        {
+            SetRefEqDataForRaceIsUsedInCalculations(Race.African_American, false);
+            SetRefEqDataForRaceIsUsedInCalculations(Race.Mexican_American, false);
+        }
+        #endregion Constructor
+    }
+
+    #endregion ReferenceEquations_Euro
+}

@@ -32,7 +32,7 @@ namespace SpirolaDataProviderDemo.SpirolaDataProvider {
 		}
 
 		public SpirolaDataProviderBase.RecordRetreiveFunctionType RecordRetreiveFunctionType {
-			get { return SpirolaDataProviderBase.RecordRetreiveFunctionType.GetAllTheRecords; }
+			get { return SpirolaDataProviderBase.RecordRetreiveFunctionType.GetDataReader; }
 		}
 
 		public string SupportedConnectionTypesDetails {
@@ -66,7 +66,7 @@ namespace SpirolaDataProviderDemo.SpirolaDataProvider {
 		public object[] GetNextRecord() {
 			// Rows are handed out only in one-record-per-call mode; in the current mode this
 			// always returns null and records come through GetDataReader instead.
-			if (RecordRetreiveFunctionType == SpirolaDataProviderBase.RecordRetreiveFunctionType.GetOneRecordPerCall) {
+			if (RecordRetreiveFunctionType == SpirolaDataProviderBase.RecordRetreiveFunctionType.GetNextRecord) {
 				// _numOfReturnedRecords is the cursor into _loadedRecords; after the last row,
 				// null signals the end.
 				if (_numOfReturnedRecords < _numOfTestResults) {
@@ -223,7 +223,7 @@ namespace SpirolaDataProviderDemo.SpirolaDataProvider {
 			_spirolaTableColumns = dataTable.Columns;
 			spirolaTableColumns = _spirolaTableColumns;
 			//
-			if (RecordRetreiveFunctionType == SpirolaDataProviderBase.RecordRetreiveFunctionType.GetAllTheRecords) {
+			if (RecordRetreiveFunctionType == SpirolaDataProviderBase.RecordRetreiveFunctionType.GetDataReader) {
 				//Open a DbDataReader by yourself:
 				DbCommand dbCommand = dbConnection.CreateCommand();
 				dbCommand.CommandText = queryGetRecordsOneByOne;

@@ -40,28 +40,28 @@ namespace CYLADOR
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ChartDisplayOptionsForm));
-			this.button_Apply = new Base_Lib.UserControls.SpirolaButton();
-			this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
+			this.button_Apply = new Base_Lib.UserControls.NorvovikButton();
+			this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
 			this.tab_DisplayOptions = new System.Windows.Forms.TabControl();
 			this.tabPage_FEV1DisplayOptions = new System.Windows.Forms.TabPage();
-			this.checkBox_FEV1_01_Percentile = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.button_FEV1_ResetToDefaults = new Base_Lib.UserControls.SpirolaButton();
-			this.checkBox_FEV1_ACCP = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.checkBox_FEV1_LLDr = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.checkBox_FEV1_CYLADOR = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.checkBox_FEV1_ACOEM = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.checkBox_FEV1_LLN = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
+			this.checkBox_FEV1_01_Percentile = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.button_FEV1_ResetToDefaults = new Base_Lib.UserControls.NorvovikButton();
+			this.checkBox_FEV1_ACCP = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.checkBox_FEV1_LLDr = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.checkBox_FEV1_CYLADOR = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.checkBox_FEV1_ACOEM = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.checkBox_FEV1_LLN = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
 			this.tabPage_FVCDisplayOptions = new System.Windows.Forms.TabPage();
-			this.checkBox_FVC_01_Percentile = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.button_FVC_ResetToDefaults = new Base_Lib.UserControls.SpirolaButton();
-			this.checkBox_FVC_LLN = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
+			this.checkBox_FVC_01_Percentile = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.button_FVC_ResetToDefaults = new Base_Lib.UserControls.NorvovikButton();
+			this.checkBox_FVC_LLN = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
 			this.tabPage_GeneralDisplayOptions = new System.Windows.Forms.TabPage();
-			this.button_GeneralOptions_ResetToDefaults = new Base_Lib.UserControls.SpirolaButton();
-			this.checkBox_ShowProjectedRegrLine = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.label_SelectChartDisplayOptions = new Base_Lib.UserControls.SpirolaLabel_M();
-			this.checkBox_FVC_Rate_Decline = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.checkBox_FVC_CYLADOR_Relative = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
-			this.checkBox_FVC_CYLADOR_Absolute = new Base_Lib.UserControls.SpirolaCheckBox_LabelStylText();
+			this.button_GeneralOptions_ResetToDefaults = new Base_Lib.UserControls.NorvovikButton();
+			this.checkBox_ShowProjectedRegrLine = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.label_SelectChartDisplayOptions = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.checkBox_FVC_Rate_Decline = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.checkBox_FVC_CYLADOR_Relative = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
+			this.checkBox_FVC_CYLADOR_Absolute = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
 			this.tab_DisplayOptions.SuspendLayout();
 			this.tabPage_FEV1DisplayOptions.SuspendLayout();
 			this.tabPage_FVCDisplayOptions.SuspendLayout();
@@ -363,28 +363,28 @@ namespace CYLADOR
 
 		}
 
-		private Base_Lib.UserControls.SpirolaButton button_Apply;
-		private Base_Lib.UserControls.SpirolaButton button_Exit;
+		private Base_Lib.UserControls.NorvovikButton button_Apply;
+		private Base_Lib.UserControls.NorvovikButton button_Exit;
 		private System.Windows.Forms.TabControl tab_DisplayOptions;
 		private System.Windows.Forms.TabPage tabPage_FEV1DisplayOptions;
 		private System.Windows.Forms.TabPage tabPage_FVCDisplayOptions;
-		private Base_Lib.UserControls.SpirolaLabel_M label_SelectChartDisplayOptions;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FEV1_LLN;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FEV1_ACCP;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FEV1_LLDr;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FEV1_CYLADOR;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FEV1_ACOEM;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FVC_LLN;
-		private Base_Lib.UserControls.SpirolaButton button_FVC_ResetToDefaults;
-		private Base_Lib.UserControls.SpirolaButton button_FEV1_ResetToDefaults;
+		private CYLADOR.UserControls.SpirolaLabel_M label_SelectChartDisplayOptions;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_LLN;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_ACCP;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_LLDr;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_CYLADOR;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_ACOEM;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FVC_LLN;
+		private Base_Lib.UserControls.NorvovikButton button_FVC_ResetToDefaults;
+		private Base_Lib.UserControls.NorvovikButton button_FEV1_ResetToDefaults;
 		private System.Windows.Forms.TabPage tabPage_GeneralDisplayOptions;
-		private Base_Lib.UserControls.SpirolaButton button_GeneralOptions_ResetToDefaults;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_ShowProjectedRegrLine;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FEV1_01_Percentile;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FVC_01_Percentile;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FVC_Rate_Decline;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FVC_CYLADOR_Relative;
-		private Base_Lib.UserControls.SpirolaCheckBox_LabelStylText checkBox_FVC_CYLADOR_Absolute;
+		private Base_Lib.UserControls.NorvovikButton button_GeneralOptions_ResetToDefaults;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_ShowProjectedRegrLine;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_01_Percentile;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FVC_01_Percentile;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FVC_Rate_Decline;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FVC_CYLADOR_Relative;
+		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FVC_CYLADOR_Absolute;
 		#endregion
 
 		#region Constructor

@@ -1,3 +1,4 @@
+using CYLADOR.ReferenceEq;
 namespace CYLADOR
 {
     using System;

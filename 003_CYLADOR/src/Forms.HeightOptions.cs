@@ -11,12 +11,12 @@ namespace CYLADOR
 	public class HeightOptions : Base_Lib.UserControls.FormBase
 	{
 		private System.ComponentModel.IContainer components;
-		private Base_Lib.UserControls.SpirolaButton buttonResetToDefaults;
-		private Base_Lib.UserControls.SpirolaButton buttonApply;
-		private Base_Lib.UserControls.SpirolaButton buttonExit;
-		private Base_Lib.UserControls.SpirolaGroupBox groupBoxMain;
-        private Base_Lib.UserControls.SpirolaRadioButton rbtnMeanHeight;
-        private Base_Lib.UserControls.SpirolaRadioButton rbtnMostRecentHeight;
+		private Base_Lib.UserControls.NorvovikButton buttonResetToDefaults;
+		private Base_Lib.UserControls.NorvovikButton buttonApply;
+		private Base_Lib.UserControls.NorvovikButton buttonExit;
+		private Base_Lib.UserControls.NorvovikGroupBox groupBoxMain;
+        private Base_Lib.UserControls.NorvovikRadioButton rbtnMeanHeight;
+        private Base_Lib.UserControls.NorvovikRadioButton rbtnMostRecentHeight;
 
 		protected override void Dispose( bool disposing )
 		{
@@ -32,12 +32,12 @@ namespace CYLADOR
 
 		private void InitializeComponent()
 		{
-			this.buttonResetToDefaults = new Base_Lib.UserControls.SpirolaButton();
-			this.buttonApply = new Base_Lib.UserControls.SpirolaButton();
-			this.buttonExit = new Base_Lib.UserControls.SpirolaButton();
-			this.groupBoxMain = new Base_Lib.UserControls.SpirolaGroupBox();
-			this.rbtnMeanHeight = new Base_Lib.UserControls.SpirolaRadioButton();
-			this.rbtnMostRecentHeight = new Base_Lib.UserControls.SpirolaRadioButton();
+			this.buttonResetToDefaults = new Base_Lib.UserControls.NorvovikButton();
+			this.buttonApply = new Base_Lib.UserControls.NorvovikButton();
+			this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
+			this.groupBoxMain = new Base_Lib.UserControls.NorvovikGroupBox();
+			this.rbtnMeanHeight = new Base_Lib.UserControls.NorvovikRadioButton();
+			this.rbtnMostRecentHeight = new Base_Lib.UserControls.NorvovikRadioButton();
 			this.groupBoxMain.SuspendLayout();
 			this.SuspendLayout();
 			// 

@@ -34,12 +34,12 @@ namespace CYLADOR
             this.dataGridViewHankinsonRefEquations = new CYLADOR.UserControls.SpirolaDataGridView();
             this.labelHankinsonRefEquationsDescr = new CYLADOR.UserControls.SpirolaLabel_M();
             this.tabPageCustomRefEquations = new System.Windows.Forms.TabPage();
-            this.buttonResetCustomRefEqsToDefaults = new CYLADOR.UserControls.SpirolaButton();
+            this.buttonResetCustomRefEqsToDefaults = new Base_Lib.UserControls.NorvovikButton();
             this.dataGridViewCustomRefEquations = new CYLADOR.UserControls.SpirolaDataGridView();
             this.labelCustomRefEquationsDescr = new CYLADOR.UserControls.SpirolaLabel_M();
             this.labelSelectDataFormat = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.buttonExit = new CYLADOR.UserControls.SpirolaButton();
-            this.buttonOk = new CYLADOR.UserControls.SpirolaButton();
+            this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonOk = new Base_Lib.UserControls.NorvovikButton();
             this.tabControlRefEquations.SuspendLayout();
             this.tabPageHankinsonRefEquations.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewHankinsonRefEquations)).BeginInit();

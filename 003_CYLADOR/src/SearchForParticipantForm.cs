@@ -5,6 +5,7 @@ using CYLADOR.Library;
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
 using System.ComponentModel;
+using Base_Lib;
 
 namespace CYLADOR
 {

@@ -11,6 +11,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
+using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
+using SpirolaLabelValue_M = CYLADOR.UserControls.SpirolaLabelValue_M;
+using SpirolaLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
 
 namespace CYLADOR
 {

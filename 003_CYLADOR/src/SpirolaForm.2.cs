@@ -160,7 +160,7 @@ namespace CYLADOR
             this.pictureBox_DALRIVIK = new System.Windows.Forms.PictureBox();
             this.label_Title = new System.Windows.Forms.Label();
             this.label_SubText = new System.Windows.Forms.Label();
-            this.dataGridView_SpirometryData = new Base_Lib.UserControls.GridViews.SpirolaDataGridView_DEPRICATED();
+            this.dataGridView_SpirometryData = new Base_Lib.UserControls.GridViews.NorvovikDataGridView_DEPRICATED();
             menuItemTest_StartSpirolaMonitorForm = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip_Main.SuspendLayout();
             this.splitContainer_Main.Panel1.SuspendLayout();

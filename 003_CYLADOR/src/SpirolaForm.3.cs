@@ -28,6 +28,7 @@ using SPIROLA_Lib.Settings;
 using CYLADOR.Printing;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
+using SpirolaStartMode = CYLADOR.SpirolaManager.SpirolaStartMode;
 
 namespace CYLADOR
 {

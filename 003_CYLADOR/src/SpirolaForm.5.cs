@@ -27,6 +27,7 @@ using SPIROLA_Lib.Questionnaire.PDFGenerator;
 using SPIROLA_Lib.Settings;
 using Settings = CYLADOR.SpirolaSettings.Settings;
 using SpirolaDataProviderBase.DB;
+using SpirolaStartMode = CYLADOR.SpirolaManager.SpirolaStartMode;
 
 
 namespace CYLADOR

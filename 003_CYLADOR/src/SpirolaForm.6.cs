@@ -45,6 +45,8 @@ using CYLADOR.ReferenceEq.Forms;
 using CYLADOR.RiskListForms;
 using CYLADOR.Intervention.Forms.IntervQuestPlans;
 using CYLADOR.Intervention.Forms.IntervQuestPlans.Session;
+using CYLADOR.Printing;
+using CYLADOR.Intervention;
 
 
 
@@ -311,7 +313,7 @@ namespace CYLADOR
             PrintDocument_Charts printDoc = 
                 this._printManager.CreatePrintDocument(
                         SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.Charts)
-                    as SPIROLA_Lib.Printing.Charts.PrintDocument_Charts;
+                    as CYLADOR.Printing.PrintDocument_Charts;
             this._printManager.PrintPreviewDocument(printDoc, this);
         }
 
@@ -320,7 +322,7 @@ namespace CYLADOR
             PrintDocument_Charts printDoc =
                 this._printManager.CreatePrintDocument(
                         SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.Charts)
-                    as SPIROLA_Lib.Printing.Charts.PrintDocument_Charts;
+                    as CYLADOR.Printing.PrintDocument_Charts;
             // true and false select the two print variants: this one with a dialog, the quick one
             // without.
             this._printManager.PrintDocument(printDoc, true, this);
@@ -331,7 +333,7 @@ namespace CYLADOR
             PrintDocument_Charts printDoc =
                 this._printManager.CreatePrintDocument(
                         SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.Charts)
-                    as SPIROLA_Lib.Printing.Charts.PrintDocument_Charts;
+                    as CYLADOR.Printing.PrintDocument_Charts;
             this._printManager.PrintDocument(printDoc, false, this);
         }
 
@@ -340,7 +342,7 @@ namespace CYLADOR
             PrintDocument_Charts printDoc =
                 this._printManager.CreatePrintDocument(
                         SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.Charts)
-                    as SPIROLA_Lib.Printing.Charts.PrintDocument_Charts;
+                    as CYLADOR.Printing.PrintDocument_Charts;
             // Page settings are set on a new document each time.
             this._printManager.ConfigurePageSettingsDialog(printDoc);
         }
@@ -540,7 +542,7 @@ namespace CYLADOR
                 // Only an OK result with a file name goes on to produce the pdf.
                 if (diagRes == DialogResult.OK && fileDialog.FileName != null)
                 {
-                    SPIROLA_Lib.Printing.SpirolaPrintDocument printDoc = 
+                    CYLADOR.Printing.SpirolaPrintDocument printDoc = 
                         GeneralPrintHelper.PrintPlanQuestTemplateToDevice(
                         this.PrintManager,
                         docType,
@@ -565,7 +567,7 @@ namespace CYLADOR
                 //  this method performs the PrintBlankIntervPlan/PrintBlankQuest or
                 //  PrintPreviewBlankIntervPlan/PrintPreviewBlankQuest operations.
 
-                SPIROLA_Lib.Printing.SpirolaPrintDocument printDoc =
+                CYLADOR.Printing.SpirolaPrintDocument printDoc =
                    GeneralPrintHelper.PrintOrPrintPreviewPlanQuestTemplate(
                    this.PrintManager,
                    docType, printOperType, questToBeCompletedDate, this.DbConnectionOptions,

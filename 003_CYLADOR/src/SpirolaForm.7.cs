@@ -58,6 +58,8 @@ using Microsoft.Win32;
 using System.Data.OleDb;
 using Base_Lib.Data_Editors;
 using DatabaseType = Base_Lib.DB.SpirolaDBConnection.DatabaseType;
+using CYLADOR.Intervention;
+using CYLADOR.Intervention.Questionnaires;
 
 namespace CYLADOR
 {

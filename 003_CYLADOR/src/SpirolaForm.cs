@@ -36,7 +36,7 @@ namespace CYLADOR
         private System.Windows.Forms.PictureBox pictureBox_DALRIVIK;
         private System.Windows.Forms.Label label_Title;
         private System.Windows.Forms.Label label_SubText;
-        private Base_Lib.UserControls.GridViews.SpirolaDataGridView_DEPRICATED dataGridView_SpirometryData;
+        private Base_Lib.UserControls.GridViews.NorvovikDataGridView_DEPRICATED dataGridView_SpirometryData;
         private System.Windows.Forms.PictureBox pictureBox_LUNGS;
         private System.Windows.Forms.MenuStrip menuStrip_Main;
         private System.Windows.Forms.ToolStripMenuItem menuItem_SelectAdminDatabase;

@@ -18,14 +18,14 @@ namespace CYLADOR
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WithinPersonVariationSettingsForm));
-            this.buttonResetToDefaults = new Base_Lib.UserControls.SpirolaButton();
-            this.comboBoxWithinPersonStandardDeviation = new Base_Lib.UserControls.SpirolaComboBox();
-            this.buttonApply = new Base_Lib.UserControls.SpirolaButton();
-            this.buttonExit = new Base_Lib.UserControls.SpirolaButton();
-            this.labelWithinPersonStandardDeviation = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.groupBoxMain = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.labelLongitudinalLimit = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.comboBoxLongitudinalLimit = new Base_Lib.UserControls.SpirolaComboBox();
+            this.buttonResetToDefaults = new Base_Lib.UserControls.NorvovikButton();
+            this.comboBoxWithinPersonStandardDeviation = new Base_Lib.UserControls.NorvovikComboBox();
+            this.buttonApply = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
+            this.labelWithinPersonStandardDeviation = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.groupBoxMain = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.labelLongitudinalLimit = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.comboBoxLongitudinalLimit = new Base_Lib.UserControls.NorvovikComboBox();
             this.groupBoxMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -141,13 +141,13 @@ namespace CYLADOR
 
         #endregion
 
-        private Base_Lib.UserControls.SpirolaButton buttonResetToDefaults;
-        private Base_Lib.UserControls.SpirolaComboBox comboBoxWithinPersonStandardDeviation;
-        private Base_Lib.UserControls.SpirolaButton buttonApply;
-        private Base_Lib.UserControls.SpirolaButton buttonExit;
-        private Base_Lib.UserControls.SpirolaLabel_M labelWithinPersonStandardDeviation;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBoxMain;
-        private Base_Lib.UserControls.SpirolaLabel_M labelLongitudinalLimit;
-        private Base_Lib.UserControls.SpirolaComboBox comboBoxLongitudinalLimit;
+        private Base_Lib.UserControls.NorvovikButton buttonResetToDefaults;
+        private Base_Lib.UserControls.NorvovikComboBox comboBoxWithinPersonStandardDeviation;
+        private Base_Lib.UserControls.NorvovikButton buttonApply;
+        private Base_Lib.UserControls.NorvovikButton buttonExit;
+        private CYLADOR.UserControls.SpirolaLabel_M labelWithinPersonStandardDeviation;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBoxMain;
+        private CYLADOR.UserControls.SpirolaLabel_M labelLongitudinalLimit;
+        private Base_Lib.UserControls.NorvovikComboBox comboBoxLongitudinalLimit;
     }
 }

@@ -6,6 +6,7 @@ using CYLADOR.HelperForms;
 
 using Base_Lib;
 using Base_Lib.UserControls;
+using EvaluationChartOptions = CYLADOR.SpirolaSettings.Settings.EvaluationChartOptions;
 
 namespace CYLADOR
 {

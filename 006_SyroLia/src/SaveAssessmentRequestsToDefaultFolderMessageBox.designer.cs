@@ -6,12 +6,12 @@ namespace SyroLia
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private Base_Lib.UserControls.SpirolaLabel_M label_MessageBoxText;
+        private CYLADOR.UserControls.SpirolaLabel_M label_MessageBoxText;
         private System.Windows.Forms.Panel panel_Buttons;
-        private Base_Lib.UserControls.SpirolaButton button_OpenFromCurrentFolder;
-        private Base_Lib.UserControls.SpirolaButton button_SaveToSpirolaRequestsFolder;
-        private Base_Lib.UserControls.SpirolaButton button_SaveToSpirolaFolder;
-        private Base_Lib.UserControls.SpirolaButton button_Cancel;
+        private Base_Lib.UserControls.NorvovikButton button_OpenFromCurrentFolder;
+        private Base_Lib.UserControls.NorvovikButton button_SaveToSpirolaRequestsFolder;
+        private Base_Lib.UserControls.NorvovikButton button_SaveToSpirolaFolder;
+        private Base_Lib.UserControls.NorvovikButton button_Cancel;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -34,12 +34,12 @@ namespace SyroLia
         /// </summary>
         private void InitializeComponent()
         {
-            this.label_MessageBoxText = new Base_Lib.UserControls.SpirolaLabel_M();
+            this.label_MessageBoxText = new CYLADOR.UserControls.SpirolaLabel_M();
             this.panel_Buttons = new System.Windows.Forms.Panel();
-            this.button_Cancel = new Base_Lib.UserControls.SpirolaButton();
-            this.button_OpenFromCurrentFolder = new Base_Lib.UserControls.SpirolaButton();
-            this.button_SaveToSpirolaRequestsFolder = new Base_Lib.UserControls.SpirolaButton();
-            this.button_SaveToSpirolaFolder = new Base_Lib.UserControls.SpirolaButton();
+            this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
+            this.button_OpenFromCurrentFolder = new Base_Lib.UserControls.NorvovikButton();
+            this.button_SaveToSpirolaRequestsFolder = new Base_Lib.UserControls.NorvovikButton();
+            this.button_SaveToSpirolaFolder = new Base_Lib.UserControls.NorvovikButton();
             this.panel_Buttons.SuspendLayout();
             this.SuspendLayout();
             // 

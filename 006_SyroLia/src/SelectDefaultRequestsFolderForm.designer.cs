@@ -6,11 +6,11 @@ namespace SyroLia
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private Base_Lib.UserControls.SpirolaButton button_Ok;
-        private Base_Lib.UserControls.SpirolaButton button_Exit;
-        private Base_Lib.UserControls.SpirolaLabel_M label_DefaultFolderForRequestsFiles;
-        private Base_Lib.UserControls.SpirolaSingleLineTextBox textBox_DefaultFolderForRequestsFiles;
-        private Base_Lib.UserControls.SpirolaButton button_SelectDefaultFolderForRequestsFiles;
+        private Base_Lib.UserControls.NorvovikButton button_Ok;
+        private Base_Lib.UserControls.NorvovikButton button_Exit;
+        private CYLADOR.UserControls.SpirolaLabel_M label_DefaultFolderForRequestsFiles;
+        private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_DefaultFolderForRequestsFiles;
+        private Base_Lib.UserControls.NorvovikButton button_SelectDefaultFolderForRequestsFiles;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -33,11 +33,11 @@ namespace SyroLia
         /// </summary>
         private void InitializeComponent()
         {
-            this.button_Ok = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
-            this.label_DefaultFolderForRequestsFiles = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.textBox_DefaultFolderForRequestsFiles = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-            this.button_SelectDefaultFolderForRequestsFiles = new Base_Lib.UserControls.SpirolaButton();
+            this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
+            this.label_DefaultFolderForRequestsFiles = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.textBox_DefaultFolderForRequestsFiles = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+            this.button_SelectDefaultFolderForRequestsFiles = new Base_Lib.UserControls.NorvovikButton();
             this.SuspendLayout();
             // 
             // button_Ok

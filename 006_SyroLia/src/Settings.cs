@@ -8,7 +8,7 @@ using Base_Lib.Settings;
 
 namespace SyroLia
 {
-    public class Settings : NORVOVIK_Lib.Settings.Settings
+    public class Settings : CYLADOR.SpirolaSettings.Settings
     {
         #region Fields
 

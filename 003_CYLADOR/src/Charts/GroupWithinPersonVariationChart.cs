@@ -4,6 +4,7 @@ using CYLADOR.SpirometryData;
 using CYLADOR.MyAuxLib;
 using Base_Lib.Charts;
 using Base_Lib.Drawing;
+using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
 
 namespace CYLADOR.Charts
 {

@@ -8,6 +8,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
 
 namespace CYLADOR.Charts
 {

@@ -9,6 +9,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using CYLADOR.Library;
 using Base_Lib;
+using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
 
 namespace CYLADOR.Charts
 {

@@ -8,6 +8,7 @@ using Base_Lib.Drawing;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.Library;
 using CYLADOR.SpirometryData;
+using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
 
 
 namespace CYLADOR.Charts

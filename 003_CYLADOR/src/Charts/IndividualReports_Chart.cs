@@ -10,6 +10,7 @@ using CYLADOR.Styles;
 
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
+using Base_Lib;
 
 namespace CYLADOR.Charts
 {

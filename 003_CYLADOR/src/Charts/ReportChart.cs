@@ -7,6 +7,7 @@ using CYLADOR.SpirometryData;
 using CYLADOR.Styles;
 
 using MathUtilities;
+using Base_Lib.Charts;
 
 
 

@@ -28,14 +28,14 @@ namespace CYLADOR.HelperForms
         /// </summary>
         private void InitializeComponent()
         {
-            this.button_Ok = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
-            this.groupBoxMain = new Base_Lib.UserControls.SpirolaGroupBox();
+            this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
+            this.groupBoxMain = new Base_Lib.UserControls.NorvovikGroupBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.btnSelectLocation = new Base_Lib.UserControls.SpirolaButton();
-            this.spirolaLabel_M2 = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.spirolaLabel_M1 = new Base_Lib.UserControls.SpirolaLabel_M();
+            this.btnSelectLocation = new Base_Lib.UserControls.NorvovikButton();
+            this.spirolaLabel_M2 = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.spirolaLabel_M1 = new CYLADOR.UserControls.SpirolaLabel_M();
             this.txtDatabaseName = new Base_Lib.UserControls.SpirolaTextBoxes();
             this.txtDatabaseLocation = new Base_Lib.UserControls.SpirolaTextBoxes();
             this.groupBoxMain.SuspendLayout();
@@ -167,14 +167,14 @@ namespace CYLADOR.HelperForms
 
         #endregion
 
-        private Base_Lib.UserControls.SpirolaButton button_Ok;
-        private Base_Lib.UserControls.SpirolaButton button_Exit;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBoxMain;
+        private Base_Lib.UserControls.NorvovikButton button_Ok;
+        private Base_Lib.UserControls.NorvovikButton button_Exit;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBoxMain;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label1;
-        private Base_Lib.UserControls.SpirolaButton btnSelectLocation;
-        private Base_Lib.UserControls.SpirolaLabel_M spirolaLabel_M2;
-        private Base_Lib.UserControls.SpirolaLabel_M spirolaLabel_M1;
+        private Base_Lib.UserControls.NorvovikButton btnSelectLocation;
+        private CYLADOR.UserControls.SpirolaLabel_M spirolaLabel_M2;
+        private CYLADOR.UserControls.SpirolaLabel_M spirolaLabel_M1;
         private Base_Lib.UserControls.SpirolaTextBoxes txtDatabaseName;
         private Base_Lib.UserControls.SpirolaTextBoxes txtDatabaseLocation;
 

@@ -3,6 +3,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.Survey;
 using CYLADOR.SpirometryData;
 using CYLADOR.Library;
+using Base_Lib;
 
 namespace CYLADOR.Intervention {
   /// <summary>

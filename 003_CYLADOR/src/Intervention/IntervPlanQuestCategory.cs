@@ -1,6 +1,7 @@
 using System;
 using CYLADOR.Survey;
 using CYLADOR.Library;
+using Base_Lib;
 
 namespace CYLADOR.Intervention {
   public class IntervPlanQuestCategory {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using CYLADOR.Library;
 using CYLADOR.Spirometry.DataAccess;
+using Base_Lib;
 
 namespace CYLADOR.Intervention {
 	/// <summary>

@@ -7,6 +7,7 @@ using CYLADOR.Library;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
+using Base_Lib;
 
 namespace CYLADOR.Intervention
 {

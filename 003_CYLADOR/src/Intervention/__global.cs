@@ -194,7 +194,7 @@ namespace CYLADOR.Intervention
             foreach(System.Data.DataRow dr in dt.Rows)
             {
                 // Calling Value throws if Id is null, so every row must have an Id.
-                long? drDataTypeId = CYLADOR.Library.HelperFunctions.ConvertDecimalToLong(dr["Id"]);
+                long? drDataTypeId = Base_Lib.HelperFunctions.ConvertDecimalToLong(dr["Id"]);
                 dataTypeId = drDataTypeId.Value;
                 if (GetCustomDataTypeById(dataTypeId) == null)
                 {
@@ -218,14 +218,14 @@ namespace CYLADOR.Intervention
                 CustomDataType curCustomDataType = null;
                 foreach (System.Data.DataRow dr in dt.Rows)
                 {
-                    long? drDataTypeId = CYLADOR.Library.HelperFunctions.ConvertDecimalToLong(dr["Id"]);
+                    long? drDataTypeId = Base_Lib.HelperFunctions.ConvertDecimalToLong(dr["Id"]);
                     long dataTypeListItemId = drDataTypeId.Value;
 
                     string listItemDisplayName = (string)dr["ListItemDisplayName"];
                     // OrderInList must be stored as a byte column; any other column type makes
                     // this unboxing cast throw.
                     int orderInList = (int)((byte)dr["OrderInList"]);
-                    long listItemTypeId = CYLADOR.Library.HelperFunctions.ConvertDecimalToLong(dr["ListItemTypeId"]).Value;
+                    long listItemTypeId = Base_Lib.HelperFunctions.ConvertDecimalToLong(dr["ListItemTypeId"]).Value;
                     if (curCustomDataType == null || curListItemTypeId != listItemTypeId)
                     {
                         curCustomDataType = GetCustomDataTypeById(listItemTypeId);

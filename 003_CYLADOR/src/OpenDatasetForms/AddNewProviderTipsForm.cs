@@ -21,9 +21,9 @@ namespace CYLADOR.OpenDatasetForms
 
     private System.ComponentModel.IContainer components = null;
     private System.Windows.Forms.Panel panel_Main;
-    private Base_Lib.UserControls.SpirolaRichTextBox richTextBox_Details;
-    private Base_Lib.UserControls.SpirolaButton button_Exit;
-    private Base_Lib.UserControls.SpirolaButton button_OpenProvidersHomeDirectory;
+    private Base_Lib.UserControls.NorvovikRichTextBox richTextBox_Details;
+    private Base_Lib.UserControls.NorvovikButton button_Exit;
+    private Base_Lib.UserControls.NorvovikButton button_OpenProvidersHomeDirectory;
 
     /// <summary>
     /// Standard designer dispose: components holds designer-created components and is null when
@@ -46,9 +46,9 @@ namespace CYLADOR.OpenDatasetForms
     private void InitializeComponent()
     {
       this.panel_Main = new System.Windows.Forms.Panel();
-      this.button_OpenProvidersHomeDirectory = new Base_Lib.UserControls.SpirolaButton();
-      this.richTextBox_Details = new Base_Lib.UserControls.SpirolaRichTextBox();
-      this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
+      this.button_OpenProvidersHomeDirectory = new Base_Lib.UserControls.NorvovikButton();
+      this.richTextBox_Details = new Base_Lib.UserControls.NorvovikRichTextBox();
+      this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
       this.panel_Main.SuspendLayout();
       this.SuspendLayout();
       // 

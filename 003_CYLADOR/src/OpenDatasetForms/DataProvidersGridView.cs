@@ -11,6 +11,7 @@ using Base_Lib.UserControls.GridViews;
 using Base_Lib.ExceptionHandling;
 
 using CYLADOR.SpirolaSettings;
+using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 
 namespace CYLADOR.OpenDatasetForms
 {

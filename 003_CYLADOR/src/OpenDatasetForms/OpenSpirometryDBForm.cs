@@ -23,6 +23,9 @@ using SpirolaDataProviderBase.DB;
 using System.Data;
 using System.Text;
 using System.IO;
+using DatasetFilter = CYLADOR.SpirolaSettings.Settings.DatasetFilter;
+using InputDataFormat = CYLADOR.SpirolaSettings.Settings.InputDataFormat;
+using SpirolaDatabaseSettings = CYLADOR.SpirolaSettings.Settings.SpirolaDatabaseSettings;
 
 namespace CYLADOR.OpenDatasetForms {
     /// <summary>
@@ -62,28 +65,28 @@ namespace CYLADOR.OpenDatasetForms {
         private CYLADOR.SpirometryData.SpirometryDBInfo.LoadSpirometryDataArgs _loadSpirometryDataArgsToBeusedOnClose;
 
         private System.ComponentModel.IContainer components;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_Main;
-        private Base_Lib.UserControls.SpirolaButton buttonApply;
-        private Base_Lib.UserControls.SpirolaButton buttonExit;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_Options;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_Main;
+        private Base_Lib.UserControls.NorvovikButton buttonApply;
+        private Base_Lib.UserControls.NorvovikButton buttonExit;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_Options;
         private Base_Lib.UserControls.EnumComboBox comboBox_ReferenceEquations;
-        private Base_Lib.UserControls.SpirolaButton button_DataInputFormat;
-        private Base_Lib.UserControls.SpirolaCheckBox checkBox_DataSubsetIsSelected;
-        private Base_Lib.UserControls.SpirolaButton button_DataSubset;
-        private Base_Lib.UserControls.SpirolaLabel_M label_ReferenceEqueations;
-        private Base_Lib.UserControls.SpirolaButton button_DBInfo;
+        private Base_Lib.UserControls.NorvovikButton button_DataInputFormat;
+        private Base_Lib.UserControls.NorvovikCheckBox checkBox_DataSubsetIsSelected;
+        private Base_Lib.UserControls.NorvovikButton button_DataSubset;
+        private CYLADOR.UserControls.SpirolaLabel_M label_ReferenceEqueations;
+        private Base_Lib.UserControls.NorvovikButton button_DBInfo;
         private Base_Lib.UserControls.TabControl tabControl_SpirolaDataSources;
         private System.Windows.Forms.TabPage tabPage_SpirolaTables;
-        public Base_Lib.UserControls.SpirolaListBox listBox_Tables;
-        private Base_Lib.UserControls.SpirolaLabel_M labelSelectTableTitle;
+        public Base_Lib.UserControls.NorvovikListBox listBox_Tables;
+        private CYLADOR.UserControls.SpirolaLabel_M labelSelectTableTitle;
         private System.Windows.Forms.TabPage tabPage_SpirolaDataProviders;
-        private Base_Lib.UserControls.SpirolaLabel_M label_SpirolaDataProviders;
-        private Base_Lib.UserControls.SpirolaButton button_OpenProviderHomeDirectory;
-        private Base_Lib.UserControls.SpirolaLabel_M label_SelectedProviderInfo;
-        private Base_Lib.UserControls.SpirolaRichTextBox textBox_DataProviderDescription;
-        private Base_Lib.UserControls.SpirolaLinkLabel_M linkLabel_ErrorStackTrace;
+        private CYLADOR.UserControls.SpirolaLabel_M label_SpirolaDataProviders;
+        private Base_Lib.UserControls.NorvovikButton button_OpenProviderHomeDirectory;
+        private CYLADOR.UserControls.SpirolaLabel_M label_SelectedProviderInfo;
+        private Base_Lib.UserControls.NorvovikRichTextBox textBox_DataProviderDescription;
+        private Base_Lib.UserControls.NorvovikLinkLabel_M linkLabel_ErrorStackTrace;
         private DataProvidersGridView gridView_DataProviders;
-        private Base_Lib.UserControls.SpirolaLinkLabel_M linkLabel_TipsOnAddingNewProvider;
+        private Base_Lib.UserControls.NorvovikLinkLabel_M linkLabel_TipsOnAddingNewProvider;
 
         protected OpenSpirometryDBForm(SpirolaDBConnection spirolaDBConnection, DBConnectionOptions dbConnectionOptions)
         {
@@ -875,28 +878,28 @@ namespace CYLADOR.OpenDatasetForms {
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpenSpirometryDBForm));
-            this.groupBox_Main = new Base_Lib.UserControls.SpirolaGroupBox();
+            this.groupBox_Main = new Base_Lib.UserControls.NorvovikGroupBox();
             this.tabControl_SpirolaDataSources = new Base_Lib.UserControls.TabControl();
             this.tabPage_SpirolaTables = new System.Windows.Forms.TabPage();
-            this.listBox_Tables = new Base_Lib.UserControls.SpirolaListBox();
-            this.labelSelectTableTitle = new Base_Lib.UserControls.SpirolaLabel_M();
+            this.listBox_Tables = new Base_Lib.UserControls.NorvovikListBox();
+            this.labelSelectTableTitle = new CYLADOR.UserControls.SpirolaLabel_M();
             this.tabPage_SpirolaDataProviders = new System.Windows.Forms.TabPage();
-            this.linkLabel_TipsOnAddingNewProvider = new Base_Lib.UserControls.SpirolaLinkLabel_M();
+            this.linkLabel_TipsOnAddingNewProvider = new Base_Lib.UserControls.NorvovikLinkLabel_M();
             this.gridView_DataProviders = new DataProvidersGridView();
-            this.linkLabel_ErrorStackTrace = new Base_Lib.UserControls.SpirolaLinkLabel_M();
-            this.textBox_DataProviderDescription = new Base_Lib.UserControls.SpirolaRichTextBox();
-            this.label_SelectedProviderInfo = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.button_OpenProviderHomeDirectory = new Base_Lib.UserControls.SpirolaButton();
-            this.label_SpirolaDataProviders = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.button_DBInfo = new Base_Lib.UserControls.SpirolaButton();
-            this.buttonApply = new Base_Lib.UserControls.SpirolaButton();
-            this.buttonExit = new Base_Lib.UserControls.SpirolaButton();
-            this.groupBox_Options = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.label_ReferenceEqueations = new Base_Lib.UserControls.SpirolaLabel_M();
+            this.linkLabel_ErrorStackTrace = new Base_Lib.UserControls.NorvovikLinkLabel_M();
+            this.textBox_DataProviderDescription = new Base_Lib.UserControls.NorvovikRichTextBox();
+            this.label_SelectedProviderInfo = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.button_OpenProviderHomeDirectory = new Base_Lib.UserControls.NorvovikButton();
+            this.label_SpirolaDataProviders = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.button_DBInfo = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonApply = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
+            this.groupBox_Options = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.label_ReferenceEqueations = new CYLADOR.UserControls.SpirolaLabel_M();
             this.comboBox_ReferenceEquations = new Base_Lib.UserControls.EnumComboBox();
-            this.button_DataInputFormat = new Base_Lib.UserControls.SpirolaButton();
-            this.checkBox_DataSubsetIsSelected = new Base_Lib.UserControls.SpirolaCheckBox();
-            this.button_DataSubset = new Base_Lib.UserControls.SpirolaButton();
+            this.button_DataInputFormat = new Base_Lib.UserControls.NorvovikButton();
+            this.checkBox_DataSubsetIsSelected = new Base_Lib.UserControls.NorvovikCheckBox();
+            this.button_DataSubset = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_Main.SuspendLayout();
             this.tabControl_SpirolaDataSources.SuspendLayout();
             this.tabPage_SpirolaTables.SuspendLayout();

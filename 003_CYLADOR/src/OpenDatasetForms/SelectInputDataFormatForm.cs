@@ -15,6 +15,11 @@ using Base_Lib.UserControls.GridViews;
 using SPIROLA_Library;
 
 using CYLADOR.SpirolaSettings;
+using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
+using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
+using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
+using SpirolaLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
+using SpirolaSingleLineTextBox = Base_Lib.UserControls.NorvovikSingleLineTextBox;
 
 #endregion
 
@@ -196,26 +201,26 @@ namespace CYLADOR.OpenDatasetForms
 		/// </summary>
 		private void InitializeComponent()
 			{
-			this.button_Close = new Base_Lib.UserControls.SpirolaButton();
-			this.groupBox_InputDataFormat = new Base_Lib.UserControls.SpirolaGroupBox();
-			this.groupBox_RacesInputDataFormat = new Base_Lib.UserControls.SpirolaGroupBox();
+			this.button_Close = new Base_Lib.UserControls.NorvovikButton();
+			this.groupBox_InputDataFormat = new Base_Lib.UserControls.NorvovikGroupBox();
+			this.groupBox_RacesInputDataFormat = new Base_Lib.UserControls.NorvovikGroupBox();
 			this.comboBox_DefaultRaceIfNoRaceData = new Base_Lib.UserControls.EnumComboBox();
-			this.label_DefaultRaceIfNoRaceData = new Base_Lib.UserControls.SpirolaLabel_M();
+			this.label_DefaultRaceIfNoRaceData = new CYLADOR.UserControls.SpirolaLabel_M();
 			this.dataGridView_Races = new CYLADOR.OpenDatasetForms.SelectInputDataFormatForm.DataGridView_Races();
-			this.label_Races = new Base_Lib.UserControls.SpirolaLabel_M();
+			this.label_Races = new CYLADOR.UserControls.SpirolaLabel_M();
 			this.comboBox_CurrRacesFormat = new Base_Lib.UserControls.EnumComboBox();
 			this.comboBox_LungFunctionUnits = new Base_Lib.UserControls.EnumComboBox();
-			this.label_LungFunctionUnits = new Base_Lib.UserControls.SpirolaLabel_M();
+			this.label_LungFunctionUnits = new CYLADOR.UserControls.SpirolaLabel_M();
 			this.comboBox_HeightUnits = new Base_Lib.UserControls.EnumComboBox();
-			this.label_HeightUnits = new Base_Lib.UserControls.SpirolaLabel_M();
+			this.label_HeightUnits = new CYLADOR.UserControls.SpirolaLabel_M();
 			this.combobox_DateFormat = new Base_Lib.UserControls.EnumComboBox();
-			this.label_DateFormat = new Base_Lib.UserControls.SpirolaLabel_M();
-			this.button_ResetToDefaults = new Base_Lib.UserControls.SpirolaButton();
-			this.groupBox_SexesInputDataFormat = new Base_Lib.UserControls.SpirolaGroupBox();
-			this.textBox_SexValueForMales = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-			this.label_SexValueForMales = new Base_Lib.UserControls.SpirolaLabel_M();
-			this.textBox_SexValueForFemales = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-			this.label_SexValueForFemales = new Base_Lib.UserControls.SpirolaLabel_M();
+			this.label_DateFormat = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.button_ResetToDefaults = new Base_Lib.UserControls.NorvovikButton();
+			this.groupBox_SexesInputDataFormat = new Base_Lib.UserControls.NorvovikGroupBox();
+			this.textBox_SexValueForMales = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+			this.label_SexValueForMales = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.textBox_SexValueForFemales = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+			this.label_SexValueForFemales = new CYLADOR.UserControls.SpirolaLabel_M();
 			this.groupBox_InputDataFormat.SuspendLayout();
 			this.groupBox_RacesInputDataFormat.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridView_Races)).BeginInit();

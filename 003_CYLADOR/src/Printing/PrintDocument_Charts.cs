@@ -4,6 +4,8 @@ using CYLADOR.Charts;
 using CYLADOR.Library;
 using CYLADOR.Printing;
 using CYLADOR.SpirolaForm;
+using Base_Lib.Charts;
+using SpirolaChartsManager = CYLADOR.SpirolaForm.SpirolaChartsManager;
 
 namespace CYLADOR.Printing {
 	/// <summary>

@@ -12,6 +12,8 @@ using Base_Lib.Printing;
 
 using CYLADOR.Printing.BOL;
 using CYLADOR.Printing.DAL;
+using NorvovikPrintDocument = CYLADOR.Printing.SpirolaPrintDocument;
+using NorvovikPrintManager = CYLADOR.Printing.SpirolaPrintManager;
 
 namespace CYLADOR.Printing
 {

@@ -14,6 +14,7 @@ using CYLADOR.SpirometryData;
 using CYLADOR.RiskListForms;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.Printing;
+using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
 
 namespace CYLADOR.Printing
 {

@@ -19,12 +19,12 @@ namespace CYLADOR.Printing
         }
 
         // create a print document for printing the spirometries
-        public override SPIROLA_Lib.Printing.SpirolaPrintDocument CreatePrintDocument(SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes printedDocumentType)
+        public override CYLADOR.Printing.SpirolaPrintDocument CreatePrintDocument(SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes printedDocumentType)
         {
-            SPIROLA_Lib.Printing.SpirolaPrintDocument doc = null;
+            CYLADOR.Printing.SpirolaPrintDocument doc = null;
             if (printedDocumentType == SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.Charts)
             {
-                doc = new SPIROLA_Lib.Printing.Charts.PrintDocument_Charts(this, _spirolaForm.ChartsManager);
+                doc = new CYLADOR.Printing.PrintDocument_Charts(this, _spirolaForm.ChartsManager);
             }
             else if (printedDocumentType == SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.Risk)
             {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Base_Lib;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.ReferenceEq
 {

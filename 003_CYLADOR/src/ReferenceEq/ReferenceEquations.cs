@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Reflection;
 
 using Base_Lib;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.ReferenceEq
 {

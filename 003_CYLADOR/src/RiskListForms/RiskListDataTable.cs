@@ -3,6 +3,7 @@ using Base_Lib.DB;
 using System.Data;
 using Base_Lib;
 using Base_Lib.Interfaces;
+using SpirolaDataTypes = Base_Lib.DB.NorvovikDataTypes;
 
 namespace CYLADOR.RiskListForms
 {

@@ -20,6 +20,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using ParticipantObstructions = CYLADOR.SpirometryData.ParticipantInfo.ParticipantObstructions;
 using RiskListFilters = CYLADOR.SpirometryData.SpirometryDBInfo.RiskListAnalysis.RiskListFilters;
+using SpirolaPagedGridViewWrapper = Base_Lib.UserControls.GridViews.NorvovikPagedGridViewWrapper;
 
 namespace CYLADOR.RiskListForms
 {

@@ -5,6 +5,7 @@ using Base_Lib.DB;
 using Base_Lib;
 using System.Data;
 using System.Runtime.CompilerServices;
+using SpirolaDataTypes = Base_Lib.DB.NorvovikDataTypes;
 
 namespace CYLADOR.RiskListForms
 {

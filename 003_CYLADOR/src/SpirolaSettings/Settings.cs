@@ -15,6 +15,9 @@ using SpirolaDataProviderBase;
 using Base_Lib.ExceptionHandling;
 using CYLADOR.SpirometryData.SpirometryDBInfo.RiskListAnalysis;
 using Base_Lib.UserControls;
+using DBConnOptionsSettings = Base_Lib.Settings.Settings.DBConnOptionsSettings;
+using ParticipantObstructions = CYLADOR.SpirometryData.ParticipantInfo.ParticipantObstructions;
+using RiskListFilters = CYLADOR.SpirometryData.SpirometryDBInfo.RiskListAnalysis.RiskListFilters;
 
 
 namespace CYLADOR.SpirolaSettings

@@ -601,7 +601,7 @@ namespace CYLADOR.SpirolaSettings
                         errors.Append( "' is missing in assembly." );
                         // Throwing sends this case through the catch, so both the message and the
                         // exception are recorded.
-                        throw new Base_Lib.ExceptionHandling.SpirolaException_NoErrorMessage();
+                        throw new Base_Lib.ExceptionHandling.NorvovikException_NoErrorMessage();
                     }
 
                     // Check that the found type implements the needed interface.

@@ -14,6 +14,7 @@ using SPIROLA_Lib.Participant.BOL;
 using Base_Lib.AsyncTasks;
 using Base_Lib.DB;
 using Base_Lib.UserControls;
+using SpirolaDataTypes = Base_Lib.DB.NorvovikDataTypes;
 
 namespace CYLADOR.SpirometryData
 {
@@ -1458,7 +1459,7 @@ namespace CYLADOR.SpirometryData
             {
                 if (isRequiredColumn)
                 {
-                    if (testResultsColumn != TestResultsColumn.Race || Settings.CurrSettings.DbSettings.InputDataFormat.DefaultRaceIfNoRaceDataAvailable == Base_Lib.Race.Unknown)
+                    if (testResultsColumn != TestResultsColumn.Race || Settings.CurrSettings.DbSettings.InputDataFormat.DefaultRaceIfNoRaceDataAvailable == CYLADOR.SpirolaSettings.Race.Unknown)
                     {
                         if (errorMessages != null)
                         {
@@ -1481,11 +1482,11 @@ namespace CYLADOR.SpirometryData
                     // message names F and M even when other codes are configured.
                     if (string.Compare(valueStr, _currInputFormat.SexValueForMales, true) == 0)
                     {
-                        parsedValue = Base_Lib.Sex.Male;
+                        parsedValue = CYLADOR.SpirolaSettings.Sex.Male;
                     }
                     else if (string.Compare(valueStr, _currInputFormat.SexValueForFemales, true) == 0)
                     {
-                        parsedValue = Base_Lib.Sex.Female;
+                        parsedValue = CYLADOR.SpirolaSettings.Sex.Female;
                     }
                     else
                     {
@@ -1500,7 +1501,7 @@ namespace CYLADOR.SpirometryData
                 {
                     // The first race whose configured source values contain the string wins,
                     // compared case-insensitively.
-                    foreach (Base_Lib.Race race in RacesFormatInfo.AllRaces)
+                    foreach (CYLADOR.SpirolaSettings.Race race in RacesFormatInfo.AllRaces)
                     {
                         List<string> raceValuesInDB = _currRacesFormatInfo.GetColValuesInDBForRace(race);
                         foreach (string raceValueInDB in raceValuesInDB)

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using CYLADOR.Library;
 using CYLADOR.SpirolaSettings;
+using Base_Lib;
 
 namespace CYLADOR.UserControls
 {

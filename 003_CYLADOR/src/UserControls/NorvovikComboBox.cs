@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CYLADOR;
 using CYLADOR.NorvovikSettings;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.UserControls
 {

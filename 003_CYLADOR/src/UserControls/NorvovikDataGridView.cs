@@ -5,6 +5,7 @@ using CYLADOR;
 using CYLADOR.NorvovikSettings;
 using CYLADOR.Library;
 using CYLADOR.Styles;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.UserControls
 {

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using CYLADOR;
+using NorvovikSettings = CYLADOR.SpirolaSettings.Settings;
 
 namespace CYLADOR.UserControls
 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using Base_Lib;
 using Base_Lib.UserControls;
 using NORVOVIK_Lib.Intervention.BOL;
+using CYLADOR.Intervention;
 
 namespace CYLADOR.UserControls
 {

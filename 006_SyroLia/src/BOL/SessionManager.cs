@@ -7,6 +7,7 @@ using SPIROLA_Lib.Intervention.BLL;
 using SPIROLA_Lib.Intervention.BOL.Session;
 using SPIROLA_Lib.Printing;
 using SpirolaDataProviderBase.DB;
+using CYLADOR.Intervention.Forms.IntervQuestPlans;
 
 namespace SyroLia.BOL {
 	/// <summary>

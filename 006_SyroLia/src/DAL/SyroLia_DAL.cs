@@ -14,6 +14,7 @@ using Base_Lib.DB;
 using System.IO;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.UserControls;
+using SpirolaException_NoErrorMessage = Base_Lib.ExceptionHandling.NorvovikException_NoErrorMessage;
 
 namespace SyroLia.DAL
 {

@@ -2,6 +2,7 @@ using SPIROLA_Lib.Printing;
 using SPIROLA_Lib.Intervention.BOL;
 using System.Windows.Forms;
 using Base_Lib.UserControls;
+using CYLADOR.Printing;
 
 namespace SyroLia.Printing
 {

@@ -12,6 +12,7 @@ using CYLADOR.Intervention.InterventionPlans;
 
 using CYLADOR.SpirolaSettings;
 using CYLADOR.Intervention.IntervPlanQuestSchema;
+using Base_Lib;
 
 namespace CYLADOR.Intervention.DAL
 {

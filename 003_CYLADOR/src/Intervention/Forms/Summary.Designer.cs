@@ -28,24 +28,24 @@ namespace CYLADOR.Intervention.Forms {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Summary));
             this.label1 = new CYLADOR.UserControls.SpirolaLabel_M();
             this.lblPatientName = new CYLADOR.UserControls.SpirolaLabelValue_M();
-            this.groupBoxQuestionnaireList = new CYLADOR.UserControls.SpirolaGroupBox();
-            this.btnQuestionnaireTemplateFile = new CYLADOR.UserControls.SpirolaButton();
-            this.btnNewQuestionnaire = new CYLADOR.UserControls.SpirolaButton();
+            this.groupBoxQuestionnaireList = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.btnQuestionnaireTemplateFile = new Base_Lib.UserControls.NorvovikButton();
+            this.btnNewQuestionnaire = new Base_Lib.UserControls.NorvovikButton();
             this.lblQuestionnaireCount = new CYLADOR.UserControls.DataGridViewStatisticsValueLabel();
             this.datagridQuesionnaireList = new CYLADOR.UserControls.SpirolaDataGridView();
             this.ColumnID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnDateAdded = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnLastUpdated = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.label2 = new CYLADOR.UserControls.DataGridViewStatisticsTitleLabel();
-            this.groupBoxPlans = new CYLADOR.UserControls.SpirolaGroupBox();
-            this.btnIntervPlanTemplateFile = new CYLADOR.UserControls.SpirolaButton();
+            this.groupBoxPlans = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.btnIntervPlanTemplateFile = new Base_Lib.UserControls.NorvovikButton();
             this.lblPlanCount = new CYLADOR.UserControls.DataGridViewStatisticsValueLabel();
-            this.buttonCreateModifyIntervPlanTemplate = new CYLADOR.UserControls.SpirolaButton();
+            this.buttonCreateModifyIntervPlanTemplate = new Base_Lib.UserControls.NorvovikButton();
             this.datagridPlanList = new CYLADOR.UserControls.SpirolaDataGridView();
             this.PlanColumnID = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.PlanColumnDateCreated = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.PlanColumnDateUpdated = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.btnSchedulePlan = new CYLADOR.UserControls.SpirolaButton();
+            this.btnSchedulePlan = new Base_Lib.UserControls.NorvovikButton();
             this.label3 = new CYLADOR.UserControls.DataGridViewStatisticsTitleLabel();
             this.lblParticipantId = new CYLADOR.UserControls.SpirolaLabelValue_M();
             this.label5 = new CYLADOR.UserControls.SpirolaLabel_M();
@@ -55,8 +55,8 @@ namespace CYLADOR.Intervention.Forms {
             this.lblLastUpdated = new CYLADOR.UserControls.SpirolaLabelValue_M();
             this.label11 = new CYLADOR.UserControls.SpirolaLabel_M();
             this.txtComment = new CYLADOR.UserControls.SpirolaMultiLineTextBox();
-            this.btnExit = new CYLADOR.UserControls.SpirolaButton();
-            this.buttonSaveIntervention = new CYLADOR.UserControls.SpirolaButton();
+            this.btnExit = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonSaveIntervention = new Base_Lib.UserControls.NorvovikButton();
             this.groupBoxQuestionnaireList.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.datagridQuesionnaireList)).BeginInit();
             this.groupBoxPlans.SuspendLayout();
@@ -443,9 +443,9 @@ namespace CYLADOR.Intervention.Forms {
 
         private CYLADOR.UserControls.SpirolaLabel_M label1;
         private CYLADOR.UserControls.SpirolaLabelValue_M lblPatientName;
-        private CYLADOR.UserControls.SpirolaGroupBox groupBoxQuestionnaireList;
-        private CYLADOR.UserControls.SpirolaGroupBox groupBoxPlans;
-        private CYLADOR.UserControls.SpirolaButton btnSchedulePlan;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBoxQuestionnaireList;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBoxPlans;
+        private Base_Lib.UserControls.NorvovikButton btnSchedulePlan;
         private CYLADOR.UserControls.DataGridViewStatisticsTitleLabel label2;
         private CYLADOR.UserControls.DataGridViewStatisticsTitleLabel label3;
         private CYLADOR.UserControls.SpirolaDataGridView datagridQuesionnaireList;
@@ -461,16 +461,16 @@ namespace CYLADOR.Intervention.Forms {
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnID;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnDateAdded;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnLastUpdated;
-        private CYLADOR.UserControls.SpirolaButton btnExit;
+        private Base_Lib.UserControls.NorvovikButton btnExit;
         private CYLADOR.UserControls.SpirolaDataGridView datagridPlanList;
         private CYLADOR.UserControls.DataGridViewStatisticsValueLabel lblPlanCount;
         private System.Windows.Forms.DataGridViewTextBoxColumn PlanColumnID;
         private System.Windows.Forms.DataGridViewTextBoxColumn PlanColumnDateCreated;
         private System.Windows.Forms.DataGridViewTextBoxColumn PlanColumnDateUpdated;
-        private CYLADOR.UserControls.SpirolaButton buttonCreateModifyIntervPlanTemplate;
-        private CYLADOR.UserControls.SpirolaButton btnIntervPlanTemplateFile;
-        private CYLADOR.UserControls.SpirolaButton btnQuestionnaireTemplateFile;
-        private CYLADOR.UserControls.SpirolaButton btnNewQuestionnaire;
-        private CYLADOR.UserControls.SpirolaButton buttonSaveIntervention;
+        private Base_Lib.UserControls.NorvovikButton buttonCreateModifyIntervPlanTemplate;
+        private Base_Lib.UserControls.NorvovikButton btnIntervPlanTemplateFile;
+        private Base_Lib.UserControls.NorvovikButton btnQuestionnaireTemplateFile;
+        private Base_Lib.UserControls.NorvovikButton btnNewQuestionnaire;
+        private Base_Lib.UserControls.NorvovikButton buttonSaveIntervention;
     }
 }

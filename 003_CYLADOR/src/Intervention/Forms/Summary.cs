@@ -10,6 +10,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using CYLADOR.UserControls;
 using CYLADOR.Intervention.Forms.Questionnaires;
+using Base_Lib;
 namespace CYLADOR.Intervention.Forms {
     /// <summary>
     ///      Presents summary of intervention plans

@@ -21,6 +21,9 @@ using CYLADOR.UserControls.BeltInfoControl;
 using CYLADOR.BOL;
 using Base_Lib.UserControls.GridViews;
 using System.Data;
+using NorvovikForm = CYLADOR.SpirolaForm;
+using NorvovikLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
+using CYLADOR.SpirolaSettings;
 
 #endregion
 
@@ -406,18 +409,18 @@ namespace CYLADOR.Intervention.Forms
         {
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TagHistory));
-            this.label4 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label4 = new CYLADOR.UserControls.SpirolaLabel_M();
             this.groupBox_Filter = new Base_Lib.UserControls.NorvovikGroupBox();
             this.combobox_TagType = new CYLADOR.UserControls.TagTypesCombobox();
             this.btnFilter = new Base_Lib.UserControls.NorvovikButton();
             this.cboxParticipant = new Base_Lib.UserControls.NorvovikComboBox();
             this.panel1 = new System.Windows.Forms.Panel();
             this.dtpThru = new Base_Lib.UserControls.NorvovikDateTimePicker();
-            this.label3 = new Base_Lib.UserControls.NorvovikLabel_M();
-            this.label1 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label3 = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label1 = new CYLADOR.UserControls.SpirolaLabel_M();
             this.dtpFrom = new Base_Lib.UserControls.NorvovikDateTimePicker();
-            this.label2 = new Base_Lib.UserControls.NorvovikLabel_M();
-            this.label5 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label2 = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label5 = new CYLADOR.UserControls.SpirolaLabel_M();
             this.btnExit = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_FilteredRecords = new Base_Lib.UserControls.NorvovikGroupBox();
             this.lblTagCount = new Base_Lib.UserControls.GridViews.DataGridViewStatisticsValueLabel();
@@ -469,7 +472,7 @@ namespace CYLADOR.Intervention.Forms
             this.combobox_TagType.FormattingEnabled = true;
             this.combobox_TagType.Location = new System.Drawing.Point(463, 29);
             this.combobox_TagType.Name = "combobox_TagType";
-            this.combobox_TagType.SelectedTagType = ((NORVOVIK_Lib.Intervention.BOL.TagType)(-1));
+            this.combobox_TagType.SelectedTagType = ((CYLADOR.Intervention.TagType)(-1));
             this.combobox_TagType.Size = new System.Drawing.Size(172, 25);
             this.combobox_TagType.TabIndex = 23;
             //

@@ -12,6 +12,10 @@ using NORVOVIK_Lib.Participant.BOL;
 using NORVOVIK_Lib.Participant.DAL;
 using NORVOVIK_Lib.DB.AdminDBTables;
 using CYLADOR.NorvovikSettings;
+using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
+using NorvovikForm = CYLADOR.SpirolaForm;
+using NorvovikSettings = CYLADOR.SpirolaSettings.Settings;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.Participant.Forms
 {

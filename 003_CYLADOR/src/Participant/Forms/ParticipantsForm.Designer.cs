@@ -29,8 +29,8 @@ namespace CYLADOR.Participant.Forms
         private void InitializeComponent()
         {
             this.searchForParticipantsControl = new CYLADOR.Participant.Forms.SearchForParticipantsControl();
-            this.button_SelectParticipant = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Cancel = new Base_Lib.UserControls.SpirolaButton();
+            this.button_SelectParticipant = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.SuspendLayout();
             // 
             // searchForParticipantsControl
@@ -85,7 +85,7 @@ namespace CYLADOR.Participant.Forms
         #endregion
 
         private SearchForParticipantsControl searchForParticipantsControl;
-        private Base_Lib.UserControls.SpirolaButton button_SelectParticipant;
-        private Base_Lib.UserControls.SpirolaButton button_Cancel;
+        private Base_Lib.UserControls.NorvovikButton button_SelectParticipant;
+        private Base_Lib.UserControls.NorvovikButton button_Cancel;
     }
 }

@@ -11,6 +11,7 @@ using Base_Lib.DB;
 using Base_Lib.Styles;
 using Base_Lib.UserControls.GridViews;
 using SPIROLA_Lib.Participant.DAL.AdminDB;
+using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 
 namespace CYLADOR.Participant.Forms
 {

@@ -12,8 +12,8 @@ namespace CYLADOR.Participant.Forms
     {
         private SpirometryDBInfo _spirometryDBInfo;
         private IContainer components;
-        private Base_Lib.UserControls.SpirolaButton button_Apply;
-        private Base_Lib.UserControls.SpirolaButton buttonExit;
+        private Base_Lib.UserControls.NorvovikButton button_Apply;
+        private Base_Lib.UserControls.NorvovikButton buttonExit;
         private SearchForParticipantsControl searchForParticipantsControl;
 
         #region  Init
@@ -97,8 +97,8 @@ namespace CYLADOR.Participant.Forms
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SearchForParticipantForm));
-            this.button_Apply = new Base_Lib.UserControls.SpirolaButton();
-            this.buttonExit = new Base_Lib.UserControls.SpirolaButton();
+            this.button_Apply = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
             this.searchForParticipantsControl = new CYLADOR.Participant.Forms.SearchForParticipantsControl();
             this.SuspendLayout();
             // 

@@ -17,21 +17,21 @@ namespace CYLADOR.Participant.Forms
 
         private void InitializeComponent()
         {
-            this.groupBox_SearchResults = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.pagedGridViewWrapper = new Base_Lib.UserControls.GridViews.SpirolaPagedGridViewWrapper();
-            this.groupBox_SearchCriteria = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.label_ShowOnlyParticipantsWithDuplicateIds = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.checkBox_ShowOnlyParticipantsWithDuplicateIds = new Base_Lib.UserControls.SpirolaCheckBox();
-            this.button_CreateNewParticipant = new Base_Lib.UserControls.SpirolaButton();
-            this.textBox_ID = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-            this.labelID = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.button_FindParticipant = new Base_Lib.UserControls.SpirolaButton();
-            this.label_MiddleName = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.textBox_FirstName = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-            this.textBox_MiddleName = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-            this.textBox_LastName = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-            this.label_LastName = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.label_FirstName = new Base_Lib.UserControls.SpirolaLabel_M();
+            this.groupBox_SearchResults = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.pagedGridViewWrapper = new Base_Lib.UserControls.GridViews.NorvovikPagedGridViewWrapper();
+            this.groupBox_SearchCriteria = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.label_ShowOnlyParticipantsWithDuplicateIds = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.checkBox_ShowOnlyParticipantsWithDuplicateIds = new Base_Lib.UserControls.NorvovikCheckBox();
+            this.button_CreateNewParticipant = new Base_Lib.UserControls.NorvovikButton();
+            this.textBox_ID = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+            this.labelID = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.button_FindParticipant = new Base_Lib.UserControls.NorvovikButton();
+            this.label_MiddleName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.textBox_FirstName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+            this.textBox_MiddleName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+            this.textBox_LastName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+            this.label_LastName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_FirstName = new CYLADOR.UserControls.SpirolaLabel_M();
             this.groupBox_SearchResults.SuspendLayout();
             this.groupBox_SearchCriteria.SuspendLayout();
             this.SuspendLayout();
@@ -209,20 +209,20 @@ namespace CYLADOR.Participant.Forms
 
         #endregion
 
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_SearchCriteria;
-        private Base_Lib.UserControls.SpirolaSingleLineTextBox textBox_ID;
-        private Base_Lib.UserControls.SpirolaLabel_M labelID;
-        private Base_Lib.UserControls.SpirolaButton button_FindParticipant;
-        private Base_Lib.UserControls.SpirolaLabel_M label_MiddleName;
-        private Base_Lib.UserControls.SpirolaSingleLineTextBox textBox_FirstName;
-        private Base_Lib.UserControls.SpirolaSingleLineTextBox textBox_MiddleName;
-        private Base_Lib.UserControls.SpirolaSingleLineTextBox textBox_LastName;
-        private Base_Lib.UserControls.SpirolaLabel_M label_LastName;
-        private Base_Lib.UserControls.SpirolaLabel_M label_FirstName;
-        private Base_Lib.UserControls.SpirolaButton button_CreateNewParticipant;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_SearchResults;
-        private Base_Lib.UserControls.GridViews.SpirolaPagedGridViewWrapper pagedGridViewWrapper;
-        private Base_Lib.UserControls.SpirolaCheckBox checkBox_ShowOnlyParticipantsWithDuplicateIds;
-        private Base_Lib.UserControls.SpirolaLabel_M label_ShowOnlyParticipantsWithDuplicateIds;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_SearchCriteria;
+        private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_ID;
+        private CYLADOR.UserControls.SpirolaLabel_M labelID;
+        private Base_Lib.UserControls.NorvovikButton button_FindParticipant;
+        private CYLADOR.UserControls.SpirolaLabel_M label_MiddleName;
+        private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_FirstName;
+        private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_MiddleName;
+        private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_LastName;
+        private CYLADOR.UserControls.SpirolaLabel_M label_LastName;
+        private CYLADOR.UserControls.SpirolaLabel_M label_FirstName;
+        private Base_Lib.UserControls.NorvovikButton button_CreateNewParticipant;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_SearchResults;
+        private Base_Lib.UserControls.GridViews.NorvovikPagedGridViewWrapper pagedGridViewWrapper;
+        private Base_Lib.UserControls.NorvovikCheckBox checkBox_ShowOnlyParticipantsWithDuplicateIds;
+        private CYLADOR.UserControls.SpirolaLabel_M label_ShowOnlyParticipantsWithDuplicateIds;
     }
 }

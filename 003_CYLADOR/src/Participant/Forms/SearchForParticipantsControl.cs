@@ -7,6 +7,7 @@ using Base_Lib;
 using Base_Lib.UserControls;
 using Base_Lib.UserControls.Forms;
 using Base_Lib.UserControls.GridViews;
+using SpirolaPagedGridViewWrapper = Base_Lib.UserControls.GridViews.NorvovikPagedGridViewWrapper;
 
 namespace CYLADOR.Participant.Forms
 {

@@ -28,11 +28,11 @@ namespace CYLADOR.Participant.Forms
         /// </summary>
         private void InitializeComponent()
         {
-            this.groupBox_Participants = new Base_Lib.UserControls.SpirolaGroupBox();
+            this.groupBox_Participants = new Base_Lib.UserControls.NorvovikGroupBox();
             this.participantsGridView = new CYLADOR.Participant.Forms.ParticipantsGridView();
-            this.labelValue_Instructions = new Base_Lib.UserControls.SpirolaLabelValue_M();
-            this.button_SelectParticpant = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Cancel = new Base_Lib.UserControls.SpirolaButton();
+            this.labelValue_Instructions = new CYLADOR.UserControls.SpirolaLabelValue_M();
+            this.button_SelectParticpant = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_Participants.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.participantsGridView)).BeginInit();
             this.SuspendLayout();
@@ -118,10 +118,10 @@ namespace CYLADOR.Participant.Forms
 
         #endregion
 
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_Participants;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_Participants;
         private ParticipantsGridView participantsGridView;
-        private Base_Lib.UserControls.SpirolaLabelValue_M labelValue_Instructions;
-        private Base_Lib.UserControls.SpirolaButton button_SelectParticpant;
-        private Base_Lib.UserControls.SpirolaButton button_Cancel;
+        private CYLADOR.UserControls.SpirolaLabelValue_M labelValue_Instructions;
+        private Base_Lib.UserControls.NorvovikButton button_SelectParticpant;
+        private Base_Lib.UserControls.NorvovikButton button_Cancel;
     }
 }

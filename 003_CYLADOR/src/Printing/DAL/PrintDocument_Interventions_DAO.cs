@@ -15,6 +15,8 @@ using NORVOVIK_Lib.ConfigurationData;
 using CYLADOR.NorvovikSettings;
 using CYLADOR.Printing;
 using NORVOVIK_Lib.Intervention.BOL;
+using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
+using NorvovikSettings = CYLADOR.SpirolaSettings.Settings;
 
 namespace CYLADOR.Printing.DAL
 {

@@ -4,6 +4,7 @@ using System.Drawing.Printing;
 using System.ComponentModel;
 using CYLADOR.Intervention;
 using CYLADOR.Library;
+using Base_Lib;
 
 namespace CYLADOR.Printing.Intervention
 {

@@ -1,4 +1,4 @@
-using Base_Lib.UserControls.GridViews.SpirolaAdvancedDataGridView;
+using Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 using CYLADOR.SerializationIO;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -42,6 +42,8 @@ using Microsoft.Win32;
 using LoadedQuestInfo = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader.LoadedQuestInfo;
 using LoadedPageInfo = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader.LoadedPageInfo;
 using LoadedParticipantInfo = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader.LoadedParticipantInfo;
+using CYLADOR.Intervention;
+using SpirolaLabelValue_M = CYLADOR.UserControls.SpirolaLabelValue_M;
 
 namespace CYLADOR.QuestionnaireLoading.Forms
 {

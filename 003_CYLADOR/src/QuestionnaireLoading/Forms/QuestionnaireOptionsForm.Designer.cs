@@ -28,13 +28,13 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         /// </summary>
         private void InitializeComponent()
         {
-            this.groupBox_Main = new Base_Lib.UserControls.SpirolaGroupBox();
+            this.groupBox_Main = new Base_Lib.UserControls.NorvovikGroupBox();
             this.comboBox_QuestCirclesCheckMode = new Base_Lib.UserControls.EnumComboBox();
-            this.label_QuestCirclesCheckMode = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.button_Ok = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
+            this.label_QuestCirclesCheckMode = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
             this.panel_CirclesCheckModeDescription = new System.Windows.Forms.Panel();
-            this.label_CirclesCheckModeDescription = new Base_Lib.UserControls.SpirolaLabel_M();
+            this.label_CirclesCheckModeDescription = new CYLADOR.UserControls.SpirolaLabel_M();
             this.groupBox_Main.SuspendLayout();
             this.panel_CirclesCheckModeDescription.SuspendLayout();
             this.SuspendLayout();
@@ -139,12 +139,12 @@ namespace CYLADOR.QuestionnaireLoading.Forms
 
         #endregion
 
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_Main;
-        private Base_Lib.UserControls.SpirolaButton button_Ok;
-        private Base_Lib.UserControls.SpirolaButton button_Exit;
-        private Base_Lib.UserControls.SpirolaLabel_M label_QuestCirclesCheckMode;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_Main;
+        private Base_Lib.UserControls.NorvovikButton button_Ok;
+        private Base_Lib.UserControls.NorvovikButton button_Exit;
+        private CYLADOR.UserControls.SpirolaLabel_M label_QuestCirclesCheckMode;
         private Base_Lib.UserControls.EnumComboBox comboBox_QuestCirclesCheckMode;
         private System.Windows.Forms.Panel panel_CirclesCheckModeDescription;
-        private Base_Lib.UserControls.SpirolaLabel_M label_CirclesCheckModeDescription;
+        private CYLADOR.UserControls.SpirolaLabel_M label_CirclesCheckModeDescription;
     }
 }

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CYLADOR.QuestionnaireLoading.BOL;
 using System.ComponentModel;
+using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 
 namespace CYLADOR.QuestionnaireLoading.Forms
 {

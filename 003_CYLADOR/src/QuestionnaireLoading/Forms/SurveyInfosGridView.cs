@@ -10,6 +10,7 @@ using Base_Lib.ExceptionHandling;
 
 using CYLADOR.QuestionnaireLoading.BOL;
 using CYLADOR.RemovedClasses.QuestFixedSchema.DAL;
+using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 
 namespace CYLADOR.QuestionnaireLoading.Forms
 {

@@ -30,6 +30,11 @@ using SPIROLA_Lib.Intervention.Forms.Questionnaires;
 using SPIROLA_Lib.Participant;
 using CYLADOR.Participant.Forms;
 using CYLADOR.Participant.Forms.SearchForParticipantsControl;
+using CYLADOR.Intervention.Questionnaires;
+using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
+using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
+using SpirolaLabelValue_M = CYLADOR.UserControls.SpirolaLabelValue_M;
+using SpirolaLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
 
 namespace CYLADOR.QuestionnaireLoading.Forms
 {

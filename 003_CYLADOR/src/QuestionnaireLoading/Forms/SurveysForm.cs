@@ -15,6 +15,8 @@ using SPIROLA_Lib.Questionnaire;
 using CYLADOR.Participant.Forms;
 using CYLADOR.Participant.Forms.SearchForParticipantsControl;
 using SPIROLA_Lib.Worksite;
+using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
+using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
 
 namespace CYLADOR.QuestionnaireLoading.Forms
 {
@@ -46,8 +48,8 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         private SpirolaButton button_Exit;
         private SpirolaButton button_CreateNewSurvey;
         private SurveyInfosGridView gridView_QuestSurveys;
-        private Base_Lib.UserControls.SpirolaButton button_SelectSurvey;
-        private Base_Lib.UserControls.SpirolaButton button_Cancel;
+        private Base_Lib.UserControls.NorvovikButton button_SelectSurvey;
+        private Base_Lib.UserControls.NorvovikButton button_Cancel;
 
         /// <summary>
         /// Required method for Designer support - do not modify
@@ -55,12 +57,12 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         /// </summary>
         private void InitializeComponent()
         {
-            this.groupBox_Surveys = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.button_CreateNewSurvey = new Base_Lib.UserControls.SpirolaButton();
+            this.groupBox_Surveys = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.button_CreateNewSurvey = new Base_Lib.UserControls.NorvovikButton();
             this.gridView_QuestSurveys = new CYLADOR.QuestionnaireLoading.Forms.SurveyInfosGridView();
-            this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
-            this.button_SelectSurvey = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Cancel = new Base_Lib.UserControls.SpirolaButton();
+            this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
+            this.button_SelectSurvey = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_Surveys.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.gridView_QuestSurveys)).BeginInit();
             this.SuspendLayout();

@@ -1,4 +1,5 @@
 using Base_Lib;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.ReferenceEq.European
 {

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 
 using Base_Lib;
 using CYLADOR.ReferenceEq.Custom;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.ReferenceEq.European
 {

@@ -16,8 +16,8 @@ namespace CYLADOR.ReferenceEq.Forms
         private System.ComponentModel.IContainer components;
 
         private DataGridView_ReferenceEquations_Custom dataGridView_CustomReferenceEquationsForRace;
-        private Base_Lib.UserControls.SpirolaButton button_Close;
-        private Base_Lib.UserControls.SpirolaButton button_Ok;
+        private Base_Lib.UserControls.NorvovikButton button_Close;
+        private Base_Lib.UserControls.NorvovikButton button_Ok;
         
        
         /// <summary>
@@ -48,8 +48,8 @@ namespace CYLADOR.ReferenceEq.Forms
         /// </summary>
         private void InitializeComponent()
         {
-            this.button_Close = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Ok = new Base_Lib.UserControls.SpirolaButton();
+            this.button_Close = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
             this.dataGridView_CustomReferenceEquationsForRace = new CYLADOR.ReferenceEq.Forms.DataGridView_ReferenceEquations_Custom();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_CustomReferenceEquationsForRace)).BeginInit();
             this.SuspendLayout();

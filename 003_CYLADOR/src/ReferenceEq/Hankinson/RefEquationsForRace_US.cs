@@ -1,6 +1,7 @@
 using System.Linq;
 
 using Base_Lib;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.ReferenceEq.Hankinson
 {

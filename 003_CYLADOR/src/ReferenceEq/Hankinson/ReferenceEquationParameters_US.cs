@@ -1,6 +1,7 @@
 using System;
 
 using Base_Lib;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.ReferenceEq.Hankinson
 {

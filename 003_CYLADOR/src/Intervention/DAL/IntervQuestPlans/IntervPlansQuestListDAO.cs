@@ -19,6 +19,8 @@ using System.Data;
 using System.Windows.Forms;
 using SPIROLA_Lib.Intervention.DAL.Enums;
 using SPIROLA_Lib.Participant.BOL.DataLinks;
+using CYLADOR.Intervention.Questionnaires;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.Intervention.DAL.IntervQuestPlans
 {

@@ -17,6 +17,9 @@ using NORVOVIK_Lib.Intervention.BOL;
 using NORVOVIK_Lib.Intervention.BOL.IntervPlans;
 using NORVOVIK_Lib.Intervention.BOL.Session;
 using NORVOVIK_Lib.Intervention.DAL;
+using SpirolaDataProviderBase.DB;
+using CYLADOR.Intervention.InterventionPlans;
+using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
 
 namespace CYLADOR.Intervention.DAL.IntervQuestPlans
 {

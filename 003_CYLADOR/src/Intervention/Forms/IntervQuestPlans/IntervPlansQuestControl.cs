@@ -74,10 +74,10 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
         /// </summary>
         private void InitializeComponent()
         {
-            this.groupBox_FilterCriteria = new Base_Lib.UserControls.SpirolaGroupBox();
+            this.groupBox_FilterCriteria = new Base_Lib.UserControls.NorvovikGroupBox();
             this.intervPlansQuestFilterControl = new SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls.IntervPlansQuestFilterControl();
-            this.groupBox_PlansQuestionnaires = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.button_NewPlanQuest = new Base_Lib.UserControls.SpirolaButton();
+            this.groupBox_PlansQuestionnaires = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.button_NewPlanQuest = new Base_Lib.UserControls.NorvovikButton();
             this.intervPlansQuestPagedGridView = new SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls.IntervPlansQuestPagedGridView();
             this.groupBox_FilterCriteria.SuspendLayout();
             this.groupBox_PlansQuestionnaires.SuspendLayout();
@@ -149,10 +149,10 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
         }
 
         private System.ComponentModel.IContainer components = null;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_PlansQuestionnaires;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_FilterCriteria;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_PlansQuestionnaires;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_FilterCriteria;
         private SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls.IntervPlansQuestFilterControl intervPlansQuestFilterControl;
-        private Base_Lib.UserControls.SpirolaButton button_NewPlanQuest;
+        private Base_Lib.UserControls.NorvovikButton button_NewPlanQuest;
         private SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls.IntervPlansQuestPagedGridView intervPlansQuestPagedGridView;
 
         #endregion

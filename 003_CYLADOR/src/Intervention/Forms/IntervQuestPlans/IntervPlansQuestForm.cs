@@ -16,6 +16,8 @@ using System.Windows.Forms;
 using SPIROLA_Lib.Intervention.BOL;
 using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
 using SPIROLA_Lib.Printing.Intervention;
+using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
+using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.Intervention.Forms.IntervQuestPlans
 {
@@ -216,9 +218,9 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
 		private void InitializeComponent()
 		{
             this.panel_Main = new System.Windows.Forms.Panel();
-            this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
-            this.button_PrintPreviewPlansQuest = new Base_Lib.UserControls.SpirolaButton();
-            this.button_PrintPlansQuest = new Base_Lib.UserControls.SpirolaButton();
+            this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
+            this.button_PrintPreviewPlansQuest = new Base_Lib.UserControls.NorvovikButton();
+            this.button_PrintPlansQuest = new Base_Lib.UserControls.NorvovikButton();
             this.intervPlansQuestControl = new CYLADOR.Intervention.Forms.IntervQuestPlans.IntervPlansQuestControl();
             this.panel_Main.SuspendLayout();
             this.SuspendLayout();

@@ -7,6 +7,7 @@ using System.ComponentModel;
 
 using CYLADOR.Library;
 using CYLADOR.Intervention.DAL;
+using Base_Lib;
 
 namespace CYLADOR.Intervention.Forms.InterventionPlans
 {

@@ -36,7 +36,7 @@ namespace CYLADOR.Intervention.Forms.Questionnaires
 		private CYLADOR.UserControls.SpirolaLabelValue_M lblPatientName;
 		private CYLADOR.UserControls.SpirolaLabel_M label1;
 		private System.Windows.Forms.TabPage tabPage1;
-		private CYLADOR.UserControls.TabControl tabControl1;
+		private Base_Lib.UserControls.TabControl tabControl1;
 		private System.Windows.Forms.Panel panelAsthmaSub;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.Label label2;
@@ -208,7 +208,7 @@ namespace CYLADOR.Intervention.Forms.Questionnaires
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(QuestionnaireDetails));
 			this.groupBoxQuestionnaireDetails = new System.Windows.Forms.GroupBox();
-			this.tabControl1 = new CYLADOR.UserControls.TabControl();
+			this.tabControl1 = new Base_Lib.UserControls.TabControl();
 			this.tabPage1 = new System.Windows.Forms.TabPage();
 			this.numText_NumSmokedPerDay = new CYLADOR.UserControls.SpirolaNumericTextbox();
 			this.numText_NumYearsSmoked = new CYLADOR.UserControls.SpirolaNumericTextbox();

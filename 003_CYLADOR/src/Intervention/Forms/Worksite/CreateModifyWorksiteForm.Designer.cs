@@ -28,13 +28,13 @@ namespace CYLADOR.Intervention.Forms.Worksite
         /// </summary>
         private void InitializeComponent()
         {
-            this.groupBox_CreateModifyWorksite = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.textBox_WorksiteDescription = new Base_Lib.UserControls.SpirolaMultiLineTextBox();
-            this.textBox_WorksiteName = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-            this.label_WorksiteDescription = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.label_WorksiteName = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.button_Ok = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Cancel = new Base_Lib.UserControls.SpirolaButton();
+            this.groupBox_CreateModifyWorksite = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.textBox_WorksiteDescription = new Base_Lib.UserControls.NorvovikMultiLineTextBox();
+            this.textBox_WorksiteName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+            this.label_WorksiteDescription = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_WorksiteName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_CreateModifyWorksite.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -135,12 +135,12 @@ namespace CYLADOR.Intervention.Forms.Worksite
 
         #endregion
 
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_CreateModifyWorksite;
-        private Base_Lib.UserControls.SpirolaMultiLineTextBox textBox_WorksiteDescription;
-        private Base_Lib.UserControls.SpirolaSingleLineTextBox textBox_WorksiteName;
-        private Base_Lib.UserControls.SpirolaLabel_M label_WorksiteDescription;
-        private Base_Lib.UserControls.SpirolaLabel_M label_WorksiteName;
-        private Base_Lib.UserControls.SpirolaButton button_Ok;
-        private Base_Lib.UserControls.SpirolaButton button_Cancel;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_CreateModifyWorksite;
+        private Base_Lib.UserControls.NorvovikMultiLineTextBox textBox_WorksiteDescription;
+        private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_WorksiteName;
+        private CYLADOR.UserControls.SpirolaLabel_M label_WorksiteDescription;
+        private CYLADOR.UserControls.SpirolaLabel_M label_WorksiteName;
+        private Base_Lib.UserControls.NorvovikButton button_Ok;
+        private Base_Lib.UserControls.NorvovikButton button_Cancel;
     }
 }

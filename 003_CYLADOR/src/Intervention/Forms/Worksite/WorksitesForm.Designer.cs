@@ -23,12 +23,12 @@ namespace CYLADOR.Intervention.Forms.Worksite
         /// </summary>
         private void InitializeComponent()
         {
-            this.groupBox_Worksites = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.button_DeleteWorksite = new Base_Lib.UserControls.SpirolaButton();
-            this.button_ModifyWorksite = new Base_Lib.UserControls.SpirolaButton();
-            this.button_AddWorksite = new Base_Lib.UserControls.SpirolaButton();
-            this.listBox_Worksites = new Base_Lib.UserControls.SpirolaListBox();
-            this.button_Close = new Base_Lib.UserControls.SpirolaButton();
+            this.groupBox_Worksites = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.button_DeleteWorksite = new Base_Lib.UserControls.NorvovikButton();
+            this.button_ModifyWorksite = new Base_Lib.UserControls.NorvovikButton();
+            this.button_AddWorksite = new Base_Lib.UserControls.NorvovikButton();
+            this.listBox_Worksites = new Base_Lib.UserControls.NorvovikListBox();
+            this.button_Close = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_Worksites.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -121,11 +121,11 @@ namespace CYLADOR.Intervention.Forms.Worksite
         }
         #endregion
         
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_Worksites;
-        private Base_Lib.UserControls.SpirolaButton button_DeleteWorksite;
-        private Base_Lib.UserControls.SpirolaButton button_ModifyWorksite;
-        private Base_Lib.UserControls.SpirolaButton button_AddWorksite;
-        private Base_Lib.UserControls.SpirolaListBox listBox_Worksites;
-        private Base_Lib.UserControls.SpirolaButton button_Close;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_Worksites;
+        private Base_Lib.UserControls.NorvovikButton button_DeleteWorksite;
+        private Base_Lib.UserControls.NorvovikButton button_ModifyWorksite;
+        private Base_Lib.UserControls.NorvovikButton button_AddWorksite;
+        private Base_Lib.UserControls.NorvovikListBox listBox_Worksites;
+        private Base_Lib.UserControls.NorvovikButton button_Close;
     }
 }

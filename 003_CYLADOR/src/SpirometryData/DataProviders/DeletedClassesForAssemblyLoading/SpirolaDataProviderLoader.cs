@@ -20,6 +20,7 @@ using _Util = Base_Lib.Util;
 using _s = Base_Lib.Settings.Settings;
 using _settings = CYLADOR.SpirolaSettings.Settings;
 using _HelperFxns = Base_Lib.HelperFunctions;
+using SpirolaException_NoErrorMessage = Base_Lib.ExceptionHandling.NorvovikException_NoErrorMessage;
 
 
 namespace CYLADOR.SpirometryData.DataProviders.DeletedClassesForAssemblyLoading

@@ -28,25 +28,25 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
         /// </summary>
         private void InitializeComponent()
         {
-            this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
-            this.button_SaveSessionForSending = new Base_Lib.UserControls.SpirolaButton();
-            this.groupBox_SessionDetails = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.labelValue_SessionWorksite = new Base_Lib.UserControls.SpirolaLabelValue_M();
-            this.label_SessionWorksite = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.button_ModifySessionDetails = new Base_Lib.UserControls.SpirolaButton();
-            this.label_IncludedPlansQuestToDate = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.labelValue_IncludedPlansQuestToDate = new Base_Lib.UserControls.SpirolaLabelValue_M();
-            this.labelValue_IncludedPlansQuestFromDate = new Base_Lib.UserControls.SpirolaLabelValue_M();
-            this.label_IncludedPlansQuestFromDate = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.label_IncludedPlansQuestCriteria = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.labelValue_SessionDescription = new Base_Lib.UserControls.SpirolaLabelValue_M();
-            this.label_SessionDescription = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.labelValue_SessionStatus = new Base_Lib.UserControls.SpirolaLabelValue_M();
-            this.label_SessionStatus = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.groupBox_SelectedPlansQuest = new Base_Lib.UserControls.SpirolaGroupBox();
+            this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
+            this.button_SaveSessionForSending = new Base_Lib.UserControls.NorvovikButton();
+            this.groupBox_SessionDetails = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.labelValue_SessionWorksite = new CYLADOR.UserControls.SpirolaLabelValue_M();
+            this.label_SessionWorksite = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.button_ModifySessionDetails = new Base_Lib.UserControls.NorvovikButton();
+            this.label_IncludedPlansQuestToDate = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelValue_IncludedPlansQuestToDate = new CYLADOR.UserControls.SpirolaLabelValue_M();
+            this.labelValue_IncludedPlansQuestFromDate = new CYLADOR.UserControls.SpirolaLabelValue_M();
+            this.label_IncludedPlansQuestFromDate = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_IncludedPlansQuestCriteria = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelValue_SessionDescription = new CYLADOR.UserControls.SpirolaLabelValue_M();
+            this.label_SessionDescription = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelValue_SessionStatus = new CYLADOR.UserControls.SpirolaLabelValue_M();
+            this.label_SessionStatus = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.groupBox_SelectedPlansQuest = new Base_Lib.UserControls.NorvovikGroupBox();
             this.sessionPlansQuestControl = new SPIROLA_Lib.Intervention.Forms.Session.SessionPlansQuestControl();
-            this.button_SaveReceivedIntervPlansQuestToMainAdminDB = new Base_Lib.UserControls.SpirolaButton();
-            this.button_OpenDefaultFolder = new Base_Lib.UserControls.SpirolaButton();
+            this.button_SaveReceivedIntervPlansQuestToMainAdminDB = new Base_Lib.UserControls.NorvovikButton();
+            this.button_OpenDefaultFolder = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_SessionDetails.SuspendLayout();
             this.groupBox_SelectedPlansQuest.SuspendLayout();
             this.SuspendLayout();
@@ -268,25 +268,25 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
 
         #endregion
 
-        private Base_Lib.UserControls.SpirolaButton button_Exit;
-        private Base_Lib.UserControls.SpirolaButton button_SaveSessionForSending;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_SessionDetails;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_SelectedPlansQuest;
+        private Base_Lib.UserControls.NorvovikButton button_Exit;
+        private Base_Lib.UserControls.NorvovikButton button_SaveSessionForSending;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_SessionDetails;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_SelectedPlansQuest;
         private SPIROLA_Lib.Intervention.Forms.Session.SessionPlansQuestControl sessionPlansQuestControl;
-        private Base_Lib.UserControls.SpirolaButton button_SaveReceivedIntervPlansQuestToMainAdminDB; 
-        private Base_Lib.UserControls.SpirolaLabelValue_M labelValue_SessionDescription;
-        private Base_Lib.UserControls.SpirolaLabel_M label_SessionDescription;
-        private Base_Lib.UserControls.SpirolaLabelValue_M labelValue_SessionStatus;
-        private Base_Lib.UserControls.SpirolaLabel_M label_SessionStatus;
-        private Base_Lib.UserControls.SpirolaLabel_M label_IncludedPlansQuestCriteria;
-        private Base_Lib.UserControls.SpirolaLabel_M label_IncludedPlansQuestToDate;
-        private Base_Lib.UserControls.SpirolaLabelValue_M labelValue_IncludedPlansQuestToDate;
-        private Base_Lib.UserControls.SpirolaLabelValue_M labelValue_IncludedPlansQuestFromDate;
-        private Base_Lib.UserControls.SpirolaLabel_M label_IncludedPlansQuestFromDate;
-        private Base_Lib.UserControls.SpirolaButton button_ModifySessionDetails;
-        private Base_Lib.UserControls.SpirolaLabelValue_M labelValue_SessionWorksite;
-        private Base_Lib.UserControls.SpirolaLabel_M label_SessionWorksite;
-        private Base_Lib.UserControls.SpirolaButton button_OpenDefaultFolder;
+        private Base_Lib.UserControls.NorvovikButton button_SaveReceivedIntervPlansQuestToMainAdminDB; 
+        private CYLADOR.UserControls.SpirolaLabelValue_M labelValue_SessionDescription;
+        private CYLADOR.UserControls.SpirolaLabel_M label_SessionDescription;
+        private CYLADOR.UserControls.SpirolaLabelValue_M labelValue_SessionStatus;
+        private CYLADOR.UserControls.SpirolaLabel_M label_SessionStatus;
+        private CYLADOR.UserControls.SpirolaLabel_M label_IncludedPlansQuestCriteria;
+        private CYLADOR.UserControls.SpirolaLabel_M label_IncludedPlansQuestToDate;
+        private CYLADOR.UserControls.SpirolaLabelValue_M labelValue_IncludedPlansQuestToDate;
+        private CYLADOR.UserControls.SpirolaLabelValue_M labelValue_IncludedPlansQuestFromDate;
+        private CYLADOR.UserControls.SpirolaLabel_M label_IncludedPlansQuestFromDate;
+        private Base_Lib.UserControls.NorvovikButton button_ModifySessionDetails;
+        private CYLADOR.UserControls.SpirolaLabelValue_M labelValue_SessionWorksite;
+        private CYLADOR.UserControls.SpirolaLabel_M label_SessionWorksite;
+        private Base_Lib.UserControls.NorvovikButton button_OpenDefaultFolder;
 
     }
 }

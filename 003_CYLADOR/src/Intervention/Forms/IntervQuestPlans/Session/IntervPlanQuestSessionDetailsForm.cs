@@ -7,6 +7,12 @@ using SPIROLA_Lib.Worksite;
 using Base_Lib.HelperFunctions;
 using Base_Lib.UserControls;
 using SPIROLA_Lib.Intervention.DAL.Session;
+using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
+using SpirolaDateTimePicker = Base_Lib.UserControls.NorvovikDateTimePicker;
+using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
+using SpirolaLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
+using SpirolaSingleLineTextBox = Base_Lib.UserControls.NorvovikSingleLineTextBox;
+using TextFormat = Base_Lib.HelperFunctions.TextFormat;
 
 namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
 {
@@ -289,22 +295,22 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
         /// </summary>
         private void InitializeComponent()
         {
-            this.button_ApplyChanges = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
-            this.groupBox_Main = new Base_Lib.UserControls.SpirolaGroupBox();
+            this.button_ApplyChanges = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
+            this.groupBox_Main = new Base_Lib.UserControls.NorvovikGroupBox();
             this.panel_Main = new System.Windows.Forms.Panel();
             this.comboBox_SessionWorksite = new SPIROLA_Lib.Worksite.WorksitesCombobox();
-            this.label_SessionWorksite = new Base_Lib.UserControls.SpirolaLabel_M();
+            this.label_SessionWorksite = new CYLADOR.UserControls.SpirolaLabel_M();
             this.comboBox_SessionStatus = new SessionStatusesCombobox();
-            this.label_Description = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.label_SessionStatus = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.textBox_plansQuestSessionDescription = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-            this.groupBox_SelectionCriteria = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.dateTimePicker_PlanQuestCreateDateTo = new Base_Lib.UserControls.SpirolaDateTimePicker();
-            this.label_PlanCreateDateTo = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.dateTimePicker_PlanQuestCreateDateFrom = new Base_Lib.UserControls.SpirolaDateTimePicker();
-            this.label_PlanCreateDateFrom = new Base_Lib.UserControls.SpirolaLabel_M();
-            this.label_PlansQuestSessionDescription = new Base_Lib.UserControls.SpirolaLabel_M();
+            this.label_Description = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_SessionStatus = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.textBox_plansQuestSessionDescription = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+            this.groupBox_SelectionCriteria = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.dateTimePicker_PlanQuestCreateDateTo = new Base_Lib.UserControls.NorvovikDateTimePicker();
+            this.label_PlanCreateDateTo = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.dateTimePicker_PlanQuestCreateDateFrom = new Base_Lib.UserControls.NorvovikDateTimePicker();
+            this.label_PlanCreateDateFrom = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_PlansQuestSessionDescription = new CYLADOR.UserControls.SpirolaLabel_M();
             this.groupBox_Main.SuspendLayout();
             this.panel_Main.SuspendLayout();
             this.groupBox_SelectionCriteria.SuspendLayout();

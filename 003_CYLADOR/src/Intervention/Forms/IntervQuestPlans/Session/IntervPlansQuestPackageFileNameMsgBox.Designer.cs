@@ -1,5 +1,6 @@
 using Base_Lib.HelperFunctions;
 using System.IO;
+using TextFormat = Base_Lib.HelperFunctions.TextFormat;
 
 namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
 {
@@ -7,10 +8,10 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
     {
         private System.ComponentModel.IContainer components = null;
 
-        private Base_Lib.UserControls.SpirolaButton button_Ok;
-        private Base_Lib.UserControls.SpirolaGroupBox groupBox_Main;
-        private Base_Lib.UserControls.SpirolaSingleLineTextBox textBox_IntervPlansQuestPackageFileName;
-        private Base_Lib.UserControls.SpirolaButton button_Cancel;
+        private Base_Lib.UserControls.NorvovikButton button_Ok;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBox_Main;
+        private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_IntervPlansQuestPackageFileName;
+        private Base_Lib.UserControls.NorvovikButton button_Cancel;
 
         protected string _defaultNameForNewFiles;
         protected string _currDirectory;
@@ -37,10 +38,10 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
         /// </summary>
         private void InitializeComponent()
         {
-            this.button_Ok = new Base_Lib.UserControls.SpirolaButton();
-            this.groupBox_Main = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.textBox_IntervPlansQuestPackageFileName = new Base_Lib.UserControls.SpirolaSingleLineTextBox();
-            this.button_Cancel = new Base_Lib.UserControls.SpirolaButton();
+            this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
+            this.groupBox_Main = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.textBox_IntervPlansQuestPackageFileName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
+            this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_Main.SuspendLayout();
             this.SuspendLayout();
             // 

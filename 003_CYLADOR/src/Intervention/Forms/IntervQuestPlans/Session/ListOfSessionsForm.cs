@@ -21,6 +21,10 @@ using SPIROLA_Lib.Intervention.DAL.Session;
 
 using CYLADOR.Intervention.Forms.IntervQuestPlans.Session;
 using CYLADOR.Intervention.BOL.IntervQuestPlans.Session;
+using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
+using SpirolaDataGridView_DEPRICATED = Base_Lib.UserControls.GridViews.NorvovikDataGridView_DEPRICATED;
+using SpirolaDatePickerCell = Base_Lib.UserControls.GridViews.NorvovikDatePickerCell;
+using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
 
 namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
 {
@@ -771,11 +775,11 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
 
         private void InitializeComponent()
         {
-            this.groupBox_ListOfSessions = new Base_Lib.UserControls.SpirolaGroupBox();
-            this.dataGridView_ListOfSessions = new Base_Lib.UserControls.GridViews.SpirolaDataGridView_DEPRICATED();
-            this.button_Worksites = new Base_Lib.UserControls.SpirolaButton();
-            this.button_Exit = new Base_Lib.UserControls.SpirolaButton();
-            this.button_SendRequestsInstallPackage = new Base_Lib.UserControls.SpirolaButton();
+            this.groupBox_ListOfSessions = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.dataGridView_ListOfSessions = new Base_Lib.UserControls.GridViews.NorvovikDataGridView_DEPRICATED();
+            this.button_Worksites = new Base_Lib.UserControls.NorvovikButton();
+            this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
+            this.button_SendRequestsInstallPackage = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_ListOfSessions.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_ListOfSessions)).BeginInit();
             this.SuspendLayout();

@@ -4,6 +4,7 @@ using SPIROLA_Lib.DB.AdminDBTables;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using SpirolaComboBox = Base_Lib.UserControls.NorvovikComboBox;
 
 namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
 {

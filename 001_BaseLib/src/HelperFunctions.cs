@@ -21,12 +21,6 @@ using System.Threading;
 using System.Text.RegularExpressions;
 using SpirolaDataProviderBase;
 
-using Glossary_DBAccess_Lib.Query;
-using Glossary_DBAccess_Lib.Enums;
-using Glossary_DBAccess_Lib.Event_Args;
-using Glossary_DBAccess_Lib.Entities;
-using Spirola.Glossary.DAL;
-using Spirola.Glossary.BLL;
 using Base_Lib.Drawing;
 
 namespace Base_Lib
@@ -329,7 +323,7 @@ namespace Base_Lib
             {
                 int? dateItem = 0;
                 bool yearItem = false;
-                if (dateFormat == US_European_DateFormat.US)
+                if (dateFormat == US_European_DateFormat.US_MM_DD_YYYY)
                 {
                     if (indexOfDateItem == 0)
                     {
@@ -504,7 +498,7 @@ namespace Base_Lib
                             int currDateItem = int.Parse(new string(digitArr, 0, charArrayIndex));
                             if (dateItemCount == 0)
                             {
-                                if (dateFormat == US_European_DateFormat.US)
+                                if (dateFormat == US_European_DateFormat.US_MM_DD_YYYY)
                                 {
                                     month = currDateItem;
                                 }
@@ -519,7 +513,7 @@ namespace Base_Lib
                             }
                             else if (dateItemCount == 1)
                             {
-                                if (dateFormat == US_European_DateFormat.US)
+                                if (dateFormat == US_European_DateFormat.US_MM_DD_YYYY)
                                 {
                                     day = currDateItem;
                                 }
@@ -696,7 +690,7 @@ namespace Base_Lib
 
             // A Race value can carry several descriptions. The one whose RaceFormat matches the
             // current setting wins, and otherwise the first attribute is used.
-            if (enumValue.GetType() == typeof(Race))
+            if (attributes[0] is RaceDescriptionAttribute)
             {
                 for (int attributeIndex = 0; attributeIndex < attributes.Length; attributeIndex++)
                 {
@@ -716,7 +710,7 @@ namespace Base_Lib
         /// </summary>
         private static System.Drawing.Rectangle _displayWorkingAreaRect = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
 
-        public static System.Drawing.Point FindFormPosition(System.Windows.Forms.Form positionedForm, System.Windows.Forms.Form openingForm, Base_Lib.Drawing.SpirolaPoint predefinedLocation)
+        public static System.Drawing.Point FindFormPosition(System.Windows.Forms.Form positionedForm, System.Windows.Forms.Form openingForm, Base_Lib.Drawing.NorvovikPoint predefinedLocation)
         {
             const int MIN_MARGIN = 0;
 
@@ -787,7 +781,7 @@ namespace Base_Lib
             return new System.Drawing.Point(newPositionedFormX, newPositionedFormY);
         }
 
-        public static void PositionForm(System.Windows.Forms.Form positionedForm, System.Windows.Forms.Form openingForm, Base_Lib.Drawing.SpirolaPoint predefinedLocation)
+        public static void PositionForm(System.Windows.Forms.Form positionedForm, System.Windows.Forms.Form openingForm, Base_Lib.Drawing.NorvovikPoint predefinedLocation)
         {
             positionedForm.Location = FindFormPosition(positionedForm, openingForm, predefinedLocation);
         }

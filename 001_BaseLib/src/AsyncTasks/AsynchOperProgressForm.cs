@@ -172,7 +172,7 @@ namespace Base_Lib.AsyncTasks
             {
                 // Polling stops when the task returns or when the manager reports that a stop was
                 // requested, for example after Cancel.
-                if (_taskIsOver || _asyncTasksManager.CurrTaskStopRequestedStatus != TaskStopType.Running)
+                if (_taskIsOver || _asyncTasksManager.CurrTaskStopRequestedStatus != AsyncTasksManager.TaskStopRequestedStatus.TaskStopNotRequested)
                     break;
 
                 // The call blocks this thread until the UI thread has handled the tick.
@@ -336,7 +336,7 @@ namespace Base_Lib.AsyncTasks
             }
             
             // progress bar, current progress percentage
-            if (_currTaskHandler.ProgressBarType == ProgressBarType.CurrentProgressPercentCompleted)
+            if (_currTaskHandler.ProgressBarType == ProgressBarType.PercentCompletedProgress)
             {
                 if (_progressBar_PercentCompleted == null)
                 {

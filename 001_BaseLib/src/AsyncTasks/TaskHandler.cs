@@ -1,5 +1,6 @@
 using System;
 using Base_Lib.ExceptionHandling;
+using Base_Lib.Extensions;
 
 namespace Base_Lib.AsyncTasks
 {

@@ -1,5 +1,5 @@
 using System;
-using Base_Lib.Curve;
+using static Base_Lib.Charts.Curve;
 using Base_Lib.UserControls;
 using Base_Lib.Drawing;
 using Base_Lib.Printing;
@@ -7,6 +7,7 @@ using Base_Lib.Styles;
 using System.Drawing.Drawing2D;
 using Base_Lib.Extensions;
 using System.Windows.Forms;
+using ControlStyles = Base_Lib.Styles.ControlStyles;
 
 namespace Base_Lib.Charts
 {

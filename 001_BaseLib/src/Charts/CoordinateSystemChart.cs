@@ -8,6 +8,7 @@ using System.Drawing.Drawing2D;
 
 using Base_Lib.Charts;
 using Base_Lib.Drawing;
+using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
 using Base_Lib.Styles;
 
 namespace Base_Lib.Charts
@@ -406,7 +407,7 @@ namespace Base_Lib.Charts
             // Font selection must come before ProcessCoordSystemTitlesAndCaptions measures text
             // with these fonts.
             _coordSystemChartFonts.OnPrepareChartForDrawing(
-                IsSmallChart ? FontSizeCategory.Small : FontSizeCategory.Medium);
+                IsSmallChart ? FontSizeCategory.SmallFonts : FontSizeCategory.MediumFonts);
 
             if (IsSmallChart)
             {
@@ -2492,7 +2493,7 @@ namespace Base_Lib.Charts
 
             protected override void OnPrepareChartForDrawing()
             {
-                if (_fontSizeCategory == FontSizeCategory.Small)
+                if (_fontSizeCategory == FontSizeCategory.SmallFonts)
                 {
                     _legendFont_Curr = _legendFont_Small;
                     _titleFont_Curr = _titleFont_Small;

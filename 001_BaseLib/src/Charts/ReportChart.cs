@@ -9,8 +9,8 @@ using Base_Lib.Drawing;
 using Base_Lib.UserControls;
 using Base_Lib.Collections;
 using Base_Lib.Extensions;
-using Base_Lib.ObjProcessing;
-using Base_Lib.Curve;
+using static Base_Lib.Charts.Curve;
+using ControlStyles = Base_Lib.Styles.ControlStyles;
 
 
 namespace Base_Lib.Charts
@@ -145,7 +145,7 @@ namespace Base_Lib.Charts
 			// Small charts use the 10 pt font set and all others use the 12 pt set; this must run
 			// before any drawing reads TitleFont, TitleValueFont or TextFont, which stay null
 			// until it has.
-			_reportChartFonts.OnPrepareChartForDrawing(IsSmallChart ? FontSizeCategory.Small : FontSizeCategory.Medium);
+			_reportChartFonts.OnPrepareChartForDrawing(IsSmallChart ? FontSizeCategory.SmallFonts : FontSizeCategory.MediumFonts);
 		}
 		public void ConfigureChartVisibility()
 		{
@@ -223,7 +223,7 @@ namespace Base_Lib.Charts
 			protected override void OnPrepareChartForDrawing()
 			{
 				// Any category other than Small falls back to the medium fonts.
-				if (_fontSizeCategory == ChartBase.FontSizeCategory.Small)
+				if (_fontSizeCategory == ChartBase.FontSizeCategory.SmallFonts)
 				{
 					_titleFont_Curr = _titleFont_Small;
 					_titleValueFont_Curr = _titleValueFont_Small;

@@ -65,14 +65,14 @@ namespace Base_Lib.Collections
 		/// both.
 		/// </summary>
 		protected Dictionary<long, T> _items;
-		protected SortedList<T, T> _sortedItems;
+		protected System.Collections.Generic.SortedList<T, T> _sortedItems;
 
 		// ***************************************************************
 		public SortedListWithUniqueIds(int capacity, CompareSortedElements compareSortedElements)
 		{
 			_soringComparer = new ItemsComparer(compareSortedElements);
 			_items = new Dictionary<long, T>(capacity);
-			_sortedItems = new SortedList<T, T>(_soringComparer);
+			_sortedItems = new System.Collections.Generic.SortedList<T, T>(_soringComparer);
 
 			_sortedItems.Capacity = capacity;
 		}

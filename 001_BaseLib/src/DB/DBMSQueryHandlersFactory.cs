@@ -1,5 +1,5 @@
 using System;
-using NorvovikDataProviderBase.DB;
+using SpirolaDataProviderBase.DB;
 
 namespace Base_Lib.DB
 {

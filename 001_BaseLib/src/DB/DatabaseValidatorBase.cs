@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Norvovik.NorvovikDataProvider;
+using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
 using System.Windows.Forms;
 
 namespace Base_Lib.DB

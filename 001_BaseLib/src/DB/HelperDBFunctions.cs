@@ -8,20 +8,16 @@ using System.Data.OleDb;
 using System.Data.Odbc;
 using System.Windows.Forms;
 
-using NorvovikDataProviderBase.DB;
+using SpirolaDataProviderBase.DB;
+using CYLADOR.Library;
+using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
 using System.Data.Common;
 using System.IO.IsolatedStorage;
 using System.Collections;
 
 using Base_Lib.ExceptionHandling;
-using Base_Lib.Settings.NaturalSorting;
-using Base_Lib.IOClasses;
-using Base_Lib.TimeMeasurement;
 
-using Settings_Lib.Persistence;
-using Base_Lib.StringOperations;
 
-using Base_Lib.DateAndTime;
 
 #endregion Using directives
 
@@ -138,7 +134,7 @@ namespace Base_Lib.DB
         public static void RemoveOrRenameColumnsInTable(NorvovikDBConnection norvovikDBConnection, 
           string tableName, IList<string> columnNames_Curr, IList<string> columnNames_New)
         {
-          DatabaseTableInfo dbTableInfo = new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, tableName);
+          DatabaseTableInfo dbTableInfo = new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, tableName, null);
           RemoveOrRenameColumnsInTable(norvovikDBConnection, dbTableInfo, columnNames_Curr, columnNames_New);
         }
 
@@ -196,7 +192,7 @@ namespace Base_Lib.DB
           NorvovikDBConnection dbConnection = null;
           try
           {
-            dbConnection = NorvovikDBConnection.OpenNorvovikDBConnection(
+            dbConnection = NorvovikDBConnection.OpenSpirolaDBConnection(
               dbConnectionOptions, norvovikDatabaseType, true, false);
 
             CreateDBObjectsInDBIfNeeded(dbConnection, dataSet, checkIfObjectsExtstInDB, 
@@ -708,7 +704,7 @@ namespace Base_Lib.DB
             foreach (DataRow row in rows)
             {
                 foreignKeysList.Add(new ForeignKeyInfo(row["FK_NAME"].ToString(), row["PK_TABLE_NAME"].ToString(), 
-                  row["FK_TABLE_NAME"].ToString(), row["PK_COLUMN_NAME"].ToString(), row["FK_COLUMN_NAME"].ToString()));
+                  row["FK_TABLE_NAME"].ToString(), new string[] { row["PK_COLUMN_NAME"].ToString() }, new string[] { row["FK_COLUMN_NAME"].ToString() }));
             }
             return foreignKeysList;
         }
@@ -735,7 +731,7 @@ namespace Base_Lib.DB
         {
           if (tableName == null || columnName == null)
           {
-            ExceptionProcessor.ThrowTalmerixException(
+            ExceptionProcessor.ThrowSpirolsException(
               "No tableName or columnName is passed in call to method Base_Lib.DB.HelperDBFunctions.DeleteIndexes" +
               "(NorvovikDBConnection norvovikDBConnection, string tableName, string columnName)");
           }
@@ -926,7 +922,7 @@ namespace Base_Lib.DB
           NorvovikDBConnection norvovikDBConnection = null;
           try
           {
-            norvovikDBConnection = NorvovikDBConnection.OpenNorvovikDBConnection(
+            norvovikDBConnection = NorvovikDBConnection.OpenSpirolaDBConnection(
               dbConnectionOptions, databaseType, true, false);
 
             dataSet = GetDataset(norvovikDBConnection, commandType, sqlCommands);
@@ -1002,7 +998,7 @@ namespace Base_Lib.DB
             NorvovikDBConnection norvovikDBConnection = null;
             try
             {
-                norvovikDBConnection = NorvovikDBConnection.OpenNorvovikDBConnection(
+                norvovikDBConnection = NorvovikDBConnection.OpenSpirolaDBConnection(
                     dbConnectionOptions, norvovikDatabaseType, true, false);
 
                 dataTable = GetDataTable(norvovikDBConnection, tableName,
@@ -1054,7 +1050,7 @@ namespace Base_Lib.DB
           NorvovikDBConnection norvovikDBConnection = null;
           try
           {
-            norvovikDBConnection = NorvovikDBConnection.OpenNorvovikDBConnection(
+            norvovikDBConnection = NorvovikDBConnection.OpenSpirolaDBConnection(
                 dbConnectionOptions, databaseType, true, false);
 
             GetTablesSchemas(norvovikDBConnection, dbTableNameInfos, columnsListInTables, ref dataSet);
@@ -1077,7 +1073,7 @@ namespace Base_Lib.DB
           List<DatabaseTableInfo> dbTableNameInfos = new List<DatabaseTableInfo>(10);
           foreach (string tName in tableNames)
           {
-            dbTableNameInfos.Add(new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, tName));
+            dbTableNameInfos.Add(new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, tName, null));
           }
           return dbTableNameInfos;
         }
@@ -1156,7 +1152,7 @@ namespace Base_Lib.DB
         {
             DatabaseTableInfosList bases = new DatabaseTableInfosList(400);
             if (norvovikDBConnection.DatabaseInfo.DBConnectionOptions.ConnectionType == 
-              DBConnectionOptions.Connection_Type.MicrosoftJet_ADO_OleDB)
+              DBConnectionOptions.Connection_Type.MSAccess)
             {
                 bases = GetListOfDatabaseObjectsInOleDB(
                   norvovikDBConnection, getTablesList, getQueriesList, null, true);
@@ -1175,7 +1171,7 @@ namespace Base_Lib.DB
 
                 bool isODBCMySQLConnection = false;
                 if (norvovikDBConnection.DatabaseInfo.DBConnectionOptions.ConnectionType ==
-                  DBConnectionOptions.Connection_Type.ODBC_MySQL)
+                  DBConnectionOptions.Connection_Type.SQLServer)
                 {
                     isODBCMySQLConnection = true;
                 }
@@ -1310,7 +1306,7 @@ namespace Base_Lib.DB
             NorvovikDBConnection norvovikDBConnection = null;
             try
             {
-                norvovikDBConnection = NorvovikDBConnection.OpenNorvovikDBConnection(
+                norvovikDBConnection = NorvovikDBConnection.OpenSpirolaDBConnection(
                 dbConnectionOptions, norvovikDatabaseType, true, false);
 
                 resultsList = GetListOfDatabaseObjectsInOleDB(
@@ -1389,7 +1385,7 @@ namespace Base_Lib.DB
                         // Name doesn't pass the filter
                         continue;
                     }
-                    tabInfo = new DatabaseTableInfo(tablInfType, tableName);
+                    tabInfo = new DatabaseTableInfo(tablInfType, tableName, null);
                     resultsList.Add(tabInfo);
                     if (passestFilter == 2)
                     {
@@ -1418,7 +1414,7 @@ namespace Base_Lib.DB
 
           try
           {
-            norvovikDBConnection = NorvovikDBConnection.OpenNorvovikDBConnection(
+            norvovikDBConnection = NorvovikDBConnection.OpenSpirolaDBConnection(
             dbConnectionOptions, norvovikDatabaseType, true, false);
 
             return ExecSQLUpdateStatements(norvovikDBConnection, sqlStatements);

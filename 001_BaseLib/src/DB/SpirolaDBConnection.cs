@@ -622,19 +622,19 @@ namespace Base_Lib.DB
                             string extendedDriverName = string.Format(" {0} ", driverName);
                             if (extendedDriverName.Contains(" microsoft access "))
                             {
-                                dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MSAccess);
+                                dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MS_Access);
                             }
                             else if (extendedDriverName.Contains(" sql server "))
                             {
-                                dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MSSQLServer);
+                                dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MS_SQL_Server);
                             }
                             else if (extendedDriverName.Contains(" oracle "))
                             {
-                                dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.Oracle);
+                                dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.ODBC_Oracle);
                             }
                             else if (extendedDriverName.Contains(" microsoft excel "))
                             {
-                                dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.ODBC_MSExcel);
+                                dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.Excel);
                             }
                             else if (extendedDriverName.Contains(" microsoft text "))
                             {
@@ -653,12 +653,12 @@ namespace Base_Lib.DB
                     else if (spirolaDBConn.DatabaseInfo.DBConnectionOptions.ConnectionType == 
                             DBConnectionOptions.Connection_Type.MSAccess)
                     {
-                        dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MSAccess);
+                        dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MS_Access);
                     }
                     else if (spirolaDBConn.DatabaseInfo.DBConnectionOptions.ConnectionType == 
                             DBConnectionOptions.Connection_Type.SQLServer)
                     {
-                        dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MSSQLServer);
+                        dbmsQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MS_SQL_Server);
                     }
 
                     // This is set on the options object, which the cached info and later

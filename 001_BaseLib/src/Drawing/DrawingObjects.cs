@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 
 using Base_Lib.DB;
-using Base_Lib.ErrorMessages;
-using Base_Lib.Run;
 
 namespace Base_Lib.Drawing
 {

@@ -8,6 +8,7 @@ using System.Data.Common;
 using System.Data.OleDb;
 using System.Data.Odbc;
 using Base_Lib.DB;
+using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
 
 namespace Base_Lib.ExceptionHandling
 {
@@ -214,7 +215,7 @@ namespace Base_Lib.ExceptionHandling
                             {
                                 StringBuilder temp = new StringBuilder(8000);
 
-                                if (norvovikDBConnection.ExpectedDatabaseType == NorvovikDBConnection.DatabaseType.NorvovikAdminDB)
+                                if (norvovikDBConnection.ExpectedDatabaseType == NorvovikDBConnection.DatabaseType.SpirolaAdminDB)
                                 {
                                     temp.Append("-Database does not exist, or some tables are missing in the database.");
                                     temp.Append(" If this is the case, you can use the 'Select Administrative Database' function under 'File' menu, to locate an existing, or to create new administrative database.");

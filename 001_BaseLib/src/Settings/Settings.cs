@@ -10,7 +10,7 @@ using System.Threading;
 using System.Xml;
 using System.Text;
 
-using NorvovikDataProviderBase.DB;
+using SpirolaDataProviderBase.DB;
 
 using Base_Lib.DB;
 using Base_Lib.ExceptionHandling;
@@ -50,7 +50,7 @@ namespace Base_Lib.Settings
             get { return _DEFAULT_MIN_DATE_TIME_PICKER_DATE; }
         }
 
-        protected DBMSQueryHandler _adminDBQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MSAccess);
+        protected DBMSQueryHandler _adminDBQueryHandler = DBMSQueryHandlersFactory.GetDBMSInfo(DBMSType.MS_Access);
 
         /// <summary>
         ///   Make sure you set this properly, otherwise it may cause crashes! 
@@ -93,8 +93,8 @@ namespace Base_Lib.Settings
         private bool _useWhiteBackgroundForCharts = false;
 
         protected RaceFormats _currRaceFormat = RaceFormats.US;
-        protected HeightFormat _displayedHeightFormat = HeightFormat.INCHES;
-        protected WeightFormat _displayedWeightFormat = WeightFormat.POUNDS;
+        protected HeightFormat _displayedHeightFormat = HeightFormat.Inches;
+        protected WeightFormat _displayedWeightFormat = WeightFormat.Pounds;
         private XmlDocument _appConfigXMLDoc;
         protected static Settings _currSettings;
         private HeightType _heightType = HeightType.MOST_RECENT_HEIGHT;
@@ -883,7 +883,7 @@ namespace Base_Lib.Settings
                             dbConnOptions = DBConnectionOptions.CreateSQLServerDBConnOptions(string.Empty, string.Empty, string.Empty, string.Empty, true, false);
                             break;
                         case DBConnectionOptions.Connection_Type.ODBC:
-                            dbConnOptions = DBConnectionOptions.CreateOdbcDBConnOptions(string.Empty, string.Empty, string.Empty, DBConnectionOptions.ODBC_DatasourceType.SystemData);
+                            dbConnOptions = DBConnectionOptions.CreateOdbcDBConnOptions(string.Empty, string.Empty, string.Empty, DBConnectionOptions.ODBC_DatasourceType.SystemDatasource);
                             break;
                         default:
                             // Enum values without a case get no entry, which would shift the

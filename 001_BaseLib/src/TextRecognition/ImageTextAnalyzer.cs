@@ -887,7 +887,7 @@ namespace Base_Lib.TextRecognition
                 sampleSymbolInfo.SymbolInnerBounds = this.FindSymbolInnerBounds(sampleSymbolInfo.SymbolBitmap, textOuterBounds, true);
                 if (sampleSymbolInfo.SymbolInnerBounds == null)
                 {
-                    ExceptionProcessor.ThrowTalmerixException("Sample symbol was not properly initialized!");
+                    ExceptionProcessor.ThrowSpirolsException("Sample symbol was not properly initialized!");
                 }
 
                 _sampleSymbolInfos[symbolInd] = sampleSymbolInfo;

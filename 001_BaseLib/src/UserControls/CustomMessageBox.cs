@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Base_Lib.Base;
 using Base_Lib.Drawing;
 
 namespace Base_Lib.UserControls
@@ -101,7 +100,7 @@ namespace Base_Lib.UserControls
 			_buttons = buttons;
 			_customButtonCaptions = customButtonCaptions;
 			_iconType = icon;
-			_textFont = Base_Lib.Helper.ObjectPools.Fonts.GetFont(10, FontStyle.Regular);
+			_textFont = Base_Lib.ObjectPools.Fonts.GetFont(10, FontStyle.Regular);
 			_predefinedLocation = predefinedLocation;
 
 			InitControlsAtRuntime();

@@ -1,9 +1,8 @@
 using System.Windows.Forms;
 using System.Drawing;
-using Data_Provider;
 
 using Base_Lib.Styles;
-using Base_Lib.Styles.ControlStyles;
+using static Base_Lib.Styles.ControlStyles;
 
 
 namespace Base_Lib.UserControls

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Base_Lib.Styles;
+using ControlStyles = Base_Lib.Styles.ControlStyles;
 namespace Base_Lib.UserControls
 {
     public class NorvovikCheckBox : CheckBox

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Base_Lib.Styles;
-using Base_Lib.Styles.ControlStyles;
+using static Base_Lib.Styles.ControlStyles;
 
 namespace Base_Lib.UserControls
 {

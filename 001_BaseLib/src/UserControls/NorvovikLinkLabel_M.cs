@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 
 using ControlStyles = Base_Lib.Styles.ControlStyles;
-using Base_Lib.Utilities;
 using System.Windows.Forms;
 
 namespace Base_Lib.UserControls

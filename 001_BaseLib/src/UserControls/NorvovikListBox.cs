@@ -1,4 +1,4 @@
-using Base_Lib.Styles.ControlStyles;
+using static Base_Lib.Styles.ControlStyles;
 using System.ComponentModel;
 using System.Drawing;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-using Base_Lib.Styles.ControlStyles;
+using static Base_Lib.Styles.ControlStyles;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Base_Lib.Settings;

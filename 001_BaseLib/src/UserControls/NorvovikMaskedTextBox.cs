@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Base_Lib.Styles.ControlStyles;
+using static Base_Lib.Styles.ControlStyles;
 using System.ComponentModel;
 using System.Drawing;
 

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-using Base_Lib.Styles.ControlStyles;
+using static Base_Lib.Styles.ControlStyles;
 
 namespace Base_Lib.UserControls
 {

@@ -2,9 +2,37 @@ using System.Drawing;
 using System.Windows.Forms;
 using Base_Lib.Styles;
 using System.ComponentModel;
+using ControlStyles = Base_Lib.Styles.ControlStyles;
 
 namespace Base_Lib.UserControls
 {
+    /// <summary>
+    /// Base text box that always applies the medium control style's font and text colour,
+    /// whatever value is assigned.
+    /// </summary>
+    public class NorvovikTextBoxes : TextBox
+    {
+        public NorvovikTextBoxes()
+        {
+            Font = null;
+            ForeColor = base.ForeColor;
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override Font Font
+        {
+            get { return ControlStyles.ControlsStyleMedium.Font; }
+            set { base.Font = ControlStyles.ControlsStyleMedium.Font; }
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override Color ForeColor
+        {
+            get { return ControlStyles.ControlsStyleMedium.ForegroundColor; }
+            set { base.ForeColor = ControlStyles.ControlsStyleMedium.ForegroundColor; }
+        }
+    }
+
     public class NorvovikSingleLineTextBox : NorvovikTextBoxes
     {
         public NorvovikSingleLineTextBox()

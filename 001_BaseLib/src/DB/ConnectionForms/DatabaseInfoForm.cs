@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Base_Lib.DB;
-using NorvovikDataProviderBase.DB;
+using SpirolaDataProviderBase.DB;
 using Base_Lib.UserControls;
 
 namespace Base_Lib.DB.ConnectionForms
@@ -161,7 +161,7 @@ namespace Base_Lib.DB.ConnectionForms
             IList<KeyValuePair<string, string>> keyValuePairs = new List<KeyValuePair<string, string>>(20);
             keyValuePairs.Add(new KeyValuePair<string, string>("Database Type:", Base_Lib.HelperFunctions.EnumToString(this._dbConnectionOptions.ConnectionType)));
 
-            if (this._dbConnectionOptions.ConnectionType == DBConnectionOptions.Connection_Type.Calbelio_Embedded)
+            if (this._dbConnectionOptions.ConnectionType == DBConnectionOptions.Connection_Type.MSAccess)
             {
                 keyString = "Database File:";
             }

@@ -50,7 +50,7 @@ namespace Base_Lib.UserControls.FontControls
             {
                 int fontSizeInt;
                 int fontSizePointOne;
-                if (value < MinFontSize || value > MaxFontSize ||  !value.GetFontSizeParts(out  fontSizeInt, out fontSizePointOne))
+                if (value < MinFontSize || value > MaxFontSize ||  !HelperFunctions.GetFontSizeParts(value, out  fontSizeInt, out fontSizePointOne))
                     return;
 
                 // Calculate new selected index

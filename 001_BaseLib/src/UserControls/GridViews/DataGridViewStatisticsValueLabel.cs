@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Base_Lib.Styles.ControlStyles;
+using static Base_Lib.Styles.ControlStyles;
 using System.ComponentModel;
 using System.Drawing;
 

@@ -8,7 +8,6 @@ using System.Collections;
 
 using Base_Lib.Styles;
 using ControlStyles = Base_Lib.Styles.ControlStyles;
-using Base_Lib.Utilities;
 using Base_Lib.ExceptionHandling;
 using System.Drawing.Text;
 
@@ -469,7 +468,7 @@ namespace Base_Lib.UserControls.GridViews
             // shared exception processor.
             if (!DataSourceType.IsAssignableFrom(DataSource.GetType()))
             {
-                ExceptionProcessor.ThrowTalmerixException(string.Format("{0}.DataSource should be an instace of {1}!", this.GetType().Name, DataSourceType.Name));
+                ExceptionProcessor.ThrowSpirolsException(string.Format("{0}.DataSource should be an instace of {1}!", this.GetType().Name, DataSourceType.Name));
             }
 
             if (_showRowNumbers)

@@ -1,0 +1,3 @@
+-- The blank MS Access file (an SQLite file for the MS Access stand-in, see README) that the program
+-- copies when it makes a new administrative database or request file; the program creates the
+-- tables it needs. It holds no tables.

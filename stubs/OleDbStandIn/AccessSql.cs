@@ -173,8 +173,12 @@ namespace System.Data.OleDb
         static string DateLiteral(string text)
         {
             DateTime date;
-            if (!DateTime.TryParseExact(text.Trim(), DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out date))
-                date = DateTime.Parse(text, CultureInfo.CurrentCulture);
+            const DateTimeStyles styles = DateTimeStyles.AllowWhiteSpaces | DateTimeStyles.NoCurrentDateDefault;
+            if (!DateTime.TryParseExact(text.Trim(), DateFormats, CultureInfo.InvariantCulture, styles, out date))
+                date = DateTime.Parse(text, CultureInfo.CurrentCulture, styles);
+            // A time alone is a time of Jet's day 0, 30 December 1899.
+            if (date.Year == 1)
+                date = new DateTime(1899, 12, 30) + date.TimeOfDay;
             // The form in which the SQLite ODBC driver writes DateTime parameters, so that both compare alike.
             return "'" + date.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Base_Lib;
-using CYLADOR.Math;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.ReferenceEq;
 
@@ -28,7 +27,7 @@ namespace CYLADOR.ReferenceEq
 
         static RefEquationsForRace()
         {
-            // Sex.Undefined has no equations, so one Sex value is left out; for example 2 defined
+            // Sex.Unknown has no equations, so one Sex value is left out; for example 2 defined
             // sexes and 3 test types give 6 slots.
             _numOfEquationsForRace = (Enum.GetValues(typeof(Sex)).Length -1) * Enum.GetValues(typeof(TestType)).Length;
         }
@@ -58,7 +57,7 @@ namespace CYLADOR.ReferenceEq
             foreach (ReferenceEquationParameters refEq in refEquations)
             {
                 // Each equation goes to the slot for its sex and test type; entries with
-                // Sex.Undefined are skipped, and later duplicates overwrite earlier ones.
+                // Sex.Unknown are skipped, and later duplicates overwrite earlier ones.
                 currInd = RefEquationsForRace.GetRefEquationIndInRaceEquations(refEq.Sex, refEq.TestType);
                 if (currInd >= 0)
                 {
@@ -76,15 +75,15 @@ namespace CYLADOR.ReferenceEq
         }
 
         /// <summary>
-        /// Returns -1 for Sex.Undefined. The index assumes that Sex and TestType values are
-        /// numbered from zero and that Undefined is numbered after the defined sexes, or the index
+        /// Returns -1 for Sex.Unknown. The index assumes that Sex and TestType values are
+        /// numbered from zero and that Unknown is numbered after the defined sexes, or the index
         /// would go past the array.
         /// </summary>
         public static int GetRefEquationIndInRaceEquations(Sex sex, TestType testType)
         {
             Array sexArr = Enum.GetValues(typeof(Sex));
             Array testTypeArr = Enum.GetValues(typeof(TestType));
-            if (sex == Sex.Undefined)
+            if (sex == Sex.Unknown)
             {
                 return -1;
             }
@@ -94,7 +93,7 @@ namespace CYLADOR.ReferenceEq
 
         public ReferenceEquationParameters GetRefEquationParameters(Sex sex, TestType testType)
         {
-            // Throws when Sex.Undefined is passed, because the index is then -1.
+            // Throws when Sex.Unknown is passed, because the index is then -1.
             return _equations[GetRefEquationIndInRaceEquations(sex, testType)];
         }
 
@@ -116,7 +115,7 @@ namespace CYLADOR.ReferenceEq
             for (int sexInd = 0; sexInd < sexArr.Length; ++sexInd)
             {
                 Sex sex = (Sex)sexArr.GetValue(sexInd);
-                if (sex == Sex.Undefined)
+                if (sex == Sex.Unknown)
                 {
                     continue;
                 }
@@ -136,7 +135,7 @@ namespace CYLADOR.ReferenceEq
         {
             // Outside age 15..100 or height 130..215 cm, or for an undefined sex, -1 is returned
             // instead of a predicted value.
-            if (sex == Sex.Undefined || age < 15 || age > 100 || heightInCm < 130 || heightInCm > 215)
+            if (sex == Sex.Unknown || age < 15 || age > 100 || heightInCm < 130 || heightInCm > 215)
             {
                 return -1;
             }

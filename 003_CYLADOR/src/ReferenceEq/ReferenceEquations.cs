@@ -10,7 +10,7 @@ using CYLADOR.SpirolaSettings;
 namespace CYLADOR.ReferenceEq
 {
     /// <summary>
-    /// Holds one RefEquationsForRace per Race value except All, and a set of races whose data is
+    /// Holds one RefEquationsForRace per Race value except Unknown, and a set of races whose data is
     /// used. Calculations for races outside that set go to the fallback equations.
     /// </summary>
     public abstract class ReferenceEquations
@@ -38,8 +38,8 @@ namespace CYLADOR.ReferenceEq
         private SortedList<int, Race> _racesWithUsedRefEquations = new SortedList<int, Race>(10);
 
         /// <summary>
-        /// One slot fewer than the number of Race values, since All gets no equations. The
-        /// constructor's index-to-race mapping assumes All is the last enum value.
+        /// One slot fewer than the number of Race values, since Unknown gets no equations. The
+        /// constructor's index-to-race mapping assumes Unknown is the last enum value.
         /// </summary>
         protected RefEquationsForRace[] _refEquationsForRaces = new RefEquationsForRace[Enum.GetValues(typeof(Race)).Length - 1];
 
@@ -83,7 +83,7 @@ namespace CYLADOR.ReferenceEq
             for (int refEqForRaceInd = 0; refEqForRaceInd < _refEquationsForRaces.Length; refEqForRaceInd++)
             {
                 Race race = (Race)allRaces.GetValue(refEqForRaceInd);
-                if (race == Race.All)
+                if (race == Race.Unknown)
                 {
                     continue;
                 }
@@ -178,7 +178,7 @@ namespace CYLADOR.ReferenceEq
 
         public void PopulateWithEquations()
         {
-            PopulateWithEquations(false, Race.All);
+            PopulateWithEquations(false, Race.Unknown);
         }
 
         public void PopulateWithEquations(bool populateOnlySpecificRace, Race raceToPopulate)
@@ -203,9 +203,9 @@ namespace CYLADOR.ReferenceEq
                                      float age, 
                                      float heightInCm)
         {
-            // -1 is the "not computable" result, here for the aggregate race or an unspecified
+            // -1 is the "not computable" result, here for an unknown race or an unknown
             // sex.
-            if (race == Race.All || sex == Sex.Asexual)
+            if (race == Race.Unknown || sex == Sex.Unknown)
             {
                 return -1;
             }

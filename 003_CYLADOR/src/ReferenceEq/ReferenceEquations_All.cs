@@ -45,7 +45,7 @@ namespace CYLADOR.ReferenceEq
                 // Every ReferenceEquationsType member needs a branch here. An unmatched member
                 // leaves _refEqs null, and PopulateWithEquations below then throws
                 // NullReferenceException.
-                if (_refEqType == ReferenceEquationsType.CYLADOR___Linear_Hankinson_by_0_year)
+                if (_refEqType == ReferenceEquationsType.USPopulation)
                 {
                     _refEqs = _referenceEqs_Hankinson;
                 }
@@ -200,8 +200,8 @@ namespace CYLADOR.ReferenceEq
                     {
                         Race currRace = (Race)raceAsEnumObj;
 
-                        // Unknwown is never loaded, even when a matching element exists.
-                        if (currRace != Race.Unknwown)
+                        // Unknown is never loaded, even when a matching element exists.
+                        if (currRace != Race.Unknown)
                         {
                             currRefEquationsForRace = currRefEquations.GetRefEquationsForRace(currRace);
                         }

@@ -22,7 +22,7 @@ using RiskListFilters = CYLADOR.SpirometryData.SpirometryDBInfo.RiskListAnalysis
 
 namespace CYLADOR.SpirolaSettings
 {
-    public class Settings : SPIROLA_Lib.Settings.Settings
+    public class Settings : Base_Lib.Settings.Settings
     {
         public const int NumOfTestTypes = 3;
         public const int NumOfRaces = 3;
@@ -2013,7 +2013,7 @@ namespace CYLADOR.SpirolaSettings
 
             /// <summary>
             /// Starts from US-style defaults: US dates, milliliters, inches, pounds, "M"/"F" and
-            /// CaucasianNAmerican.
+            /// White.
             /// </summary>
             public InputDataFormat() : base("InputDataFormat")
             {
@@ -2028,7 +2028,7 @@ namespace CYLADOR.SpirolaSettings
                 WeightFormat = WeightFormat.Pounds;
                 _sexValueForMales = "M";
                 _sexValueForFemales = "F";
-                DefaultRaceIfNoRaceDataAvailable = Race.CaucasianNAmerican;
+                DefaultRaceIfNoRaceDataAvailable = Race.White;
                 // A new instance replaces the previous race format info entirely.
                 _racesFormatInfos = new RacesFormatInfos();
             }

@@ -92,7 +92,7 @@ namespace CYLADOR.SpirometryData
                     if (newDataParticValueIsValid &&
                         (updateColValuesEvenIfCorrect || !currParticValueIsValid))
                     {
-                        if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.ParticipantId) Id_Company = (string)newParticipantDataColVal;
+                        if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.ID) Id_Company = (string)newParticipantDataColVal;
                         else if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.First_Name) FirstName = (string)newParticipantDataColVal;
                         else if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.Last_Name) LastName = (string)newParticipantDataColVal;
                         else if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.Middle_Initial) MiddleName = (string)newParticipantDataColVal;
@@ -165,12 +165,12 @@ namespace CYLADOR.SpirometryData
         /// </summary>
         public void OnAllParticipantDataReadFromDB()
         {
-            if (_allRaceValuesAreEmptyInDB && Settings.CurrSettings.DbSettings.InputDataFormat.DefaultRaceIfNoRaceDataAvailable != Race.RacialNeutral)
+            if (_allRaceValuesAreEmptyInDB && Settings.CurrSettings.DbSettings.InputDataFormat.DefaultRaceIfNoRaceDataAvailable != Race.Unknown)
             {
                 ParticipantRace = Settings.CurrSettings.DbSettings.InputDataFormat.DefaultRaceIfNoRaceDataAvailable;
 
-                // Race is marked valid unless the resulting race is RacialNeutral.
-                SpirometryDBInfo.SetColumnValidityStatus(ParticipantRace != Race.RacialNeutral, SpirometryDBInfo.TestResultsColumn.Race, ref _invalidColumnsFlags);
+                // Race is marked valid unless the resulting race is Unknown.
+                SpirometryDBInfo.SetColumnValidityStatus(ParticipantRace != Race.Unknown, SpirometryDBInfo.TestResultsColumn.Race, ref _invalidColumnsFlags);
             }
         }
 
@@ -263,7 +263,7 @@ namespace CYLADOR.SpirometryData
                         SpirometryDBInfo.StandardColumnInfo colInfo = (SpirometryDBInfo.StandardColumnInfo)spirDBInfo.GetColumnInfoAt(nonTestParticColInd);
                         SpirometryDBInfo.TestResultsColumn standardNonTestParticColumnInd = colInfo.Column;
 
-                        if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.ParticipantId) currValueToInsert = participantInfo.Id_Company;
+                        if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.ID) currValueToInsert = participantInfo.Id_Company;
                         else if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.First_Name) currValueToInsert = participantInfo.FirstName;
                         else if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.Last_Name) currValueToInsert = participantInfo.LastName;
                         else if (standardNonTestParticColumnInd == SpirometryDBInfo.TestResultsColumn.Middle_Initial) currValueToInsert = participantInfo.MiddleName;
@@ -400,7 +400,7 @@ namespace CYLADOR.SpirometryData
         }
 
         /// <summary>
-        /// With FirstValidHeight, the loop keeps overwriting _height, so the height of the last
+        /// With MOST_RECENT_HEIGHT, the loop keeps overwriting _height, so the height of the last
         /// test with a valid height is returned. Otherwise the mean of all valid heights is
         /// returned. If no height is valid, the last cached _height is returned unchanged.
         /// </summary>
@@ -408,7 +408,7 @@ namespace CYLADOR.SpirometryData
         {
             get
             {
-                if (((Base_Lib.Settings.Settings)Settings.CurrSettings).HeightTypeInUse == Base_Lib.Settings.Settings.HeightType.FirstValidHeight)
+                if (((Base_Lib.Settings.Settings)Settings.CurrSettings).HeightTypeInUse == Base_Lib.Settings.Settings.HeightType.MOST_RECENT_HEIGHT)
                 {
                     for (int testInd = 0; testInd <= NumOfTests - 1; testInd++)
                     {

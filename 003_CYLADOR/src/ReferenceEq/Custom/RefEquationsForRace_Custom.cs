@@ -19,12 +19,12 @@ namespace CYLADOR.ReferenceEq.Custom
 // and the first coefficient read throws.
 ReferenceEquationParameters_Custom refEquationParams = GetRefEquationParameters( sex , testType ) as ReferenceEquationParameters_Custom ;
 // Value = Intercept + Age*a + Age_2*a^2 + Height*h + Height_2*h^2 + Height_3*h^3 + AgeHeight*a*h,
-// with h in metres; any type other than Predicted subtracts SSE once.
+// with h in metres; any type other than PredictedValue subtracts SSE once.
 float heightInM = heightInCm / (float)100.0 ;
 float predValue = ( float ) 0.0 ;
-// FEV_6 and FVC come out in litres and are scaled to ml. White male FEV_6, age 40, 180 cm: 2.081 -
+// FEV1 and FVC come out in litres and are scaled to ml. White male FEV1, age 40, 180 cm: 2.081 -
 // 0.01599*40*1.8 + 0.5846*1.8^3 = 4.339 L, 4339 ml; minus SSE 0.798 gives 3541 ml.
-if ( testType == TestType.FEV_6 || testType == TestType.FVC )
+if ( testType == TestType.FEV1 || testType == TestType.FVC )
 {
 // Calculate predicted value for volumes (L)
 predValue = (float) ( refEquationParams.Intercept + 
@@ -33,7 +33,7 @@ predValue = (float) ( refEquationParams.Intercept +
                         refEquationParams.Height * heightInM +
                         refEquationParams.Height_2 * Math.Pow( ( double )  heightInM , 2.0 ) + 
                         refEquationParams.Height_3 * Math.Pow( ( double )  heightInM , 3.0 ) +
-                        refEquationParams.AgeHeight * age * heightInM - ( typeOfPredValueToCalc == ReferenceEquations.PredictedValueTypes.Predicted ? 0 : refEquationParams.SSE ) ) * 1000 ;// to convert L to ml
+                        refEquationParams.AgeHeight * age * heightInM - ( typeOfPredValueToCalc == ReferenceEquations.PredictedValueTypes.PredictedValue ? 0 : refEquationParams.SSE ) ) * 1000 ;// to convert L to ml
 }
 else
 // Calculate PredValue for the rest of test types
@@ -46,7 +46,7 @@ else
                         refEquationParams.Height * heightInM +
                         refEquationParams.Height_2 * Math.Pow( ( double )  heightInM , 2.0 ) + 
                         refEquationParams.Height_3 * Math.Pow( ( double )  heightInM , 3.0 ) +
-                        refEquationParams.AgeHeight * age * heightInM - ( typeOfPredValueToCalc == ReferenceEquations.PredictedValueTypes.Predicted ? 0 : refEquationParams.SSE ) ) / 100 ; // to convert from %
+                        refEquationParams.AgeHeight * age * heightInM - ( typeOfPredValueToCalc == ReferenceEquations.PredictedValueTypes.PredictedValue ? 0 : refEquationParams.SSE ) ) / 100 ; // to convert from %
 }
 
 return predValue ;
@@ -56,7 +56,7 @@ return predValue ;
     //methodModifiersAndReturnType = public override
     public override ReferenceEquationParameters  CreateReferenceEquationParameters( Sex sex, CYLADOR.SpirolaSettings.TestType testType )
     {
-    // Only Race.White gets coefficients, and only for FEV_6, FVC and FEV1_FVC; any other race or
+    // Only Race.White gets coefficients, and only for FEV1, FVC and FEV1_FVC; any other race or
     // test type returns the parameters at their initial values.
     ReferenceEquationParameters_Custom refEquation = new ReferenceEquationParameters_Custom( testType , this.Race , sex ) ;
     
@@ -66,7 +66,7 @@ return predValue ;
     {
         if ( sex == Sex.Male )
         {
-            if ( testType == TestType.FEV_6 )
+            if ( testType == TestType.FEV1 )
             {
                 
                 refEquation.Intercept = 2.081 ;
@@ -106,7 +106,7 @@ return predValue ;
         else
         {
         // This branch covers every sex other than Male.
-        if ( testType == TestType.FEV_6 )
+        if ( testType == TestType.FEV1 )
             {
                 
                 refEquation.Intercept =1.597  ;

@@ -6,7 +6,7 @@ using Base_Lib;
 namespace CYLADOR.ReferenceEq.Custom
 {
     /// <summary>
-    /// The constructor marks Black and Hispanic data as unused in calculations;
+    /// The constructor marks Black and Mexican data as unused in calculations;
     /// RefEquationsForRace_Custom defines coefficients only for White.
     /// </summary>
     public class ReferenceEquations_Custom : ReferenceEquations
@@ -15,7 +15,7 @@ namespace CYLADOR.ReferenceEq.Custom
             : base( ReferenceEquationsType.Custom, refToUseEquationsIfRaceDataMissing )
         {
             SetRefEqDataForRaceIsUsedInCalculations( Race.Black , false ) ;
-            SetRefEqDataForRaceIsUsedInCalculations( Race.Hispanic , false ) ;
+            SetRefEqDataForRaceIsUsedInCalculations( Race.Mexican , false ) ;
         }
 
         /// <summary>

@@ -27,8 +27,8 @@ namespace CYLADOR.ReferenceEq.European
         public ReferenceEquations_Euro(ReferenceEquations refToUseEquationsIfRaceDataMissing) :
             base(ReferenceEquationsType.EuropeanPopulation, refToUseEquationsIfRaceDataMissing)
         {
-            SetRefEqDataForRaceIsUsedInCalculations(Race.African_American, false);
-            SetRefEqDataForRaceIsUsedInCalculations(Race.Mexican_American, false);
+            SetRefEqDataForRaceIsUsedInCalculations(Race.Black, false);
+            SetRefEqDataForRaceIsUsedInCalculations(Race.Mexican, false);
         }
         #endregion Constructor
     }

@@ -99,7 +99,7 @@ namespace CYLADOR.ReferenceEq.Hankinson
         {
             ReferenceEquationParameters_US pars = new ReferenceEquationParameters_US(testType, this.Race, sex);
 
-            // Only White, African_American and Mexican_American have coefficients here. Every
+            // Only White, Black and Mexican have coefficients here. Every
             // other race falls through with a zero-valued parameter object.
             switch (this.Race)
             {
@@ -160,7 +160,7 @@ namespace CYLADOR.ReferenceEq.Hankinson
                         }
                     }
                     break;
-                case Race.African_American:
+                case Race.Black:
                     if (sex == Sex.Male)
                     {
                         if (testType == SpirolaSettings.TestType.FEV1)
@@ -214,7 +214,7 @@ namespace CYLADOR.ReferenceEq.Hankinson
                         }
                     }
                     break;
-                case Race.Mexican_American:
+                case Race.Mexican:
                     if (sex == Sex.Male)
                     {
                         if (testType == SpirolaSettings.TestType.FEV1)

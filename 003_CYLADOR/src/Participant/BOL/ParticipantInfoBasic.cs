@@ -1,0 +1,305 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+
+using CYLADOR.SpirolaSettings;
+
+namespace SPIROLA_Lib.Participant.BOL
+{
+    /// <summary>
+    /// Who a participant is: the company ID (and its numeric value when IDs are numeric), the
+    /// names, sex, race and birth date.
+    /// </summary>
+    public class ParticipantInfoBasic
+    {
+        protected string _id_Company;
+        protected long _id_Company_Numeric = -1L;
+
+        public ParticipantInfoBasic(string id)
+            : this(id, null)
+        {
+        }
+
+        public ParticipantInfoBasic(string id, long? id_Numeric)
+        {
+            _id_Company = id;
+            if (id_Numeric != null)
+                _id_Company_Numeric = (long)id_Numeric;
+            FirstName = String.Empty;
+            MiddleName = String.Empty;
+            LastName = String.Empty;
+            ParticipantSex = Sex.Unknown;
+            ParticipantRace = Race.Unknown;
+        }
+
+        public string Id_Company
+        {
+            get { return _id_Company; }
+            set { _id_Company = value; }
+        }
+
+        /// <summary>
+        /// -1 when the participant was created without a numeric ID.
+        /// </summary>
+        public long Id_Company_Numeric
+        {
+            get { return _id_Company_Numeric; }
+        }
+
+        public string FirstName { get; set; }
+
+        public string MiddleName { get; set; }
+
+        public string LastName { get; set; }
+
+        public Sex ParticipantSex { get; set; }
+
+        public Race ParticipantRace { get; set; }
+
+        public DateTime? DateOfBirth { get; set; }
+
+        /// <summary>
+        /// "First Middle Last" from the names that are not empty; null when all are empty.
+        /// </summary>
+        public string GenerateParticipantName()
+        {
+            StringBuilder name = new StringBuilder(50);
+            foreach (string namePart in new string[] { FirstName, MiddleName, LastName })
+            {
+                if (String.IsNullOrEmpty(namePart))
+                    continue;
+                if (name.Length > 0)
+                    name.Append(' ');
+                name.Append(namePart.Trim());
+            }
+
+            return name.Length == 0 ? null : name.ToString();
+        }
+
+        /// <summary>
+        /// The name, preceded by the ID when includeId is set, e.g. "A12 (John Smith)".
+        /// </summary>
+        public string GenerateParticipantName(bool includeId)
+        {
+            string name = GenerateParticipantName();
+            if (!includeId)
+                return name;
+
+            return name == null ? Id_Company : Id_Company + " (" + name + ")";
+        }
+    }
+
+    /// <summary>
+    /// Orders participants by company ID, ignoring case.
+    /// </summary>
+    public class ParticipantsComparer : IComparer<ParticipantInfoBasic>
+    {
+        public static readonly ParticipantsComparer Comparer = new ParticipantsComparer();
+
+        public int Compare(ParticipantInfoBasic x, ParticipantInfoBasic y)
+        {
+            return String.Compare(x.Id_Company, y.Id_Company, StringComparison.OrdinalIgnoreCase);
+        }
+    }
+
+    public interface IParticipantInfosCollection
+    {
+        bool AllIDsAreNumeric { get; }
+
+        int Capacity { get; set; }
+
+        ParticipantInfoBasic FindFirstParticipantInfoWithId(string id, out int ind);
+
+        void CopyTo(IParticipantInfosCollection target);
+    }
+
+    /// <summary>
+    /// Participants kept sorted by ID (numerically when all IDs are numeric), so a participant is
+    /// found by binary search. With onlyUniqueIds, a participant whose ID is already in the list
+    /// is not added.
+    /// </summary>
+    public class ParticipantInfosList<T> : IParticipantInfosCollection, IEnumerable<T> where T : ParticipantInfoBasic
+    {
+        protected List<T> _participants;
+        protected bool _onlyUniqueIds;
+        protected bool _allIDsAreNumeric;
+
+        public ParticipantInfosList(bool onlyUniqueIds, int capacity, bool allIDsAreNumeric)
+        {
+            _onlyUniqueIds = onlyUniqueIds;
+            _participants = new List<T>(Math.Max(capacity, 1));
+            _allIDsAreNumeric = allIDsAreNumeric;
+        }
+
+        public T this[int index]
+        {
+            get { return _participants[index]; }
+        }
+
+        public int Count
+        {
+            get { return _participants.Count; }
+        }
+
+        public int Capacity
+        {
+            get { return _participants.Capacity; }
+            set { _participants.Capacity = value; }
+        }
+
+        public bool AllIDsAreNumeric
+        {
+            get { return _allIDsAreNumeric; }
+        }
+
+        public void Clear()
+        {
+            _participants.Clear();
+        }
+
+        public void TrimExess()
+        {
+            _participants.TrimExcess();
+        }
+
+        protected int CompareIds(ParticipantInfoBasic x, ParticipantInfoBasic y)
+        {
+            if (_allIDsAreNumeric)
+                return x.Id_Company_Numeric.CompareTo(y.Id_Company_Numeric);
+
+            return ParticipantsComparer.Comparer.Compare(x, y);
+        }
+
+        /// <summary>
+        /// Index of the first participant with the ID of key, or the bitwise complement of the
+        /// index at which it would be inserted.
+        /// </summary>
+        protected int FindFirstIndOfId(ParticipantInfoBasic key)
+        {
+            int low = 0, high = _participants.Count;
+            while (low < high)
+            {
+                int mid = (low + high) / 2;
+                if (CompareIds(_participants[mid], key) < 0)
+                    low = mid + 1;
+                else
+                    high = mid;
+            }
+
+            if (low < _participants.Count && CompareIds(_participants[low], key) == 0)
+                return low;
+
+            return ~low;
+        }
+
+        protected ParticipantInfoBasic CreateKey(string id)
+        {
+            long idNumeric;
+            if (_allIDsAreNumeric && long.TryParse(id, out idNumeric))
+                return new ParticipantInfoBasic(id, idNumeric);
+
+            return new ParticipantInfoBasic(id);
+        }
+
+        /// <summary>
+        /// Inserts after the participants with the same ID; false when onlyUniqueIds keeps it out.
+        /// </summary>
+        public bool AddSorted(T participantInfo)
+        {
+            int ind = FindFirstIndOfId(participantInfo);
+            if (ind >= 0)
+            {
+                if (_onlyUniqueIds)
+                    return false;
+
+                while (ind < _participants.Count && CompareIds(_participants[ind], participantInfo) == 0)
+                    ind++;
+            }
+            else
+            {
+                ind = ~ind;
+            }
+
+            _participants.Insert(ind, participantInfo);
+            return true;
+        }
+
+        /// <summary>
+        /// Replaces the contents with participants that are already in this list's order.
+        /// </summary>
+        public void PopulateFromSortedParticipants(ICollection<T> sortedParticipants)
+        {
+            _participants.Clear();
+            _participants.AddRange(sortedParticipants);
+        }
+
+        public T FindFirstParticipantInfoWithId(string id, out int ind)
+        {
+            ind = FindFirstIndOfId(CreateKey(id));
+            if (ind < 0)
+            {
+                ind = -1;
+                return null;
+            }
+
+            return _participants[ind];
+        }
+
+        ParticipantInfoBasic IParticipantInfosCollection.FindFirstParticipantInfoWithId(string id, out int ind)
+        {
+            return FindFirstParticipantInfoWithId(id, out ind);
+        }
+
+        /// <summary>
+        /// All participants with the given ID; indOfFirst is the index of the first of them, -1
+        /// when there is none.
+        /// </summary>
+        public IList<T> FindParticipantInfosWithId(string id, out int indOfFirst)
+        {
+            List<T> found = new List<T>(2);
+            ParticipantInfoBasic key = CreateKey(id);
+            indOfFirst = FindFirstIndOfId(key);
+            if (indOfFirst < 0)
+            {
+                indOfFirst = -1;
+                return found;
+            }
+
+            for (int ind = indOfFirst; ind < _participants.Count && CompareIds(_participants[ind], key) == 0; ind++)
+                found.Add(_participants[ind]);
+
+            return found;
+        }
+
+        public bool Contains(T participantInfo)
+        {
+            return _participants.Contains(participantInfo);
+        }
+
+        public bool Remove(T participantInfo)
+        {
+            return _participants.Remove(participantInfo);
+        }
+
+        /// <summary>
+        /// Adds every participant of this list to the target list, in sorted order.
+        /// </summary>
+        public void CopyTo(IParticipantInfosCollection target)
+        {
+            ParticipantInfosList<ParticipantInfoBasic> targetList = (ParticipantInfosList<ParticipantInfoBasic>)target;
+            foreach (T participantInfo in _participants)
+                targetList.AddSorted(participantInfo);
+        }
+
+        public IEnumerator<T> GetEnumerator()
+        {
+            return _participants.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return _participants.GetEnumerator();
+        }
+    }
+}

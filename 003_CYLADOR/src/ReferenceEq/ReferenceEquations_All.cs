@@ -10,7 +10,6 @@ using CYLADOR.ReferenceEq.Custom;
 using CYLADOR.ReferenceEq.European;
 using CYLADOR.SpirolaSettings;
 
-using Tracer = Base_Lib.ExceptionHandling.TracerSimple;
 
 namespace CYLADOR.ReferenceEq
 {

@@ -1,19 +1,15 @@
 using System;
 using System.Collections.Generic;
-using CYLADOR.MultiLanguageSupport;
 using Base_Lib.Settings;
 using System.Xml;
-using CYLADOR.SpirometryData.ParticipantInfo;
 using CYLADOR.ReferenceEq;
 using Base_Lib.DB;
 using System.IO;
-using SPIROLA_Lib.Settings;
 using Base_Lib;
 using System.Windows.Forms;
 using SpirolaDataProviderBase.DB;
 using SpirolaDataProviderBase;
 using Base_Lib.ExceptionHandling;
-using CYLADOR.SpirometryData.SpirometryDBInfo.RiskListAnalysis;
 using Base_Lib.UserControls;
 using DBConnOptionsSettings = Base_Lib.Settings.Settings.DBConnOptionsSettings;
 using ParticipantObstructions = CYLADOR.SpirometryData.ParticipantInfo.ParticipantObstructions;
@@ -155,6 +151,18 @@ namespace CYLADOR.SpirolaSettings
         }
 
         /// <summary>
+        /// Values given on the command line, e.g. "ParticipantId=42".
+        /// </summary>
+        public class StartParametersInfo
+        {
+            public string ParticipantId = string.Empty;
+        }
+
+        public static SPIROLA_Lib.Settings.SpirolaStartMode StartMode = SPIROLA_Lib.Settings.SpirolaStartMode.LoadDatabase;
+
+        public static readonly StartParametersInfo StartParameters = new StartParametersInfo();
+
+        /// <summary>
         /// Returns null when the current settings object held by the base class is not of this
         /// type.
         /// </summary>
@@ -285,7 +293,7 @@ namespace CYLADOR.SpirolaSettings
                     {
                         string tableName = attrib.Value.Trim();
                         if (tableName != string.Empty)
-                            DbSettings.SpirolaTableInfo = new DatabaseTableInfo(DatabaseTableInfo.TableType.DatabaseTable, tableName, null);
+                            DbSettings.SpirolaTableInfo = new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, tableName, null);
                     }
                 }
 
@@ -314,7 +322,7 @@ namespace CYLADOR.SpirolaSettings
                         // the name. An already plain name keeps its existing object, including its
                         // schema.
                         if (tableName != DbSettings.SpirolaTableInfo.TableName)
-                            DbSettings.SpirolaTableInfo = new DatabaseTableInfo(DatabaseTableInfo.TableType.DatabaseTable, tableName, tableSchema);
+                            DbSettings.SpirolaTableInfo = new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, tableName, tableSchema);
                     }
                 }
             }
@@ -766,7 +774,7 @@ namespace CYLADOR.SpirolaSettings
 
                                 // A missing or unrecognized table_type, or NotSet, falls back to a
                                 // plain database table.
-                                tableTypeEnum = Base_Lib.DB.DatabaseTableInfo.TableType.DatabaseTable;
+                                tableTypeEnum = Base_Lib.DB.DatabaseTableInfo.TableType.Table;
 
                                 // An empty table name keeps the previous table info rather than
                                 // clearing it.
@@ -776,8 +784,8 @@ namespace CYLADOR.SpirolaSettings
                                     if (tableTypeValAsObj != null)
                                     {
                                         tableTypeEnum = (Base_Lib.DB.DatabaseTableInfo.TableType)tableTypeValAsObj;
-                                        if (tableTypeEnum == Base_Lib.DB.DatabaseTableInfo.TableType.NotSet)
-                                            tableTypeEnum = Base_Lib.DB.DatabaseTableInfo.TableType.DatabaseTable;
+                                        if (tableTypeEnum == Base_Lib.DB.DatabaseTableInfo.TableType.None)
+                                            tableTypeEnum = Base_Lib.DB.DatabaseTableInfo.TableType.Table;
                                     }
 
                                     // Assigned through the property, whose validation can still
@@ -924,7 +932,7 @@ namespace CYLADOR.SpirolaSettings
 
                 set
                 {
-                    if (value==null || !string.IsNullOrEmpty(value.TableName) && value.TblType != DatabaseTableInfo.TableType.NotSet)
+                    if (value==null || !string.IsNullOrEmpty(value.TableName) && value.TblType != DatabaseTableInfo.TableType.None)
                         _spirolaTableInfo = value;
                 }
             }
@@ -2022,7 +2030,7 @@ namespace CYLADOR.SpirolaSettings
 
             public void SetToDefault()
             {
-                DateFormat_US_European = US_European_DateFormat.USformat;
+                DateFormat_US_European = US_European_DateFormat.US_MM_DD_YYYY;
                 LungFunctionUnits = LungFunctionFormat.Milliliters;
                 HeightFormat = HeightFormat.Inches;
                 WeightFormat = WeightFormat.Pounds;

@@ -2,7 +2,6 @@ using System;
 
 using Base_Lib;
 using CYLADOR.SpirometryData;
-using CYLADOR.SpirometryData.ParticipantInfo;
 using CYLADOR.ReferenceEq;
 using ParticipantInfoStatistics = CYLADOR.SpirometryData.ParticipantInfo.ParticipantInfoStatistics;
 using TestResult = CYLADOR.SpirometryData.ParticipantInfo.TestResult;

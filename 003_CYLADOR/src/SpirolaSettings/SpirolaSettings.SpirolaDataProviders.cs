@@ -583,7 +583,7 @@ namespace CYLADOR.SpirolaSettings
                         _dataProviderAssembly = System.Reflection.Assembly.LoadFrom( _providerFilePath );
                     }
 
-                    string fullTypeName = HelperFunctions.GetAssemblyAttributeInfo( HelperFunctions.AssemblyInfoType.Type, _dataProviderAssembly );
+                    string fullTypeName = HelperFunctions.GetAssemblyAttributeInfo( HelperFunctions.AssemblyInfoType.SpirolaDataProviderClass, _dataProviderAssembly );
 
                     if ( string.IsNullOrEmpty( fullTypeName ) )
                     {

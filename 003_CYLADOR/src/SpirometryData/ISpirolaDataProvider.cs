@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Base_Lib.DB;
-using Base_Lib.SolidFramework.MyExtensions;
 using SPIROLA_Lib;
 
 namespace CYLADOR.SpirometryData

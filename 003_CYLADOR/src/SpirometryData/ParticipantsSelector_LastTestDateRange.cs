@@ -17,6 +17,11 @@ namespace CYLADOR.SpirometryData
         }
 
         #region  ParticipantsSelectorOnDataLoad Implementation
+        public bool HasFilter
+        {
+            get { return _lastTestRange_Start.HasValue || _lastTestRange_End.HasValue; }
+        }
+
         public bool ParticipantShouldBeSelected(ParticipantInfo particpantInfo)
         {
             // With no bounds at all, every participant is selected.

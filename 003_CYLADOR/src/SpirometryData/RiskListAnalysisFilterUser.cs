@@ -1,5 +1,4 @@
 using Base_Lib;
-using Base_Lib.SolidFramework;
 using SPIROLA_Lib;
 
 namespace CYLADOR.SpirometryData

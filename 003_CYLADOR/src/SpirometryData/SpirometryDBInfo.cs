@@ -317,11 +317,11 @@ namespace CYLADOR.SpirometryData
 
         /// <summary>
         /// Switches which list is "current" and refreshes the data it depends on. When the stored
-        /// filter type is None, the call does nothing and changes no settings.
+        /// filter type is NotInitialized, the call does nothing and changes no settings.
         /// </summary>
         public void ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown typeOfParticipantsShown, ParticipantInfo.ParticipantObstructions riskListParticpnatsFilter)
         {
-            if (Settings.CurrSettings.ShownParticipantsFilter.TypeOfParticipantsToShow == Settings.ParticipantsFilter.TypeOfParticipantsShown.None)
+            if (Settings.CurrSettings.ShownParticipantsFilter.TypeOfParticipantsToShow == Settings.ParticipantsFilter.TypeOfParticipantsShown.NotInitialized)
             {
                 return;
             }
@@ -485,7 +485,7 @@ namespace CYLADOR.SpirometryData
             _dataLoadStatus = DataLoadStatus.StartedLoadingData;
             // In single-participant start mode, any selector or id list from the caller is
             // ignored. Only the configured participant id is loaded.
-            if (SPIROLA_Lib.Settings.Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant)
+            if (Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant)
             {
                 if (loadSpirometryDataArgs.ParticipantsSelectorOnDataLoad != null && loadSpirometryDataArgs.ParticipantsSelectorOnDataLoad.HasFilter)
                 {
@@ -495,7 +495,7 @@ namespace CYLADOR.SpirometryData
             }
             else
             {
-                listOfPartIdsToLoad = new string[] { SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId };
+                listOfPartIdsToLoad = new string[] { Settings.StartParameters.ParticipantId };
             }
             if (loadSpirometryDataArgs.DataProviderArgs != null)
             {
@@ -868,7 +868,7 @@ namespace CYLADOR.SpirometryData
                     // A stop requested before reading any rows ends as DataLoadCanceled. The
                     // finally block then resets the data and changes the status to
                     // WrongDataFormat.
-                    if (AsyncTasksManager.AsyncTasksManagerInstance.CurrTaskStopRequestedStatus != AsyncTasksManager.TaskStopRequestedStatus.NotRequested)
+                    if (AsyncTasksManager.AsyncTasksManagerInstance.CurrTaskStopRequestedStatus != AsyncTasksManager.TaskStopRequestedStatus.TaskStopNotRequested)
                     {
                         _dataLoadStatus = DataLoadStatus.DataLoadCanceled;
                     }
@@ -904,7 +904,7 @@ namespace CYLADOR.SpirometryData
                                     }
                                 }
                                 sqlQuery = string.Format("SELECT {0} FROM {1} {2}", columnsToSelect, loadSpirometryDataArgs.SpirolaTableOrQueryInfo.FullTableName, whereClause.ToString());
-                                CommandType commandType = loadSpirometryDataArgs.SpirolaTableOrQueryInfo.TblType == DatabaseTableInfo.TableType.StoredProcedure ? CommandType.StoredProcedure : CommandType.Text;
+                                CommandType commandType = loadSpirometryDataArgs.SpirolaTableOrQueryInfo.TblType == DatabaseTableInfo.TableType.StoredProc ? CommandType.StoredProcedure : CommandType.Text;
                                 spirolaTableDataReader = SpirolaDataProviderBase.DB.HelperDBFunctions.GetDataReader(spirolaDBConnection.Connection, commandType, sqlQuery);
                             }
                             // loadedColumnsTable holds at most one row, so this capacity is at
@@ -945,7 +945,7 @@ namespace CYLADOR.SpirometryData
                             // Rows come from a DbDataReader for tables and for reader-based
                             // providers. Otherwise they come record by record from GetNextRecord;
                             // a null record ends the data.
-                            if (dataProviderType == Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.SpirolaTable || spirolaDataProvider.RecordRetreiveFunctionType == RecordRetreiveFunctionType.DataReader)
+                            if (dataProviderType == Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.SpirolaTable || spirolaDataProvider.RecordRetreiveFunctionType == RecordRetreiveFunctionType.GetDataReader)
                             {
                                 if (dataProviderType == Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.SpirolaTable)
                                 {
@@ -977,7 +977,7 @@ namespace CYLADOR.SpirometryData
                             {
                                 // Checked once per row, so a cancel takes effect between rows.
                                 // Participants read so far are discarded by the finally block.
-                                if (AsyncTasksManager.AsyncTasksManagerInstance.CurrTaskStopRequestedStatus != AsyncTasksManager.TaskStopRequestedStatus.NotRequested)
+                                if (AsyncTasksManager.AsyncTasksManagerInstance.CurrTaskStopRequestedStatus != AsyncTasksManager.TaskStopRequestedStatus.TaskStopNotRequested)
                                 {
                                     _dataLoadStatus = DataLoadStatus.DataLoadCanceled;
                                     return;
@@ -1892,7 +1892,7 @@ namespace CYLADOR.SpirometryData
             {
                 if (SpirometryDataLoadStatus == DataLoadStatus.DataLoaded)
                 {
-                    if (TestDatesMarkForReloadingNewTestResults.HasValue && SPIROLA_Lib.Settings.Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant)
+                    if (TestDatesMarkForReloadingNewTestResults.HasValue && Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant)
                     {
                         return Settings.CurrSettings.DbSettings.DataProviderType == Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.CustomDataProvider
                             || (Settings.CurrSettings.DbSettings.DBConnectionOptions.DbmsQueryHandler.IsKnownDataseType && Settings.CurrSettings.DbSettings.DBConnectionOptions.DbmsQueryHandler.DateTypeValuesWrapper != null && _testDateColumnIsDateTimeType);

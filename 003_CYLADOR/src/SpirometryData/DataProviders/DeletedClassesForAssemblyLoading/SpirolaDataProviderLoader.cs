@@ -10,13 +10,8 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Remoting;
 
 using Base_Lib;
-using Base_Lib.Data;
 using Base_Lib.ExceptionHandling;
-using Base_Lib.InputArg;
-using Base_Lib.OrganizationAndPath;
-using Base_Lib.PubSub_MsgBoard;
 using SpirolaDataProviderBase;
-using _Util = Base_Lib.Util;
 using _s = Base_Lib.Settings.Settings;
 using _settings = CYLADOR.SpirolaSettings.Settings;
 using _HelperFxns = Base_Lib.HelperFunctions;
@@ -222,7 +217,7 @@ namespace CYLADOR.SpirometryData.DataProviders.DeletedClassesForAssemblyLoading
                         spirolaDataProviderAssembly = e.LoadedAssembly;
                         // reads the data from AssemblyInfo.cs
                         // [assembly: SpirolaProviderClassAttribute(typeof(Provider), typeof(ISpirolaDataProvider))]
-                        spirolaProviderClassAttributeValue = _HelperFxns.GetAssemblyAttributeInfo(_HelperFxns.AssemblyInfoType.SpirolaProviderClass, spirolaDataProviderAssembly);
+                        spirolaProviderClassAttributeValue = _HelperFxns.GetAssemblyAttributeInfo(_HelperFxns.AssemblyInfoType.SpirolaDataProviderClass, spirolaDataProviderAssembly);
                         if (string.IsNullOrEmpty(spirolaProviderClassAttributeValue))
                         {
                             errorMessagesStrBldr.Append(Environment.NewLine);

@@ -163,6 +163,39 @@ namespace CYLADOR.SpirolaSettings
         public static readonly StartParametersInfo StartParameters = new StartParametersInfo();
 
         /// <summary>
+        /// The type the administrative database is opened as (SpirolaDBConnection checks it
+        /// against the type the file records).
+        /// </summary>
+        public static SpirolaDBConnection.DatabaseType CurrAdminDBType
+        {
+            get { return SpirolaDBConnection.DatabaseType.SpirolaAdminDB; }
+        }
+
+        /// <summary>
+        /// The connection string of the administrative database, built from AdminDBConnectionOptions.
+        /// </summary>
+        public static string ConnectionStrForAdminDb
+        {
+            get { return CurrSettings.AdminDBConnectionOptions.ConnectionString; }
+        }
+
+        /// <summary>
+        /// The participant's name as the intervention and questionnaire forms show it.
+        /// </summary>
+        public static string GenerateParticipantNameForInterForms(SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo)
+        {
+            string name = participantInfo.GenerateParticipantName();
+            return name ?? NOT_AVAILABLE_TEXT;
+        }
+
+        /// <summary>
+        /// The controls' styles, reached as Settings.ControlStyles.
+        /// </summary>
+        public class ControlStyles : Base_Lib.Styles.ControlStyles
+        {
+        }
+
+        /// <summary>
         /// Returns null when the current settings object held by the base class is not of this
         /// type.
         /// </summary>

@@ -13,6 +13,8 @@ namespace Base_Lib
         protected static StringFormat_Pool _stringFormats = new StringFormat_Pool(10);
         public static FontsFactory Fonts { get { return _fonts; } }
         public static StringFormat_Pool StringFormats { get { return _stringFormats; } }
+        protected static RectangleF_Pool _rectanglesF = new RectangleF_Pool(10);
+        public static RectangleF_Pool RectanglesF { get { return _rectanglesF; } }
 
         #region SolidBrushes
         private static SolidBrushesPool _solidBrushes = new SolidBrushesPool(100);
@@ -134,6 +136,23 @@ namespace Base_Lib
             SolidBrush solidBrush = poolObject.PoolObj;
             // Resets the color a previous user may have changed.
             solidBrush.Color = Color.Black;
+        }
+    }
+    #endregion
+
+    #region RectangleF_Pool
+    public class RectangleF_Pool : ObjectsPool<RectangleF>
+    {
+        public RectangleF_Pool(int maxSizeOfPool) : base(maxSizeOfPool)
+        {
+        }
+
+        /// <summary>
+        /// RectangleF is a struct, so PoolObj hands out a copy; changes to it stay with the caller.
+        /// </summary>
+        protected override PoolObject GeneratePoolObject()
+        {
+            return new PoolObject(new RectangleF(), this);
         }
     }
     #endregion

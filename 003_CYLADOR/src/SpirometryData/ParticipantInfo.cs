@@ -20,6 +20,14 @@ namespace CYLADOR.SpirometryData
             get { return _LastInterventionSummary; }
         }
 
+        /// <summary>
+        /// The participant's ID as the data set holds it (Id_Company).
+        /// </summary>
+        public string Id
+        {
+            get { return Id_Company; }
+        }
+
 
         #region Fields
 

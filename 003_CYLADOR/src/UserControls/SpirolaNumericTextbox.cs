@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using CYLADOR.Library;
+using ObjectPools = Base_Lib.ObjectPools;
 using System.ComponentModel;
 
 using CYLADOR.Temp;

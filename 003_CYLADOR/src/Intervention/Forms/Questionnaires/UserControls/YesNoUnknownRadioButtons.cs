@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using CYLADOR.Library;
+using ObjectPools = Base_Lib.ObjectPools;
 
 namespace CYLADOR.Intervention.Forms.Questionnaires.UserControls {
     [DefaultEvent("ValueChangedEvent")]

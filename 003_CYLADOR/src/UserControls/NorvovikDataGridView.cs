@@ -2,9 +2,8 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Drawing;
 using CYLADOR;
-using CYLADOR.NorvovikSettings;
 using CYLADOR.Library;
-using CYLADOR.Styles;
+using Base_Lib.Styles;
 using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.UserControls

@@ -9,8 +9,10 @@ namespace Spirola.Tests.Core
 {
     /// <summary>
     /// The program's settings file goes under the user's local application data folder; the tests
-    /// point that folder at a temporary one.
+    /// point that folder at a temporary one. The settings are the program's one current instance,
+    /// so the classes that set them run one after the other (one collection).
     /// </summary>
+    [Collection("Program settings")]
     public class SettingsTests : IDisposable
     {
         private readonly string _dataHome = Path.Combine(Path.GetTempPath(), "spirola-settings-" + Guid.NewGuid().ToString("N"));

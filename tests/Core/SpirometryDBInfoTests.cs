@@ -14,6 +14,7 @@ namespace Spirola.Tests.Core
     /// A spirometry table in an MS Access file (the stand-in) loaded the way the open-dataset
     /// screen loads it: SpirolaDBConnection, then SpirometryDBInfo.LoadData.
     /// </summary>
+    [Collection("Program settings")]
     public class SpirometryDBInfoTests : IDisposable
     {
         private readonly string _dataHome = Path.Combine(Path.GetTempPath(), "spirola-load-" + Guid.NewGuid().ToString("N"));

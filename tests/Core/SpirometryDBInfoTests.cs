@@ -6,6 +6,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using SpirolaDataProviderBase.DB;
 using Xunit;
+using SpirolaDataProviders = CYLADOR.SpirolaSettings.SpirolaDataProviders;
 using TestResultsColumn = CYLADOR.SpirometryData.SpirometryDBInfo.TestResultsColumn;
 
 namespace Spirola.Tests.Core
@@ -152,6 +153,64 @@ namespace Spirola.Tests.Core
             ParticipantsList invalid = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.CurrentParticipantsList);
             Assert.Single(invalid);
             Assert.Same(cy, invalid[0]);
+        }
+
+        [Fact]
+        public void TheDemoPlugInFoundInTheProvidersFolderLoadsTheDataset()
+        {
+            // The program's providers folder, holding the demo plug-in (004).
+            string providersDir = Path.Combine(_dataHome, "Spirola Data Providers");
+            Directory.CreateDirectory(providersDir);
+            File.Copy(typeof(SpirolaDataProviderDemo.SpirolaDataProvider.Provider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderDemo.dll"));
+            File.Copy(typeof(SpirolaDataProviderBase.ISpirolaDataProvider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderBase.dll"));
+            Settings.SpirolaDatabaseSettings dbSettings = Settings.CurrSettings.DbSettings;
+            dbSettings.SpirolaDataProviders.ProvidersHomeDirectory = providersDir;
+            dbSettings.SpirolaDataProviders.RefreshRegisteredProviders();
+            dbSettings.SpirolaDataProviders.SetSelectedDataProvider("SpirolaDataProviderDemo.dll");
+            dbSettings.InputDataFormat.LungFunctionUnits = Base_Lib.LungFunctionFormat.Liters;
+
+            Assert.Equal(new[] { "SpirolaDataProviderDemo.dll" }, SpirolaDataProviders.RegisteredProviders.Keys);
+            DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
+            using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
+            {
+                setup.Open();
+                foreach (string sql in new[] {
+                    "CREATE TABLE Participants (Id LONG, First_Name TEXT(50), Middle_Initial TEXT(1), Last_Name TEXT(50), Sex TEXT(1), Race TEXT(20), BirthDate DATETIME, Height SHORT)",
+                    "CREATE TABLE TestResults (Id LONG, TestDate DATETIME, FEV1 SINGLE, FVC SINGLE, FEV12 SINGLE, FVC2 SINGLE, QFEV1 TEXT(1), QFVC TEXT(1), Oper TEXT(20))",
+                    "INSERT INTO Participants VALUES (1, 'Ann', 'B', 'Carter', 'F', 'White', #5/17/1960#, 65)",
+                    "INSERT INTO Participants VALUES (2, 'Ben', 'C', 'Doe', 'M', 'Black', #1/2/1955#, 70)",
+                    "INSERT INTO TestResults VALUES (1, #3/4/2000#, 3.1, 4.2, 3.0, 4.1, 'A', 'A', 'op')",
+                    "INSERT INTO TestResults VALUES (1, #3/4/2003#, 3.0, 4.1, 2.9, 4.0, 'A', 'A', 'op')",
+                    "INSERT INTO TestResults VALUES (2, #3/4/2000#, 3.5, 4.6, 3.4, 4.5, 'A', 'B', 'op')" })
+                    new OleDbCommand(sql, setup).ExecuteNonQuery();
+            }
+
+            // As the open-dataset screen does: the connection first, then the plug-in is loaded
+            // for its options.
+            SpirometryDBInfo spirometryDBInfo = new SpirometryDBInfo();
+            SpirolaDataProvider demo = dbSettings.SpirolaDataProviders.SelectedDataProvider;
+            SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
+            try
+            {
+                Assert.True(demo.LoadSpirolaDataProviderInfoFromAssembly(options), demo.AssemblyLoadErrors);
+                Assert.True(demo.ConnTypeIsSupportedByProvider);
+                SpirometryDBInfo.DataProviderArgs providerArgs = new SpirometryDBInfo.DataProviderArgs(demo.LoadedDataProvider);
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, null, null, null, null, providerArgs));
+            }
+            finally
+            {
+                demo.LoadedDataProvider.OnLoadingCompleted();
+                SpirolaDBConnection.CloseConnection(connection);
+            }
+
+            Assert.Equal(SpirometryDBInfo.DataLoadStatus.DataLoaded, spirometryDBInfo.SpirometryDataLoadStatus);
+            Assert.Equal(2, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
+            ParticipantInfo ann = spirometryDBInfo.FindParticipantInfo(false, "1");
+            Assert.Equal("Ann B Carter", ann.GenerateParticipantName());
+            Assert.Equal(Sex.Female, ann.ParticipantSex);
+            Assert.Equal(2, ann.NumOfTests);
+            // Liters in the dataset, milliliters in the program.
+            Assert.Equal(3000f, ann.GetTestResult(1).FEV1, 0);
         }
     }
 }

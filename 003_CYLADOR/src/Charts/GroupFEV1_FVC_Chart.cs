@@ -1,6 +1,5 @@
 using System;
 using CYLADOR.SpirometryData;
-using CYLADOR.MyAuxLib;
 using Base_Lib.Charts;
 using CYLADOR.SpirolaSettings;
 
@@ -119,7 +118,7 @@ namespace CYLADOR.Charts
                         statisticsForYear.MeanFVC_Z_Score;
                 }
 
-                curve.AddCurvePoint(year, pointCoordinate, Curve.CurvePointStatus.Normal, true, statisticsForYear);
+                curve.AddCurvePoint(year, pointCoordinate, Curve.CurvePointStatus.PartOfCurvePathPoint, true, statisticsForYear);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using CYLADOR.SpirometryData;
-using CYLADOR.MyAuxLib;
 using Base_Lib.Charts;
 
 namespace CYLADOR.Charts
@@ -68,19 +67,19 @@ namespace CYLADOR.Charts
             _chartCurves = new Curve[Enum.GetValues(typeof(GROUP_FEV1_FVC_CURVES)).Length];
 
             _chartCurves[(int)(GROUP_FEV1_FVC_CURVES.Observed_FEV1_FVC)] = new Curve(this,
-                true, Curve.CurveOptions.Default, new Curve.PenStyle(Color.Green,
+                true, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines, new Curve.PenStyle(Color.Green,
                 System.Drawing.Drawing2D.DashStyle.Solid), "Observed FVC",
                 null, Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
 
             _chartCurves[(int)(GROUP_FEV1_FVC_CURVES.Predicted_FEV1_FVC)] = new Curve(this,
-                true, Curve.CurveOptions.Default, new Curve.PenStyle(Color.Gold,
+                true, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines, new Curve.PenStyle(Color.Gold,
                 System.Drawing.Drawing2D.DashStyle.Solid), "Predicted FVC",
                 null, Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
 
             // The false argument puts the z-score curve on the second axis, unlike the two mean
             // curves.
             _chartCurves[(int)(GROUP_FEV1_FVC_CURVES.Z_SCORE_FEV1_FVC)] = new Curve(this,
-                false, Curve.CurveOptions.Default, new Curve.PenStyle(Color.Red,
+                false, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines, new Curve.PenStyle(Color.Red,
                 System.Drawing.Drawing2D.DashStyle.Solid), "Z-Score",
                 null, Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
         }

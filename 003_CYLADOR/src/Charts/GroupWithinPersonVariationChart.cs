@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using CYLADOR.SpirometryData;
-using CYLADOR.MyAuxLib;
 using Base_Lib.Charts;
 using Base_Lib.Drawing;
 using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
@@ -77,13 +76,13 @@ namespace CYLADOR.Charts
             _chartCurves = new Curve[Enum.GetValues(typeof(GROUP_WITHIN_PERSON_VAR_CURVES)).Length];
 
             _chartCurves[(int)(GROUP_WITHIN_PERSON_VAR_CURVES.AbsoluteVariationCurve)] = new Curve(
-                this, true, Curve.CurveOptions.Default,
+                this, true, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines,
                 new Curve.PenStyle(Color.Green, System.Drawing.Drawing2D.DashStyle.Solid),
                 "Sp", SpirolaCurveDescriptions.FEV1_ABSOLUTE_WITHIN_PERSON_VAR_CURVE_DESCRIPTION,
                 Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
 
             _chartCurves[(int)(GROUP_WITHIN_PERSON_VAR_CURVES.RelativeVariationCurve)] = new Curve(
-                this, false, Curve.CurveOptions.Default,
+                this, false, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines,
                 new Curve.PenStyle(Color.Red, System.Drawing.Drawing2D.DashStyle.Solid),
                 "Sr", SpirolaCurveDescriptions.FEV1_RELATIVE_WITHIN_PERSON_VAR_CURVE_DESCRIPTION,
                 Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
@@ -109,12 +108,11 @@ namespace CYLADOR.Charts
                     continue;
 
                 float pointCoordinate;
-                Curve.CurvePointStatus pointStat = Curve.CurvePointStatus.Normal;
+                Curve.CurvePointStatus pointStat = Curve.CurvePointStatus.PartOfCurvePathPoint;
 
-                // Fewer than 50 elements marks the point so no line is drawn to the next point;
-                // the point is still plotted.
+                // Fewer than 50 elements get a circle marker so that less reliable points stand out.
                 if (statisticsForYear.NumOfWithinPersonVarStDevElements < 50)
-                    pointStat |= Curve.CurvePointStatus.DontConnectLineToNextPoint;
+                    pointStat |= Curve.CurvePointStatus.PointIsCircleMarked_SET_MASK;
 
                 if (curveInd == (int)(GROUP_WITHIN_PERSON_VAR_CURVES.AbsoluteVariationCurve))
                 {

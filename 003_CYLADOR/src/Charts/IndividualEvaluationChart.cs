@@ -394,10 +394,10 @@ namespace CYLADOR.Charts
                         out ageOfLastTestInChart, out FEV1ofLastTestInChart);
 
                     curveToAddPointsTo.AddCurvePoint(ageOfLastTest, FEV1ofLastTest,
-                        Curve.CurvePointStatus.isValid | Curve.CurvePointStatus.isPartOfRegressionLine);
+                        Curve.CurvePointStatus.PartOfCurvePathPoint);
 
                     curveToAddPointsTo.AddCurvePoint(ageOfLastTestInChart, FEV1ofLastTestInChart,
-                        Curve.CurvePointStatus.isValid | Curve.CurvePointStatus.isPartOfRegressionLine);
+                        Curve.CurvePointStatus.PartOfCurvePathPoint);
                 }
                 else //  For the cases with age < CoordSystemMax_X_Coord
                 {
@@ -406,21 +406,21 @@ namespace CYLADOR.Charts
 
                     curveToAddPointsTo.AddCurvePoint(xCoord,
                         (float)linearRegressionEngineToGetPointsValuesFrom.GetPredictedVarValueAt(xCoord),
-                        Curve.CurvePointStatus.isValid | Curve.CurvePointStatus.isPartOfRegressionLine);
+                        Curve.CurvePointStatus.PartOfCurvePathPoint);
 
                     xCoord =
                         ParticipantInfo.CurrParticipantStatistics.GetTestIncludedInAnalysis(numOfTestsIncluded - 1).AgeAtTestDate;
 
                     curveToAddPointsTo.AddCurvePoint(xCoord,
                         (float)linearRegressionEngineToGetPointsValuesFrom.GetPredictedVarValueAt(xCoord),
-                        Curve.CurvePointStatus.isValid | Curve.CurvePointStatus.isPartOfRegressionLine);
+                        Curve.CurvePointStatus.PartOfCurvePathPoint);
                 }
             }
         }
 
         /// <summary>
         /// Plots every test with valid required columns. Tests excluded from analysis are still
-        /// drawn, flagged with isNotIncludedInAnalysis, and each point carries its TestResult.
+        /// drawn, cross-marked, and each point carries its TestResult.
         /// </summary>
         protected void Add_FEV1_FVC_CurvePoints(Curve curveToAddPointsTo, bool isFEV1)
         {
@@ -436,14 +436,14 @@ namespace CYLADOR.Charts
 
                 if (result.HasInvalidRequiredColumnValues == false)
                 {
-                    curvePointStatus = Curve.CurvePointStatus.isValid;
+                    curvePointStatus = Curve.CurvePointStatus.PartOfCurvePathPoint;
                     if (result.TestResultIsExcludedFromAnalysis)
                     {
-                        curvePointStatus |= Curve.CurvePointStatus.isNotIncludedInAnalysis;
+                        curvePointStatus |= Curve.CurvePointStatus.PointIsCrossMarked_SET_MASK;
                     }
                     else
                     {
-                        curvePointStatus &= ~(Curve.CurvePointStatus.isNotIncludedInAnalysis);
+                        curvePointStatus &= ~(Curve.CurvePointStatus.PointIsCrossMarked_SET_MASK);
                     }
 
                     yCoord = isFEV1 ? result.FEV1 : result.FVC;
@@ -520,7 +520,7 @@ namespace CYLADOR.Charts
                     if (pointsAreDrawn || drawInChart)
                     {
                         curveToAddPointsTo.AddCurvePoint(xCoord, yCoord,
-                                                            Curve.CurvePointStatus.isValid);
+                                                            Curve.CurvePointStatus.PartOfCurvePathPoint);
                     }
                     // This is the check to break from the loop (we're done - having gone beyond the
                     // lower limit of the Y-axis)

@@ -97,7 +97,7 @@ namespace CYLADOR.Charts
       _chartCurves = new Curve[Enum.GetValues(typeof(CHART_CURVES)).Length];
       _chartCurves[(int)CHART_CURVES.ProjectedRegressionCurve] = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.Green, DashStyle.Dash)
         , "Proj. Regr. Line"
         , SpirolaCurveDescriptions.FEV1_FVC_REGR_CURVE_DESCRIPTION
@@ -105,7 +105,7 @@ namespace CYLADOR.Charts
 
       _chartCurves[(int)CHART_CURVES.RegressionCurve] = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.Green, DashStyle.Solid)
         , "Regr. Line"
         , SpirolaCurveDescriptions.FEV1_FVC_REGR_CURVE_DESCRIPTION
@@ -115,7 +115,7 @@ namespace CYLADOR.Charts
       //out (in code) the number of abnormal points on this curve
       _chartCurves[(int)CHART_CURVES.LLN] = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.Purple, DashStyle.Solid)
         , "LLN (5-th percentile)"
         , SpirolaCurveDescriptions.FEV1_FVC_LLN_CURVE_DESCRIPTION
@@ -123,7 +123,7 @@ namespace CYLADOR.Charts
 
       _chartCurves[(int)CHART_CURVES.FEV1_01_Percentile] = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.Orange, DashStyle.Dash, 100)
         , "0.1-th percentile"
         , SpirolaCurveDescriptions.FEV1_FVC_01_PERCENT_NORMAL_POPUL_CURVE_DESCRIPTION
@@ -131,7 +131,7 @@ namespace CYLADOR.Charts
 
       Curve acoemCurve = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.Cyan, DashCap.Round, DashStyle.Dot)
         , "ACOEM"
         , SpirolaCurveDescriptions.FEV1_ACOEM_CURVE_DESCRIPTION
@@ -141,7 +141,7 @@ namespace CYLADOR.Charts
 
       _chartCurves[(int)CHART_CURVES.CYLADOR] = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.DarkBlue, DashStyle.DashDotDot)
         , "LLDa"
         , SpirolaCurveDescriptions.FEV1_CYLADOR_CURVE_DESCRIPTION
@@ -149,7 +149,7 @@ namespace CYLADOR.Charts
 
       _chartCurves[(int)CHART_CURVES.RegrCurve_95_Perc_CL] = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.DarkBlue, DashStyle.DashDotDot)
         , "95% CLa"
         , SpirolaCurveDescriptions.FEV1_REGR_CURVE_95_PERCENT_CL_ABSOLUTE
@@ -157,7 +157,7 @@ namespace CYLADOR.Charts
 
       Curve c = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.Blue, DashStyle.Solid)
         , "LLDr"
         , SpirolaCurveDescriptions.FEV1_LLDr_CURVE_DESCRIPTION
@@ -167,7 +167,7 @@ namespace CYLADOR.Charts
 
       c = new Curve(this
         , true
-        , Curve.CurveOptions.IgnorePoisitionOnlyCurveDisplayedConfiguration
+        , Curve.CurveOptions.DrawCurveLines
         , new Curve.PenStyle(Color.Blue, DashCap.Flat, DashStyle.Dash)
         , "95% CLr"
         , SpirolaCurveDescriptions.FEV1_REGR_CURVE_95_PERCENT_CL_RELATIVE
@@ -179,7 +179,7 @@ namespace CYLADOR.Charts
       // drawn as square or round point markers.
       c = new Curve(this
         , false
-        , Curve.CurveOptions.UseSecondCoordinateSystem | Curve.CurveOptions.PartOfChartLegend
+        , Curve.CurveOptions.DrawNonHallowCurvePointsAndLines
         , new Curve.PenStyle(Color.Brown, DashCap.Flat, DashStyle.Solid)
         , null
         , null
@@ -191,7 +191,7 @@ namespace CYLADOR.Charts
 
       c = new Curve(this
         , false
-        , Curve.CurveOptions.UseSecondCoordinateSystem | Curve.CurveOptions.PartOfChartLegend
+        , Curve.CurveOptions.DrawNonHallowCurvePointsAndLines
         , new Curve.PenStyle(Color.Orange, DashCap.Flat, DashStyle.Solid)
         , null
         , null
@@ -203,7 +203,7 @@ namespace CYLADOR.Charts
       //observed FEV1 values
       _chartCurves[(int)CHART_CURVES.FEV1_Values] = new Curve(this
         , true
-        , Curve.CurveOptions.GenerateCurvePointForEveryActualPointLocation
+        , Curve.CurveOptions.DrawCurvePoints
         , new Curve.PenStyle(Color.Green, DashStyle.Solid)
         , "Observed FEV1"
         , null
@@ -257,7 +257,7 @@ namespace CYLADOR.Charts
           {
             // Each running-rate point is placed at the age of the last test used in that
             // regression, with the regression slope in mL/yr as its value.
-            c.AddCurvePoint(curRegrResults.LastTestResultUsedInRegression.AgeAtTestDate, curRegrResults.RegrAnalysisResults.RegrFunctionSlope, Curve.CurvePointStatus.UseAsEntirePoint);
+            c.AddCurvePoint(curRegrResults.LastTestResultUsedInRegression.AgeAtTestDate, curRegrResults.RegrAnalysisResults.RegrFunctionSlope, Curve.CurvePointStatus.PartOfCurvePathPoint);
           }
           return;
         }
@@ -290,11 +290,11 @@ namespace CYLADOR.Charts
           // as a straight segment out to the chart's right edge.
           x = currAgeAtTestDate + 1;
           y = SpirolaFormulas.GetACOEM(x, currAgeAtTestDate, baseFEV1);
-          c.AddCurvePoint(x, y, Curve.CurvePointStatus.UseAsEntirePoint);
+          c.AddCurvePoint(x, y, Curve.CurvePointStatus.PartOfCurvePathPoint);
 
           x = CoordSystemMax_X_Coord;
           y = SpirolaFormulas.GetACOEM(x, currAgeAtTestDate, baseFEV1);
-          c.AddCurvePoint(x, y, Curve.CurvePointStatus.UseAsEntirePoint); //last point at CoordSystemMax_X_Coord
+          c.AddCurvePoint(x, y, Curve.CurvePointStatus.PartOfCurvePathPoint); //last point at CoordSystemMax_X_Coord
           return;
         }
         else if (curveInd == (int)CHART_CURVES.CYLADOR || curveInd == (int)CHART_CURVES.RegrCurve_95_Perc_CL || curveInd == (int)CHART_CURVES.LLDr || curveInd == (int)CHART_CURVES.RegrCurve_95_Perc_CL_RELATIVE)
@@ -361,8 +361,8 @@ namespace CYLADOR.Charts
 
             SpirolaFormulas.GetLower_X_PercentCYLADORLimit(z_threshold_for_5_Percent_CYLADOR, useRelativeValuesForBoundaryCYLADORCurves, meanValueAtX0, rateOfDeclineForHealthyInases, currAgeAtTestDate, x2, out y2);
           }
-          c.AddCurvePoint(x1, y1, Curve.CurvePointStatus.UseAsEntirePoint);
-          c.AddCurvePoint(x2, y2, Curve.CurvePointStatus.UseAsEntirePoint);
+          c.AddCurvePoint(x1, y1, Curve.CurvePointStatus.PartOfCurvePathPoint);
+          c.AddCurvePoint(x2, y2, Curve.CurvePointStatus.PartOfCurvePathPoint);
           return;
         }
       }

@@ -118,28 +118,28 @@ namespace CYLADOR.Charts
             // One slot per CHART_CURVES value; every slot is filled below, so adding an enum value
             // needs a matching Curve here.
             this._chartCurves = new Curve[Enum.GetValues(typeof(CHART_CURVES)).Length];
-            this._chartCurves[(int)CHART_CURVES.RegressionCurve] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.LINE_CURVE_POINTS | Curve.CurveOptions.ADD_TO_LEGEND), new Curve.PenStyle(Color.Green), "Regr. Line", SpirolaCurveDescriptions.FEV1_FVC_REGR_CURVE_DESCRIPTION);
-            this._chartCurves[(int)CHART_CURVES.ProjectedRegressionCurve] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.LINE_CURVE_POINTS | Curve.CurveOptions.ADD_TO_LEGEND), new Curve.PenStyle(Color.Green, DashStyle.Dash), "Proj. Regr. Line", SpirolaCurveDescriptions.FEV1_FVC_REGR_CURVE_DESCRIPTION);
-            this._chartCurves[(int)CHART_CURVES.LLN] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.LINE_CURVE_POINTS | Curve.CurveOptions.ADD_TO_LEGEND), new Curve.PenStyle(Color.Purple), "LLN: Default", SpirolaCurveDescriptions.FEV1_FVC_LLN_CURVE_DESCRIPTION);
-            this._chartCurves[(int)CHART_CURVES.FVC_01_Percentile] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.LINE_CURVE_POINTS | Curve.CurveOptions.ADD_TO_LEGEND), new Curve.PenStyle(Color.Orange, DashStyle.Dash, 100), "0.1%", SpirolaCurveDescriptions.FEV1_FVC_01_PERCENT_NORMAL_POPUL_CURVE_DESCRIPTION);
-            this._chartCurves[(int)CHART_CURVES.CYLADOR] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.LINE_CURVE_POINTS | Curve.CurveOptions.ADD_TO_LEGEND), new Curve.PenStyle(Color.DarkBlue, DashStyle.DashDotDot), "LLDa", SpirolaCurveDescriptions.FVC_CYLADOR_CURVE_DESCRIPTION);
-            this._chartCurves[(int)CHART_CURVES.RegrCurve_95_Perc_CL] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.LINE_CURVE_POINTS | Curve.CurveOptions.ADD_TO_LEGEND), new Curve.PenStyle(Color.DarkBlue, DashStyle.DashDotDot), "95% CLa", SpirolaCurveDescriptions.FVC_REGR_CURVE_95_PERCENT_CL_ABSOLUTE);
-            this._chartCurves[(int)CHART_CURVES.RegrCurve_95_Perc_CL_RELATIVE] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.LINE_CURVE_POINTS | Curve.CurveOptions.ADD_TO_LEGEND), new Curve.PenStyle(Color.Blue, DashCap.Flat, DashStyle.Dash), "95% CLr", SpirolaCurveDescriptions.FVC_REGR_CURVE_95_PERCENT_CL_RELATIVE);
+            this._chartCurves[(int)CHART_CURVES.RegressionCurve] = new Curve(this, true, Curve.CurveOptions.DrawCurveLines, new Curve.PenStyle(Color.Green, DashStyle.Solid), "Regr. Line", SpirolaCurveDescriptions.FEV1_FVC_REGR_CURVE_DESCRIPTION, Curve.CurvePointPathGenerator.EmptyCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.ProjectedRegressionCurve] = new Curve(this, true, Curve.CurveOptions.DrawCurveLines, new Curve.PenStyle(Color.Green, DashStyle.Dash), "Proj. Regr. Line", SpirolaCurveDescriptions.FEV1_FVC_REGR_CURVE_DESCRIPTION, Curve.CurvePointPathGenerator.EmptyCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.LLN] = new Curve(this, true, Curve.CurveOptions.DrawCurveLines, new Curve.PenStyle(Color.Purple, DashStyle.Solid), "LLN: Default", SpirolaCurveDescriptions.FEV1_FVC_LLN_CURVE_DESCRIPTION, Curve.CurvePointPathGenerator.EmptyCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.FVC_01_Percentile] = new Curve(this, true, Curve.CurveOptions.DrawCurveLines, new Curve.PenStyle(Color.Orange, DashStyle.Dash, 100), "0.1%", SpirolaCurveDescriptions.FEV1_FVC_01_PERCENT_NORMAL_POPUL_CURVE_DESCRIPTION, Curve.CurvePointPathGenerator.EmptyCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.CYLADOR] = new Curve(this, true, Curve.CurveOptions.DrawCurveLines, new Curve.PenStyle(Color.DarkBlue, DashStyle.DashDotDot), "LLDa", SpirolaCurveDescriptions.FVC_CYLADOR_CURVE_DESCRIPTION, Curve.CurvePointPathGenerator.EmptyCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.RegrCurve_95_Perc_CL] = new Curve(this, true, Curve.CurveOptions.DrawCurveLines, new Curve.PenStyle(Color.DarkBlue, DashStyle.DashDotDot), "95% CLa", SpirolaCurveDescriptions.FVC_REGR_CURVE_95_PERCENT_CL_ABSOLUTE, Curve.CurvePointPathGenerator.EmptyCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.RegrCurve_95_Perc_CL_RELATIVE] = new Curve(this, true, Curve.CurveOptions.DrawCurveLines, new Curve.PenStyle(Color.Blue, DashCap.Flat, DashStyle.Dash), "95% CLr", SpirolaCurveDescriptions.FVC_REGR_CURVE_95_PERCENT_CL_RELATIVE, Curve.CurvePointPathGenerator.EmptyCurvePointGenerator);
             // The relative 95% CL and LLDr lines are drawn 1.5 times wider to set them apart from
             // the absolute ones, which share the DarkBlue DashDotDot style.
             this._chartCurves[(int)CHART_CURVES.RegrCurve_95_Perc_CL_RELATIVE].CurveWidthFactor = 1.5f;
-            this._chartCurves[(int)CHART_CURVES.LLDr] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.LINE_CURVE_POINTS | Curve.CurveOptions.ADD_TO_LEGEND), new Curve.PenStyle(Color.Blue, DashStyle.Solid), "LLDr", SpirolaCurveDescriptions.FVC_LLDr_CURVE_DESCRIPTION);
+            this._chartCurves[(int)CHART_CURVES.LLDr] = new Curve(this, true, Curve.CurveOptions.DrawCurveLines, new Curve.PenStyle(Color.Blue, DashStyle.Solid), "LLDr", SpirolaCurveDescriptions.FVC_LLDr_CURVE_DESCRIPTION, Curve.CurvePointPathGenerator.EmptyCurvePointGenerator);
             this._chartCurves[(int)CHART_CURVES.LLDr].CurveWidthFactor = 1.5f;
 
             // Observed values are drawn as square markers that may be added point by point, and
             // they are not added to the legend.
-            this._chartCurves[(int)CHART_CURVES.FVC_Values] = new Curve(this, true, Curve.CurveOptions.FORCE_POINTS_PATH_GENERATION | Curve.CurveOptions.ALLOW_ADDING_POINTS, new Curve.PenStyle(Color.Green, DashStyle.Solid), "Observed FVC", null, Curve.CurvePointPathGenerator.SquareCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.FVC_Values] = new Curve(this, true, Curve.CurveOptions.DrawCurvePoints, new Curve.PenStyle(Color.Green, DashStyle.Solid), "Observed FVC", null, Curve.CurvePointPathGenerator.SquareCurvePointGenerator);
             // Rate-of-decline curves pass false as the second argument, unlike every other curve,
             // and plot slopes in mL/yr against age with thin 0.5 lines and half-size markers.
-            this._chartCurves[(int)CHART_CURVES.AcceleratedRateOfDecline] = new Curve(this, false, Curve.CurveOptions.FORCE_MOVE_TO_DESTINATION_POINT | Curve.CurveOptions.FORCE_POINTS_PATH_GENERATION | Curve.CurveOptions.LINE_CURVE_POINTS, new Curve.PenStyle(Color.Brown, DashCap.Flat, DashStyle.Solid), null, null, Curve.CurvePointPathGenerator.SquareCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.AcceleratedRateOfDecline] = new Curve(this, false, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines, new Curve.PenStyle(Color.Brown, DashCap.Flat, DashStyle.Solid), null, null, Curve.CurvePointPathGenerator.SquareCurvePointGenerator);
             this._chartCurves[(int)CHART_CURVES.AcceleratedRateOfDecline].CurveFixedWidth = 0.5f;
             this._chartCurves[(int)CHART_CURVES.AcceleratedRateOfDecline].CurvePointEnclosingRectSideLenFacor = .50f;
-            this._chartCurves[(int)CHART_CURVES.AcceleratedRateOfDeclineLastNYears] = new Curve(this, false, Curve.CurveOptions.FORCE_MOVE_TO_DESTINATION_POINT | Curve.CurveOptions.FORCE_POINTS_PATH_GENERATION | Curve.CurveOptions.LINE_CURVE_POINTS, new Curve.PenStyle(Color.Orange, DashCap.Flat, DashStyle.Solid), null, null, Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
+            this._chartCurves[(int)CHART_CURVES.AcceleratedRateOfDeclineLastNYears] = new Curve(this, false, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines, new Curve.PenStyle(Color.Orange, DashCap.Flat, DashStyle.Solid), null, null, Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
             this._chartCurves[(int)CHART_CURVES.AcceleratedRateOfDeclineLastNYears].CurveFixedWidth = 0.5f;
             this._chartCurves[(int)CHART_CURVES.AcceleratedRateOfDeclineLastNYears].CurvePointEnclosingRectSideLenFacor = .50f;
             // Create regression curves group
@@ -206,7 +206,7 @@ namespace CYLADOR.Charts
                     foreach (var item in resultsToDraw)
                     {
                         // Assuming that test are listed in ascending order.
-                        currCurve.AddCurvePoint(item.LastTestResultUsedInRegression.AgeAtTestDate, item.RegrAnalysisResults.RegrFunctionSlope, Curve.CurvePointStatus.VALUE_IS_PHYSICALLY_IMPOSSIBLE_BUT_CAN_BE_CORRECTED__ADD_THE_VALUE);
+                        currCurve.AddCurvePoint(item.LastTestResultUsedInRegression.AgeAtTestDate, item.RegrAnalysisResults.RegrFunctionSlope, Curve.CurvePointStatus.PartOfCurvePathPoint);
                     }
                 }
                 else if (curveInd == (int)(CHART_CURVES.LLN) || curveInd == (int)(CHART_CURVES.FVC_01_Percentile))
@@ -327,8 +327,8 @@ namespace CYLADOR.Charts
                     
                    
                     // Each CYLADOR or CL curve is a single segment made of these two points.
-                    currCurve.AddCurvePoint(y2_Min, yMin, Curve.CurvePointStatus.VALUE_IS_PHYSICALLY_IMPOSSIBLE_BUT_CAN_BE_CORRECTED__ADD_THE_VALUE);
-                    currCurve.AddCurvePoint(y2, yMax, Curve.CurvePointStatus.VALUE_IS_PHYSICALLY_IMPOSSIBLE_BUT_CAN_BE_CORRECTED__ADD_THE_VALUE);
+                    currCurve.AddCurvePoint(y2_Min, yMin, Curve.CurvePointStatus.PartOfCurvePathPoint);
+                    currCurve.AddCurvePoint(y2, yMax, Curve.CurvePointStatus.PartOfCurvePathPoint);
                    
                 }
             }

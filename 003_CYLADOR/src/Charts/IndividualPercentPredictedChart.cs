@@ -65,13 +65,13 @@ namespace CYLADOR.Charts
         protected override void CreateChartCurves_Virtual()
         {
             this._chartCurves = new Curve[Enum.GetValues(typeof(CHART_CURVES)).Length];
-            this._chartCurves[(int)(CHART_CURVES.FEV1_PercentPredicted)] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.FORCE_POINTS_PATH_GENERATION | Curve.CurveOptions.LINE_CURVE_POINTS), new Curve.PenStyle(Color.Green), "FEV1 Percent Predicted", null, Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
+            this._chartCurves[(int)(CHART_CURVES.FEV1_PercentPredicted)] = new Curve(this, true, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines, new Curve.PenStyle(Color.Green, DashStyle.Solid), "FEV1 Percent Predicted", null, Curve.CurvePointPathGenerator.RoundCurvePointGenerator);
             this._chartCurves[((int)CHART_CURVES.FEV1_PercentPredicted)].CurveFixedWidth = 1;
             
-            this._chartCurves[(int)(CHART_CURVES.FVC_PercentPredicted)] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.FORCE_POINTS_PATH_GENERATION | Curve.CurveOptions.LINE_CURVE_POINTS), new Curve.PenStyle(Color.Blue, DashCap.Flat, DashStyle.Dot, -1, new float[] { 1, 3 }), "FVC Percent Predicted", null, Curve.CurvePointPathGenerator.SquareCurvePointGenerator);
+            this._chartCurves[(int)(CHART_CURVES.FVC_PercentPredicted)] = new Curve(this, true, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines, new Curve.PenStyle(Color.Blue, DashCap.Flat, DashStyle.Dot, -1, new float[] { 1, 3 }), "FVC Percent Predicted", null, Curve.CurvePointPathGenerator.SquareCurvePointGenerator);
             this._chartCurves[(int)(CHART_CURVES.FVC_PercentPredicted)].CurveFixedWidth = 1;
                        
-            this._chartCurves[(int)(CHART_CURVES.FEV_FVC_Ratio)] = new Curve(this, true, (Curve.CurveOptions)(Curve.CurveOptions.FORCE_POINTS_PATH_GENERATION | Curve.CurveOptions.LINE_CURVE_POINTS), new Curve.PenStyle(Color.Brown, DashCap.Flat, DashStyle.Dash, -1, new float[] { 4, 4 }), "Observed FEV1/FVC Ratio", null, Curve.CurvePointPathGenerator.TriangularCurvePointGenerator);
+            this._chartCurves[(int)(CHART_CURVES.FEV_FVC_Ratio)] = new Curve(this, true, Curve.CurveOptions.DrawNonHallowCurvePointsAndLines, new Curve.PenStyle(Color.Brown, DashCap.Flat, DashStyle.Dash, -1, new float[] { 4, 4 }), "Observed FEV1/FVC Ratio", null, Curve.CurvePointPathGenerator.TriangularCurvePointGenerator);
             this._chartCurves[(int)(CHART_CURVES.FEV_FVC_Ratio)].CurveFixedWidth = 1;
         }
 
@@ -121,7 +121,7 @@ namespace CYLADOR.Charts
                         y = 100 * testResult.FEV1 / testResult.FVC;
                     }
 
-                    currCurve.AddCurvePoint(x, y, Curve.CurvePointStatus.VALUE_IS_PHYSICALLY_IMPOSSIBLE_BUT_CAN_BE_CORRECTED__ADD_THE_VALUE);
+                    currCurve.AddCurvePoint(x, y, Curve.CurvePointStatus.PartOfCurvePathPoint);
                 }
                
             }

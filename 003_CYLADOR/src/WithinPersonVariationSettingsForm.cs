@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using CYLADOR.SpirolaSettings.Settings;
+using static CYLADOR.SpirolaSettings.Settings;
 using CYLADOR.HelperForms;
 
 using Base_Lib;

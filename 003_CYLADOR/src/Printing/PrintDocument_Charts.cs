@@ -3,7 +3,6 @@ using System.Drawing;
 using CYLADOR.Charts;
 using CYLADOR.Library;
 using CYLADOR.Printing;
-using CYLADOR.SpirolaForm;
 using Base_Lib.Charts;
 using SpirolaChartsManager = CYLADOR.SpirolaForm.SpirolaChartsManager;
 
@@ -79,7 +78,7 @@ namespace CYLADOR.Printing {
 				int currentChartWidth = (int)chart.ChartWidth;
 				int currentChartHeight = (int)chart.ChartHeight;
 
-				if (chart is CoordSystemChart) {
+				if (chart is CoordinateSystemChart) {
 
 					chart.ConfigureChartObjects(g, chartX, chartY, chartWidth, chartHeight, isPortrait, true);
 

@@ -26,7 +26,7 @@ namespace CYLADOR.Printing
             {
                 doc = new CYLADOR.Printing.PrintDocument_Charts(this, _spirolaForm.ChartsManager);
             }
-            else if (printedDocumentType == SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.Risk)
+            else if (printedDocumentType == SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.RiskList)
             {
                 doc = new PrintDocument_RiskList(this, _spirolaForm.SpirometryDBInfo);
             }

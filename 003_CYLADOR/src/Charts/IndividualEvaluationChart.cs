@@ -6,8 +6,6 @@ using Base_Lib;
 using Base_Lib.Charts;
 using Base_Lib.Collections;
 using Base_Lib.Styles;
-using Base_Lib.Styles.BorderStyles;
-using CYLADOR.Printing;
 using CYLADOR.SpirometryData;
 using CYLADOR.Library;
 using CYLADOR.SpirolaSettings;

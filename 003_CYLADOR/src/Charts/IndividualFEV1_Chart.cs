@@ -412,7 +412,7 @@ namespace CYLADOR.Charts
         ConvertFrom_X_CoordinateToLocation(age_last_N_Years, out x1);
         ConvertFrom_X_CoordinateToLocation(age_last_for_last_N_Years, out x2);
 
-        ObjectsPool<Pen>.PoolObject pen = ObjectPools.Pens.GetPoolObject();
+        Base_Lib.ObjectsPool<Pen>.PoolObject pen = Base_Lib.ObjectPools.Pens.GetPoolObject();
         pen.PoolObj.Width = 0.5f;
         pen.PoolObj.DashStyle = DashStyle.Solid;
         pen.PoolObj.Color = Color.Brown;

@@ -406,7 +406,7 @@ namespace CYLADOR.Charts
                 this.ConvertFrom_X_CoordinateToLocation(startDecline, out x1);
                 this.ConvertFrom_X_CoordinateToLocation(endDecline, out x2);
                 
-                var pen = ObjectPools.Pens.GetPoolObject();
+                var pen = Base_Lib.ObjectPools.Pens.GetPoolObject();
                 pen.PoolObj.Width = 0.5F;
                 pen.PoolObj.DashStyle = DashStyle.Solid;                
                 pen.PoolObj.Color = Color.Brown;

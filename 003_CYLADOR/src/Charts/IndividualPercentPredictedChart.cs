@@ -160,7 +160,7 @@ namespace CYLADOR.Charts
 
             x1 = drawnAreaRect.Left;
             x2 = drawnAreaRect.Right;
-            ObjectsPool<Pen>.PoolObject pen = ObjectPools.Pens.GetPoolObject();
+            Base_Lib.ObjectsPool<Pen>.PoolObject pen = Base_Lib.ObjectPools.Pens.GetPoolObject();
             pen.PoolObj.Width = 1.0f;
             pen.PoolObj.DashStyle = DashStyle.DashDot;
             pen.PoolObj.DashCap = DashCap.Round;

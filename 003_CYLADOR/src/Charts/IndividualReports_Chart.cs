@@ -11,6 +11,10 @@ using CYLADOR.Styles;
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
 using Base_Lib;
+using Base_Lib.Charts;
+using Base_Lib.Drawing;
+using Base_Lib.Printing;
+using Obstructions = CYLADOR.SpirometryData.ParticipantInfo.ParticipantObstructions;
 
 namespace CYLADOR.Charts
 {
@@ -41,11 +45,22 @@ namespace CYLADOR.Charts
         public override bool ChartShouldBeVisible
         {
             get
-            { return SpirolaSettings.Settings.EVAL_CHART_OPTIONS.IndividualEvalChartShouldBeShown(
-                SpirolaSettings.Settings.EVALUATION_CHART_OPTIONS.IndividualEvalChartTypes.Reports); }
+            { return SpirolaSettings.Settings.CurrSettings.ChartOptions.IndividualEvalChartShouldBeShown(
+                SpirolaSettings.Settings.EvaluationChartOptions.IndividualEvalChartTypes.Reports); }
         }
 
-        protected override void DrawChart_Virtual(Graphics graphics)
+        public override object ReportDataSourcse
+        {
+            get { return ParticipantInfo.CurrParticipantStatistics; }
+        }
+
+        protected override void DrawReport(bool isInPrintMode, NorvovikGraphics reportGraphics, float leftMostX_OnPanel, float topMostY_OnPanel, float rightMostX_OnPanel)
+        {
+            DrawSummaryReport(isInPrintMode, ParticipantInfo.CurrParticipantStatistics, _reportChartFonts, isInPrintMode ? null : _reportPanel, reportGraphics,
+                leftMostX_OnPanel, topMostY_OnPanel, rightMostX_OnPanel);
+        }
+
+        protected override void DrawChart_Virtual(NorvovikGraphics graphics)
         {
             // Draws the current participant between the padded left and top edges and the panel
             // width less the right padding.
@@ -78,7 +93,7 @@ namespace CYLADOR.Charts
         /// 
         public static void DrawSummaryReport_OnPrint(ParticipantInfo.ParticipantInfoStatistics participantInfoStatistics,
             ReportChart.ReportChartFonts reportChartFonts,
-            Graphics summaryReportGraphics, float leftMostX_OnPanel, 
+            NorvovikGraphics summaryReportGraphics, float leftMostX_OnPanel, 
             float topMostY_OnPanel, float rightMostX_OnPanel)
         {
             DrawSummaryReport(true, participantInfoStatistics, reportChartFonts, null, summaryReportGraphics, 
@@ -104,24 +119,24 @@ namespace CYLADOR.Charts
         /// </summary>
         protected static void DrawSummaryReport(bool isInPrintMode, ParticipantInfo.ParticipantInfoStatistics participantInfoStatistics,
             ReportChart.ReportChartFonts reportChartFonts,
-            Panel summaryReportPanel, Graphics summaryReportGraphics,
+            Panel summaryReportPanel, NorvovikGraphics summaryReportGraphics,
             float leftMostX_OnPanel, float topMostY_OnPanel, float rightMostX_OnPanel
             )
         {
             // Get the graphics object
             //
-            Graphics graphics;
+            NorvovikGraphics graphics;
             if (summaryReportGraphics != null)
             {
                 graphics = summaryReportGraphics;
             }
             else
             {
-                graphics = summaryReportPanel.CreateGraphics();
+                graphics = new PrinterGraphics(summaryReportPanel.CreateGraphics());
                 // Translating by AutoScrollPosition, which is negative once scrolled, makes the
                 // drawing move with the scrollbars.
                 graphics.TranslateTransform(summaryReportPanel.AutoScrollPosition.X, summaryReportPanel.AutoScrollPosition.Y);
-                graphics.Clear(SpirolaSettings.Settings.ControlStyles.GetChartsBackground(isInPrintMode));
+                graphics.Clear(Base_Lib.Styles.ControlStyles.GetChartsBackground(isInPrintMode));
             }
 
             // Check if data is loaded 
@@ -157,8 +172,8 @@ namespace CYLADOR.Charts
             float topStartOfReport = topMostY_OnPanel;
             float rowHeightFirstColumn = 0, rowHeightSecondColumn = 0;
             string str = null;
-            ObjectsPool<RectangleF>.PoolObject rectPoolObject = Library.ObjectPools.RectanglesF.GetPoolObject();
-            ObjectsPool<StringFormat>.PoolObject strFormatPoolObject = Library.ObjectPools.StringFormats.GetPoolObject();
+            Library.ObjectsPool<RectangleF>.PoolObject rectPoolObject = Library.ObjectPools.RectanglesF.GetPoolObject();
+            Library.ObjectsPool<StringFormat>.PoolObject strFormatPoolObject = Library.ObjectPools.StringFormats.GetPoolObject();
             RectangleF rect = rectPoolObject.PoolObj;
             StringFormat strFormat = strFormatPoolObject.PoolObj;
             float topTitleRowHeight = 0, titleRowTopY = topStartOfReport,
@@ -269,7 +284,7 @@ namespace CYLADOR.Charts
             {
                 // Both columns start at the same top Y, so each value lines up with its label row.
                 topStartOfReport = columnsTopY;
-                FontInfo textFont;
+                Base_Lib.Styles.FontInfo textFont;
                 if (col == 0)
                 { x = leftStartOfRightColumn; textFont = reportChartFonts.TitleFont; }
                 else
@@ -286,7 +301,7 @@ namespace CYLADOR.Charts
                         if (col == 0)
                         { str = "ID:"; }
                         else
-                        { str = participantInfoStatistics.CurrParticipantInfo.Id.ToString(); }
+                        { str = participantInfoStatistics.CurrParticipantInfo.Id_Company; }
                     }  // end row 0
                     else if (row == 1)
                     {
@@ -442,9 +457,9 @@ namespace CYLADOR.Charts
                         sb = new StringBuilder(200);
                         // Obstructions is a flag set. Each finding tests its own bit, and related
                         // bits are joined into one line with "; ".
-                        if ((participantInfo.Obstructions & ResultsOfTests.ObstructionManager.Obstructions.LowFEV1) > 0)
+                        if ((participantInfo.Obstructions & (Obstructions.FEV1_Bellow_CYLADOR_CONF_LIMIT_SET_MASK | Obstructions.FEV1_Above_CYLADOR_CONF_LIMIT_SET_MASK)) > 0)
                         {
-                            if ((participantInfo.Obstructions & ResultsOfTests.ObstructionManager.Obstructions.Fev1_BelowLLDr) > 0)
+                            if ((participantInfo.Obstructions & Obstructions.FEV1_Bellow_CYLADOR_CONF_LIMIT_SET_MASK) > 0)
                             {
                                 if (usedLast8YearsForCallculation)
                                 { sb.Append("FEV1 below 95% CL for the regression line"); }
@@ -454,12 +469,12 @@ namespace CYLADOR.Charts
                             else
                             { sb.Append("FEV1 above upper limit"); }
                         }
-                        if ((participantInfo.Obstructions & ResultsOfTests.ObstructionManager.Obstructions.BelowLLN) > 0)
+                        if ((participantInfo.Obstructions & Obstructions.FEV1_Below_LLN_SET_MASK) > 0)
                         {
                             if (sb.Length > 0)
                                 sb.Append("; ");
 
-                            if ((participantInfo.Obstructions & ResultsOfTests.ObstructionManager.Obstructions.ZeroDot1thPercentile) > 0)
+                            if ((participantInfo.Obstructions & Obstructions.FEV1_Below_01_PercentNormal_SET_MASK) > 0)
                             { sb.Append("FEV1 below 0.1-th percentile"); }
                             else
                             { sb.Append("FEV1 below LLN"); }
@@ -471,13 +486,13 @@ namespace CYLADOR.Charts
                         // Only the two FEV1/FVC bits are kept. The exact value tells apart "below
                         // LLN" alone, "below 0.7" alone, or both together.
                         int low_FEV1_FVC = ((int)participantInfo.Obstructions) &
-                            ((int)(ResultsOfTests.ObstructionManager.Obstructions.ObstructionVentilation |
-                            ResultsOfTests.ObstructionManager.Obstructions.Fev1_Fvc_Below_0_7thLLN));
+                            ((int)(Obstructions.FEV1_FVC_Ratio_Below_LLN_SET_MASK |
+                            Obstructions.FEV1_FVC_Ratio_Below_70Percent_SET_MASK));
                         if (low_FEV1_FVC > 0)
                         {
-                            if (low_FEV1_FVC == ((int)ResultsOfTests.ObstructionManager.Obstructions.ObstructionVentilation))
+                            if (low_FEV1_FVC == ((int)Obstructions.FEV1_FVC_Ratio_Below_LLN_SET_MASK))
                             { sb.Append("FEV1/FVC below LLN"); }
-                            else if (low_FEV1_FVC == ((int)ResultsOfTests.ObstructionManager.Obstructions.Fev1_Fvc_Below_0_7thLLN))
+                            else if (low_FEV1_FVC == ((int)Obstructions.FEV1_FVC_Ratio_Below_70Percent_SET_MASK))
                             { sb.Append("FEV1/FVC below 0.7"); }
                             else
                             { sb.Append("FEV1/FVC below LLN & 0.7"); }
@@ -486,9 +501,9 @@ namespace CYLADOR.Charts
                             recommendationsAndResults.Add(sb.ToString());
 
                         sb = new StringBuilder(200);
-                        if ((participantInfo.Obstructions & ResultsOfTests.ObstructionManager.Obstructions.BelowFvcLLN) > 0)
+                        if ((participantInfo.Obstructions & Obstructions.FVC_Below_LLN_SET_MASK) > 0)
                         {
-                            if ((participantInfo.Obstructions & ResultsOfTests.ObstructionManager.Obstructions.Fvc_0_1thPercentile) > 0)
+                            if ((participantInfo.Obstructions & Obstructions.FVC_Below_01_PercentNormal_SET_MASK) > 0)
                             { sb.Append("FVC below 0.1-th percentile"); }
                             else
                             { sb.Append("FVC below LLN"); }
@@ -641,7 +656,7 @@ namespace CYLADOR.Charts
                     }
 
                     if ((participantInfo.Obstructions &
-                        ResultsOfTests.ObstructionManager.Obstructions.Fev1_BelowLLDr) > 0)
+                        Obstructions.FEV1_Bellow_CYLADOR_CONF_LIMIT_SET_MASK) > 0)
                     {
                         if (usedLast8YearsForCallculation)
                         { recommendationsAndResults.Add("If confirmed that FEV1<95%CL for the regression line, consider re-testing in near future."); }
@@ -655,49 +670,49 @@ namespace CYLADOR.Charts
                     // The 0.1-th percentile bit is checked before the wider below-LLN bit. The
                     // else-if chain gives only one FEV1/FVC or FVC statement.
                     if ((participantInfo.Obstructions &
-                        ResultsOfTests.ObstructionManager.Obstructions.ZeroDot1thPercentile) > 0)
+                        Obstructions.FEV1_Below_01_PercentNormal_SET_MASK) > 0)
                     {
                         recommendationsAndResults.Add("If confirmed that FEV1<0.1-th percentile, the person has FEV1 value that has only 0.1% probability of being normal.");
                         bulletOfInterpretation = additional;
 
                         if ((participantInfo.Obstructions &
-                                        ResultsOfTests.ObstructionManager.Obstructions.ObstructionVentilation) > 0)
+                                        Obstructions.FEV1_FVC_Ratio_Below_LLN_SET_MASK) > 0)
                         { recommendationsAndResults.Add("If confirmed that FEV1/FVC<LLN, results indicate airflow obstruction."); }
                         else if ((participantInfo.Obstructions &
-                            ResultsOfTests.ObstructionManager.Obstructions.BelowFvcLLN) > 0)
+                            Obstructions.FVC_Below_LLN_SET_MASK) > 0)
                         { recommendationsAndResults.Add("If confirmed that FEV1/FVC≥LLN and FVC<LLN, results indicate a low vital capacity."); }
                     }
                     else if ((participantInfo.Obstructions &
-                        ResultsOfTests.ObstructionManager.Obstructions.BelowLLN) > 0)
+                        Obstructions.FEV1_Below_LLN_SET_MASK) > 0)
                     {
                         bulletOfInterpretation = initial;
                         if ((participantInfo.Obstructions &
-                                        ResultsOfTests.ObstructionManager.Obstructions.ObstructionVentilation) > 0)
+                                        Obstructions.FEV1_FVC_Ratio_Below_LLN_SET_MASK) > 0)
                         { recommendationsAndResults.Add("If confirmed that FEV1<LLN and FEV1/FVC<LLN, results indicate airflow obstruction."); }
                         else if ((participantInfo.Obstructions &
-                            ResultsOfTests.ObstructionManager.Obstructions.BelowFvcLLN) > 0)
+                            Obstructions.FVC_Below_LLN_SET_MASK) > 0)
                         { recommendationsAndResults.Add("If confirmed that FEV1/FVC≥LLN and FVC<LLN, results indicate a low vital capacity."); }
                         else
                         { recommendationsAndResults.Add("If confirmed that FEV1<LLN, the person has FEV1 value that has only 5% probability of being normal."); }
                     }
                     else if ((participantInfo.Obstructions &
-                        ResultsOfTests.ObstructionManager.Obstructions.ObstructionVentilation) > 0)
+                        Obstructions.FEV1_FVC_Ratio_Below_LLN_SET_MASK) > 0)
                     {
                         bulletOfInterpretation = initial;
                         recommendationsAndResults.Add("If confirmed that FEV1/FVC<LLN, results indicate airflow obstruction.");
                     }
                     else if ((participantInfo.Obstructions &
-                        ResultsOfTests.ObstructionManager.Obstructions.BelowFvcLLN) > 0)
+                        Obstructions.FVC_Below_LLN_SET_MASK) > 0)
                     {
                         bulletOfInterpretation = initial;
                         recommendationsAndResults.Add("If confirmed that FEV1/FVC≥LLN and FVC<LLN, results indicate a low vital capacity.");
                     }
 
                     if ((participantInfo.Obstructions &
-                        ResultsOfTests.ObstructionManager.Obstructions.Risk_Of_Moderate_Impairment) > 0)
+                        (Obstructions.ExcessiveSlope_SET_MASK | Obstructions.AgeAt70_Below_01_PercentNormal_SET_MASK)) > 0)
                     {
                         if ((participantInfo.Obstructions &
-                            ResultsOfTests.ObstructionManager.Obstructions.AbnormalDecline) > 0)
+                            Obstructions.ExcessiveSlope_SET_MASK) > 0)
                         {
                             // The decline and projection findings set the default advice only when
                             // no earlier check has already chosen one.
@@ -709,7 +724,7 @@ namespace CYLADOR.Charts
                             );
                         }
                         if ((participantInfo.Obstructions &
-                            ResultsOfTests.ObstructionManager.Obstructions.WillDeclineToModerate) > 0)
+                            Obstructions.AgeAt70_Below_01_PercentNormal_SET_MASK) > 0)
                         {
                             if (bulletOfInterpretation == null)
                                 bulletOfInterpretation = initial;

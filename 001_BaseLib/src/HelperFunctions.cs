@@ -676,7 +676,9 @@ namespace Base_Lib
             [Description(@"XML Files (*.xml)|*.xml")]
             XMLFiles,
             [Description(@"SAS Files (*.sas)|*.sas")]
-            SASFiles
+            SASFiles,
+            [Description(@"SyroLia Files (*.dat)|*.dat")]
+            dat
         }
 
         public static string EnumToString(Enum enumValue)

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Base_Lib.HelperFunctions;
 using SPIROLA_Lib;
 
 namespace CYLADOR

@@ -12,10 +12,8 @@ using Base_Lib;
 using Base_Lib.Styles;
 using Base_Lib.DB;
 using Base_Lib.Charts;
-using Base_Lib.Forms;
 using Base_Lib.UserControls;
 using Base_Lib.UserControls.GridViews;
-using Base_Lib.UserControls.Menus;
 using Base_Lib.Settings;
 using Base_Lib.AsyncTasks;
 
@@ -28,7 +26,6 @@ using SPIROLA_Lib.Settings;
 using CYLADOR.Printing;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
-using SpirolaStartMode = CYLADOR.SpirolaManager.SpirolaStartMode;
 
 namespace CYLADOR
 {
@@ -373,7 +370,7 @@ namespace CYLADOR
             #endregion Context Menu Stuff
 
             //Titles
-            this.Text = HelperFunctions.GetAssemblyAttributeInfo(HelperFunctions.AssemblyInfoType.Title, Assembly.GetEntryAssembly());
+            this.Text = HelperFunctions.GetAssemblyAttributeInfo(HelperFunctions.AssemblyInfoType.AssemblyTitle, Assembly.GetEntryAssembly());
            
             //Tool tip
             _toolTip = new ToolTip();
@@ -389,7 +386,7 @@ namespace CYLADOR
             _printManager = new SpirolaPrintManager(this);
             _printManager.InitPrintManeger();
 
-            menuItem_ShowHeightInCm.Checked = SpirolaSettings.Settings.CurrSettings.DisplayedHeightFormat == HeightFormat.Centimeter;
+            menuItem_ShowHeightInCm.Checked = SpirolaSettings.Settings.CurrSettings.DisplayedHeightFormat == HeightFormat.Centimeters;
             //Status bar
 
             #region normal items

@@ -8,16 +8,11 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Base_Lib;
-using Base_Lib.Misc;
 using Base_Lib.UserControls;
-using SolidFramework.Plugins.Base.DataPipe.Base;
 using CYLADOR.SpirolaSettings;
 using SPIROLA_Lib.Intervention.Forms;
-using SPIROLA_Library;
 using CYLADOR.SpirometryData;
 using SpirolaDataProviderBase;
-using Message = SolidFramework.Plugins.Base.DataPipe.Base.Message;
-using ColorAndStyleEditor = Base_Lib.Editor.ColorAndStyleEditor;
 
 #endregion
 
@@ -585,11 +580,6 @@ namespace CYLADOR
         }
 
         // ==================  Spirola Evaluation Mode ===============================
-
-        public SpirolaMode CurrSpirolaMode
-        {
-            get { return _spirolaMode; }
-        }
 
         public void SetCurrSpirolaMode(SpirolaMode newSpirolaMode)
         {

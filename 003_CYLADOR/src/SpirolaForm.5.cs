@@ -9,25 +9,17 @@ using Base_Lib.AsyncTasks;
 using Base_Lib.DB;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.UserControls;
-using CommonFiles;
-using DocLib.Docs;
-using CYLADOR.IntervDataEntry.Forms;
 using CYLADOR.OpenDatasetForms;
 using CYLADOR.Printing;
-using CYLADOR.RequestForEvaluation;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using CYLADOR.UserControls;
-using LUC_BaseClass.UserControls.TreeViews;
-using LUC_Charts;
-using LUC_Data.UserControls;
 using SPIROLA_Lib.Intervention.Forms;
 using SPIROLA_Lib.Questionnaire.Forms;
 using SPIROLA_Lib.Questionnaire.PDFGenerator;
 using SPIROLA_Lib.Settings;
 using Settings = CYLADOR.SpirolaSettings.Settings;
 using SpirolaDataProviderBase.DB;
-using SpirolaStartMode = CYLADOR.SpirolaManager.SpirolaStartMode;
 
 
 namespace CYLADOR
@@ -54,7 +46,7 @@ namespace CYLADOR
                 {
                     checkedMenuItem = menuItem_OpenMSAccessDatabase;
                 }
-                else if (Settings.CurrSettings.DbSettings.DBConnectionOptions.ConnectionType == DBConnectionOptions.Connection_Type.MSSQLServer)
+                else if (Settings.CurrSettings.DbSettings.DBConnectionOptions.ConnectionType == DBConnectionOptions.Connection_Type.SQLServer)
                 {
                     checkedMenuItem = menuItem_OpenSQLServersDatabase;
                 }
@@ -510,7 +502,7 @@ namespace CYLADOR
                 
                 spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(
                     Settings.CurrSettings.DbSettings.DBConnectionOptions,
-                    SpirolaDBConnection.DatabaseType.SpirormetryResults,
+                    SpirolaDBConnection.DatabaseType.SpirometryDB,
                     true, false, false, false);
 
 
@@ -537,7 +529,7 @@ namespace CYLADOR
             }
             catch (Exception exception)
             {
-                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.DataLoad, exception, false);
+                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.QueryingDB, exception, false);
 
                 return;
             }
@@ -659,7 +651,7 @@ namespace CYLADOR
             catch (Exception exception)
             {
                 ExceptionProcessor.ProcessDBOperationError(
-                    loadParams.SpirolaDBConnection, DatabaseOperationType.DataLoad, exception, false);
+                    loadParams.SpirolaDBConnection, DatabaseOperationType.QueryingDB, exception, false);
                 return;
             }
             finally
@@ -728,7 +720,7 @@ namespace CYLADOR
             }
             else if (sender == menuItem_OpenSQLServersDatabase)
             {
-                clickedMenuItemConnType = DBConnectionOptions.Connection_Type.MSSQLServer;
+                clickedMenuItemConnType = DBConnectionOptions.Connection_Type.SQLServer;
             }
             else if (sender == menuItem_OpenODBCDatabase)
             {

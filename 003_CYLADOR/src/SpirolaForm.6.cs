@@ -15,12 +15,6 @@ using Base_Lib;
 using Base_Lib.DB;
 using Base_Lib.UserControls;
 using Base_Lib.Charts;
-using Base_Lib.Charts.Controls;
-using Base_Lib.Charts.Options;
-using Base_Lib.Charts.Data;
-using Base_Lib.Charts.PointInfo;
-using Base_Lib.ExceptionMan;
-using Base_Lib.GUtils.GUtilsLib;
 
 using SPIROLA_Lib.Printing;
 using SPIROLA_Lib.Printing.Charts;
@@ -537,7 +531,7 @@ namespace CYLADOR
                 }
                 SaveFileDialog fileDialog = HelperFunctions.ShowSaveFileDialog(
                     "Saving file as a pdf document", null,
-                    null, HelperFunctions.FileDialogFilter.Pdf, true, out diagRes);
+                    null, HelperFunctions.FileDialogFilter.PDFFiles, true, out diagRes);
 
                 // Only an OK result with a file name goes on to produce the pdf.
                 if (diagRes == DialogResult.OK && fileDialog.FileName != null)

@@ -6,8 +6,7 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using Base_Lib.Charts;
-using Base_Lib.Charts.Curve;
-using Base_Lib.Data.SpirometryData;
+using static Base_Lib.Charts.Curve;
 using Base_Lib.DB;
 using Base_Lib.DB.ConnectionForms;
 using Base_Lib.ExceptionHandling;
@@ -32,31 +31,21 @@ using CYLADOR.Participant.Forms;
 using CYLADOR.Intervention.BOL.IntervQuestPlans.Session;
 using SPIROLA_Lib.Intervention.BOL.IntervQuestPlans;
 using SPIROLA_Lib.Intervention.DAL.Session.DetailedAssessment_BOL;
-using CYLADOR.Algorithms;
 using SPIROLA_Lib.DB.DAL.DataValidityCheck;
 using CYLADOR.HelperForms;
 using CYLADOR.Printing;
 using CYLADOR.Intervention.DAL.IntervQuestPlans;
-using Base_Lib.Printing;
 using System.Diagnostics;
 using CYLADOR.OpenDatasetForms;
 using System;
 using CYLADOR.Charts;
-using CYLADOR.Questionnaire;
-using CYLADOR.Questionnaire.BOL;
 using CYLADOR.SpirometryData;
-using CYLADOR.Spirola2008.BodyData;
-using CYLADOR.Spirola2008.BodyData.Forms;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.Testing;
-using Base_Lib.ValidatedControls;
 using Base_Lib.DB;
 using System.IO;
-using Base_Lib.Data.ExportedFile.Excel;
 using System.Xml.Serialization;
-using Microsoft.Win32;
 using System.Data.OleDb;
-using Base_Lib.Data_Editors;
 using DatabaseType = Base_Lib.DB.SpirolaDBConnection.DatabaseType;
 using CYLADOR.Intervention;
 using CYLADOR.Intervention.Questionnaires;
@@ -226,7 +215,7 @@ namespace CYLADOR
         private void menuItemTest_OpenDBConnectionForm_Click(object sender, EventArgs e)
         {
             bool isRetrieveOperation = true;
-            var dbType = DatabaseType.SpirolaDB;
+            var dbType = DatabaseType.SpirometryDB;
             DBConnectionOptions.Connection_Type connType;
             string userName = "TestUser";
             string pass = string.Empty;
@@ -249,7 +238,7 @@ namespace CYLADOR
             else if (connType == DBConnectionOptions.Connection_Type.SQLServer)
                 dbConnOpts = DBConnectionOptions.CreateSQLServerDBConnOptions(userName, pass, @"dbserver.example\SQL_SRV", "SPIROLA", true, false);
             else if (connType == DBConnectionOptions.Connection_Type.ODBC)
-                dbConnOpts = DBConnectionOptions.CreateOdbcDBConnOptions(userName, pass, "SPIROLA_SQL", DBConnectionOptions.ODBC_DatasourceType.Machine);
+                dbConnOpts = DBConnectionOptions.CreateOdbcDBConnOptions(userName, pass, "SPIROLA_SQL", DBConnectionOptions.ODBC_DatasourceType.SystemDatasource);
 
             SpirolaDBConnection spirolaDBConnection = null;
             try
@@ -289,7 +278,7 @@ namespace CYLADOR
             // Sub-Step 1: retrieving the spirola mode (quest or plan)
             bool isIntervPlan;
             SavePlansQuestsInTabularFormat.SavedRecordsFormat recordsFormat = SavePlansQuestsInTabularFormat.SavedRecordsFormat.CSV;
-            HelperFunctions.FileDialogFilter fileFilter = HelperFunctions.FileDialogFilter.csv;
+            HelperFunctions.FileDialogFilter fileFilter = HelperFunctions.FileDialogFilter.CSVFiles;
 
             if (sender == menuItem_SaveQuestionnairesToFile)
                 isIntervPlan = false;
@@ -405,7 +394,7 @@ namespace CYLADOR
             }
             catch (Exception ex)
             {
-                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.Modify, ex, false);
+                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.ModifyingDBGeneral, ex, false);
             }
             finally
             {
@@ -436,7 +425,7 @@ namespace CYLADOR
 
         #region CHARTS MANAGEMENT
 
-        public partial class SpirolaChartsManager : ChartsManager
+        public partial class SpirolaChartsManager : Base_Lib.Charts.ChartsManager
         {
             // this is the members managing the charts the same way spirola does it...
             protected SpirometryDBInfo _spirometryDBInfo;

@@ -1,16 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using SolidFramework;
-using SolidFramework.UserControls;
 using Base_Lib;
 using Base_Lib.Charts;
-using Base_Lib.Dialogs;
 
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
-using CYLADOR.SpirometryData.DataValidation;
-using CYLADOR.SpirometryDataView;
 
 namespace CYLADOR
 {

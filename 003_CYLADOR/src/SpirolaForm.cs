@@ -2,23 +2,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using Base_Lib;
-using Base_Lib.StringUtilities;
 using CYLADOR.Printing;
-using CYLADOR.Tags.TagReader;
-using CYLADOR.Tags.QualityControlAndRetesting;
-using Base_Lib.Chart_support;
-using Base_Lib.UserControls.WinForm;
 using Base_Lib.UserControls.GridViews;
-using CYLADOR.SpirolaChart;
-using CYLADOR.SpirolaDB;
 using CYLADOR.SpirolaSettings;
-using CYLADOR.Groups;
 using CYLADOR.SpirometryData;
 using SPIROLA_Lib.Intervention;
-using SPIROLA_Lib.Intervention.QuestionnaireReading;
-using SPIROLA_Lib.Intervention.Documentation;
-using CYLADOR.DbStatistics;
-using SPIROLA_Lib.Intervention.ReportSheets;
 
 namespace CYLADOR
 {

@@ -13,9 +13,6 @@ using System.Security.Principal;
 using Base_Lib;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.Settings;
-using Base_Lib.Forms;
-using Base_Lib.LineParticipation;
-using Base_Lib.Misc;
 
 using SPIROLA_Lib;
 using SPIROLA_Lib.Settings;

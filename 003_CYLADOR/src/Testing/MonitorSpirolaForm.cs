@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using Base_Lib.UserControls;
 
 using CYLADOR.SpirolaSettings;
-using SpirolaDataProviderBase.Core;
 
 
 namespace CYLADOR.Testing
@@ -25,7 +24,7 @@ namespace CYLADOR.Testing
 		/// </summary>
 		private void button_ListOpenForms_Click(object sender, EventArgs e)
 		{
-			OpenForms.ListOpenForms();
+			Base_Lib.UserControls.OpenForms.ListOpenForms();
 		}
 
 		private void MonitorSpirolaForm_FormClosed(object sender, FormClosedEventArgs e)

@@ -595,10 +595,10 @@ namespace CYLADOR
         {
             SpirolaMode prevSpirolaMode = CurrSpirolaMode;
             int indexOfCurrPartInPartInfosList = -1;
-            // The new mode is stored before the Undefined check, so Undefined is recorded but
+            // The new mode is stored before the SpirolaNotStarted check, so SpirolaNotStarted is recorded but
             // nothing else is updated.
             _spirolaMode = newSpirolaMode;
-            if (_spirolaMode == SpirolaMode.Undefined)
+            if (_spirolaMode == SpirolaMode.SpirolaNotStarted)
             {
                 return;
             }
@@ -655,7 +655,7 @@ namespace CYLADOR
                 // participants.
                 if ((CurrSpirolaMode == SpirolaMode.OtherSingleModeEvaluationSelected) &&
                     (Settings.CurrSettings.ChartOptions.CurrOtherSingleModeEvalChartType ==
-                     Settings.EvaluationChartOptions.OtherSingleEvalChartsType.OperatorQualityControl))
+                     Settings.EvaluationChartOptions.OtherSingleModeEvalChartTypes.QualityControlEvaluation))
                 {
                     comboBoxDataSource = _spirometryDBInfo.OperatorInfosComboDataSource;
                 }
@@ -756,7 +756,7 @@ namespace CYLADOR
                 int selectedIndex = comboBox_Participants.SelectedIndex;
                 if ((CurrSpirolaMode == SpirolaMode.OtherSingleModeEvaluationSelected) &&
                     (Settings.CurrSettings.ChartOptions.CurrOtherSingleModeEvalChartType ==
-                     Settings.EvaluationChartOptions.OtherSingleEvalChartsType.OperatorQualityControl))
+                     Settings.EvaluationChartOptions.OtherSingleModeEvalChartTypes.QualityControlEvaluation))
                 {
                     if (_currOperatorInfo == null)
                     {

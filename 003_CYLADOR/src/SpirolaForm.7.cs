@@ -131,7 +131,7 @@ namespace CYLADOR
             long questId;
             // Single quotes are doubled because the id is concatenated into the SQL text.
             string participantIdForQuery = (Convert.ToString(_currParticipantInfo.Id_Company) ?? string.Empty).Replace("'", "''");
-            DataTable foundQuests = HelperDBFunctions.GetDataTable(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.Current, CommandType.Text, "SELECT TOP 1 * FROM Quest WHERE ParticipantId='" + participantIdForQuery + "'");
+            DataTable foundQuests = Base_Lib.DB.HelperDBFunctions.GetDataTable(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.SpirolaAdminDB, CommandType.Text, "SELECT TOP 1 * FROM Quest WHERE ParticipantId='" + participantIdForQuery + "'");
             if (foundQuests == null || foundQuests.Rows.Count == 0)
                 questId = -1;
             else
@@ -168,14 +168,14 @@ namespace CYLADOR
             string tempNewAdminDbPath = Path.Combine(tempFolderDirInfo.FullName, "TEMP_ADM_" + HelperFunctions.GenerateID() + ".mdb");
             File.Copy(SpirolaSettings.Settings.CurrSettings.AdminDbFilePath, tempNewAdminDbPath);
 
-            SpirolaDBConnection.OpenSpirolaDBConnection(DBConnectionOptions.CreateMSAccessDBConnOptions(tempNewAdminDbPath), DatabaseType.Current, false, false);
+            SpirolaDBConnection.OpenSpirolaDBConnection(DBConnectionOptions.CreateMSAccessDBConnOptions(tempNewAdminDbPath), DatabaseType.SpirolaAdminDB, false, false);
 
             Process.Start(tempNewAdminDbPath);
         }
 
         private void menuItemTest_TestDataValidityCheck_Click(object sender, EventArgs e)
         {
-            SpirolaDBConnection.OpenSpirolaDBConnection(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.Current, false, false);
+            SpirolaDBConnection.OpenSpirolaDBConnection(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.SpirolaAdminDB, false, false);
         }
 
         private void menuItemTest_GenerateUniqueId_Click(object sender, EventArgs e)
@@ -346,7 +346,7 @@ namespace CYLADOR
             // The dialog starts in the parent folder of the configured received-requests folder.
             // The path must contain a directory separator, or Substring gets -1 and throws.
             string requiredFilePath = SpirolaSettings.Settings.CurrSettings.ReceivedWorkplaceSafetyRequestsFolder.Substring(0, SpirolaSettings.Settings.CurrSettings.ReceivedWorkplaceSafetyRequestsFolder.LastIndexOf(Path.DirectorySeparatorChar));
-            OpenFileDialog openFileDlg = HelperFunctions.ShowOpenFileDialog("Select Received SyroLia File", requiredFilePath, defFilePath: null, filter: HelperFunctions.FileDialogFilter.dat, showReadOnly: false, dlgRes: out dlgRes);
+            OpenFileDialog openFileDlg = HelperFunctions.ShowOpenFileDialog("Select Received SyroLia File", requiredFilePath, null, HelperFunctions.FileDialogFilter.dat, false, out dlgRes);
 
             if (dlgRes != DialogResult.OK)
                 return;
@@ -360,7 +360,7 @@ namespace CYLADOR
             try
             {
                 // load the session intervention info of the file
-                spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(dbConnOpts, DatabaseType.MSAccess, true, false);
+                spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(dbConnOpts, DatabaseType.Unknown, true, false);
 
                 AbstrIntervPlanQuestSessionManager sessionManager;
                 // The loader calls this factory to build the session manager for the request type

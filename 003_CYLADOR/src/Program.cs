@@ -56,7 +56,7 @@ namespace CYLADOR
                     // parameter unset.
                     if (!string.IsNullOrEmpty(participantId))
                     {
-                        SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId = participantId;
+                        CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId = participantId;
                     }
                 }
 

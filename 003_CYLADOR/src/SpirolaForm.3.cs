@@ -195,7 +195,7 @@ namespace CYLADOR
 
         protected void OnOtherSpiorlaTriesToStart(string participantIdToLoad, bool promptIfPartShouldBeLoaded)
         {
-            SpirolaStartMode startMode = SPIROLA_Lib.Settings.Settings.StartMode;
+            SpirolaStartMode startMode = CYLADOR.SpirolaSettings.Settings.StartMode;
 
             FindIfNewPartDataShouldBeLoadedDelegate findIfNewPartDataShouldBeLoaded = delegate (string arg1, bool arg2)
             {
@@ -209,7 +209,7 @@ namespace CYLADOR
                 else
                 {
                     //Load the new database only if the spirola already runs in "DB mode"
-                    load = (SPIROLA_Lib.Settings.Settings.StartMode == SpirolaStartMode.LoadDatabase);
+                    load = (CYLADOR.SpirolaSettings.Settings.StartMode == SpirolaStartMode.LoadDatabase);
                 }
                 ActivateSpirolaWindow();
                 FormCollection loadedForms = Application.OpenForms;
@@ -266,7 +266,7 @@ namespace CYLADOR
 
             LoadNewParticipantData loadNewParticipantData = delegate ()
               {
-                  SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId = participantIdToLoad;
+                  CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId = participantIdToLoad;
                   LoadSpirometryDataWithCurrSettings(false, false);
               };
 

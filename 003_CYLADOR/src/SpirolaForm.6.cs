@@ -543,7 +543,7 @@ namespace CYLADOR
                         SPIROLA_Lib.Printing.PrintManager.PrintToDeviceOperationType.PrintQuest, 
                         fileDialog.FileName, null,
                         questToBeCompletedDate, this.DbConnectionOptions, 
-                        SPIROLA_Lib.Settings.Settings.CurrAdminDBType,
+                        CYLADOR.SpirolaSettings.Settings.CurrAdminDBType,
                         null, null);
 
                     // The path is only reported once a document was really produced, so callers
@@ -565,7 +565,7 @@ namespace CYLADOR
                    GeneralPrintHelper.PrintOrPrintPreviewPlanQuestTemplate(
                    this.PrintManager,
                    docType, printOperType, questToBeCompletedDate, this.DbConnectionOptions,
-                   SPIROLA_Lib.Settings.Settings.CurrAdminDBType,
+                   CYLADOR.SpirolaSettings.Settings.CurrAdminDBType,
                    null, // no participant yet created for whom to print a quest, 
                          // so there are no questions with pre-filled answers
                    this);
@@ -677,7 +677,7 @@ namespace CYLADOR
             // The request type is left at its default value because a plan is created here, not
             // answered for a request.
             IntervPlanFormsOptions intervPlanFormOptions = new IntervPlanFormsOptions(this,
-                SPIROLA_Lib.Settings.Settings.CurrAdminDBType, PrintManager, true, true,
+                CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, PrintManager, true, true,
                 default(SessionRequestsType));
 
             // intervPlanInfo starts null and is passed by ref, so the form may hand back a created
@@ -713,7 +713,7 @@ namespace CYLADOR
                 // sees the participant's admin-database state.
                 participantInfo.SynchParticipantInfoWithAdminDB (
                         Settings.CurrSettings.AdminDBConnectionOptions,
-                        SPIROLA_Lib.Settings.Settings.CurrAdminDBType,true);
+                        CYLADOR.SpirolaSettings.Settings.CurrAdminDBType,true);
 
                 filterControlOptions.InitialFilteredParticipant = participantInfo;
                 filterControlOptions.CurrFilteredParticipantId = participantInfo.Id_Spirola;
@@ -722,7 +722,7 @@ namespace CYLADOR
                 // participant, whatever the argument says.
                 filterControlOptions.AllowSelectOnlyCurrParticipant = 
 						allowSelectingOnlyCurrParticipant ||
-                        (SPIROLA_Lib.Settings.Settings.StartMode ==
+                        (CYLADOR.SpirolaSettings.Settings.StartMode ==
                             SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipantMode);
             }
             IntervPlansQuestForm.OpenIntervPlansQuestForm(filterControlOptions, allowEditingPlansQuest);
@@ -776,7 +776,7 @@ namespace CYLADOR
 
             // The filter row only makes sense when more than one participant can be loaded. In
             // single-participant mode that fact is shown instead.
-            if (SPIROLA_Lib.Settings.Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipantMode)
+            if (CYLADOR.SpirolaSettings.Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipantMode)
             {
 
                 string name = "Data is Filtered";
@@ -829,7 +829,7 @@ namespace CYLADOR
             // synchronization does not succeed, the tag form is not opened.
             this._currParticipantInfo.SynchParticipantInfoWithAdminDB(
                     Settings.CurrSettings.AdminDBConnectionOptions,
-                    SPIROLA_Lib.Settings.Settings.CurrAdminDBType, true);
+                    CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true);
 
             if (this._currParticipantInfo.IsSynchronizedWithAdminDB == false)
                 return;

@@ -76,7 +76,7 @@ namespace CYLADOR
                             else if (currInduvidualEvalSettingsChartType == Settings.EvaluationChartOptions.IndividualEvalChartTypes.PercentPrediced)
                                 chart = new Charts.IndividualPercentPredictedChart(this, _spirometryDBInfo);
                             else if (currInduvidualEvalSettingsChartType == Settings.EvaluationChartOptions.IndividualEvalChartTypes.Reports)
-                                chart = new Charts.IndividualReportsChart(this, _chartsPanel, _spirometryDBInfo);
+                                chart = new Charts.IndividualReports_Chart(this, _chartsPanel, _spirometryDBInfo);
                         }
                         else
                         {

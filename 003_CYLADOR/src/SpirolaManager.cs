@@ -602,9 +602,9 @@ namespace CYLADOR
 
             SentReceivedMessage message = null;
             SpirolaStatusMessage statusMessage = new SpirolaStatusMessage();
-            if (SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId != string.Empty)
+            if (CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId != string.Empty)
             {
-                statusMessage.IdOfParticipantToLoad = SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId;
+                statusMessage.IdOfParticipantToLoad = CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId;
             }
 
             message = statusMessage;

@@ -19,7 +19,6 @@ using Base_Lib.AsyncTasks;
 
 using SPIROLA_Lib;
 using SPIROLA_Lib.DB;
-using SPIROLA_Lib.Charts;
 using SPIROLA_Lib.Intervention;
 using SPIROLA_Lib.Intervention.Forms;
 using SPIROLA_Lib.Settings;

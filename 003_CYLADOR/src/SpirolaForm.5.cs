@@ -15,8 +15,6 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using CYLADOR.UserControls;
 using SPIROLA_Lib.Intervention.Forms;
-using SPIROLA_Lib.Questionnaire.Forms;
-using SPIROLA_Lib.Questionnaire.PDFGenerator;
 using SPIROLA_Lib.Settings;
 using Settings = CYLADOR.SpirolaSettings.Settings;
 using SpirolaDataProviderBase.DB;
@@ -452,7 +450,7 @@ namespace CYLADOR
 
             ParticipantsSelectorOnDataLoad participantsSelector_FirstLastDateRange = OpenSpirometryDBForm.GetParticipantsSelector_FirstLastTestDateRange();
 
-            if (Settings.CurrSettings.DbSettings.DataProviderType == SpirolaDataProvider.DataProviderType.CdmsDatabaseTables)
+            if (Settings.CurrSettings.DbSettings.DataProviderType == Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.SpirolaTable)
             {
                 loadSpirometryDataArgs =
                     new SpirometryDBInfo.LoadSpirometryDataArgs(null,

@@ -759,7 +759,7 @@ namespace CYLADOR
             // The extra row depends on the provider type. A plain table shows its name, a custom
             // provider shows its file name, and other types add nothing here.
             if (Settings.CurrSettings.DbSettings.DataProviderType ==
-                Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.NeitherDataProvider)
+                Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.SpirolaTable)
             {
                 addtionalInfoList.Add(
                     new KeyValuePair<string, string>("Selected Table",

@@ -1,11 +1,4 @@
 using CYLADOR;
-using CYLADOR.Localization;
-using CYLADOR.G_Module;
-using CYLADOR.Network;
-using CYLADOR.TestDataExport;
-using CYLADOR.Utility;
-using CYLADOR.PopulationParam;
-using CYLADOR.Topology;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.HelperForms;
 

@@ -10,7 +10,8 @@ using Xunit;
 public class QuestionnairePdfPagesTests
 {
     /// <summary>
-    /// Writes a PDF whose pages are the given scanned-page images (as a scanner's PDF holds them).
+    /// Writes a PDF whose pages are the given scanned-page images (as a scanner's PDF holds them), each
+    /// page as large as its image at the image's resolution.
     /// </summary>
     internal static string WriteScannedPdf(params Bitmap[] pages)
     {
@@ -19,7 +20,8 @@ public class QuestionnairePdfPagesTests
         {
             var ms = new MemoryStream();
             pages[i].Save(ms, ImageFormat.Jpeg);
-            images[i] = new JpegImage { Bytes = ms.ToArray(), Width = pages[i].Width, Height = pages[i].Height };
+            images[i] = new JpegImage { Bytes = ms.ToArray(), Width = (int)(pages[i].Width * 72 / pages[i].HorizontalResolution),
+                Height = (int)(pages[i].Height * 72 / pages[i].VerticalResolution) };
         }
         string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
         File.WriteAllBytes(path, DocLib.Instance.JpegToPdf(images));
@@ -30,8 +32,10 @@ public class QuestionnairePdfPagesTests
     public void RendererGivesEachScannedPageAtTheAskedResolution()
     {
         var first = new Bitmap(144, 216);
+        first.SetResolution(72, 72);
         using (var g = Graphics.FromImage(first)) { g.Clear(Color.White); g.FillRectangle(Brushes.Black, 0, 0, 72, 72); }
         var second = new Bitmap(144, 216);
+        second.SetResolution(72, 72);
         using (var g = Graphics.FromImage(second)) g.Clear(Color.White);
         string pdf = WriteScannedPdf(first, second);
 

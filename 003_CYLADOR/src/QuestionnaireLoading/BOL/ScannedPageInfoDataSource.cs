@@ -1,4 +1,4 @@
-using QuestionnairesLoader;
+using LoadedPageInfo = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader.LoadedPageInfo;
 using System.ComponentModel;
 using System.Windows.Forms;
 

@@ -1,5 +1,4 @@
-using Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
-using CYLADOR.SerializationIO;
+using static Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 using System.ComponentModel;
 using System.Windows.Forms;
 

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using Base_Lib.UserControls;
 using System.Windows;
 using CYLADOR.QuestionnaireLoading.BOL;
-using CYLADOR.SerializationIO;
-using SPIROLA_Library;
 
 namespace CYLADOR.QuestionnaireLoading.Forms
 {
@@ -55,7 +53,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
 
             // Any mode other than POOR_QUALITY_PRINTERS_SCANNERS falls into the good-quality text,
             // so a new enum value would show that description until it gets its own branch.
-            if (selectedMode == SpirolaSettings.Settings.QuestionnaireOptions.CirclesCheckModeEnum.POOR_QUALITY_PRINTERS_SCANNERS)
+            if (selectedMode == SpirolaSettings.Settings.QuestionnaireOptions.CirclesCheckModeEnum.CirclesFirmlyFilled)
             {
                 sb.Append("   Use this option, if some questionnaires are printed using poor quality printers, or scanned using poor quality scanners.");
                 sb.Append(Environment.NewLine);

@@ -1,5 +1,4 @@
 using System;
-using Base_Lib.Contracts;
 using Base_Lib.Styles;
 using Base_Lib.UserControls.GridViews;
 using Base_Lib;

@@ -65,7 +65,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         public void InitializeDataGridView(bool showCheckbox)
         {
             _showCheckbox = showCheckbox;
-            base.InitializeDataGridView(true, false, true, DataGridViewTriState.True, ControlStyles.DataGridViewStylesWithMediumFonts);
+            base.InitializeDataGridView(true, false, true, DataGridViewTriState.True, Base_Lib.Styles.ControlStyles.DataGridViewStylesWithMediumFonts);
             EditMode = DataGridViewEditMode.EditProgrammatically;
             AllowUserToAddRows = false;
             AllowUserToDeleteRows = false;

@@ -346,7 +346,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
 
             switch (columnName)
             {
-                case SurveyInfosGridView.ColumnNames.SelectSurveyCheckBox:
+                case SurveyInfosGridView.ColumnNames.Checked:
                     
                     SurveyInfosGridView.SelectedSurvey = selectedSurveyInfo;
                     this.gridView_QuestSurveys.Invalidate();

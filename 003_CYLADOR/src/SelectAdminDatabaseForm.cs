@@ -138,8 +138,8 @@ namespace CYLADOR
       sdialog = HelperFunctions.ShowSaveFileDialog("Select folder, where the administrative database should be created", //title
                                                                             fileInfo.Directory.FullName,    // initial dir
                                                                             "SPIROLA_Admin.mdb",  // initial filename
-                                                                            new HelperFunctions.FileDialogFilter[] { HelperFunctions.FileDialogFilter.Access_Databases },
-                                                                            HelperFunctions.FileDialogFilter.Access_Databases,
+                                                                            new HelperFunctions.FileDialogFilter[] { HelperFunctions.FileDialogFilter.MS_Access_97_2003 },
+                                                                            HelperFunctions.FileDialogFilter.MS_Access_97_2003,
                                                                             false,
                                                                             out selectedResult);
 

@@ -31,10 +31,12 @@ namespace CYLADOR.HelperForms
     public string DestinationPath { get; set; }
     public string OutputDatabaseFileName { get; set; }
 
+    protected virtual string FileExtension { get { return ".mdb"; } }
+
     public bool CreateDatabase(out string result)
     {
       // The extension is always appended, e.g. name Study1 in C:\Data gives C:\Data\Study1.mdb.
-      string destinationDatabaseFileFullPath = Path.Combine(DestinationPath, OutputDatabaseFileName + ".mdb");
+      string destinationDatabaseFileFullPath = Path.Combine(DestinationPath, OutputDatabaseFileName + FileExtension);
 
       // Messages are built now from the current values. The last rule checks write access directly
       // on DestinationPath.
@@ -46,7 +48,7 @@ namespace CYLADOR.HelperForms
         new Rule<IDatabaseFile>() { Message = "Please select a valid location to store empty dataset database."
             , Predicate = c => !string.IsNullOrEmpty(c.DestinationPath) && Directory.Exists(DestinationPath) },
         new Rule<IDatabaseFile>() { Message = "Databases with similar name already exists, please select a different name."
-            , Predicate = c => !File.Exists(Path.Combine(c.DestinationPath, c.OutputDatabaseFileName + ".mdb")) },
+            , Predicate = c => !File.Exists(Path.Combine(c.DestinationPath, c.OutputDatabaseFileName + FileExtension)) },
         new Rule<IDatabaseFile>() { Message = "You do not have write access to the location: " + DestinationPath
             , Predicate = c => HelperFunctions.CanWriteInDirectory(DestinationPath) }
 

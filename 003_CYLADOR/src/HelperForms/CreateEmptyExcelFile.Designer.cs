@@ -36,8 +36,8 @@ namespace CYLADOR.HelperForms
             this.btnSelectLocation = new Base_Lib.UserControls.NorvovikButton();
             this.spirolaLabel_M2 = new CYLADOR.UserControls.SpirolaLabel_M();
             this.spirolaLabel_M1 = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.txtDatabaseName = new Base_Lib.UserControls.SpirolaTextBoxes();
-            this.txtDatabaseLocation = new Base_Lib.UserControls.SpirolaTextBoxes();
+            this.txtDatabaseName = new Base_Lib.UserControls.NorvovikTextBoxes();
+            this.txtDatabaseLocation = new Base_Lib.UserControls.NorvovikTextBoxes();
             this.groupBoxMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -175,8 +175,8 @@ namespace CYLADOR.HelperForms
         private Base_Lib.UserControls.NorvovikButton btnSelectLocation;
         private CYLADOR.UserControls.SpirolaLabel_M spirolaLabel_M2;
         private CYLADOR.UserControls.SpirolaLabel_M spirolaLabel_M1;
-        private Base_Lib.UserControls.SpirolaTextBoxes txtDatabaseName;
-        private Base_Lib.UserControls.SpirolaTextBoxes txtDatabaseLocation;
+        private Base_Lib.UserControls.NorvovikTextBoxes txtDatabaseName;
+        private Base_Lib.UserControls.NorvovikTextBoxes txtDatabaseLocation;
 
     }
 }

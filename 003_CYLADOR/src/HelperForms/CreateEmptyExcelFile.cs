@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using CYLADOR.SpirolaSettings.DatabaseSetup;
-using SPIROLA_Lib.Settings.SpirolaDBSetup;
 
 namespace CYLADOR.HelperForms
 {

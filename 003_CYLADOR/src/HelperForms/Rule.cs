@@ -2,14 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using Base_Lib.UserControls;
-using Base_Lib.Config;
 
-using CYLADOR.SpirolaSettings.DatabaseSetup;
-using SPIROLA_Lib.Settings;
-using SPIROLA_Lib.Settings.SpirolaDBSetup;
-using SPIROLA_Lib.DB;
 using System.Net.NetworkInformation;
-using SpirolaDataProviderBase.Core;
 
 namespace CYLADOR.HelperForms
 {

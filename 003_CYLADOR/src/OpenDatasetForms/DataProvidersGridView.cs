@@ -12,6 +12,7 @@ using Base_Lib.ExceptionHandling;
 
 using CYLADOR.SpirolaSettings;
 using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
+using ControlStyles = Base_Lib.Styles.ControlStyles;
 
 namespace CYLADOR.OpenDatasetForms
 {

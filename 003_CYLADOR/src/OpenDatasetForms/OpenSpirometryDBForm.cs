@@ -10,13 +10,13 @@ using Base_Lib.UserControls;
 using Base_Lib.Settings;
 using Base_Lib.ExceptionHandling;
 using Base_Lib;
-using Base_Lib.ObjectPools;
+using static Base_Lib.ObjectPools;
 
 using SPIROLA_Lib.Settings;
 using SPIROLA_Lib.MainForms;
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
-using CYLADOR.SpirolaSettings.Settings;
+using static CYLADOR.SpirolaSettings.Settings;
 using CYLADOR.ReferenceEq;
 
 using SpirolaDataProviderBase.DB;
@@ -26,6 +26,8 @@ using System.IO;
 using DatasetFilter = CYLADOR.SpirolaSettings.Settings.DatasetFilter;
 using InputDataFormat = CYLADOR.SpirolaSettings.Settings.InputDataFormat;
 using SpirolaDatabaseSettings = CYLADOR.SpirolaSettings.Settings.SpirolaDatabaseSettings;
+using Settings = CYLADOR.SpirolaSettings.Settings;
+using HelperDBFunctions = Base_Lib.DB.HelperDBFunctions;
 
 namespace CYLADOR.OpenDatasetForms {
     /// <summary>
@@ -102,13 +104,13 @@ namespace CYLADOR.OpenDatasetForms {
                 if (spirolaDBConnection == null)
                 {
                     _dbConnectionOptions_Initial = dbConnectionOptions;
-                    _dbConnectionOptions = _dbConnectionOptions_Initial.Clone() as DBConnectionOptions;
+                    _dbConnectionOptions = ((ICloneable)_dbConnectionOptions_Initial).Clone() as DBConnectionOptions;
 
-                    if (_dbConnectionOptions.ConnectionType == DBConnectionOptions.Connection_Type.ADO)
-                        spirolaDBConnection = DBConnectionForm.OpenDBConnectionForm_MSAccess(global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.Database, _dbConnectionOptions);
+                    if (_dbConnectionOptions.ConnectionType == DBConnectionOptions.Connection_Type.MSAccess)
+                        spirolaDBConnection = DBConnectionForm.OpenDBConnectionForm_MSAccess(global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.SpirometryDB, _dbConnectionOptions);
                     else
                     {
-                        spirolaDBConnection = DBConnectionForm.OpenDBConnectionForm(true, global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.Database, _dbConnectionOptions);
+                        spirolaDBConnection = DBConnectionForm.OpenDBConnectionForm(true, global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.SpirometryDB, _dbConnectionOptions);
                     }
 
                     if (spirolaDBConnection == null)
@@ -121,7 +123,7 @@ namespace CYLADOR.OpenDatasetForms {
                 else
                 {
                     _dbConnectionOptions_Initial = spirolaDBConnection.DatabaseInfo.DBConnectionOptions;
-                    _dbConnectionOptions = _dbConnectionOptions_Initial.Clone() as DBConnectionOptions;
+                    _dbConnectionOptions = ((ICloneable)_dbConnectionOptions_Initial).Clone() as DBConnectionOptions;
                 }
 
             }
@@ -215,7 +217,7 @@ namespace CYLADOR.OpenDatasetForms {
                 {
                     foreach (string reqStoreProcedure in dataProvider.RequiredStoredProcedureNames)
                     {
-                        DatabaseTableInfo storeProcenDBTable = _dbTableAndQueries.GetFirstTableWithNameMatch(reqStoreProcedure, DatabaseTableInfo.TableType.Stored_Procedure);
+                        DatabaseTableInfo storeProcenDBTable = _dbTableAndQueries.GetFirstTableWithNameMatch(reqStoreProcedure, DatabaseTableInfo.TableType.StoredProc);
 
                         if (storeProcenDBTable == null)
                         {
@@ -240,7 +242,7 @@ namespace CYLADOR.OpenDatasetForms {
                         }
                         else
                         {
-                            tableListType = DatabaseTableInfo.TableType.View; //optional table structure info or queries that is required by the spirola data provider
+                            tableListType = DatabaseTableInfo.TableType.Query; //optional table structure info or queries that is required by the spirola data provider
                             tablesSet = dataProvider.RequiredQueriesAndViews;
                         }
 
@@ -316,7 +318,7 @@ namespace CYLADOR.OpenDatasetForms {
             {
                 // An error while checking marks only this provider incompatible; the loop over the
                 // other providers carries on.
-                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.Open_Read, exc, false);
+                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 providerIsInvalid = true;
             }
 
@@ -551,7 +553,7 @@ namespace CYLADOR.OpenDatasetForms {
             {
                 SpirometryDBInfo spirometryDBInfo = new SpirometryDBInfo();
 
-                spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(_dbConnectionOptions, global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.Database, true, false, false, true);
+                spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(_dbConnectionOptions, global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
 
                 ParticipantsSelectorOnDataLoad participantsSelector = GetParticipantsSelector_FirstLastTestDateRange(_datasetFilter);
 
@@ -616,7 +618,7 @@ namespace CYLADOR.OpenDatasetForms {
                 loadDataIsOK = true;
             }
             catch (Exception exc) {
-                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.Open_Read, exc, false);
+                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 
                 return;
             }

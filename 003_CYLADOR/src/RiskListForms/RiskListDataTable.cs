@@ -2,7 +2,6 @@ using System;
 using Base_Lib.DB;
 using System.Data;
 using Base_Lib;
-using Base_Lib.Interfaces;
 using SpirolaDataTypes = Base_Lib.DB.NorvovikDataTypes;
 
 namespace CYLADOR.RiskListForms

@@ -21,7 +21,7 @@ namespace CYLADOR.RiskListForms
         }
 
         // Returns 1 when the participant's obstructions contain the given filter, otherwise 0.
-        private int FilterFlag(SpirometryDBInfo.RiskListAnalysis.RiskListFilters filter)
+        private int FilterFlag(ParticipantInfo.ParticipantObstructions filter)
         {
             // The flags are bits, so one participant can carry several; a result above zero means
             // this bit is set.

@@ -21,6 +21,7 @@ using CYLADOR.SpirometryData;
 using ParticipantObstructions = CYLADOR.SpirometryData.ParticipantInfo.ParticipantObstructions;
 using RiskListFilters = CYLADOR.SpirometryData.SpirometryDBInfo.RiskListAnalysis.RiskListFilters;
 using SpirolaPagedGridViewWrapper = Base_Lib.UserControls.GridViews.NorvovikPagedGridViewWrapper;
+using HelperDBFunctions = Base_Lib.DB.HelperDBFunctions;
 
 namespace CYLADOR.RiskListForms
 {
@@ -202,9 +203,9 @@ namespace CYLADOR.RiskListForms
             // mode.
             if (participantInfo != null)
             {
-                // The participant is synchronized with the admin SQL Server database before it
+                // The participant is synchronized with the administrative database before it
                 // becomes the filter's initial participant.
-                participantInfo.SynchParticipantInfoWithAdminDB(Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.SqlServer, true);
+                participantInfo.SynchParticipantInfoWithAdminDB(Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true);
                 filterControlOptions.InitialFilteredParticipant = participantInfo;
 
                 filterControlOptions.CurrFilteredParticipantId = participantInfo.Id_Spirola;
@@ -481,10 +482,10 @@ namespace CYLADOR.RiskListForms
         {
             // Get the name of the program table
             string programTableName;
-            // For ODBC the configured table name is used; otherwise the provider file's name
+            // For a spirometry table the configured table name is used; otherwise the provider file's name
             // without extension. For example, "Study1.mdb" gives tables
             // "RL_Study1_RISK_LIST_SUMMARY" and "RL_Study1_RISK_LIST".
-            if (Settings.CurrSettings.DbSettings.DataProviderType == GenericDBTypes.Type.odbc)
+            if (Settings.CurrSettings.DbSettings.DataProviderType == Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.SpirolaTable)
             {
                 programTableName = Settings.CurrSettings.DbSettings.SpirolaTableInfo.TableName;
             }
@@ -530,7 +531,7 @@ namespace CYLADOR.RiskListForms
                 
                 // Existing records in the two tables are deleted and replaced by the current list.
                 // The message appears only on a true result; otherwise nothing is reported here.
-                if (HelperDBFunctions.CreateDBObjectsInDBIfNeeded(DBConnectionOptions.CreateMSAccessDBConnOptions(fileAccessDbFilePath), SpirolaDBConnection.DatabaseType.MicrosoftAccess, 
+                if (HelperDBFunctions.CreateDBObjectsInDBIfNeeded(DBConnectionOptions.CreateMSAccessDBConnOptions(fileAccessDbFilePath), SpirolaDBConnection.DatabaseType.RiskListDB, 
                                                                   dataSet, true, DatabaseObjectType.Table, HelperDBFunctions.InsertRecordsOptions.DeleteAllDbRecordsAndInsertAllRecords) == true)
                 {
                     CustomMessageBox.Show(string.Format("The risk list tables were saved to a database:'{0}'!", fileAccessDbFilePath), "Risk list data saved...");

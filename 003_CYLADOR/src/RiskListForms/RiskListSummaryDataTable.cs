@@ -1,5 +1,4 @@
 using System;
-using Base_Lib.Interfaces;
 using System.ComponentModel;
 using Base_Lib.DB;
 using Base_Lib;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Base_Lib;
-using Base_Lib.DBConnection;
 using Base_Lib.UserControls;
 
 using SPIROLA_Lib;
@@ -11,7 +10,6 @@ using SPIROLA_Lib.Participant.BOL;
 
 using CYLADOR.SpirometryData;
 
-using Base_Lib.Features.Forms.Security;
 
 namespace CYLADOR.Participant.Forms
 {

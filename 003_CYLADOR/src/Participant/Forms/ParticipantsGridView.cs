@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Base_Lib.SolidFramework.MyExtensions;
 using Base_Lib;
 using SPIROLA_Lib.Participant.BOL;
 using SPIROLA_Lib.Participant;
@@ -12,6 +11,7 @@ using Base_Lib.Styles;
 using Base_Lib.UserControls.GridViews;
 using SPIROLA_Lib.Participant.DAL.AdminDB;
 using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
+using ControlStyles = Base_Lib.Styles.ControlStyles;
 
 namespace CYLADOR.Participant.Forms
 {

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using Base_Lib;
 using Base_Lib.UserControls;
-using Base_Lib.UserControls.Forms;
 using Base_Lib.UserControls.GridViews;
 using SpirolaPagedGridViewWrapper = Base_Lib.UserControls.GridViews.NorvovikPagedGridViewWrapper;
 
@@ -772,10 +771,10 @@ namespace CYLADOR.Participant.Forms
                 SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantClicked = partInfo.ParticipantInfo;
                 ParticipantsGridView.ColumnNames columnClicked = _participantsGridView.GetColumnAt(e.ColumnIndex);
 
-                if (columnClicked == ParticipantsGridView.ColumnNames.ToViewModifyParticipant
+                if (columnClicked == ParticipantsGridView.ColumnNames.Id_Company
                     || columnClicked == ParticipantsGridView.ColumnNames.DeleteButton)
                 {
-                    if (columnClicked == ParticipantsGridView.ColumnNames.ToViewModifyParticipant)
+                    if (columnClicked == ParticipantsGridView.ColumnNames.Id_Company)
                     {
                         if (_viewModifyParticipantOptions == SPIROLA_Lib.Participant.ViewModifyParticipantOptions.CreateAndEditAnyParticipant)
                         {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Base_Lib;
-using Base_Lib.BasicControls.EventRelated;
 using Base_Lib.UserControls.GridViews;
 using Base_Lib.UserControls;
 
@@ -46,7 +45,7 @@ namespace CYLADOR.Participant.Forms
             participantsGridView.InitializeDataGridView(ViewModifyParticipantOptions.ViewParticipant,
                                                                     true,
                                                                     new ParticipantsGridView.ColumnNames[] {
-                                                                    ParticipantsGridView.ColumnNames.PartcipantId,
+                                                                    ParticipantsGridView.ColumnNames.Id_Company,
                                                                     ParticipantsGridView.ColumnNames.FirstName,
                                                                     ParticipantsGridView.ColumnNames.MiddleName,
                                                                     ParticipantsGridView.ColumnNames.LastName,
@@ -170,7 +169,7 @@ namespace CYLADOR.Participant.Forms
             if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
             ParticipantsGridView.ColumnNames colname = participantsGridView.GetColumnAt(e.ColumnIndex);
-            if (colname == ParticipantsGridView.ColumnNames.PartcipantId)
+            if (colname == ParticipantsGridView.ColumnNames.Id_Company)
             {
                 // Clicking an ID cell opens the participant details, row 0 included.
                 CreateModifyParticipantForm.OpenParticipantDetailsForm(_participantsWithSimilarIdDataSource[e.RowIndex].ParticipantInfo);

@@ -34,8 +34,8 @@ namespace CYLADOR.HelperForms
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.btnSelectLocation = new Base_Lib.UserControls.NorvovikButton();
-            this.spirolaLabel_M2 = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.spirolaLabel_M1 = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.spirolaLabel_M2 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.spirolaLabel_M1 = new Base_Lib.UserControls.NorvovikLabel_M();
             this.txtDatabaseName = new Base_Lib.UserControls.NorvovikTextBoxes();
             this.txtDatabaseLocation = new Base_Lib.UserControls.NorvovikTextBoxes();
             this.groupBoxMain.SuspendLayout();
@@ -173,8 +173,8 @@ namespace CYLADOR.HelperForms
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label1;
         private Base_Lib.UserControls.NorvovikButton btnSelectLocation;
-        private CYLADOR.UserControls.SpirolaLabel_M spirolaLabel_M2;
-        private CYLADOR.UserControls.SpirolaLabel_M spirolaLabel_M1;
+        private Base_Lib.UserControls.NorvovikLabel_M spirolaLabel_M2;
+        private Base_Lib.UserControls.NorvovikLabel_M spirolaLabel_M1;
         private Base_Lib.UserControls.NorvovikTextBoxes txtDatabaseName;
         private Base_Lib.UserControls.NorvovikTextBoxes txtDatabaseLocation;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Base_Lib;
 using Base_Lib.UserControls;
-using SPIROLA_Library.AppSettings;
 
 
 

@@ -12,7 +12,6 @@ using Base_Lib.Styles;
 using Base_Lib.UserControls;
 using Base_Lib.UserControls.GridViews;
 
-using SPIROLA_Library;
 
 using CYLADOR.SpirolaSettings;
 using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;

@@ -1,6 +1,5 @@
 using System;
 using CYLADOR.SpirolaSettings;
-using CYLADOR.Survey;
 using CYLADOR.SpirometryData;
 using CYLADOR.Library;
 using Base_Lib;

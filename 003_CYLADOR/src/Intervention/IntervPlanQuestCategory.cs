@@ -1,5 +1,4 @@
 using System;
-using CYLADOR.Survey;
 using CYLADOR.Library;
 using Base_Lib;
 

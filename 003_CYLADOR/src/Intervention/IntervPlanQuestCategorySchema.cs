@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using CYLADOR.Library;
-using CYLADOR.Spirometry.DataAccess;
 using Base_Lib;
 
 namespace CYLADOR.Intervention {

@@ -337,7 +337,7 @@ namespace CYLADOR.Intervention
             else if (categorySchema.IntervPlanQuestCategoryValue == null || deleteExistingCategoryValues)
             {
                 // Creates a new value with ID -1 in the plan for this category.
-                IntervPlanQuestCategoryValue newIntervPlanCategoryValue = mappedIntervPlanQuest.CreateCategory(-1, categorySchema);
+                IntervPlanQuestCategory newIntervPlanCategoryValue = mappedIntervPlanQuest.CreateCategory(-1, categorySchema);
                 categorySchema.IntervPlanQuestCategoryValue = newIntervPlanCategoryValue;
             }
 

@@ -1,6 +1,3 @@
-using TreeViewAdv.Tree;
-using CYLADOR.Collections;
-
 namespace CYLADOR.Intervention.Questionnaires
 {
     /// <summary>
@@ -23,6 +20,11 @@ namespace CYLADOR.Intervention.Questionnaires
 
         public IntervQuestionnaireCategorySchema(long categorySchemaID, IntervQuestionnaireCategorySchema parentCategorySchema, string title, CustomDataType valueDataType)
             : base(categorySchemaID, parentCategorySchema, title, valueDataType)
+        {
+        }
+
+        public IntervQuestionnaireCategorySchema(long categorySchemaID, IntervQuestionnaireCategorySchema parentCategorySchema, string title)
+            : this(categorySchemaID, parentCategorySchema, title, null)
         {
         }
 

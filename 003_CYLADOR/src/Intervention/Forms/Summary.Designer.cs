@@ -26,8 +26,8 @@ namespace CYLADOR.Intervention.Forms {
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Summary));
-            this.label1 = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.lblPatientName = new CYLADOR.UserControls.SpirolaLabelValue_M();
+            this.label1 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.lblPatientName = new Base_Lib.UserControls.NorvovikLabelValue_M();
             this.groupBoxQuestionnaireList = new Base_Lib.UserControls.NorvovikGroupBox();
             this.btnQuestionnaireTemplateFile = new Base_Lib.UserControls.NorvovikButton();
             this.btnNewQuestionnaire = new Base_Lib.UserControls.NorvovikButton();
@@ -47,13 +47,13 @@ namespace CYLADOR.Intervention.Forms {
             this.PlanColumnDateUpdated = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.btnSchedulePlan = new Base_Lib.UserControls.NorvovikButton();
             this.label3 = new CYLADOR.UserControls.DataGridViewStatisticsTitleLabel();
-            this.lblParticipantId = new CYLADOR.UserControls.SpirolaLabelValue_M();
-            this.label5 = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.lblDateCreated = new CYLADOR.UserControls.SpirolaLabelValue_M();
-            this.label7 = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.label9 = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.lblLastUpdated = new CYLADOR.UserControls.SpirolaLabelValue_M();
-            this.label11 = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.lblParticipantId = new Base_Lib.UserControls.NorvovikLabelValue_M();
+            this.label5 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.lblDateCreated = new Base_Lib.UserControls.NorvovikLabelValue_M();
+            this.label7 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label9 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.lblLastUpdated = new Base_Lib.UserControls.NorvovikLabelValue_M();
+            this.label11 = new Base_Lib.UserControls.NorvovikLabel_M();
             this.txtComment = new CYLADOR.UserControls.SpirolaMultiLineTextBox();
             this.btnExit = new Base_Lib.UserControls.NorvovikButton();
             this.buttonSaveIntervention = new Base_Lib.UserControls.NorvovikButton();
@@ -441,21 +441,21 @@ namespace CYLADOR.Intervention.Forms {
 
         #endregion
 
-        private CYLADOR.UserControls.SpirolaLabel_M label1;
-        private CYLADOR.UserControls.SpirolaLabelValue_M lblPatientName;
+        private Base_Lib.UserControls.NorvovikLabel_M label1;
+        private Base_Lib.UserControls.NorvovikLabelValue_M lblPatientName;
         private Base_Lib.UserControls.NorvovikGroupBox groupBoxQuestionnaireList;
         private Base_Lib.UserControls.NorvovikGroupBox groupBoxPlans;
         private Base_Lib.UserControls.NorvovikButton btnSchedulePlan;
         private CYLADOR.UserControls.DataGridViewStatisticsTitleLabel label2;
         private CYLADOR.UserControls.DataGridViewStatisticsTitleLabel label3;
         private CYLADOR.UserControls.SpirolaDataGridView datagridQuesionnaireList;
-        private CYLADOR.UserControls.SpirolaLabelValue_M lblParticipantId;
-        private CYLADOR.UserControls.SpirolaLabel_M label5;
-        private CYLADOR.UserControls.SpirolaLabelValue_M lblDateCreated;
-        private CYLADOR.UserControls.SpirolaLabel_M label7;
-        private CYLADOR.UserControls.SpirolaLabel_M label9;
-        private CYLADOR.UserControls.SpirolaLabelValue_M lblLastUpdated;
-        private CYLADOR.UserControls.SpirolaLabel_M label11;
+        private Base_Lib.UserControls.NorvovikLabelValue_M lblParticipantId;
+        private Base_Lib.UserControls.NorvovikLabel_M label5;
+        private Base_Lib.UserControls.NorvovikLabelValue_M lblDateCreated;
+        private Base_Lib.UserControls.NorvovikLabel_M label7;
+        private Base_Lib.UserControls.NorvovikLabel_M label9;
+        private Base_Lib.UserControls.NorvovikLabelValue_M lblLastUpdated;
+        private Base_Lib.UserControls.NorvovikLabel_M label11;
         private CYLADOR.UserControls.SpirolaMultiLineTextBox txtComment;
         private CYLADOR.UserControls.DataGridViewStatisticsValueLabel lblQuestionnaireCount;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnID;

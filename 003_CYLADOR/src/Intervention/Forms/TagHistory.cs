@@ -22,7 +22,7 @@ using CYLADOR.BOL;
 using Base_Lib.UserControls.GridViews;
 using System.Data;
 using NorvovikForm = CYLADOR.SpirolaForm;
-using NorvovikLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
+using NorvovikLabel_M = Base_Lib.UserControls.NorvovikLabel_M;
 using CYLADOR.SpirolaSettings;
 
 #endregion
@@ -409,18 +409,18 @@ namespace CYLADOR.Intervention.Forms
         {
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TagHistory));
-            this.label4 = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label4 = new Base_Lib.UserControls.NorvovikLabel_M();
             this.groupBox_Filter = new Base_Lib.UserControls.NorvovikGroupBox();
             this.combobox_TagType = new CYLADOR.UserControls.TagTypesCombobox();
             this.btnFilter = new Base_Lib.UserControls.NorvovikButton();
             this.cboxParticipant = new Base_Lib.UserControls.NorvovikComboBox();
             this.panel1 = new System.Windows.Forms.Panel();
             this.dtpThru = new Base_Lib.UserControls.NorvovikDateTimePicker();
-            this.label3 = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.label1 = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label3 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label1 = new Base_Lib.UserControls.NorvovikLabel_M();
             this.dtpFrom = new Base_Lib.UserControls.NorvovikDateTimePicker();
-            this.label2 = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.label5 = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label2 = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label5 = new Base_Lib.UserControls.NorvovikLabel_M();
             this.btnExit = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_FilteredRecords = new Base_Lib.UserControls.NorvovikGroupBox();
             this.lblTagCount = new Base_Lib.UserControls.GridViews.DataGridViewStatisticsValueLabel();

@@ -163,7 +163,7 @@ namespace SPIROLA_Lib.Worksite
         /// </summary>
         public static void LoadWorksites(SpirolaDBConnection adminDbConn)
         {
-            DataTable table = HelperDBFunctions.GetDataTable(adminDbConn, CommandType.Text, "SELECT WorksiteId, Name, Description FROM Worksites");
+            DataTable table = Base_Lib.DB.HelperDBFunctions.GetDataTable(adminDbConn, CommandType.Text, "SELECT WorksiteId, Name, Description FROM Worksites");
             Worksite.Worksites.Clear();
             foreach (DataRow row in table.Rows)
             {

@@ -21,7 +21,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         private CYLADOR.UserControls.NorvovikGroupBox groupBoxSubcategories;
         private Base_Lib.UserControls.NorvovikButton buttonMoveSubcategoryDown;
         private Base_Lib.UserControls.NorvovikButton buttonMoveSubcategoryUp;
-        private CYLADOR.UserControls.SpirolaLabel_M labelCategoyTitle;
+        private Base_Lib.UserControls.NorvovikLabel_M labelCategoyTitle;
         private Base_Lib.UserControls.NorvovikMultiLineTextBox textBoxCategoyTitle;
         private CYLADOR.UserControls.NorvovikGroupBox groupBoxCategoryValueDatatype;
         private CYLADOR.UserControls.DataGridViewStatisticsTitleLabel labelSelectedValueType;
@@ -33,14 +33,14 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         private Base_Lib.UserControls.NorvovikListBox listBoxSubcategories;
         private System.Windows.Forms.Panel panelCategoryControls;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBoxDistFromCategoryAbove;
-        private CYLADOR.UserControls.SpirolaLabel_M labelValueIsRequired;
+        private Base_Lib.UserControls.NorvovikLabel_M labelValueIsRequired;
         private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBoxValueIsRequired;
-        private CYLADOR.UserControls.SpirolaLabel_M labelDistFromCategoryAbove;
-        private CYLADOR.UserControls.SpirolaLabel_M labelHideSubcategoriesIfNo;
+        private Base_Lib.UserControls.NorvovikLabel_M labelDistFromCategoryAbove;
+        private Base_Lib.UserControls.NorvovikLabel_M labelHideSubcategoriesIfNo;
         private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBoxHideSubcategoriesIfNo;
-        private CYLADOR.UserControls.SpirolaLabel_M labelCategoryHasPlanSuccessful;
+        private Base_Lib.UserControls.NorvovikLabel_M labelCategoryHasPlanSuccessful;
         private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBoxCategoryHasPlanSuccessful;
-        private CYLADOR.UserControls.SpirolaLabel_M labelCategoryHasAdhereneceLevel;
+        private Base_Lib.UserControls.NorvovikLabel_M labelCategoryHasAdhereneceLevel;
         private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBoxCategoryHasAdhereneceLevel;
         #endregion // Controls
 
@@ -558,7 +558,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             this.listBoxSubcategories = new Base_Lib.UserControls.NorvovikListBox();
             this.buttonMoveSubcategoryDown = new Base_Lib.UserControls.NorvovikButton();
             this.buttonMoveSubcategoryUp = new Base_Lib.UserControls.NorvovikButton();
-            this.labelCategoyTitle = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelCategoyTitle = new Base_Lib.UserControls.NorvovikLabel_M();
             this.textBoxCategoyTitle = new Base_Lib.UserControls.NorvovikMultiLineTextBox();
             this.groupBoxCategoryValueDatatype = new CYLADOR.UserControls.NorvovikGroupBox();
             this.labelSelectedValueType_Value = new CYLADOR.UserControls.DataGridViewStatisticsValueLabel();
@@ -569,14 +569,14 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             this.buttonCancel = new Base_Lib.UserControls.NorvovikButton();
             this.panelCategoryControls = new System.Windows.Forms.Panel();
             this.textBoxDistFromCategoryAbove = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            this.labelValueIsRequired = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelValueIsRequired = new Base_Lib.UserControls.NorvovikLabel_M();
             this.checkBoxValueIsRequired = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
-            this.labelDistFromCategoryAbove = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.labelHideSubcategoriesIfNo = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelDistFromCategoryAbove = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.labelHideSubcategoriesIfNo = new Base_Lib.UserControls.NorvovikLabel_M();
             this.checkBoxHideSubcategoriesIfNo = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
-            this.labelCategoryHasPlanSuccessful = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelCategoryHasPlanSuccessful = new Base_Lib.UserControls.NorvovikLabel_M();
             this.checkBoxCategoryHasPlanSuccessful = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
-            this.labelCategoryHasAdhereneceLevel = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelCategoryHasAdhereneceLevel = new Base_Lib.UserControls.NorvovikLabel_M();
             this.checkBoxCategoryHasAdhereneceLevel = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
             this.groupBoxSubcategories.SuspendLayout();
             this.groupBoxCategoryValueDatatype.SuspendLayout();

@@ -31,8 +31,8 @@ namespace CYLADOR.Intervention.Forms.Worksite
             this.groupBox_CreateModifyWorksite = new Base_Lib.UserControls.NorvovikGroupBox();
             this.textBox_WorksiteDescription = new Base_Lib.UserControls.NorvovikMultiLineTextBox();
             this.textBox_WorksiteName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            this.label_WorksiteDescription = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.label_WorksiteName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_WorksiteDescription = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label_WorksiteName = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
             this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_CreateModifyWorksite.SuspendLayout();
@@ -138,8 +138,8 @@ namespace CYLADOR.Intervention.Forms.Worksite
         private Base_Lib.UserControls.NorvovikGroupBox groupBox_CreateModifyWorksite;
         private Base_Lib.UserControls.NorvovikMultiLineTextBox textBox_WorksiteDescription;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_WorksiteName;
-        private CYLADOR.UserControls.SpirolaLabel_M label_WorksiteDescription;
-        private CYLADOR.UserControls.SpirolaLabel_M label_WorksiteName;
+        private Base_Lib.UserControls.NorvovikLabel_M label_WorksiteDescription;
+        private Base_Lib.UserControls.NorvovikLabel_M label_WorksiteName;
         private Base_Lib.UserControls.NorvovikButton button_Ok;
         private Base_Lib.UserControls.NorvovikButton button_Cancel;
     }

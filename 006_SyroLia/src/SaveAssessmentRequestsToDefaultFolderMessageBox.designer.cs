@@ -6,7 +6,7 @@ namespace SyroLia
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private CYLADOR.UserControls.SpirolaLabel_M label_MessageBoxText;
+        private Base_Lib.UserControls.NorvovikLabel_M label_MessageBoxText;
         private System.Windows.Forms.Panel panel_Buttons;
         private Base_Lib.UserControls.NorvovikButton button_OpenFromCurrentFolder;
         private Base_Lib.UserControls.NorvovikButton button_SaveToSpirolaRequestsFolder;
@@ -34,7 +34,7 @@ namespace SyroLia
         /// </summary>
         private void InitializeComponent()
         {
-            this.label_MessageBoxText = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_MessageBoxText = new Base_Lib.UserControls.NorvovikLabel_M();
             this.panel_Buttons = new System.Windows.Forms.Panel();
             this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.button_OpenFromCurrentFolder = new Base_Lib.UserControls.NorvovikButton();

@@ -8,7 +8,7 @@ namespace SyroLia
         private System.ComponentModel.IContainer components = null;
         private Base_Lib.UserControls.NorvovikButton button_Ok;
         private Base_Lib.UserControls.NorvovikButton button_Exit;
-        private CYLADOR.UserControls.SpirolaLabel_M label_DefaultFolderForRequestsFiles;
+        private Base_Lib.UserControls.NorvovikLabel_M label_DefaultFolderForRequestsFiles;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_DefaultFolderForRequestsFiles;
         private Base_Lib.UserControls.NorvovikButton button_SelectDefaultFolderForRequestsFiles;
 
@@ -35,7 +35,7 @@ namespace SyroLia
         {
             this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
             this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
-            this.label_DefaultFolderForRequestsFiles = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_DefaultFolderForRequestsFiles = new Base_Lib.UserControls.NorvovikLabel_M();
             this.textBox_DefaultFolderForRequestsFiles = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
             this.button_SelectDefaultFolderForRequestsFiles = new Base_Lib.UserControls.NorvovikButton();
             this.SuspendLayout();

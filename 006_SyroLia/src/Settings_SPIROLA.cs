@@ -3,7 +3,7 @@ using System.Xml;
 
 namespace SyroLia
 {
-    public class Settings_SPIROLA: SPIROLA_Lib.Settings.Settings
+    public class Settings_SPIROLA: Base_Lib.Settings.Settings
     {
         public static string _receivedRequestsFolder;
 

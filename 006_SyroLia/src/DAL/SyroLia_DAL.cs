@@ -57,10 +57,10 @@ namespace SyroLia.DAL
 
             // Null options are allowed and mean a folder scan, so only non-null options are
             // type-checked.
-            if (sessionDBConnOptions != null && sessionDBConnOptions.ConnectionType != DBConnectionOptions.Connection_Type.MSAccess_OleDB)
+            if (sessionDBConnOptions != null && sessionDBConnOptions.ConnectionType != DBConnectionOptions.Connection_Type.MSAccess)
             {
                 ExceptionProcessor.ThrowSpirolsException(string.Format("Only '{0}' connection type is supported for Syrolia request databases",
-                                                                        DBConnectionOptions.Connection_Type.MSAccess_OleDB));
+                                                                        DBConnectionOptions.Connection_Type.MSAccess));
                 return null;
             }
 
@@ -73,7 +73,7 @@ namespace SyroLia.DAL
                 string[] allFiles;
                 if (sessionDBConnOptions == null)
                 {
-                    allFiles = System.IO.Directory.GetFiles(SPIROLA_Lib.Settings.Settings.CurrSettings.RequestsDatabaseFolderPath);
+                    allFiles = System.IO.Directory.GetFiles(SyroLia.Settings.CurrSettings.RequestsDatabaseFolderPath);
                 }
                 else
                 {
@@ -99,7 +99,7 @@ namespace SyroLia.DAL
                             // The type check is deferred so any database can be opened and its
                             // stored type read.
                             dbConn = SpirolaDBConnection.OpenSpirolaDBConnection(dbConnOpts,
-                                                                                 SpirolaDBConnection.DatabaseType.INVALID_DB_TYPE, //do not check DB type
+                                                                                 SpirolaDBConnection.DatabaseType.OtherAdminDB, //do not check DB type
                                                                                  true, false);
 
                             var databaseInfo = dbConn.DatabaseInfo;
@@ -135,7 +135,7 @@ namespace SyroLia.DAL
                             // Per-file errors are reported and the loop continues, so one bad file
                             // does not stop the others from loading.
                             Base_Lib.ExceptionHandling.ExceptionProcessor.ProcessDBOperationError(dbConn, 
-                                                                     Base_Lib.DB.DatabaseOperationType.LoadOperation, ex, false);
+                                                                     Base_Lib.DB.DatabaseOperationType.QueryingDB, ex, false);
                         }
                         finally
                         {
@@ -154,7 +154,7 @@ namespace SyroLia.DAL
                     if (sessionDBConnOptions == null)
                     {
                         sb.Append("No valid database with worksite assessment request was found in folder ");
-                        sb.Append(SPIROLA_Lib.Settings.Settings.CurrSettings.RequestsDatabaseFolderPath);
+                        sb.Append(SyroLia.Settings.CurrSettings.RequestsDatabaseFolderPath);
                         sb.Append("!");
                     }
                     else

@@ -1,5 +1,4 @@
 using System;
-using NORVOVIK_Lib.Settings;
 using System.Xml;
 using Base_Lib;
 using System.IO;

@@ -1,9 +1,4 @@
 using System.Windows.Forms;
-using SPIROLA_Lib.Base;
-using SPIROLA_Lib.Control;
-using SPIROLA_Lib.DB.PlanModel;
-using SPIROLA_Lib.DB.QuestionnModel;
-using SPIROLA_Lib.Intervention.BLL;
 using SPIROLA_Lib.Intervention.BOL.Session;
 using SPIROLA_Lib.Printing;
 using SpirolaDataProviderBase.DB;

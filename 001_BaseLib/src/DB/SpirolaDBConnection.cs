@@ -212,6 +212,8 @@ namespace Base_Lib.DB
             IntervPlansDB = 633832505484317247,
             QuistionnairesDB = 633832505484317248,
             TempDBForScannedQuestionnaires = 633832505484317249,
+            IntervPlanQuestSessionDB = 633832505484317250,
+            VALIDATION_RDS7DB = 633832505484317251,
 
         }
 
@@ -560,7 +562,7 @@ namespace Base_Lib.DB
                                 DataRow dataRow = dt.Rows[0];
                                 long db_type = -1;
                                 // If DB_TYPE_ID does not parse, type and version both stay unset.
-                                // A parsed id that matches none of the four types below leaves
+                                // A parsed id that matches none of the five types below leaves
                                 // DbType unchanged.
                                 if (long.TryParse(dataRow["DB_TYPE_ID"].ToString(), out db_type))
                                 {
@@ -573,6 +575,8 @@ namespace Base_Lib.DB
                                     else if (db_type == (long)DatabaseType.TempDBForScannedQuestionnaires)
                                         spirolaDBConn.DatabaseInfo.DbType =
                                          DatabaseType.TempDBForScannedQuestionnaires;
+                                    else if (db_type == (long)DatabaseType.IntervPlanQuestSessionDB) spirolaDBConn.DatabaseInfo.DbType =
+                                        DatabaseType.IntervPlanQuestSessionDB;
 
                                     long db_version;
                                     // The version is read only when the type id parsed. The

@@ -111,5 +111,26 @@ namespace Base_Lib.DB.ConnectionForms
 				return dbConnectionForm._spirolaDBConnection;
 			}
 		}
+
+		/// <summary>
+		/// Lets the user pick the MS Access file, then opens it; when that fails the connection
+		/// form opens for the password and the other settings. Returns null when the user cancels.
+		/// </summary>
+		public static SpirolaDBConnection OpenDBConnectionForm_MSAccess(SpirolaDBConnection.DatabaseType databaseType,
+			DBConnectionOptions dbConnectionOptions)
+		{
+			using (OpenFileDialog fileDialog = new OpenFileDialog())
+			{
+				fileDialog.Filter = "MS Access Files (*.mdb)|*.mdb|All Files (*.*)|*.*";
+				fileDialog.FileName = dbConnectionOptions.DataSource;
+				if (fileDialog.ShowDialog() != DialogResult.OK)
+					return null;
+				dbConnectionOptions.DataSource = fileDialog.FileName;
+			}
+
+			SpirolaDBConnection spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(dbConnectionOptions,
+				databaseType, false, true);
+			return spirolaDBConnection ?? OpenDBConnectionForm(true, databaseType, dbConnectionOptions);
+		}
 	}
 }

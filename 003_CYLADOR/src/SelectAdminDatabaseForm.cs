@@ -13,8 +13,8 @@ using System.Text;
 using System.Windows.Forms;
 using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
 using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
-using SpirolaLabelValue_M = CYLADOR.UserControls.SpirolaLabelValue_M;
-using SpirolaLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
+using SpirolaLabelValue_M = Base_Lib.UserControls.NorvovikLabelValue_M;
+using SpirolaLabel_M = Base_Lib.UserControls.NorvovikLabel_M;
 
 namespace CYLADOR
 {

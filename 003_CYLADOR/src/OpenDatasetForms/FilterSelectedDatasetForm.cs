@@ -15,19 +15,19 @@ namespace CYLADOR.OpenDatasetForms
 
         private IContainer components;
         private Base_Lib.UserControls.NorvovikGroupBox groupBox_FirstLastDateRanges;
-        private CYLADOR.UserControls.SpirolaLabel_M label_FirstTestFilterTitle;
-        private CYLADOR.UserControls.SpirolaLabel_M labelFirstTestStartDate;
+        private Base_Lib.UserControls.NorvovikLabel_M label_FirstTestFilterTitle;
+        private Base_Lib.UserControls.NorvovikLabel_M labelFirstTestStartDate;
         private Base_Lib.UserControls.NorvovikDateTimePicker dateTimePicker_FirstTestStartDate;
         private Base_Lib.UserControls.NorvovikDateTimePicker dateTimePicker_FirstTestEndDate;
-        private CYLADOR.UserControls.SpirolaLabel_M labelFirstTestEndDate;
-        private CYLADOR.UserControls.SpirolaLabel_M label_LastTestFilterTitle;
-        private CYLADOR.UserControls.SpirolaLabel_M labelLastTestStartDate;
+        private Base_Lib.UserControls.NorvovikLabel_M labelFirstTestEndDate;
+        private Base_Lib.UserControls.NorvovikLabel_M label_LastTestFilterTitle;
+        private Base_Lib.UserControls.NorvovikLabel_M labelLastTestStartDate;
         private Base_Lib.UserControls.NorvovikDateTimePicker dateTimePicker_LastTestStartDate;
         private Base_Lib.UserControls.NorvovikDateTimePicker dateTimePicker_LastTestEndDate;
-        private CYLADOR.UserControls.SpirolaLabel_M labelLastTestEndDate;
+        private Base_Lib.UserControls.NorvovikLabel_M labelLastTestEndDate;
         private Base_Lib.UserControls.NorvovikRadioButton_LabelStylText radioButton_WholeDataSet;
         private Base_Lib.UserControls.NorvovikRadioButton_LabelStylText radioButton_SubDataSet;
-        private CYLADOR.UserControls.SpirolaLabel_M label_SelectSubset;
+        private Base_Lib.UserControls.NorvovikLabel_M label_SelectSubset;
         private Base_Lib.UserControls.NorvovikButton button_Ok;
         private Base_Lib.UserControls.NorvovikButton button_Cancel;
 
@@ -49,19 +49,19 @@ namespace CYLADOR.OpenDatasetForms
         private void InitializeComponent()
         {
             this.groupBox_FirstLastDateRanges = new Base_Lib.UserControls.NorvovikGroupBox();
-            this.label_FirstTestFilterTitle = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.labelFirstTestStartDate = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_FirstTestFilterTitle = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.labelFirstTestStartDate = new Base_Lib.UserControls.NorvovikLabel_M();
             this.dateTimePicker_FirstTestStartDate = new Base_Lib.UserControls.NorvovikDateTimePicker();
             this.dateTimePicker_FirstTestEndDate = new Base_Lib.UserControls.NorvovikDateTimePicker();
-            this.labelFirstTestEndDate = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.label_LastTestFilterTitle = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.labelLastTestStartDate = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelFirstTestEndDate = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label_LastTestFilterTitle = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.labelLastTestStartDate = new Base_Lib.UserControls.NorvovikLabel_M();
             this.dateTimePicker_LastTestStartDate = new Base_Lib.UserControls.NorvovikDateTimePicker();
             this.dateTimePicker_LastTestEndDate = new Base_Lib.UserControls.NorvovikDateTimePicker();
-            this.labelLastTestEndDate = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelLastTestEndDate = new Base_Lib.UserControls.NorvovikLabel_M();
             this.radioButton_WholeDataSet = new Base_Lib.UserControls.NorvovikRadioButton_LabelStylText();
             this.radioButton_SubDataSet = new Base_Lib.UserControls.NorvovikRadioButton_LabelStylText();
-            this.label_SelectSubset = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_SelectSubset = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
             this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_FirstLastDateRanges.SuspendLayout();

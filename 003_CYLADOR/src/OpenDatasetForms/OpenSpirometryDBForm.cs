@@ -13,7 +13,6 @@ using Base_Lib;
 using static Base_Lib.ObjectPools;
 
 using SPIROLA_Lib.Settings;
-using SPIROLA_Lib.MainForms;
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
 using static CYLADOR.SpirolaSettings.Settings;
@@ -75,16 +74,16 @@ namespace CYLADOR.OpenDatasetForms {
         private Base_Lib.UserControls.NorvovikButton button_DataInputFormat;
         private Base_Lib.UserControls.NorvovikCheckBox checkBox_DataSubsetIsSelected;
         private Base_Lib.UserControls.NorvovikButton button_DataSubset;
-        private CYLADOR.UserControls.SpirolaLabel_M label_ReferenceEqueations;
+        private Base_Lib.UserControls.NorvovikLabel_M label_ReferenceEqueations;
         private Base_Lib.UserControls.NorvovikButton button_DBInfo;
         private Base_Lib.UserControls.TabControl tabControl_SpirolaDataSources;
         private System.Windows.Forms.TabPage tabPage_SpirolaTables;
         public Base_Lib.UserControls.NorvovikListBox listBox_Tables;
-        private CYLADOR.UserControls.SpirolaLabel_M labelSelectTableTitle;
+        private Base_Lib.UserControls.NorvovikLabel_M labelSelectTableTitle;
         private System.Windows.Forms.TabPage tabPage_SpirolaDataProviders;
-        private CYLADOR.UserControls.SpirolaLabel_M label_SpirolaDataProviders;
+        private Base_Lib.UserControls.NorvovikLabel_M label_SpirolaDataProviders;
         private Base_Lib.UserControls.NorvovikButton button_OpenProviderHomeDirectory;
-        private CYLADOR.UserControls.SpirolaLabel_M label_SelectedProviderInfo;
+        private Base_Lib.UserControls.NorvovikLabel_M label_SelectedProviderInfo;
         private Base_Lib.UserControls.NorvovikRichTextBox textBox_DataProviderDescription;
         private Base_Lib.UserControls.NorvovikLinkLabel_M linkLabel_ErrorStackTrace;
         private DataProvidersGridView gridView_DataProviders;
@@ -411,7 +410,7 @@ namespace CYLADOR.OpenDatasetForms {
 
             // In DLL start mode the subset button is disabled. The saved filter still applies and
             // the checkbox shows it.
-            if (SPIROLA_Lib.Settings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.DLL)
+            if (CYLADOR.SpirolaSettings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.DLL)
                 button_DataSubset.Enabled = false;
         }
 
@@ -884,20 +883,20 @@ namespace CYLADOR.OpenDatasetForms {
             this.tabControl_SpirolaDataSources = new Base_Lib.UserControls.TabControl();
             this.tabPage_SpirolaTables = new System.Windows.Forms.TabPage();
             this.listBox_Tables = new Base_Lib.UserControls.NorvovikListBox();
-            this.labelSelectTableTitle = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelSelectTableTitle = new Base_Lib.UserControls.NorvovikLabel_M();
             this.tabPage_SpirolaDataProviders = new System.Windows.Forms.TabPage();
             this.linkLabel_TipsOnAddingNewProvider = new Base_Lib.UserControls.NorvovikLinkLabel_M();
             this.gridView_DataProviders = new DataProvidersGridView();
             this.linkLabel_ErrorStackTrace = new Base_Lib.UserControls.NorvovikLinkLabel_M();
             this.textBox_DataProviderDescription = new Base_Lib.UserControls.NorvovikRichTextBox();
-            this.label_SelectedProviderInfo = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_SelectedProviderInfo = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_OpenProviderHomeDirectory = new Base_Lib.UserControls.NorvovikButton();
-            this.label_SpirolaDataProviders = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_SpirolaDataProviders = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_DBInfo = new Base_Lib.UserControls.NorvovikButton();
             this.buttonApply = new Base_Lib.UserControls.NorvovikButton();
             this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_Options = new Base_Lib.UserControls.NorvovikGroupBox();
-            this.label_ReferenceEqueations = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_ReferenceEqueations = new Base_Lib.UserControls.NorvovikLabel_M();
             this.comboBox_ReferenceEquations = new Base_Lib.UserControls.EnumComboBox();
             this.button_DataInputFormat = new Base_Lib.UserControls.NorvovikButton();
             this.checkBox_DataSubsetIsSelected = new Base_Lib.UserControls.NorvovikCheckBox();

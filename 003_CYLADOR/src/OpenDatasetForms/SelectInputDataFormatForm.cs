@@ -17,7 +17,7 @@ using CYLADOR.SpirolaSettings;
 using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
 using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
-using SpirolaLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
+using SpirolaLabel_M = Base_Lib.UserControls.NorvovikLabel_M;
 using SpirolaSingleLineTextBox = Base_Lib.UserControls.NorvovikSingleLineTextBox;
 
 #endregion
@@ -84,7 +84,7 @@ namespace CYLADOR.OpenDatasetForms
       {
       // Set before the controls and grid are refreshed, because the grid reads its values through
       // the current race format.
-      Settings.CurrSettings.CurrRaceFormat = Settings.RaceFormats.General;
+      Settings.CurrSettings.CurrRaceFormat = Settings.RaceFormats.US;
 
       _inputDataFormat.SetToDefault();
 
@@ -204,22 +204,22 @@ namespace CYLADOR.OpenDatasetForms
 			this.groupBox_InputDataFormat = new Base_Lib.UserControls.NorvovikGroupBox();
 			this.groupBox_RacesInputDataFormat = new Base_Lib.UserControls.NorvovikGroupBox();
 			this.comboBox_DefaultRaceIfNoRaceData = new Base_Lib.UserControls.EnumComboBox();
-			this.label_DefaultRaceIfNoRaceData = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.label_DefaultRaceIfNoRaceData = new Base_Lib.UserControls.NorvovikLabel_M();
 			this.dataGridView_Races = new CYLADOR.OpenDatasetForms.SelectInputDataFormatForm.DataGridView_Races();
-			this.label_Races = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.label_Races = new Base_Lib.UserControls.NorvovikLabel_M();
 			this.comboBox_CurrRacesFormat = new Base_Lib.UserControls.EnumComboBox();
 			this.comboBox_LungFunctionUnits = new Base_Lib.UserControls.EnumComboBox();
-			this.label_LungFunctionUnits = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.label_LungFunctionUnits = new Base_Lib.UserControls.NorvovikLabel_M();
 			this.comboBox_HeightUnits = new Base_Lib.UserControls.EnumComboBox();
-			this.label_HeightUnits = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.label_HeightUnits = new Base_Lib.UserControls.NorvovikLabel_M();
 			this.combobox_DateFormat = new Base_Lib.UserControls.EnumComboBox();
-			this.label_DateFormat = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.label_DateFormat = new Base_Lib.UserControls.NorvovikLabel_M();
 			this.button_ResetToDefaults = new Base_Lib.UserControls.NorvovikButton();
 			this.groupBox_SexesInputDataFormat = new Base_Lib.UserControls.NorvovikGroupBox();
 			this.textBox_SexValueForMales = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-			this.label_SexValueForMales = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.label_SexValueForMales = new Base_Lib.UserControls.NorvovikLabel_M();
 			this.textBox_SexValueForFemales = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-			this.label_SexValueForFemales = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.label_SexValueForFemales = new Base_Lib.UserControls.NorvovikLabel_M();
 			this.groupBox_InputDataFormat.SuspendLayout();
 			this.groupBox_RacesInputDataFormat.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridView_Races)).BeginInit();

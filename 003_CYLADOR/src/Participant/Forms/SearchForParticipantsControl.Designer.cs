@@ -20,18 +20,18 @@ namespace CYLADOR.Participant.Forms
             this.groupBox_SearchResults = new Base_Lib.UserControls.NorvovikGroupBox();
             this.pagedGridViewWrapper = new Base_Lib.UserControls.GridViews.NorvovikPagedGridViewWrapper();
             this.groupBox_SearchCriteria = new Base_Lib.UserControls.NorvovikGroupBox();
-            this.label_ShowOnlyParticipantsWithDuplicateIds = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_ShowOnlyParticipantsWithDuplicateIds = new Base_Lib.UserControls.NorvovikLabel_M();
             this.checkBox_ShowOnlyParticipantsWithDuplicateIds = new Base_Lib.UserControls.NorvovikCheckBox();
             this.button_CreateNewParticipant = new Base_Lib.UserControls.NorvovikButton();
             this.textBox_ID = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            this.labelID = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelID = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_FindParticipant = new Base_Lib.UserControls.NorvovikButton();
-            this.label_MiddleName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_MiddleName = new Base_Lib.UserControls.NorvovikLabel_M();
             this.textBox_FirstName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
             this.textBox_MiddleName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
             this.textBox_LastName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            this.label_LastName = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.label_FirstName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_LastName = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label_FirstName = new Base_Lib.UserControls.NorvovikLabel_M();
             this.groupBox_SearchResults.SuspendLayout();
             this.groupBox_SearchCriteria.SuspendLayout();
             this.SuspendLayout();
@@ -211,18 +211,18 @@ namespace CYLADOR.Participant.Forms
 
         private Base_Lib.UserControls.NorvovikGroupBox groupBox_SearchCriteria;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_ID;
-        private CYLADOR.UserControls.SpirolaLabel_M labelID;
+        private Base_Lib.UserControls.NorvovikLabel_M labelID;
         private Base_Lib.UserControls.NorvovikButton button_FindParticipant;
-        private CYLADOR.UserControls.SpirolaLabel_M label_MiddleName;
+        private Base_Lib.UserControls.NorvovikLabel_M label_MiddleName;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_FirstName;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_MiddleName;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_LastName;
-        private CYLADOR.UserControls.SpirolaLabel_M label_LastName;
-        private CYLADOR.UserControls.SpirolaLabel_M label_FirstName;
+        private Base_Lib.UserControls.NorvovikLabel_M label_LastName;
+        private Base_Lib.UserControls.NorvovikLabel_M label_FirstName;
         private Base_Lib.UserControls.NorvovikButton button_CreateNewParticipant;
         private Base_Lib.UserControls.NorvovikGroupBox groupBox_SearchResults;
         private Base_Lib.UserControls.GridViews.NorvovikPagedGridViewWrapper pagedGridViewWrapper;
         private Base_Lib.UserControls.NorvovikCheckBox checkBox_ShowOnlyParticipantsWithDuplicateIds;
-        private CYLADOR.UserControls.SpirolaLabel_M label_ShowOnlyParticipantsWithDuplicateIds;
+        private Base_Lib.UserControls.NorvovikLabel_M label_ShowOnlyParticipantsWithDuplicateIds;
     }
 }

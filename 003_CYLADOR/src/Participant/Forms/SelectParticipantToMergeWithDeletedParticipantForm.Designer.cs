@@ -30,7 +30,7 @@ namespace CYLADOR.Participant.Forms
         {
             this.groupBox_Participants = new Base_Lib.UserControls.NorvovikGroupBox();
             this.participantsGridView = new CYLADOR.Participant.Forms.ParticipantsGridView();
-            this.labelValue_Instructions = new CYLADOR.UserControls.SpirolaLabelValue_M();
+            this.labelValue_Instructions = new Base_Lib.UserControls.NorvovikLabelValue_M();
             this.button_SelectParticpant = new Base_Lib.UserControls.NorvovikButton();
             this.button_Cancel = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_Participants.SuspendLayout();
@@ -120,7 +120,7 @@ namespace CYLADOR.Participant.Forms
 
         private Base_Lib.UserControls.NorvovikGroupBox groupBox_Participants;
         private ParticipantsGridView participantsGridView;
-        private CYLADOR.UserControls.SpirolaLabelValue_M labelValue_Instructions;
+        private Base_Lib.UserControls.NorvovikLabelValue_M labelValue_Instructions;
         private Base_Lib.UserControls.NorvovikButton button_SelectParticpant;
         private Base_Lib.UserControls.NorvovikButton button_Cancel;
     }

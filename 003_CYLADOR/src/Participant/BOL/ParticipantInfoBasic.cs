@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
+using Base_Lib.DB;
 using CYLADOR.SpirolaSettings;
+using SpirolaDataProviderBase.DB;
 
 namespace SPIROLA_Lib.Participant.BOL
 {
@@ -21,6 +23,15 @@ namespace SPIROLA_Lib.Participant.BOL
         {
         }
 
+        /// <summary>
+        /// A participant of the administrative database, known there by id_Spirola.
+        /// </summary>
+        public ParticipantInfoBasic(string id_Company, long id_Spirola)
+            : this(id_Company, (long?)null)
+        {
+            Id_Spirola = id_Spirola;
+        }
+
         public ParticipantInfoBasic(string id, long? id_Numeric)
         {
             _id_Company = id;
@@ -31,6 +42,7 @@ namespace SPIROLA_Lib.Participant.BOL
             LastName = String.Empty;
             ParticipantSex = Sex.Unknown;
             ParticipantRace = Race.Unknown;
+            Id_Spirola = -1L;
         }
 
         public string Id_Company
@@ -57,7 +69,103 @@ namespace SPIROLA_Lib.Participant.BOL
 
         public Race ParticipantRace { get; set; }
 
+        public string ParticipantRaceToStr
+        {
+            get { return Base_Lib.HelperFunctions.EnumToString(ParticipantRace); }
+        }
+
         public DateTime? DateOfBirth { get; set; }
+
+        /// <summary>
+        /// The participant's key in the administrative database (ParticipantId_Spirola); -1 while
+        /// the participant is not stored there.
+        /// </summary>
+        public long Id_Spirola { get; set; }
+
+        public bool IsSynchronizedWithAdminDB
+        {
+            get { return Id_Spirola >= 0; }
+        }
+
+        /// <summary>
+        /// Set when the opened spirometry database holds the participant.
+        /// </summary>
+        public bool ExistsInSpirometryDB { get; set; }
+
+        /// <summary>
+        /// Copies who the participant is (IDs of the company, names, sex, race, birth date); the
+        /// administrative-database key and the flags stay.
+        /// </summary>
+        public void CopyParticipantInfoFrom(ParticipantInfoBasic participantInfo)
+        {
+            _id_Company = participantInfo._id_Company;
+            _id_Company_Numeric = participantInfo._id_Company_Numeric;
+            FirstName = participantInfo.FirstName;
+            MiddleName = participantInfo.MiddleName;
+            LastName = participantInfo.LastName;
+            ParticipantSex = participantInfo.ParticipantSex;
+            ParticipantRace = participantInfo.ParticipantRace;
+            DateOfBirth = participantInfo.DateOfBirth;
+        }
+
+        /// <summary>
+        /// Two records relate to the same person when the first and last names are equal (case and
+        /// surrounding blanks aside), the birth years are equal where both are known, and, unless
+        /// ignoreCompanyIds, the company IDs are equal ignoring case. allDetailsEqual tells whether
+        /// every detail (middle name, sex, race, whole birth date, company ID as written) is equal
+        /// too; companyIdsDiffer whether the company IDs are written differently.
+        /// </summary>
+        public static bool ParticipantInfosRelateToSamePerson(ParticipantInfoBasic participantInfo1, ParticipantInfoBasic participantInfo2,
+            bool ignoreCompanyIds, out bool allDetailsEqual, out bool companyIdsDiffer)
+        {
+            companyIdsDiffer = String.CompareOrdinal(participantInfo1.Id_Company, participantInfo2.Id_Company) != 0;
+            bool sameCompanyId = String.Compare(participantInfo1.Id_Company, participantInfo2.Id_Company, StringComparison.OrdinalIgnoreCase) == 0;
+            bool sameBirthYear = participantInfo1.DateOfBirth == null || participantInfo2.DateOfBirth == null
+                || participantInfo1.DateOfBirth.Value.Year == participantInfo2.DateOfBirth.Value.Year;
+
+            bool samePerson = (ignoreCompanyIds || sameCompanyId) && sameBirthYear
+                && NamesAreEqual(participantInfo1.FirstName, participantInfo2.FirstName)
+                && NamesAreEqual(participantInfo1.LastName, participantInfo2.LastName);
+
+            allDetailsEqual = samePerson && !companyIdsDiffer
+                && NamesAreEqual(participantInfo1.MiddleName, participantInfo2.MiddleName)
+                && participantInfo1.ParticipantSex == participantInfo2.ParticipantSex
+                && participantInfo1.ParticipantRace == participantInfo2.ParticipantRace
+                && participantInfo1.DateOfBirth == participantInfo2.DateOfBirth;
+
+            return samePerson;
+        }
+
+        protected static bool NamesAreEqual(string name1, string name2)
+        {
+            return String.Compare((name1 ?? String.Empty).Trim(), (name2 ?? String.Empty).Trim(), StringComparison.OrdinalIgnoreCase) == 0;
+        }
+
+        /// <summary>
+        /// Finds the participant in the administrative database (by Id_Spirola, else by company ID
+        /// and person) and takes its key; with insertIfNotFound a participant not found there is
+        /// inserted. Failures are reported to the user; the participant then stays unsynchronized.
+        /// </summary>
+        public void SynchParticipantInfoWithAdminDB(DBConnectionOptions adminDBConnectionOptions,
+            SpirolaDBConnection.DatabaseType adminDBType, bool insertIfNotFound)
+        {
+            SpirolaDBConnection adminDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnectionOptions, adminDBType, false, false);
+            if (adminDBConnection == null)
+                return;
+            try
+            {
+                SynchParticipantInfoWithAdminDB(adminDBConnection, insertIfNotFound);
+            }
+            finally
+            {
+                SpirolaDBConnection.CloseConnection(adminDBConnection);
+            }
+        }
+
+        public void SynchParticipantInfoWithAdminDB(SpirolaDBConnection adminDBConnection, bool insertIfNotFound)
+        {
+            SPIROLA_Lib.Participant.DAL.ParticipantInfoDao.SynchParticipantInfoWithAdminDB(adminDBConnection, this, insertIfNotFound);
+        }
 
         /// <summary>
         /// "First Middle Last" from the names that are not empty; null when all are empty.
@@ -119,7 +227,7 @@ namespace SPIROLA_Lib.Participant.BOL
     /// found by binary search. With onlyUniqueIds, a participant whose ID is already in the list
     /// is not added.
     /// </summary>
-    public class ParticipantInfosList<T> : IParticipantInfosCollection, IEnumerable<T> where T : ParticipantInfoBasic
+    public class ParticipantInfosList<T> : IParticipantInfosCollection, IList<T> where T : ParticipantInfoBasic
     {
         protected List<T> _participants;
         protected bool _onlyUniqueIds;
@@ -135,6 +243,40 @@ namespace SPIROLA_Lib.Participant.BOL
         public T this[int index]
         {
             get { return _participants[index]; }
+            set { _participants[index] = value; }
+        }
+
+        /// <summary>
+        /// Adds at the end; the caller keeps the order (AddSorted keeps it by itself).
+        /// </summary>
+        public void Add(T participantInfo)
+        {
+            _participants.Add(participantInfo);
+        }
+
+        public void Insert(int index, T participantInfo)
+        {
+            _participants.Insert(index, participantInfo);
+        }
+
+        public void RemoveAt(int index)
+        {
+            _participants.RemoveAt(index);
+        }
+
+        public int IndexOf(T participantInfo)
+        {
+            return _participants.IndexOf(participantInfo);
+        }
+
+        public void CopyTo(T[] array, int arrayIndex)
+        {
+            _participants.CopyTo(array, arrayIndex);
+        }
+
+        public bool IsReadOnly
+        {
+            get { return false; }
         }
 
         public int Count
@@ -197,7 +339,7 @@ namespace SPIROLA_Lib.Participant.BOL
         {
             long idNumeric;
             if (_allIDsAreNumeric && long.TryParse(id, out idNumeric))
-                return new ParticipantInfoBasic(id, idNumeric);
+                return new ParticipantInfoBasic(id, (long?)idNumeric);
 
             return new ParticipantInfoBasic(id);
         }

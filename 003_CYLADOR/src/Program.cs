@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Base_Lib.HelperFunctions;
 using SPIROLA_Lib;
 
 namespace CYLADOR
@@ -57,7 +56,7 @@ namespace CYLADOR
                     // parameter unset.
                     if (!string.IsNullOrEmpty(participantId))
                     {
-                        SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId = participantId;
+                        CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId = participantId;
                     }
                 }
 

@@ -13,9 +13,6 @@ using System.Security.Principal;
 using Base_Lib;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.Settings;
-using Base_Lib.Forms;
-using Base_Lib.LineParticipation;
-using Base_Lib.Misc;
 
 using SPIROLA_Lib;
 using SPIROLA_Lib.Settings;
@@ -605,9 +602,9 @@ namespace CYLADOR
 
             SentReceivedMessage message = null;
             SpirolaStatusMessage statusMessage = new SpirolaStatusMessage();
-            if (SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId != string.Empty)
+            if (CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId != string.Empty)
             {
-                statusMessage.IdOfParticipantToLoad = SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId;
+                statusMessage.IdOfParticipantToLoad = CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId;
             }
 
             message = statusMessage;

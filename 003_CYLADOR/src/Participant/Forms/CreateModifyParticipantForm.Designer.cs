@@ -83,7 +83,7 @@ namespace CYLADOR.Participant.Forms
             this.numericTextBox_YearOfBirth.MaxValue = 2200F;
             this.numericTextBox_YearOfBirth.MinValue = 1900F;
             this.numericTextBox_YearOfBirth.Name = "numericTextBox_YearOfBirth";
-            this.numericTextBox_YearOfBirth.NumericValuesType = Base_Lib.UserControls.NorvovikMaskedNumericTextBox.NumericValueType.NonNegativeInteger;
+            this.numericTextBox_YearOfBirth.NumericValuesType = Base_Lib.UserControls.NorvovikMaskedNumericTextBox.NumericValueType.Long;
             this.numericTextBox_YearOfBirth.Size = new System.Drawing.Size(196, 24);
             this.numericTextBox_YearOfBirth.TabIndex = 15;
             // 

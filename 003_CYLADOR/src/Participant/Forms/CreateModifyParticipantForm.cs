@@ -9,7 +9,6 @@ using Base_Lib.UserControls;
 using CYLADOR.SpirometryData;
 using SPIROLA_Lib.Participant.BOL;
 using SPIROLA_Lib.Participant.DAL;
-using SPIROLA_Lib.DB.AdminDBTables;
 using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
 using NorvovikForm = CYLADOR.SpirolaForm;
 using NorvovikSettings = CYLADOR.SpirolaSettings.Settings;
@@ -127,7 +126,7 @@ namespace CYLADOR.Participant.Forms
                 {
                     Sex currSex = sexes[i];
 
-                    if (currSex == Sex.Unspecified) continue;
+                    if (currSex == Sex.Unknown) continue;
 
                     comboBox_Sex.Items.Add(HelperFunctions.EnumToString(currSex));
 
@@ -159,7 +158,7 @@ namespace CYLADOR.Participant.Forms
                 {
                     Race currRace = races[i];
 
-                    if (currRace == Race.MaxValue) continue;
+                    if (currRace == Race.Unknown) continue;
 
                     comboBox_Race.Items.Add(HelperFunctions.EnumToString(currRace));
 
@@ -392,8 +391,8 @@ namespace CYLADOR.Participant.Forms
                 = new ParticipantInfosList<ParticipantInfoBasic>(false, 10, false);
 
             ParticipantInfoDao.FindParticipantInfosInAdminDB(
-                   NorvovikSettings.Settings.CurrSettings.AdminDBConnectionOptions
-                   , NorvovikDBConnection.DatabaseType.SQLite
+                   NorvovikSettings.CurrSettings.AdminDBConnectionOptions
+                   , NorvovikDBConnection.DatabaseType.SpirolaAdminDB
                    , id_norvovik
                    , id_company
                    , null
@@ -414,14 +413,14 @@ namespace CYLADOR.Participant.Forms
 
             // Held at -1 while the candidates are compared, then restored from _participantInfo
             // after the loop.
-            currParticipantInfo.Id_Norvovik = -1;
+            currParticipantInfo.Id_Spirola = -1;
 
             foreach (ParticipantInfoBasic currKnownParticipant in partInfosList)
             {
-                // An Id_Norvovik below zero marks a record not yet stored, so every match counts.
-                // When editing, the match with the same Id_Norvovik is the record itself and is
+                // An Id_Spirola below zero marks a record not yet stored, so every match counts.
+                // When editing, the match with the same Id_Spirola is the record itself and is
                 // skipped.
-                if (_participantInfo.Id_Norvovik < 0 || _participantInfo.Id_Norvovik != currKnownParticipant.Id_Norvovik)
+                if (_participantInfo.Id_Spirola < 0 || _participantInfo.Id_Spirola != currKnownParticipant.Id_Spirola)
                 {
                     duplicateParticipantFound = true;
                     foundParticipantWithSameIdCompany = true;
@@ -443,7 +442,7 @@ namespace CYLADOR.Participant.Forms
                 }
             }
 
-            currParticipantInfo.Id_Norvovik = _participantInfo.Id_Norvovik;
+            currParticipantInfo.Id_Spirola = _participantInfo.Id_Spirola;
 
             // The loaded participants list is checked only when the administrative database found
             // no Id match.
@@ -459,11 +458,11 @@ namespace CYLADOR.Participant.Forms
 
                 if (loadedParticipant != null)
                 {
-                    if (_participantInfo.Id_Norvovik != loadedParticipant.Id_Norvovik)
+                    if (_participantInfo.Id_Spirola != loadedParticipant.Id_Spirola)
                     {
                         // A new participant that relates to the same person as a loaded one is not
-                        // flagged. Any other loaded match with a different Id_Norvovik is flagged.
-                        if (!(_participantInfo.Id_Norvovik < 0 && ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(
+                        // flagged. Any other loaded match with a different Id_Spirola is flagged.
+                        if (!(_participantInfo.Id_Spirola < 0 && ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(
                             loadedParticipant, currParticipantInfo, false, out relatesToTheSamePerson, out haveDuplicatedIds)))
                         {
                             duplicateParticipantFound = true;
@@ -476,7 +475,7 @@ namespace CYLADOR.Participant.Forms
             {
                 //if participant was opened to be modified and his id_company field remains unchanged
                 //then do not show this warning
-                if (_participantInfo.Id_Norvovik < 0 || string.Compare(_participantInfo.Id_Company, currParticipantInfo.Id_Company, true) != 0)
+                if (_participantInfo.Id_Spirola < 0 || string.Compare(_participantInfo.Id_Company, currParticipantInfo.Id_Company, true) != 0)
                 {
                     DialogResult decision = CustomMessageBox.Show(
                         @"Another participant with similar Id already exists" + (foundParticipantWithSameIdCompany ? " in administrative database" : "") +
@@ -494,13 +493,13 @@ namespace CYLADOR.Participant.Forms
 
             bool blChanged = false;
 
-            // Id_Norvovik below zero means the record is not in the administrative database yet,
+            // Id_Spirola below zero means the record is not in the administrative database yet,
             // so it is inserted rather than updated.
-            if (_participantInfo.Id_Norvovik < 0)
+            if (_participantInfo.Id_Spirola < 0)
             {
                 blChanged = ParticipantInfoDao.InsertParticipant(
-                    NorvovikSettings.Settings.CurrSettings.AdminDBConnectionOptions
-                    , NorvovikDBConnection.DatabaseType.SQLite
+                    NorvovikSettings.CurrSettings.AdminDBConnectionOptions
+                    , NorvovikDBConnection.DatabaseType.SpirolaAdminDB
                     , currParticipantInfo);
             }
             else
@@ -517,8 +516,8 @@ namespace CYLADOR.Participant.Forms
                 }
 
                 blChanged = ParticipantInfoDao.UpdateParticipant(
-                    NorvovikSettings.Settings.CurrSettings.AdminDBConnectionOptions
-                    , NorvovikDBConnection.DatabaseType.SQLite
+                    NorvovikSettings.CurrSettings.AdminDBConnectionOptions
+                    , NorvovikDBConnection.DatabaseType.SpirolaAdminDB
                     , currParticipantInfo, columnsToModify);
 
             }

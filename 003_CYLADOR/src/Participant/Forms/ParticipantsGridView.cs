@@ -9,7 +9,6 @@ using SPIROLA_Lib;
 using Base_Lib.DB;
 using Base_Lib.Styles;
 using Base_Lib.UserControls.GridViews;
-using SPIROLA_Lib.Participant.DAL.AdminDB;
 using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 using ControlStyles = Base_Lib.Styles.ControlStyles;
 

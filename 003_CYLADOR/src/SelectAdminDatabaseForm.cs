@@ -2,7 +2,7 @@ using Base_Lib;
 using Base_Lib.UserControls;
 using CYLADOR.Intervention.DAL;
 using CYLADOR.SpirolaSettings;
-using SPIROLA_Lib.DB.AdminDBTables;
+using static SPIROLA_Lib.DB.AdminDBTables;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;

@@ -24,14 +24,14 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         private Base_Lib.UserControls.NorvovikButton button_Worksites;
         private Base_Lib.UserControls.NorvovikButton button_Ok;
         private Base_Lib.UserControls.NorvovikButton button_Cancel;
-        private CYLADOR.UserControls.SpirolaLabel_M label_Worksite;
-        private CYLADOR.UserControls.SpirolaLabel_M label_Description;
+        private Base_Lib.UserControls.NorvovikLabel_M label_Worksite;
+        private Base_Lib.UserControls.NorvovikLabel_M label_Description;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_Name;
-        private CYLADOR.UserControls.SpirolaLabel_M label_Name;
+        private Base_Lib.UserControls.NorvovikLabel_M label_Name;
         private Base_Lib.UserControls.NorvovikMultiLineTextBox textBox_Description;
         private SPIROLA_Lib.Worksite.WorksitesCombobox combobox_Worksite;
-        private CYLADOR.UserControls.SpirolaLabelValue_M labelValue_DateCreated;
-        private CYLADOR.UserControls.SpirolaLabel_M label_DateCreated;
+        private Base_Lib.UserControls.NorvovikLabelValue_M labelValue_DateCreated;
+        private Base_Lib.UserControls.NorvovikLabel_M label_DateCreated;
 
 		/// <summary>
 		/// Untouched original passed in for editing; null means this form creates a new survey.
@@ -72,14 +72,14 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         private void InitializeComponent()
         {
             groupBox_SurveyInfo = new Base_Lib.UserControls.NorvovikGroupBox();
-            labelValue_DateCreated = new CYLADOR.UserControls.SpirolaLabelValue_M();
-            label_DateCreated = new CYLADOR.UserControls.SpirolaLabel_M();
+            labelValue_DateCreated = new Base_Lib.UserControls.NorvovikLabelValue_M();
+            label_DateCreated = new Base_Lib.UserControls.NorvovikLabel_M();
             textBox_Description = new Base_Lib.UserControls.NorvovikMultiLineTextBox();
             combobox_Worksite = new SPIROLA_Lib.Worksite.WorksitesCombobox();
-            label_Worksite = new CYLADOR.UserControls.SpirolaLabel_M();
-            label_Description = new CYLADOR.UserControls.SpirolaLabel_M();
+            label_Worksite = new Base_Lib.UserControls.NorvovikLabel_M();
+            label_Description = new Base_Lib.UserControls.NorvovikLabel_M();
             textBox_Name = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            label_Name = new CYLADOR.UserControls.SpirolaLabel_M();
+            label_Name = new Base_Lib.UserControls.NorvovikLabel_M();
             button_Worksites = new Base_Lib.UserControls.NorvovikButton();
             button_Ok = new Base_Lib.UserControls.NorvovikButton();
             button_Cancel = new Base_Lib.UserControls.NorvovikButton();

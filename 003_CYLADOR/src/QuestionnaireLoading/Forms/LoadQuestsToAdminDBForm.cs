@@ -43,7 +43,7 @@ using LoadedQuestInfo = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader.Lo
 using LoadedPageInfo = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader.LoadedPageInfo;
 using LoadedParticipantInfo = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader.LoadedParticipantInfo;
 using CYLADOR.Intervention;
-using SpirolaLabelValue_M = CYLADOR.UserControls.SpirolaLabelValue_M;
+using SpirolaLabelValue_M = Base_Lib.UserControls.NorvovikLabelValue_M;
 
 namespace CYLADOR.QuestionnaireLoading.Forms
 {

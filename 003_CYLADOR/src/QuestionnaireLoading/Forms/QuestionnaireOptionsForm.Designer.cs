@@ -30,11 +30,11 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         {
             this.groupBox_Main = new Base_Lib.UserControls.NorvovikGroupBox();
             this.comboBox_QuestCirclesCheckMode = new Base_Lib.UserControls.EnumComboBox();
-            this.label_QuestCirclesCheckMode = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_QuestCirclesCheckMode = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_Ok = new Base_Lib.UserControls.NorvovikButton();
             this.button_Exit = new Base_Lib.UserControls.NorvovikButton();
             this.panel_CirclesCheckModeDescription = new System.Windows.Forms.Panel();
-            this.label_CirclesCheckModeDescription = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_CirclesCheckModeDescription = new Base_Lib.UserControls.NorvovikLabel_M();
             this.groupBox_Main.SuspendLayout();
             this.panel_CirclesCheckModeDescription.SuspendLayout();
             this.SuspendLayout();
@@ -142,9 +142,9 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         private Base_Lib.UserControls.NorvovikGroupBox groupBox_Main;
         private Base_Lib.UserControls.NorvovikButton button_Ok;
         private Base_Lib.UserControls.NorvovikButton button_Exit;
-        private CYLADOR.UserControls.SpirolaLabel_M label_QuestCirclesCheckMode;
+        private Base_Lib.UserControls.NorvovikLabel_M label_QuestCirclesCheckMode;
         private Base_Lib.UserControls.EnumComboBox comboBox_QuestCirclesCheckMode;
         private System.Windows.Forms.Panel panel_CirclesCheckModeDescription;
-        private CYLADOR.UserControls.SpirolaLabel_M label_CirclesCheckModeDescription;
+        private Base_Lib.UserControls.NorvovikLabel_M label_CirclesCheckModeDescription;
     }
 }

@@ -33,8 +33,8 @@ using CYLADOR.Participant.Forms.SearchForParticipantsControl;
 using CYLADOR.Intervention.Questionnaires;
 using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
 using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
-using SpirolaLabelValue_M = CYLADOR.UserControls.SpirolaLabelValue_M;
-using SpirolaLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
+using SpirolaLabelValue_M = Base_Lib.UserControls.NorvovikLabelValue_M;
+using SpirolaLabel_M = Base_Lib.UserControls.NorvovikLabel_M;
 
 namespace CYLADOR.QuestionnaireLoading.Forms
 {

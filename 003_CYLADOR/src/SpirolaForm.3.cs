@@ -12,23 +12,19 @@ using Base_Lib;
 using Base_Lib.Styles;
 using Base_Lib.DB;
 using Base_Lib.Charts;
-using Base_Lib.Forms;
 using Base_Lib.UserControls;
 using Base_Lib.UserControls.GridViews;
-using Base_Lib.UserControls.Menus;
 using Base_Lib.Settings;
 using Base_Lib.AsyncTasks;
 
 using SPIROLA_Lib;
 using SPIROLA_Lib.DB;
-using SPIROLA_Lib.Charts;
 using SPIROLA_Lib.Intervention;
 using SPIROLA_Lib.Intervention.Forms;
 using SPIROLA_Lib.Settings;
 using CYLADOR.Printing;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
-using SpirolaStartMode = CYLADOR.SpirolaManager.SpirolaStartMode;
 
 namespace CYLADOR
 {
@@ -198,7 +194,7 @@ namespace CYLADOR
 
         protected void OnOtherSpiorlaTriesToStart(string participantIdToLoad, bool promptIfPartShouldBeLoaded)
         {
-            SpirolaStartMode startMode = SPIROLA_Lib.Settings.Settings.StartMode;
+            SpirolaStartMode startMode = CYLADOR.SpirolaSettings.Settings.StartMode;
 
             FindIfNewPartDataShouldBeLoadedDelegate findIfNewPartDataShouldBeLoaded = delegate (string arg1, bool arg2)
             {
@@ -212,7 +208,7 @@ namespace CYLADOR
                 else
                 {
                     //Load the new database only if the spirola already runs in "DB mode"
-                    load = (SPIROLA_Lib.Settings.Settings.StartMode == SpirolaStartMode.LoadDatabase);
+                    load = (CYLADOR.SpirolaSettings.Settings.StartMode == SpirolaStartMode.LoadDatabase);
                 }
                 ActivateSpirolaWindow();
                 FormCollection loadedForms = Application.OpenForms;
@@ -269,7 +265,7 @@ namespace CYLADOR
 
             LoadNewParticipantData loadNewParticipantData = delegate ()
               {
-                  SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId = participantIdToLoad;
+                  CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId = participantIdToLoad;
                   LoadSpirometryDataWithCurrSettings(false, false);
               };
 
@@ -373,7 +369,7 @@ namespace CYLADOR
             #endregion Context Menu Stuff
 
             //Titles
-            this.Text = HelperFunctions.GetAssemblyAttributeInfo(HelperFunctions.AssemblyInfoType.Title, Assembly.GetEntryAssembly());
+            this.Text = HelperFunctions.GetAssemblyAttributeInfo(HelperFunctions.AssemblyInfoType.AssemblyTitle, Assembly.GetEntryAssembly());
            
             //Tool tip
             _toolTip = new ToolTip();
@@ -389,7 +385,7 @@ namespace CYLADOR
             _printManager = new SpirolaPrintManager(this);
             _printManager.InitPrintManeger();
 
-            menuItem_ShowHeightInCm.Checked = SpirolaSettings.Settings.CurrSettings.DisplayedHeightFormat == HeightFormat.Centimeter;
+            menuItem_ShowHeightInCm.Checked = SpirolaSettings.Settings.CurrSettings.DisplayedHeightFormat == HeightFormat.Centimeters;
             //Status bar
 
             #region normal items

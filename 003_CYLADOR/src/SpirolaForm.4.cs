@@ -8,16 +8,11 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Base_Lib;
-using Base_Lib.Misc;
 using Base_Lib.UserControls;
-using SolidFramework.Plugins.Base.DataPipe.Base;
 using CYLADOR.SpirolaSettings;
 using SPIROLA_Lib.Intervention.Forms;
-using SPIROLA_Library;
 using CYLADOR.SpirometryData;
 using SpirolaDataProviderBase;
-using Message = SolidFramework.Plugins.Base.DataPipe.Base.Message;
-using ColorAndStyleEditor = Base_Lib.Editor.ColorAndStyleEditor;
 
 #endregion
 
@@ -586,11 +581,6 @@ namespace CYLADOR
 
         // ==================  Spirola Evaluation Mode ===============================
 
-        public SpirolaMode CurrSpirolaMode
-        {
-            get { return _spirolaMode; }
-        }
-
         public void SetCurrSpirolaMode(SpirolaMode newSpirolaMode)
         {
             SetCurrSpirolaMode(newSpirolaMode, false);
@@ -605,10 +595,10 @@ namespace CYLADOR
         {
             SpirolaMode prevSpirolaMode = CurrSpirolaMode;
             int indexOfCurrPartInPartInfosList = -1;
-            // The new mode is stored before the Undefined check, so Undefined is recorded but
+            // The new mode is stored before the SpirolaNotStarted check, so SpirolaNotStarted is recorded but
             // nothing else is updated.
             _spirolaMode = newSpirolaMode;
-            if (_spirolaMode == SpirolaMode.Undefined)
+            if (_spirolaMode == SpirolaMode.SpirolaNotStarted)
             {
                 return;
             }
@@ -665,7 +655,7 @@ namespace CYLADOR
                 // participants.
                 if ((CurrSpirolaMode == SpirolaMode.OtherSingleModeEvaluationSelected) &&
                     (Settings.CurrSettings.ChartOptions.CurrOtherSingleModeEvalChartType ==
-                     Settings.EvaluationChartOptions.OtherSingleEvalChartsType.OperatorQualityControl))
+                     Settings.EvaluationChartOptions.OtherSingleModeEvalChartTypes.QualityControlEvaluation))
                 {
                     comboBoxDataSource = _spirometryDBInfo.OperatorInfosComboDataSource;
                 }
@@ -766,7 +756,7 @@ namespace CYLADOR
                 int selectedIndex = comboBox_Participants.SelectedIndex;
                 if ((CurrSpirolaMode == SpirolaMode.OtherSingleModeEvaluationSelected) &&
                     (Settings.CurrSettings.ChartOptions.CurrOtherSingleModeEvalChartType ==
-                     Settings.EvaluationChartOptions.OtherSingleEvalChartsType.OperatorQualityControl))
+                     Settings.EvaluationChartOptions.OtherSingleModeEvalChartTypes.QualityControlEvaluation))
                 {
                     if (_currOperatorInfo == null)
                     {

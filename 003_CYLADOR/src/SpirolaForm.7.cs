@@ -87,7 +87,7 @@ namespace CYLADOR
 
         private void menuItemTest_LoadQuestSchema_Click(object sender, EventArgs e)
         {
-            SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.LoadIntervPlanQuestSchema(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.Current, SessionRequestsType.RequestsFromMobile_SheisApp, false);
+            SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.LoadIntervPlanQuestSchema(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaSettings.Settings.CurrAdminDBType, SessionRequestsType.RequestsFromMobile_SheisApp, false);
         }
 
         /// <summary>
@@ -107,14 +107,14 @@ namespace CYLADOR
                     retrievedQuestInfo = new IntervPlan(1, participantInfo);
                 else
                     retrievedQuestInfo = new IntervQuestionnaire(1, participantInfo);
-                SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.LoadIntervPlanQuest(retrievedQuestInfo, SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.Current, sessionRequestsType);
+                SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.LoadIntervPlanQuest(retrievedQuestInfo, SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaSettings.Settings.CurrAdminDBType, sessionRequestsType);
             }
             else
             {
                 if (testIntervPlan)
-                    retrievedQuestInfo = SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.CreateIntervPlan(participantInfo, SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.Current);
+                    retrievedQuestInfo = SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.CreateIntervPlan(participantInfo, SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaSettings.Settings.CurrAdminDBType);
                 else
-                    retrievedQuestInfo = SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.CreateQuestionnaire(participantInfo, SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.Current);
+                    retrievedQuestInfo = SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.CreateQuestionnaire(participantInfo, SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaSettings.Settings.CurrAdminDBType);
             }
         }
 
@@ -139,7 +139,7 @@ namespace CYLADOR
 
             IntervQuestionnaire questInfo = new IntervQuestionnaire(questId, _currParticipantInfo);
 
-            QuestFormsOptions options = new QuestFormsOptions(this, DatabaseType.Current, PrintManager, true, true);
+            QuestFormsOptions options = new QuestFormsOptions(this, SpirolaSettings.Settings.CurrAdminDBType, PrintManager, true, true);
             if (questId == -1)
                 SPIROLA_Lib.Intervention.Forms.Questionnaires.QuestionnaireDetailsForm.OpenQuestionnaireDetailsFormForNewQuest(_currParticipantInfo, ref questInfo, options);
             else
@@ -194,12 +194,12 @@ namespace CYLADOR
 
         private void menuItemTest_loadLogoToAdminDB_Click(object sender, EventArgs e)
         {
-            SPIROLA_Lib.DB.LoadSaveByteArraysObjectsInAdminDB_Helper.SaveImageInAdminDB(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.Current, SPIROLA_Lib.DB.LoadSaveByteArraysObjectsInAdminDB_Helper.DBImageTypes.Logo, "melsazo_small.bmp");
+            SPIROLA_Lib.DB.LoadSaveByteArraysObjectsInAdminDB_Helper.SaveImageInAdminDB(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaSettings.Settings.CurrAdminDBType, SPIROLA_Lib.DB.LoadSaveByteArraysObjectsInAdminDB_Helper.DBImageTypes.Logo, "melsazo_small.bmp");
         }
 
         private void menuItemTest_getLogoFromAdminDB_Click(object sender, EventArgs e)
         {
-            SPIROLA_Lib.DB.LoadSaveByteArraysObjectsInAdminDB_Helper.LoadImageFromAdminDB(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DatabaseType.Current, SPIROLA_Lib.DB.LoadSaveByteArraysObjectsInAdminDB_Helper.DBImageTypes.Logo);
+            SPIROLA_Lib.DB.LoadSaveByteArraysObjectsInAdminDB_Helper.LoadImageFromAdminDB(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaSettings.Settings.CurrAdminDBType, SPIROLA_Lib.DB.LoadSaveByteArraysObjectsInAdminDB_Helper.DBImageTypes.Logo);
         }
 
         private void menuItemTest_CeatePDFFromImages_Click(object sender, EventArgs e)

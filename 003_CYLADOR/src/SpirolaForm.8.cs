@@ -1,16 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using SolidFramework;
-using SolidFramework.UserControls;
 using Base_Lib;
 using Base_Lib.Charts;
-using Base_Lib.Dialogs;
 
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
-using CYLADOR.SpirometryData.DataValidation;
-using CYLADOR.SpirometryDataView;
 
 namespace CYLADOR
 {
@@ -81,7 +76,7 @@ namespace CYLADOR
                             else if (currInduvidualEvalSettingsChartType == Settings.EvaluationChartOptions.IndividualEvalChartTypes.PercentPrediced)
                                 chart = new Charts.IndividualPercentPredictedChart(this, _spirometryDBInfo);
                             else if (currInduvidualEvalSettingsChartType == Settings.EvaluationChartOptions.IndividualEvalChartTypes.Reports)
-                                chart = new Charts.IndividualReportsChart(this, _chartsPanel, _spirometryDBInfo);
+                                chart = new Charts.IndividualReports_Chart(this, _chartsPanel, _spirometryDBInfo);
                         }
                         else
                         {

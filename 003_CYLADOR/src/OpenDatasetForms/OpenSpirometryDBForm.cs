@@ -10,13 +10,12 @@ using Base_Lib.UserControls;
 using Base_Lib.Settings;
 using Base_Lib.ExceptionHandling;
 using Base_Lib;
-using Base_Lib.ObjectPools;
+using static Base_Lib.ObjectPools;
 
 using SPIROLA_Lib.Settings;
-using SPIROLA_Lib.MainForms;
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
-using CYLADOR.SpirolaSettings.Settings;
+using static CYLADOR.SpirolaSettings.Settings;
 using CYLADOR.ReferenceEq;
 
 using SpirolaDataProviderBase.DB;
@@ -26,6 +25,8 @@ using System.IO;
 using DatasetFilter = CYLADOR.SpirolaSettings.Settings.DatasetFilter;
 using InputDataFormat = CYLADOR.SpirolaSettings.Settings.InputDataFormat;
 using SpirolaDatabaseSettings = CYLADOR.SpirolaSettings.Settings.SpirolaDatabaseSettings;
+using Settings = CYLADOR.SpirolaSettings.Settings;
+using HelperDBFunctions = Base_Lib.DB.HelperDBFunctions;
 
 namespace CYLADOR.OpenDatasetForms {
     /// <summary>
@@ -73,16 +74,16 @@ namespace CYLADOR.OpenDatasetForms {
         private Base_Lib.UserControls.NorvovikButton button_DataInputFormat;
         private Base_Lib.UserControls.NorvovikCheckBox checkBox_DataSubsetIsSelected;
         private Base_Lib.UserControls.NorvovikButton button_DataSubset;
-        private CYLADOR.UserControls.SpirolaLabel_M label_ReferenceEqueations;
+        private Base_Lib.UserControls.NorvovikLabel_M label_ReferenceEqueations;
         private Base_Lib.UserControls.NorvovikButton button_DBInfo;
         private Base_Lib.UserControls.TabControl tabControl_SpirolaDataSources;
         private System.Windows.Forms.TabPage tabPage_SpirolaTables;
         public Base_Lib.UserControls.NorvovikListBox listBox_Tables;
-        private CYLADOR.UserControls.SpirolaLabel_M labelSelectTableTitle;
+        private Base_Lib.UserControls.NorvovikLabel_M labelSelectTableTitle;
         private System.Windows.Forms.TabPage tabPage_SpirolaDataProviders;
-        private CYLADOR.UserControls.SpirolaLabel_M label_SpirolaDataProviders;
+        private Base_Lib.UserControls.NorvovikLabel_M label_SpirolaDataProviders;
         private Base_Lib.UserControls.NorvovikButton button_OpenProviderHomeDirectory;
-        private CYLADOR.UserControls.SpirolaLabel_M label_SelectedProviderInfo;
+        private Base_Lib.UserControls.NorvovikLabel_M label_SelectedProviderInfo;
         private Base_Lib.UserControls.NorvovikRichTextBox textBox_DataProviderDescription;
         private Base_Lib.UserControls.NorvovikLinkLabel_M linkLabel_ErrorStackTrace;
         private DataProvidersGridView gridView_DataProviders;
@@ -102,13 +103,13 @@ namespace CYLADOR.OpenDatasetForms {
                 if (spirolaDBConnection == null)
                 {
                     _dbConnectionOptions_Initial = dbConnectionOptions;
-                    _dbConnectionOptions = _dbConnectionOptions_Initial.Clone() as DBConnectionOptions;
+                    _dbConnectionOptions = ((ICloneable)_dbConnectionOptions_Initial).Clone() as DBConnectionOptions;
 
-                    if (_dbConnectionOptions.ConnectionType == DBConnectionOptions.Connection_Type.ADO)
-                        spirolaDBConnection = DBConnectionForm.OpenDBConnectionForm_MSAccess(global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.Database, _dbConnectionOptions);
+                    if (_dbConnectionOptions.ConnectionType == DBConnectionOptions.Connection_Type.MSAccess)
+                        spirolaDBConnection = DBConnectionForm.OpenDBConnectionForm_MSAccess(global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.SpirometryDB, _dbConnectionOptions);
                     else
                     {
-                        spirolaDBConnection = DBConnectionForm.OpenDBConnectionForm(true, global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.Database, _dbConnectionOptions);
+                        spirolaDBConnection = DBConnectionForm.OpenDBConnectionForm(true, global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.SpirometryDB, _dbConnectionOptions);
                     }
 
                     if (spirolaDBConnection == null)
@@ -121,7 +122,7 @@ namespace CYLADOR.OpenDatasetForms {
                 else
                 {
                     _dbConnectionOptions_Initial = spirolaDBConnection.DatabaseInfo.DBConnectionOptions;
-                    _dbConnectionOptions = _dbConnectionOptions_Initial.Clone() as DBConnectionOptions;
+                    _dbConnectionOptions = ((ICloneable)_dbConnectionOptions_Initial).Clone() as DBConnectionOptions;
                 }
 
             }
@@ -215,7 +216,7 @@ namespace CYLADOR.OpenDatasetForms {
                 {
                     foreach (string reqStoreProcedure in dataProvider.RequiredStoredProcedureNames)
                     {
-                        DatabaseTableInfo storeProcenDBTable = _dbTableAndQueries.GetFirstTableWithNameMatch(reqStoreProcedure, DatabaseTableInfo.TableType.Stored_Procedure);
+                        DatabaseTableInfo storeProcenDBTable = _dbTableAndQueries.GetFirstTableWithNameMatch(reqStoreProcedure, DatabaseTableInfo.TableType.StoredProc);
 
                         if (storeProcenDBTable == null)
                         {
@@ -240,7 +241,7 @@ namespace CYLADOR.OpenDatasetForms {
                         }
                         else
                         {
-                            tableListType = DatabaseTableInfo.TableType.View; //optional table structure info or queries that is required by the spirola data provider
+                            tableListType = DatabaseTableInfo.TableType.Query; //optional table structure info or queries that is required by the spirola data provider
                             tablesSet = dataProvider.RequiredQueriesAndViews;
                         }
 
@@ -316,7 +317,7 @@ namespace CYLADOR.OpenDatasetForms {
             {
                 // An error while checking marks only this provider incompatible; the loop over the
                 // other providers carries on.
-                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.Open_Read, exc, false);
+                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 providerIsInvalid = true;
             }
 
@@ -409,7 +410,7 @@ namespace CYLADOR.OpenDatasetForms {
 
             // In DLL start mode the subset button is disabled. The saved filter still applies and
             // the checkbox shows it.
-            if (SPIROLA_Lib.Settings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.DLL)
+            if (CYLADOR.SpirolaSettings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.DLL)
                 button_DataSubset.Enabled = false;
         }
 
@@ -551,7 +552,7 @@ namespace CYLADOR.OpenDatasetForms {
             {
                 SpirometryDBInfo spirometryDBInfo = new SpirometryDBInfo();
 
-                spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(_dbConnectionOptions, global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.Database, true, false, false, true);
+                spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(_dbConnectionOptions, global::Base_Lib.DB.SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
 
                 ParticipantsSelectorOnDataLoad participantsSelector = GetParticipantsSelector_FirstLastTestDateRange(_datasetFilter);
 
@@ -616,7 +617,7 @@ namespace CYLADOR.OpenDatasetForms {
                 loadDataIsOK = true;
             }
             catch (Exception exc) {
-                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.Open_Read, exc, false);
+                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 
                 return;
             }
@@ -882,20 +883,20 @@ namespace CYLADOR.OpenDatasetForms {
             this.tabControl_SpirolaDataSources = new Base_Lib.UserControls.TabControl();
             this.tabPage_SpirolaTables = new System.Windows.Forms.TabPage();
             this.listBox_Tables = new Base_Lib.UserControls.NorvovikListBox();
-            this.labelSelectTableTitle = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelSelectTableTitle = new Base_Lib.UserControls.NorvovikLabel_M();
             this.tabPage_SpirolaDataProviders = new System.Windows.Forms.TabPage();
             this.linkLabel_TipsOnAddingNewProvider = new Base_Lib.UserControls.NorvovikLinkLabel_M();
             this.gridView_DataProviders = new DataProvidersGridView();
             this.linkLabel_ErrorStackTrace = new Base_Lib.UserControls.NorvovikLinkLabel_M();
             this.textBox_DataProviderDescription = new Base_Lib.UserControls.NorvovikRichTextBox();
-            this.label_SelectedProviderInfo = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_SelectedProviderInfo = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_OpenProviderHomeDirectory = new Base_Lib.UserControls.NorvovikButton();
-            this.label_SpirolaDataProviders = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_SpirolaDataProviders = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_DBInfo = new Base_Lib.UserControls.NorvovikButton();
             this.buttonApply = new Base_Lib.UserControls.NorvovikButton();
             this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_Options = new Base_Lib.UserControls.NorvovikGroupBox();
-            this.label_ReferenceEqueations = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_ReferenceEqueations = new Base_Lib.UserControls.NorvovikLabel_M();
             this.comboBox_ReferenceEquations = new Base_Lib.UserControls.EnumComboBox();
             this.button_DataInputFormat = new Base_Lib.UserControls.NorvovikButton();
             this.checkBox_DataSubsetIsSelected = new Base_Lib.UserControls.NorvovikCheckBox();

@@ -31,18 +31,18 @@ namespace CYLADOR.Participant.Forms
             this.groupBox_ParticipantInfo = new Base_Lib.UserControls.NorvovikGroupBox();
             this.numericTextBox_YearOfBirth = new Base_Lib.UserControls.NorvovikMaskedNumericTextBox();
             this.comboBox_Race = new Base_Lib.UserControls.NorvovikComboBox();
-            this.label_Race = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_Race = new Base_Lib.UserControls.NorvovikLabel_M();
             this.comboBox_Sex = new Base_Lib.UserControls.NorvovikComboBox();
-            this.label_Sex = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.label_YearOfBirth = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_Sex = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.label_YearOfBirth = new Base_Lib.UserControls.NorvovikLabel_M();
             this.textBox_LastName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            this.label_LastName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_LastName = new Base_Lib.UserControls.NorvovikLabel_M();
             this.textBox_MiddleName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            this.label_MiddleName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_MiddleName = new Base_Lib.UserControls.NorvovikLabel_M();
             this.textBox_FirstName = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            this.label_FirstName = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_FirstName = new Base_Lib.UserControls.NorvovikLabel_M();
             this.textBox_Id = new Base_Lib.UserControls.NorvovikSingleLineTextBox();
-            this.label_Id = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.label_Id = new Base_Lib.UserControls.NorvovikLabel_M();
             this.button_Save = new Base_Lib.UserControls.NorvovikButton();
             this.button_Close = new Base_Lib.UserControls.NorvovikButton();
             this.groupBox_ParticipantInfo.SuspendLayout();
@@ -83,7 +83,7 @@ namespace CYLADOR.Participant.Forms
             this.numericTextBox_YearOfBirth.MaxValue = 2200F;
             this.numericTextBox_YearOfBirth.MinValue = 1900F;
             this.numericTextBox_YearOfBirth.Name = "numericTextBox_YearOfBirth";
-            this.numericTextBox_YearOfBirth.NumericValuesType = Base_Lib.UserControls.NorvovikMaskedNumericTextBox.NumericValueType.NonNegativeInteger;
+            this.numericTextBox_YearOfBirth.NumericValuesType = Base_Lib.UserControls.NorvovikMaskedNumericTextBox.NumericValueType.Long;
             this.numericTextBox_YearOfBirth.Size = new System.Drawing.Size(196, 24);
             this.numericTextBox_YearOfBirth.TabIndex = 15;
             // 
@@ -252,19 +252,19 @@ namespace CYLADOR.Participant.Forms
 
         private Base_Lib.UserControls.NorvovikGroupBox groupBox_ParticipantInfo;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_Id;
-        private CYLADOR.UserControls.SpirolaLabel_M label_Id;
+        private Base_Lib.UserControls.NorvovikLabel_M label_Id;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_MiddleName;
-        private CYLADOR.UserControls.SpirolaLabel_M label_MiddleName;
+        private Base_Lib.UserControls.NorvovikLabel_M label_MiddleName;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_FirstName;
-        private CYLADOR.UserControls.SpirolaLabel_M label_FirstName;
-        private CYLADOR.UserControls.SpirolaLabel_M label_YearOfBirth;
+        private Base_Lib.UserControls.NorvovikLabel_M label_FirstName;
+        private Base_Lib.UserControls.NorvovikLabel_M label_YearOfBirth;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBox_LastName;
-        private CYLADOR.UserControls.SpirolaLabel_M label_LastName;
+        private Base_Lib.UserControls.NorvovikLabel_M label_LastName;
         private Base_Lib.UserControls.NorvovikButton button_Save;
         private Base_Lib.UserControls.NorvovikButton button_Close;
-        private CYLADOR.UserControls.SpirolaLabel_M label_Sex;
+        private Base_Lib.UserControls.NorvovikLabel_M label_Sex;
         private Base_Lib.UserControls.NorvovikComboBox comboBox_Race;
-        private CYLADOR.UserControls.SpirolaLabel_M label_Race;
+        private Base_Lib.UserControls.NorvovikLabel_M label_Race;
         private Base_Lib.UserControls.NorvovikComboBox comboBox_Sex;
         private Base_Lib.UserControls.NorvovikMaskedNumericTextBox numericTextBox_YearOfBirth;
     }

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using CYLADOR;
 using CYLADOR.Library;
-using Base_Lib.Styles;
 
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;

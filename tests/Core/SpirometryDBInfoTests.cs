@@ -212,5 +212,40 @@ namespace Spirola.Tests.Core
             // Liters in the dataset, milliliters in the program.
             Assert.Equal(3000f, ann.GetTestResult(1).FEV1, 0);
         }
+
+        [Fact]
+        public void ReloadingNewTestResultsAddsTodaysTestsToTheLoadedParticipants()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
+            using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
+            {
+                setup.Open();
+                OleDbCommand insert = new OleDbCommand("INSERT INTO Spirometry VALUES ('7', 'Al', 'Carter', 'M', 'White', @BirthDate, 70, 3550, 4640, @TestDate)", setup);
+                insert.Parameters.AddWithValue("@BirthDate", new DateTime(1960, 1, 1));
+                insert.Parameters.AddWithValue("@TestDate", DateTime.Today);
+                insert.ExecuteNonQuery();
+            }
+
+            SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
+            try
+            {
+                // The program reloads through the data set's own connection options.
+                Settings.CurrSettings.DbSettings.DBConnectionOptions = connection.DatabaseInfo.DBConnectionOptions;
+                Assert.True(spirometryDBInfo.AllowsReloadNewTestResuls);
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, true, null, null, null, null,
+                    new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, "Spirometry", null)));
+            }
+            finally
+            {
+                SpirolaDBConnection.CloseConnection(connection);
+            }
+
+            // Only the tests from the reload mark (today) on are read again and added.
+            ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
+            Assert.Equal(6, al.NumOfTests);
+            Assert.Equal(DateTime.Today, al.GetTestResult(5).TestDate);
+            Assert.Equal(3, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
+        }
     }
 }

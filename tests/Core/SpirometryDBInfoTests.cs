@@ -217,6 +217,8 @@ namespace Spirola.Tests.Core
         public void ReloadingNewTestResultsAddsTodaysTestsToTheLoadedParticipants()
         {
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            // As the program does after each load: tests up to now are valid.
+            Settings.RefreshSpirolaDBLoadedDate();
             DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
             using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
             {

@@ -40,7 +40,7 @@ namespace Spirola.Tests.Core
         /// Participant 7 loses 50 ml of FEV1 and 40 ml of FVC a year over eight years; 8 loses 150 ml
         /// of FEV1 a year over eight years; 9 has a race the input format does not know.
         /// </summary>
-        private SpirometryDBInfo LoadSpirometryTable()
+        private SpirometryDBInfo LoadSpirometryTable(ParticipantsSelectorOnDataLoad participantsSelector = null)
         {
             DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
             using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
@@ -71,7 +71,7 @@ namespace Spirola.Tests.Core
             SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
             try
             {
-                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, null, null, null, null,
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, participantsSelector, null, null, null,
                     new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, "Spirometry", null)));
             }
             finally
@@ -103,6 +103,23 @@ namespace Spirola.Tests.Core
             Assert.Equal(Race.Black, bea.ParticipantRace);
             Assert.Equal(3, bea.NumOfTests);
             Assert.False(bea.HasInvalidColumnValues);
+        }
+
+        [Fact]
+        public void TheDatasetFilterKeepsTheParticipantsWhoseFirstAndLastTestsAreInItsRanges()
+        {
+            Settings.DatasetFilter filter = new Settings.DatasetFilter();
+            filter.SetUseFirstLastTestRange(true, false);
+            filter.FirstTestRange_Start = new DateTime(2000, 1, 1);
+            filter.LastTestRange_Start = new DateTime(2007, 1, 1);
+
+            // 8's first test (1999) and 9's last test (2006) are out of the ranges.
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable(new ParticipantsSelector_FirstLastTestDateRange(filter));
+
+            ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
+            Assert.Single(all);
+            Assert.Equal("7", all[0].Id);
+            Assert.Equal(5, all[0].NumOfTests);
         }
 
         [Fact]

@@ -143,6 +143,25 @@ namespace Spirola.Tests.Core
         }
 
         [Fact]
+        public void GroupStatisticsGiveTheYearlyMeansAndTheMeanSlope()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            spirometryDBInfo.ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown.AllParticipants);
+            SpirometryDBInfo.SpirometryDataStatistics statistics = spirometryDBInfo.DataStatistics;
+
+            // The mean of 7's and 8's regression slopes (9 has one test).
+            Assert.Equal(2, statistics.NumOfMeanGroupSlopeElements);
+            Assert.Equal(-100f, statistics.MeanGroupSlope, 1);
+            Assert.Equal((-40f - 12.5f) / 2, statistics.MeanGroupSlope_FVC, 1);
+            // 9's test (invalid race) stays out of the group analysis.
+            Assert.Equal(8, statistics.NumOfTestsInAnalysis);
+            Assert.Equal(1, statistics.GetStatisticsForSpecificYear(2006).NumOfTests);
+            Assert.Equal(3700f, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
+            // The overall mean is the mean of the yearly means.
+            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 3700 + 2400 + 3600) / 8, statistics.MeanFEV1, 0);
+        }
+
+        [Fact]
         public void TheRiskListHoldsTheParticipantWithAnExcessiveDecline()
         {
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();

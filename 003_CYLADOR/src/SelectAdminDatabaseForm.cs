@@ -2,7 +2,7 @@ using Base_Lib;
 using Base_Lib.UserControls;
 using CYLADOR.Intervention.DAL;
 using CYLADOR.SpirolaSettings;
-using SPIROLA_Lib.DB.AdminDBTables;
+using static SPIROLA_Lib.DB.AdminDBTables;
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
@@ -13,8 +13,8 @@ using System.Text;
 using System.Windows.Forms;
 using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
 using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
-using SpirolaLabelValue_M = CYLADOR.UserControls.SpirolaLabelValue_M;
-using SpirolaLabel_M = CYLADOR.UserControls.SpirolaLabel_M;
+using SpirolaLabelValue_M = Base_Lib.UserControls.NorvovikLabelValue_M;
+using SpirolaLabel_M = Base_Lib.UserControls.NorvovikLabel_M;
 
 namespace CYLADOR
 {
@@ -138,8 +138,8 @@ namespace CYLADOR
       sdialog = HelperFunctions.ShowSaveFileDialog("Select folder, where the administrative database should be created", //title
                                                                             fileInfo.Directory.FullName,    // initial dir
                                                                             "SPIROLA_Admin.mdb",  // initial filename
-                                                                            new HelperFunctions.FileDialogFilter[] { HelperFunctions.FileDialogFilter.Access_Databases },
-                                                                            HelperFunctions.FileDialogFilter.Access_Databases,
+                                                                            new HelperFunctions.FileDialogFilter[] { HelperFunctions.FileDialogFilter.MS_Access_97_2003 },
+                                                                            HelperFunctions.FileDialogFilter.MS_Access_97_2003,
                                                                             false,
                                                                             out selectedResult);
 

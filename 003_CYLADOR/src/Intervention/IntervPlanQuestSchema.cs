@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
 using Base_Lib;
+using ControlStyle = Base_Lib.Styles.ControlStyle;
 
 namespace CYLADOR.Intervention
 {
@@ -198,7 +199,7 @@ namespace CYLADOR.Intervention
         public ControlStyle GetControlStyleForCategorySchema(IntervPlanQuestCategorySchema categorySchema,
             bool getFontForLabel)
         {
-            return Settings.ControlStyles.GetControlStyleForIntervPlanQuestCategory(categorySchema.Level,
+            return Base_Lib.Styles.ControlStyles.GetControlStyleForIntervPlanQuestCategory(categorySchema.Level,
                 getFontForLabel);
         }
 

@@ -1,4 +1,11 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
+using System.Data.Common;
+using System.Data.OleDb;
+using Base_Lib.DB;
+using SpirolaDataProviderBase.DB;
 
 namespace SPIROLA_Lib.DB
 {
@@ -34,24 +41,37 @@ namespace SPIROLA_Lib.DB
             MS_SQL_Server_7_Admin_DB = 2,
             MS_SQL_Server_2000_Admin_DB = 3,
             MS_SQL_Server_2005_Admin_DB = 4,
-            TEMPLATE = 5,
-            MS_Access_ = MS_Access_97_Admin_DB,
-            MS_SQL_Server_ = MS_SQL_Server_2005_Admin_DB
+            /// <summary>
+            /// A blank administrative database made from the MS Access template file.
+            /// </summary>
+            TEMPLATE = MS_Access_97_Admin_DB
         }
 
         /// <summary>
-        /// The administrative database's tables. The reference tables named at the end are kept
-        /// (with their rows) when a blank administrative database is generated.
+        /// The administrative database's tables. The members named after a table of another kind
+        /// of administrative database (equipment, trajectories...) have no table in this one.
         /// </summary>
         public enum TablesList
         {
+            Spec_Table_Spirola,
+            Images_Admin,
+            Participants,
+            Worksites,
             ParticipantsInterventions,
+            tblDataTypes,
+            tblListItems,
+            tblIntervPlanPreferences,
+            tblIntervPlanSchema,
+            tblIntervPlanCategory1_Schema,
+            tblIntervPlanCategory2_Schema,
+            tblIntervPlan,
+            tblIntervPlanCategory1,
+            tblIntervPlanCategory2,
             Questionnaire,
+            IntervPlanQuestSession,
             ParticipantsRoomsPlaces,
             Rooms,
             Places,
-            Spec_Table_Spirola,
-            Images_Admin,
             Net_Srv_Param,
             Equipment,
             Serial_Port_Names,
@@ -67,17 +87,55 @@ namespace SPIROLA_Lib.DB
         }
 
         /// <summary>
-        /// The name the table has in the database: the interventions live in "Intervention" and
-        /// the questionnaires in "tblQuestionnaire"; the other tables keep their list name.
+        /// The name the table has in the database: the database's type and version live in
+        /// "DatabaseInfo", the interventions in "Intervention" and the questionnaires in
+        /// "tblQuestionnaire"; the other tables keep their list name.
         /// </summary>
         public static string GetTableName(TablesList table)
         {
             switch (table)
             {
+                case TablesList.Spec_Table_Spirola: return "DatabaseInfo";
                 case TablesList.ParticipantsInterventions: return "Intervention";
                 case TablesList.Questionnaire: return "tblQuestionnaire";
                 default: return table.ToString();
             }
+        }
+
+        /// <summary>
+        /// The schema of the administrative database's tables (columns, types, sizes and primary
+        /// keys, no rows), read from the blank administrative database in the template folder.
+        /// tablesInSchema gets the tables it holds, in the list's order.
+        /// </summary>
+        public static DataSet FillAdminDBSchema(TypeOfAdminDB typeOfAdminDB, DatabaseObjectType objectTypes, out List<TablesList> tablesInSchema)
+        {
+            DataSet adminDBSchema = new DataSet("AdminDB");
+            tablesInSchema = new List<TablesList>();
+            if ((objectTypes & DatabaseObjectType.Table) != DatabaseObjectType.Table)
+                return adminDBSchema;
+
+            SpirolaDBConnection templateConn = SpirolaDBConnection.OpenSpirolaDBConnection(
+                DBConnectionOptions.CreateMSAccessDBConnOptions(CYLADOR.SpirolaSettings.Settings.ADMIN_DB_TEMPLATE_FILE_PATH),
+                SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
+            try
+            {
+                DatabaseTableInfosList templateTables = Base_Lib.DB.HelperDBFunctions.GetListOfDatabaseObjectsInOleDB(templateConn, true, false, null, false);
+                foreach (TablesList table in Enum.GetValues(typeof(TablesList)))
+                {
+                    string tableName = GetTableName(table);
+                    DatabaseTableInfo tableInfo;
+                    if (!templateTables.TryGetValue(tableName, out tableInfo))
+                        continue;
+                    DbDataAdapter adapter = new OleDbDataAdapter("SELECT * FROM [" + tableName + "]", templateConn.MsAccess_Connection);
+                    adapter.FillSchema(adminDBSchema, SchemaType.Source, tableName);
+                    tablesInSchema.Add(table);
+                }
+            }
+            finally
+            {
+                SpirolaDBConnection.CloseConnection(templateConn);
+            }
+            return adminDBSchema;
         }
     }
 }

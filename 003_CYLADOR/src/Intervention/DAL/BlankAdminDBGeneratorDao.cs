@@ -8,9 +8,9 @@ using System.IO;
 using System.Drawing;
 using SpirolaDataProviderBase.DB;
 using Base_Lib.UserControls;
+using HelperDBFunctions = Base_Lib.DB.HelperDBFunctions;
 using SPIROLA_Lib.DB;
 using TablesList = SPIROLA_Lib.DB.AdminDBTables.TablesList;
-using DatabaseValidator = Base_Lib.DB.SpirolaDBConnection.DatabaseValidator;
 using DBType = Base_Lib.DB.SpirolaDBConnection.DatabaseType;
 
 namespace CYLADOR.Intervention.DAL
@@ -48,12 +48,12 @@ namespace CYLADOR.Intervention.DAL
                 DBConnectionOptions adminDBConnOptions_Temp = DBConnectionOptions.CreateMSAccessDBConnOptions(tempAdminDBFilePath);
                 // The existing admin DB becomes the data source and the temp copy the target; they
                 // are passed to the overload in that order.
-                conn_src = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions, SpirolaDBConnection.DatabaseType.MSAccess, true);
+                conn_src = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions, SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
                 conn_dest = conn_src;
                 // conn_src is reused here. If this second open fails it still holds the first
                 // connection, so the error is reported against it; if the first open fails it is
                 // null and the generic handler runs.
-                conn_src = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions_Temp, SpirolaDBConnection.DatabaseType.MSAccessTemplate, true);
+                conn_src = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions_Temp, SpirolaDBConnection.DatabaseType.OtherAdminDB, true, false);
                 conn_Template = conn_src;
 
                 CreateBlankAdminDB(typeOfAdminDB, conn_dest, conn_Template);
@@ -68,11 +68,11 @@ namespace CYLADOR.Intervention.DAL
             {
                 if (conn_src != null)
                 {
-                    ExceptionProcessor.ProcessDBOperationError(conn_src, DatabaseOperationType.Blank_Admin_DB_Creation, eToBeHandled);
+                    ExceptionProcessor.ProcessDBOperationError(conn_src, DatabaseOperationType.ModifyingDBGeneral, eToBeHandled, false);
                 }
                 else
                 {
-                    ExceptionProcessor.ProcessException(eToBeHandled);
+                    ExceptionProcessor.ProcessException(eToBeHandled, false);
                 }
                 return false;
             }
@@ -101,23 +101,23 @@ namespace CYLADOR.Intervention.DAL
 
             // Access is the default. Values outside the four listed are handed to
             // ThrowSpirolsException outside the try, so they skip the database error report.
-            SpirolaDBConnection.DatabaseType adminDBType = SpirolaDBConnection.DatabaseType.MSAccess;
+            SpirolaDBConnection.DatabaseType adminDBType = SpirolaDBConnection.DatabaseType.SpirolaAdminDB;
 
             if (typeOfAdminDB == SPIROLA_Lib.DB.AdminDBTables.TypeOfAdminDB.MS_Access_97_Admin_DB)
             {
-                adminDBType = SpirolaDBConnection.DatabaseType.MSAccess;
+                adminDBType = SpirolaDBConnection.DatabaseType.SpirolaAdminDB;
             }
             else if (typeOfAdminDB == SPIROLA_Lib.DB.AdminDBTables.TypeOfAdminDB.MS_SQL_Server_7_Admin_DB)
             {
-                adminDBType = SpirolaDBConnection.DatabaseType.MSSqlServer7;
+                adminDBType = SpirolaDBConnection.DatabaseType.SpirolaAdminDB;
             }
             else if (typeOfAdminDB == SPIROLA_Lib.DB.AdminDBTables.TypeOfAdminDB.MS_SQL_Server_2000_Admin_DB)
             {
-                adminDBType = SpirolaDBConnection.DatabaseType.MSSqlServer2000;
+                adminDBType = SpirolaDBConnection.DatabaseType.SpirolaAdminDB;
             }
             else if (typeOfAdminDB == SPIROLA_Lib.DB.AdminDBTables.TypeOfAdminDB.MS_SQL_Server_2005_Admin_DB)
             {
-                adminDBType = SpirolaDBConnection.DatabaseType.MSSqlServer2005;
+                adminDBType = SpirolaDBConnection.DatabaseType.SpirolaAdminDB;
             }
             else
             {
@@ -129,7 +129,7 @@ namespace CYLADOR.Intervention.DAL
             {
                 StringBuilder sqlComm;
                 List<TablesList> newAdminTablesUpdated;
-                DataSet adminDBSchema = AdminDBTables.FillAdminDBSchema(typeOfAdminDB, DatabaseObjectType.All, out newAdminTablesUpdated);
+                DataSet adminDBSchema = AdminDBTables.FillAdminDBSchema(typeOfAdminDB, DatabaseObjectType.Table | DatabaseObjectType.ForeignKey, out newAdminTablesUpdated);
                 int tablesLen = newAdminTablesUpdated.Count;
                 // flags[i] marks tables whose content is kept; every other table is recreated
                 // empty. Spec_Table_Spirola gets a fresh version row and Images_Admin only the
@@ -196,6 +196,12 @@ namespace CYLADOR.Intervention.DAL
                     {
                         flags[i] = true;
                     }
+                    else if (ol == TablesList.tblDataTypes || ol == TablesList.tblListItems ||
+                             ol == TablesList.tblIntervPlanPreferences || ol == TablesList.tblIntervPlanSchema ||
+                             ol == TablesList.tblIntervPlanCategory1_Schema || ol == TablesList.tblIntervPlanCategory2_Schema) // plan templates
+                    {
+                        flags[i] = true;
+                    }
                     else
                     {
                         flags[i] = false;
@@ -224,7 +230,7 @@ namespace CYLADOR.Intervention.DAL
                         {
                             // Row values are id 1, the database type as a number, the current
                             // version id and the last subversion for that type.
-                            dataTable.Rows.Add(new object[] { 1, (long)adminDBType, DatabaseValidator.GetSpirolaDBVersionId(), DatabaseValidator.GetLastSubversionForCurVersionOfDB(adminDBType) });
+                            dataTable.Rows.Add(new object[] { 1, (long)adminDBType, SpirolaDBConnection.DatabaseValidator.GetNorvovikDBVersionId(), SpirolaDBConnection.DatabaseValidator.GetLastSubversionForCurVersionOfDB(adminDBType) });
                         }
                         else if (ol == TablesList.Images_Admin)
                         {
@@ -232,8 +238,8 @@ namespace CYLADOR.Intervention.DAL
                             // just without the logo.
                             try
                             {
-                                Image img = LoadSaveByteArraysObjectsInAdminDB_Helper.LoadImageFromAdminDB(spirolaDBConnection_Src, LoadSaveByteArraysObjectsInAdminDB_Helper.DBImageTypes.SPIROLA_LOGO_48x48_JPG);
-                                LoadSaveByteArraysObjectsInAdminDB_Helper.SaveImageInAdminDB(spirolaDBConnection_Dest, LoadSaveByteArraysObjectsInAdminDB_Helper.DBImageTypes.SPIROLA_LOGO_48x48_JPG, img);
+                                Image img = LoadSaveByteArraysObjectsInAdminDB_Helper.LoadImageFromAdminDB(spirolaDBConnection_Src, LoadSaveByteArraysObjectsInAdminDB_Helper.DBImageTypes.Logo);
+                                LoadSaveByteArraysObjectsInAdminDB_Helper.SaveImageInAdminDB(spirolaDBConnection_Dest, LoadSaveByteArraysObjectsInAdminDB_Helper.DBImageTypes.Logo, img);
                             }
                             catch (Exception)
                             {
@@ -279,11 +285,11 @@ namespace CYLADOR.Intervention.DAL
                 // re-create constraints in the template data. All objects create fresh with no data in them (except some constant tables)
                 spirolaDBConnection = spirolaDBConnection_Dest;
                 // Constraints are created last, once all kept rows are in place.
-                HelperDBFunctions.CreateDBObjectsInDBIfNeeded(spirolaDBConnection, adminDBSchema, false, DatabaseObjectType.Constraint);
+                HelperDBFunctions.CreateDBObjectsInDBIfNeeded(spirolaDBConnection, adminDBSchema, false, DatabaseObjectType.ForeignKey);
             }
             catch (Exception eToBeHandled)
             {
-                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.Blank_Admin_DB_Creation, eToBeHandled);
+                ExceptionProcessor.ProcessDBOperationError(spirolaDBConnection, DatabaseOperationType.ModifyingDBGeneral, eToBeHandled, false);
                 ExceptionProcessor.ThrowNoErrorMessageException();
             }
         } // CreateBlankAdminDB(TypeOfAdminDB typeOfAdminDB, SpirolaDBConnection spirolaDBConnection_Src, SpirolaDBConnection spirolaDBConnection_Dest)

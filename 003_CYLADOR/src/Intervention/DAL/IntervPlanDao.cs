@@ -11,12 +11,11 @@ using CYLADOR.SpirometryData;
 using CYLADOR.Intervention.InterventionPlans;
 
 using CYLADOR.SpirolaSettings;
-using CYLADOR.Intervention.IntervPlanQuestSchema;
 using Base_Lib;
 
 namespace CYLADOR.Intervention.DAL
 {
-   internal class IntervPlanDao
+   public class IntervPlanDao
    {
        public class IntervPlanSchemaFailedToLoadException : System.Exception
        {
@@ -1340,10 +1339,9 @@ namespace CYLADOR.Intervention.DAL
         /// </summary>
         public static void ShowErrorMessageOnAdminDBError()
         {
-            MessageBox.Show(string.Format("Failed to open the form, please check to make sure that the administrator database file: '{0}' exists and is not corrupted!", Settings.AdminDbFilePath));
+            MessageBox.Show(string.Format("Failed to open the form, please check to make sure that the administrator database file: '{0}' exists and is not corrupted!", Settings.CurrSettings.AdminDbFilePath));
 
-            SelectAdminDatabaseForm selectAdminDbForm = new SelectAdminDatabaseForm();
-            selectAdminDbForm.ShowDialog();
+            SelectAdminDatabaseForm.OpenSelectAdminDatabaseForm();
         }
    }
 }

@@ -285,9 +285,9 @@ namespace CYLADOR.Intervention.Forms {
 
         private void InitControlsAtRuntime() {
             datagridQuesionnaireList.InitializeDataGridView(true, true, true,
-                SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles);
+                Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles);
             datagridPlanList.InitializeDataGridView(true, true, true,
-                SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles);
+                Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles);
 
             //1. Load Interv Plan preferences/schema
             IntervPlanDao.LoadIntervPlanPreferences(SpirolaSettings.Settings.ConnectionStrForAdminDb);

@@ -81,8 +81,8 @@ namespace CYLADOR.Printing.Intervention
         {
             Graphics g = _printPageEventArgs_CurrPage.Graphics;
 
-            Font columnHeadersFont = SpirolaSettings.Settings.ControlStyles.DataGridViewStylesWithMediumFonts.ColumnHeadersStyle.Font;
-            Font dataFont = SpirolaSettings.Settings.ControlStyles.DataGridViewStylesWithMediumFonts.CellsStyle.Font;
+            Font columnHeadersFont = Base_Lib.Styles.ControlStyles.DataGridViewStylesWithMediumFonts.ColumnHeadersStyle.Font;
+            Font dataFont = Base_Lib.Styles.ControlStyles.DataGridViewStylesWithMediumFonts.CellsStyle.Font;
 
             SizeF size;
             // One table row per top-level category, plus the header row.
@@ -102,7 +102,7 @@ namespace CYLADOR.Printing.Intervention
             // print.
             if (!IsIntervPlanQuestTemplate)
             {
-                fieldValues[0] = _intervPlanQuestSchema.MappedIntervPlanQuest.ParticipantInfo.Id.ToString();
+                fieldValues[0] = _intervPlanQuestSchema.MappedIntervPlanQuest.ParticipantInfo.Id_Company.ToString();
                 fieldValues[1] = SpirolaSettings.Settings.GenerateParticipantNameForInterForms(_intervPlanQuestSchema.MappedIntervPlanQuest.ParticipantInfo);
                 fieldValues[2] = _intervPlanQuestSchema.MappedIntervPlanQuest.DateCreated.HasValue ? _intervPlanQuestSchema.MappedIntervPlanQuest.DateCreated.Value.ToShortDateString() : "";
                 fieldValues[3] = _intervPlanQuestSchema.MappedIntervPlanQuest.DateLastModified.HasValue ? _intervPlanQuestSchema.MappedIntervPlanQuest.DateLastModified.Value.ToShortDateString() : "";

@@ -639,7 +639,7 @@ namespace CYLADOR.Printing.Intervention
 						
 						if (!IsIntervPlanQuestTemplate)
 						{
-							fieldValues[0] = _intervPlanQuestSchema.MappedIntervPlanQuest.ParticipantInfo.Id.ToString();
+							fieldValues[0] = _intervPlanQuestSchema.MappedIntervPlanQuest.ParticipantInfo.Id_Company.ToString();
 							fieldValues[1] = SpirolaSettings.Settings.GenerateParticipantNameForInterForms(_intervPlanQuestSchema.MappedIntervPlanQuest.ParticipantInfo);
 						}
 					}
@@ -670,8 +670,8 @@ namespace CYLADOR.Printing.Intervention
 
 		protected void DrawIntervPlanQuestSummaryFields(string[] fieldLabels, string[] fieldValues, bool drawComments, bool drawHorLineAfterSummaryFields, float summaryFields_X, ref float curr_Y)
 		{
-			ControlStyle labelStyle		= Settings.ControlStyles.LabelsStyleMedium;
-			ControlStyle valueStyle		= Settings.ControlStyles.ControlsStyleMedium;
+			ControlStyle labelStyle		= Base_Lib.Styles.ControlStyles.LabelsStyleMedium;
+			ControlStyle valueStyle		= Base_Lib.Styles.ControlStyles.ControlsStyleMedium;
 
 			bool isSummaryPage			= IsCurrPageASummaryPage;
 

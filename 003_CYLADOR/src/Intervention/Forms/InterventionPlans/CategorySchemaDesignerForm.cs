@@ -202,9 +202,9 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             _valueDataTypesDataTable.Columns.Add(new DataColumn(ColumnNames.DataTypeName.ToString(), typeof(string)));
             _valueDataTypesDataTable.Columns.Add(new DataColumn(ColumnNames.DataTypeId.ToString(), typeof(long)));
 
-            CYLADOR.NorvovikSettings.Settings.ControlStyles.ApplyGeneralStyleToDataGridView(
+            CYLADOR.NorvovikSettings.Base_Lib.Styles.ControlStyles.ApplyGeneralStyleToDataGridView(
                 dataGridViewCategoryValueDataType,
-                CYLADOR.NorvovikSettings.Settings.ControlStyles.DefaultDataGridViewStyles,
+                CYLADOR.NorvovikSettings.Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles,
                 DataGridViewTriState.False,
                 true);
             // With EditOnEnter, one click on a checkbox cell starts the edit, and the commit in
@@ -395,7 +395,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         private void dataGridViewCategoryValueDataType_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
         {
             Library.HelperFunctions.DrawRowNumOnDataGridViewRowPostPaint(dataGridViewCategoryValueDataType,
-                CYLADOR.NorvovikSettings.Settings.ControlStyles.DefaultDataGridViewStyles, e);
+                CYLADOR.NorvovikSettings.Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles, e);
         }
 
         /// <summary>

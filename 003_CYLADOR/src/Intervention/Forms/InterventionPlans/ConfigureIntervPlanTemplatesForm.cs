@@ -135,10 +135,10 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
         private void InitControlsAtRuntime()
         {
-            BackColor = SpirolaSettings.Settings.ControlStyles.DefaultBackroundColor;
-            groupBoxTop.BackColor = SpirolaSettings.Settings.ControlStyles.DefaultBackroundColor;
-            groupBoxCenter.BackColor = SpirolaSettings.Settings.ControlStyles.DefaultBackroundColor;
-            dataGridViewIntervPlanSchemas.BackgroundColor = SpirolaSettings.Settings.ControlStyles.DefaultBackroundColor;
+            BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
+            groupBoxTop.BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
+            groupBoxCenter.BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
+            dataGridViewIntervPlanSchemas.BackgroundColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
 
             // Indexes 0 to 1 are buttons and 2 to 5 are labels. No textbox is ever assigned here,
             // so the textbox branch is not reached.
@@ -160,40 +160,40 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
                 if (ctrl != null)
                 {
-                    ctrl.BackColor = SpirolaSettings.Settings.ControlStyles.ButtonsStyle.BackgroundColor;
-                    ctrl.ForeColor = SpirolaSettings.Settings.ControlStyles.ButtonsStyle.ForegroundColor;
-                    ctrl.Font = SpirolaSettings.Settings.ControlStyles.ButtonsStyle.Font;
+                    ctrl.BackColor = Base_Lib.Styles.ControlStyles.ButtonsStyle.BackgroundColor;
+                    ctrl.ForeColor = Base_Lib.Styles.ControlStyles.ButtonsStyle.ForegroundColor;
+                    ctrl.Font = Base_Lib.Styles.ControlStyles.ButtonsStyle.Font;
                 }
                 else if (label != null)
                 {
-                    label.ForeColor = SpirolaSettings.Settings.ControlStyles.LabelsStyleBig.ForegroundColor;
-                    label.Font = SpirolaSettings.Settings.ControlStyles.LabelsStyleBig.Font;
+                    label.ForeColor = Base_Lib.Styles.ControlStyles.LabelsStyleBig.ForegroundColor;
+                    label.Font = Base_Lib.Styles.ControlStyles.LabelsStyleBig.Font;
                 }
                 else if (textbox != null)
                 {
                     textbox.BackColor = Color.White;
-                    textbox.ForeColor = SpirolaSettings.Settings.ControlStyles.ControlsStyleBig.ForegroundColor;
-                    textbox.Font = SpirolaSettings.Settings.ControlStyles.ControlsStyleBig.Font;
+                    textbox.ForeColor = Base_Lib.Styles.ControlStyles.ControlsStyleBig.ForegroundColor;
+                    textbox.Font = Base_Lib.Styles.ControlStyles.ControlsStyleBig.Font;
                 }
             }
 
             // Cells cannot be edited by the user; only code can change them.
             dataGridViewIntervPlanSchemas.EditMode = DataGridViewEditMode.EditProgrammatically;
 
-            dataGridViewIntervPlanSchemas.ColumnHeadersDefaultCellStyle.Font = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.ColumnHeadersStyle.Font;
-            dataGridViewIntervPlanSchemas.ColumnHeadersDefaultCellStyle.ForeColor = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.ColumnHeadersStyle.ForegroundColor;
+            dataGridViewIntervPlanSchemas.ColumnHeadersDefaultCellStyle.Font = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.ColumnHeadersStyle.Font;
+            dataGridViewIntervPlanSchemas.ColumnHeadersDefaultCellStyle.ForeColor = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.ColumnHeadersStyle.ForegroundColor;
             dataGridViewIntervPlanSchemas.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             dataGridViewIntervPlanSchemas.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 
             //For data row cells styles
-            dataGridViewIntervPlanSchemas.RowsDefaultCellStyle.Font = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.CellsStyle.Font;
-            dataGridViewIntervPlanSchemas.RowsDefaultCellStyle.ForeColor = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.CellsStyle.ForegroundColor;
-            dataGridViewIntervPlanSchemas.RowsDefaultCellStyle.BackColor = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.CellsStyle.BackgroundColor;
+            dataGridViewIntervPlanSchemas.RowsDefaultCellStyle.Font = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.CellsStyle.Font;
+            dataGridViewIntervPlanSchemas.RowsDefaultCellStyle.ForeColor = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.CellsStyle.ForegroundColor;
+            dataGridViewIntervPlanSchemas.RowsDefaultCellStyle.BackColor = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.CellsStyle.BackgroundColor;
 
             //For alternating data row cells styles
-            dataGridViewIntervPlanSchemas.AlternatingRowsDefaultCellStyle.Font = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.AlternativeCellsStyle.Font;
-            dataGridViewIntervPlanSchemas.AlternatingRowsDefaultCellStyle.ForeColor = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.AlternativeCellsStyle.ForegroundColor;
-            dataGridViewIntervPlanSchemas.AlternatingRowsDefaultCellStyle.BackColor = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.AlternativeCellsStyle.BackgroundColor;
+            dataGridViewIntervPlanSchemas.AlternatingRowsDefaultCellStyle.Font = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.AlternativeCellsStyle.Font;
+            dataGridViewIntervPlanSchemas.AlternatingRowsDefaultCellStyle.ForeColor = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.AlternativeCellsStyle.ForegroundColor;
+            dataGridViewIntervPlanSchemas.AlternatingRowsDefaultCellStyle.BackColor = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.AlternativeCellsStyle.BackgroundColor;
             dataGridViewIntervPlanSchemas.RowTemplate.Height = 35;
             // Without this, binding the seven-column table would add grid columns for the id and
             // the plan count.
@@ -265,8 +265,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
                 dgvcol.ReadOnly = isReadOnly;
 
                 // Change the Font and ForegroundColor of this column to the same as Cells' style
-                dgvcol.DefaultCellStyle.Font = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.CellsStyle.Font;
-                dgvcol.DefaultCellStyle.ForeColor = SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles.CellsStyle.ForegroundColor;
+                dgvcol.DefaultCellStyle.Font = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.CellsStyle.Font;
+                dgvcol.DefaultCellStyle.ForeColor = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles.CellsStyle.ForegroundColor;
 
                 // Change the HeaderCell Alignment
                 if (dgvColumnIndex == (int)ColumnNames.InterPlanTemplateName)

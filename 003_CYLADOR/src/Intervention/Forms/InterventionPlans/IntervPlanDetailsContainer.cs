@@ -99,7 +99,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
     protected System.Drawing.Pen _categorySchemaRectanglePen = new System.Drawing.Pen(
             new System.Drawing.Drawing2D.HatchBrush(
                 System.Drawing.Drawing2D.HatchStyle.DarkDownwardDiagonal, Color.Gray,
-                Settings.ControlStyles.DefaultBackroundColor), 3);
+                Base_Lib.Styles.ControlStyles.DefaultBackroundColor), 3);
     protected System.Drawing.Pen _selectedCategorySchemaRectanglePen = new System.Drawing.Pen(
             new System.Drawing.SolidBrush(Color.DarkBlue), 3);
     protected IntervPlanCategorySchema _selectedCategorySchema = null;
@@ -689,8 +689,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
     protected void InitControlsAtRuntime()
     {
-      this.BackColor = Settings.ControlStyles.DefaultBackroundColor;
-      this.groupBoxIntervPlanDetails.BackColor = Settings.ControlStyles.DefaultBackroundColor;
+      this.BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
+      this.groupBoxIntervPlanDetails.BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
     }
 
 // Edit intervention plans for adding, modifying, and deleting categories & sub-categories:

@@ -369,9 +369,9 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         private void InitControlsAtRuntime()
         {
             // init form's back color
-            this.BackColor = Settings.ControlStyles.DefaultBackroundColor;
+            this.BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
             // The group box is coloured explicitly as well as the form.
-            this.groupBoxIntervPlanHeader.BackColor = Settings.ControlStyles.DefaultBackroundColor;
+            this.groupBoxIntervPlanHeader.BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
 
             // init controls
             for (int i = 0; i <= 7; i++)
@@ -403,19 +403,19 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
                 if (b != null)
                 {
-                    b.BackColor = Settings.ControlStyles.ButtonsStyle.BackgroundColor;
-                    b.ForeColor = Settings.ControlStyles.ButtonsStyle.ForegroundColor;
-                    b.Font = Settings.ControlStyles.ButtonsStyle.Font;
+                    b.BackColor = Base_Lib.Styles.ControlStyles.ButtonsStyle.BackgroundColor;
+                    b.ForeColor = Base_Lib.Styles.ControlStyles.ButtonsStyle.ForegroundColor;
+                    b.Font = Base_Lib.Styles.ControlStyles.ButtonsStyle.Font;
                 }
                 else if (l != null)
                 {
-                    l.ForeColor = Settings.ControlStyles.LabelsStyleMedium.ForegroundColor;
-                    l.Font = Settings.ControlStyles.LabelsStyleMedium.Font;
+                    l.ForeColor = Base_Lib.Styles.ControlStyles.LabelsStyleMedium.ForegroundColor;
+                    l.Font = Base_Lib.Styles.ControlStyles.LabelsStyleMedium.Font;
                 }
                 else if (v != null)
                 {
-                    v.ForeColor = Settings.ControlStyles.ControlsStyleMedium.ForegroundColor;
-                    v.Font = Settings.ControlStyles.ControlsStyleMedium.Font;
+                    v.ForeColor = Base_Lib.Styles.ControlStyles.ControlsStyleMedium.ForegroundColor;
+                    v.Font = Base_Lib.Styles.ControlStyles.ControlsStyleMedium.Font;
                 }
             }
         }

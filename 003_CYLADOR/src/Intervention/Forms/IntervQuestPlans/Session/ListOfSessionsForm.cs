@@ -15,7 +15,7 @@ using Base_Lib.Collections;
 using CYLADOR.SpirolaSettings;
 
 using SPIROLA_Lib.Worksite;
-using SPIROLA_Lib.DB.AdminDBTables;
+using static SPIROLA_Lib.DB.AdminDBTables;
 using SPIROLA_Lib.Intervention.BOL.Session;
 using SPIROLA_Lib.Intervention.DAL.Session;
 

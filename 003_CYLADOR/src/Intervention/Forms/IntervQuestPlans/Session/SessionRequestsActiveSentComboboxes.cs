@@ -1,6 +1,6 @@
 using Base_Lib.HelperFunctions;
 using Base_Lib.UserControls;
-using SPIROLA_Lib.DB.AdminDBTables;
+using static SPIROLA_Lib.DB.AdminDBTables;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -1,0 +1,155 @@
+-- The blank administrative database (an SQLite file for the MS Access stand-in, see README): the
+-- tables the intervention, questionnaire, worksite and session DAO classes read and write, with the
+-- rows a new database starts with. The build makes SPIROLA_Admin.mdb in the program's folder (the
+-- default administrative database) and Template Files/SPIROLA_Admin.mdb, whose tables
+-- AdminDBTables.FillAdminDBSchema reads when a blank administrative database is generated.
+CREATE TABLE DatabaseInfo (
+    Id INTEGER NOT NULL,
+    DB_TYPE_ID DECIMAL(20,0),
+    DB_VERSION_ID DECIMAL(20,0),
+    DB_SUBVERSION INTEGER,
+    CONSTRAINT DatabaseInfo_PK PRIMARY KEY (Id)
+);
+INSERT INTO DatabaseInfo VALUES (1, 633832505370726405, -1, -1);
+CREATE TABLE Images_Admin (
+    Id INTEGER NOT NULL,
+    ImageData BLOB,
+    CONSTRAINT Images_Admin_PK PRIMARY KEY (Id)
+);
+CREATE TABLE Participants (
+    ParticipantId_Spirola DECIMAL(20,0) NOT NULL,
+    ParticipantId_Company CHAR(50),
+    CONSTRAINT Participants_PK PRIMARY KEY (ParticipantId_Spirola)
+);
+CREATE TABLE Worksites (
+    WorksiteId DECIMAL(20,0) NOT NULL,
+    Name CHAR(100),
+    Description TEXT,
+    CONSTRAINT Worksites_PK PRIMARY KEY (WorksiteId)
+);
+CREATE TABLE Intervention (
+    InterventionId INTEGER NOT NULL,
+    ParticipantId DECIMAL(20,0),
+    TagTypeId INTEGER,
+    Comments TEXT,
+    DatabaseName CHAR(250),
+    TableName CHAR(250),
+    DateCreated DATETIME,
+    DateLastModified DATETIME,
+    CONSTRAINT Intervention_PK PRIMARY KEY (InterventionId)
+);
+CREATE TABLE tblDataTypes (
+    Id DECIMAL(20,0) NOT NULL,
+    DataType TINYINT,
+    DisplayName CHAR(100),
+    ControlType TINYINT,
+    CONSTRAINT tblDataTypes_PK PRIMARY KEY (Id)
+);
+CREATE TABLE tblListItems (
+    Id DECIMAL(20,0) NOT NULL,
+    ListItemTypeId DECIMAL(20,0),
+    ListItemDisplayName CHAR(100),
+    OrderInList TINYINT,
+    CONSTRAINT tblListItems_PK PRIMARY KEY (Id)
+);
+CREATE TABLE tblIntervPlanPreferences (
+    Id INTEGER NOT NULL,
+    DefaultIntervPlanSchemaId DECIMAL(20,0),
+    CONSTRAINT tblIntervPlanPreferences_PK PRIMARY KEY (Id)
+);
+INSERT INTO tblIntervPlanPreferences VALUES (1, -1);
+CREATE TABLE tblIntervPlanSchema (
+    Id DECIMAL(20,0) NOT NULL,
+    Name CHAR(250),
+    Description TEXT,
+    DateCreated DATETIME,
+    DateLastModified DATETIME,
+    CONSTRAINT tblIntervPlanSchema_PK PRIMARY KEY (Id)
+);
+CREATE TABLE tblIntervPlanCategory1_Schema (
+    Id DECIMAL(20,0) NOT NULL,
+    Title CHAR(250),
+    OrderInList INTEGER,
+    HasAdherenceToPlan BIT,
+    HasPlanWasSuccessful BIT,
+    ValueDataTypeId DECIMAL(20,0),
+    ValueRequired BIT,
+    HideSubcategoriesIfNo BIT,
+    CONSTRAINT tblIntervPlanCategory1_Schema_PK PRIMARY KEY (Id)
+);
+CREATE TABLE tblIntervPlanCategory2_Schema (
+    Id DECIMAL(20,0) NOT NULL,
+    Title CHAR(250),
+    OrderInList INTEGER,
+    HasAdherenceToPlan BIT,
+    HasPlanWasSuccessful BIT,
+    ValueDataTypeId DECIMAL(20,0),
+    ValueRequired BIT,
+    HideSubcategoriesIfNo BIT,
+    PlanSchemaId DECIMAL(20,0),
+    RootCategoryId DECIMAL(20,0),
+    CategoryLevel TINYINT,
+    ParentCategoryId DECIMAL(20,0),
+    OffsetYFromCategoryAbove SMALLINT,
+    CONSTRAINT tblIntervPlanCategory2_Schema_PK PRIMARY KEY (Id)
+);
+CREATE TABLE tblIntervPlan (
+    Id DECIMAL(20,0) NOT NULL,
+    InterventionId DECIMAL(20,0),
+    InterventionPlanSchemaId DECIMAL(20,0),
+    Comments TEXT,
+    DateCreated DATETIME,
+    DateLastModified DATETIME,
+    DateCompleted DATETIME,
+    CONSTRAINT tblIntervPlan_PK PRIMARY KEY (Id)
+);
+CREATE TABLE tblIntervPlanCategory1 (
+    Id DECIMAL(20,0) NOT NULL,
+    InterventionPlanId DECIMAL(20,0),
+    CategorySchemaId DECIMAL(20,0),
+    DateLastModified DATETIME,
+    DateCompleted DATETIME,
+    SelectedSubcategorySchemaId DECIMAL(20,0),
+    AdherenceToPlanItemId DECIMAL(20,0),
+    PlanWasSuccessfulItemId DECIMAL(20,0),
+    ListItemId DECIMAL(20,0),
+    TextValueSingleLine CHAR(250),
+    TextValueMultiLine TEXT,
+    Comment TEXT,
+    CONSTRAINT tblIntervPlanCategory1_PK PRIMARY KEY (Id)
+);
+CREATE TABLE tblIntervPlanCategory2 (
+    Id DECIMAL(20,0) NOT NULL,
+    InterventionPlanId DECIMAL(20,0),
+    CategorySchemaId DECIMAL(20,0),
+    DateLastModified DATETIME,
+    DateCompleted DATETIME,
+    SelectedSubcategorySchemaId DECIMAL(20,0),
+    AdherenceToPlanItemId DECIMAL(20,0),
+    PlanWasSuccessfulItemId DECIMAL(20,0),
+    ListItemId DECIMAL(20,0),
+    TextValueSingleLine CHAR(250),
+    TextValueMultiLine TEXT,
+    Comment TEXT,
+    CONSTRAINT tblIntervPlanCategory2_PK PRIMARY KEY (Id)
+);
+CREATE TABLE tblQuestionnaire (
+    QuestionnaireId INTEGER NOT NULL,
+    InterventionId INTEGER,
+    HadAsthma TINYINT, DiagnosedByDoctor TINYINT, StillHaveAsthma TINYINT, PrescribedAasthmaMedication TINYINT,
+    UseAsthmaInhaler TINYINT, HaveCough TINYINT, HaveCoughMostDays TINYINT, HaveCoughYears INTEGER,
+    BroughtUpPhlegm TINYINT, BroughtUpPhlegmInMorning TINYINT, BroughtUpPhlegmMostDays TINYINT, BroughtUpPhlegmYears INTEGER,
+    ShortnessOfBreath TINYINT, WalkSlow TINYINT, StopForBreath TINYINT, ChestWheezing TINYINT, PersistentWheezing TINYINT,
+    ExposureAtWork TINYINT, ExposureAtWorkComment TEXT, LungProblem TINYINT, Asbestosis TINYINT, Pneumonia TINYINT,
+    Tuberculosis TINYINT, Silicosis TINYINT, Pneumoconiosis TINYINT, LungCancer TINYINT, ChronicObstructivePulmonary TINYINT,
+    ChestInjury TINYINT, ChestSurgery TINYINT, OthersDisease TEXT, TreatmentLungProblem TINYINT, TreatmentLungProblemComment TEXT,
+    ExposedMineralDusts TINYINT, CurrentlyExposedKindOfDust TINYINT, KindOfDustYearsExposed INTEGER,
+    ExposedOrganicDust TINYINT, CurrentlyExposedOrganicDust TINYINT, KindOfOrganicDustYearsExposed INTEGER,
+    ChemicalFumes TINYINT, CurrentlyExposedChemicalFumes TINYINT, ChemicalFumesYearsExposed INTEGER,
+    DoneWelding TINYINT, DoingWelding TINYINT, DoneWeldingYears INTEGER, WorkedInFoundry TINYINT, WorkedInFoundryYears INTEGER,
+    CurrentJob TEXT, ExposedGasesAtWork TINYINT, WearRespiratorAtWork TINYINT, RespiratorProgramAtWork TINYINT,
+    ParticipateProgram TINYINT, ParticipateProgramComment TEXT, SmokedCigarettes TINYINT, AgeStartedSmokingCigarettes INTEGER,
+    CurrentlySmokeCigarettes TINYINT, AgeQuitSmokingCigarettes INTEGER, YearsSmoked INTEGER, CigarettesPerDay INTEGER,
+    SmokingCessationProgram TINYINT, Comments TEXT, DateAdded DATETIME, DateLastModified DATETIME,
+    CONSTRAINT tblQuestionnaire_PK PRIMARY KEY (QuestionnaireId)
+);

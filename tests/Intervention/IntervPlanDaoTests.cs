@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using CYLADOR.Intervention;
+using CYLADOR.Intervention.DAL;
+using CYLADOR.Intervention.InterventionPlans;
+using Xunit;
+using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
+
+[Collection("AdminDB")]
+public class IntervPlanDaoTests : IDisposable
+{
+    readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
+
+    public void Dispose()
+    {
+        File.Delete(_adminDbFilePath);
+    }
+
+    /// <summary>A plan template with a level-1 text category and a yes/no level-2 category under it, saved as the default.</summary>
+    static IntervPlanSchema SaveDefaultPlanTemplate(string connStr)
+    {
+        IntervPlanSchema schema = IntervPlanDao.CreateIntervPlanSchema(connStr);
+        schema.SchemaName = "Workplace safety";
+        schema.SchemaDescription = "Masks and ventilation";
+        var root = (IntervPlanCategorySchema)schema.RootCategorySchema;
+        var workplace = new IntervPlanCategorySchema(root, "Workplace", CustomDataTypes.TEXT_SINGLE_LINE_DATATYPE);
+        root.AddSubcategory(workplace);
+        var mask = new IntervPlanCategorySchema(workplace, "Wear a mask", CustomDataTypes.YES_NO_COMBO_DATATYPE);
+        mask.HasAdherenceToPlan = true;
+        workplace.AddSubcategory(mask);
+        Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, schema, new List<List<long>>(), true));
+        return schema;
+    }
+
+    [Fact]
+    public void APlanSavedAndLoadedBackKeepsItsCategoriesAnswersAndDates()
+    {
+        string connStr = SpirolaSettings.ConnectionStrForAdminDb;
+        IntervPlanSchema template = SaveDefaultPlanTemplate(connStr);
+
+        IntervPlan plan = IntervPlanDao.CreateIntervPlan(connStr, null, 7);
+        var workplace = (IntervPlanCategorySchema)plan.IntervPlanQuestSchema.RootCategorySchema[0];
+        var mask = (IntervPlanCategorySchema)workplace[0];
+        workplace.IntervPlanCategoryValue.Value = "Paint shop";
+        mask.IntervPlanCategoryValue.ListItemValue = CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(1);
+        mask.IntervPlanCategoryValue.AdherenceToPlanItemValue = CustomDataTypes.ADHERENCE_LEVEL_DATATYPE.GetCustomListItemById(3);
+        plan.Comments = "Follow up in May";
+        plan.DateCompleted = new DateTime(2011, 5, 20);
+        Assert.True(IntervPlanDao.SaveIntervPlan(connStr, plan));
+
+        IntervPlan loaded = IntervPlanDao.LoadIntervPlan(connStr, null, plan.Id);
+
+        Assert.Equal(7, loaded.IntervId);
+        Assert.Equal(template.SchemaID, loaded.IntervPlanQuestSchema.SchemaID);
+        Assert.Equal("Follow up in May", loaded.Comments);
+        Assert.Equal(new DateTime(2011, 5, 20), loaded.DateCompleted);
+        Assert.Equal(plan.DateCreated.Value.ToString(), loaded.DateCreated.Value.ToString());
+        var loadedWorkplace = (IntervPlanCategorySchema)loaded.IntervPlanQuestSchema.RootCategorySchema[0];
+        var loadedMask = (IntervPlanCategorySchema)loadedWorkplace[0];
+        Assert.Equal("Workplace", loadedWorkplace.Title);
+        Assert.Equal("Wear a mask", loadedMask.Title);
+        Assert.True(loadedMask.HasAdherenceToPlan);
+        Assert.Equal("Paint shop", loadedWorkplace.IntervPlanCategoryValue.Value);
+        Assert.True(loadedMask.IntervPlanCategoryValue.IsYesValue);
+        Assert.Equal("Partial adherence", loadedMask.IntervPlanCategoryValue.AdherenceToPlanItemValue.ToString());
+    }
+}

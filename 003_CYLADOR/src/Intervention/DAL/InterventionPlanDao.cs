@@ -26,14 +26,14 @@ namespace CYLADOR.Intervention.DAL
             //---Build SQL string.
             System.Text.StringBuilder query = new System.Text.StringBuilder();
 
-            query.Append("SELECT  tblIntervPlan.[Id] As IntervPlanId, tblIntervPlan.[DateCreated],tblIntervPlan.[DateLastModified], tblIntervention.[InterventionId],tblIntervention.[ParticipantId],tblIntervention.[TagTypeId],tblIntervention.[Comments],tblIntervention.[DatabaseName],tblIntervention.[TableName] ");
+            query.Append("SELECT  tblIntervPlan.[Id] As IntervPlanId, tblIntervPlan.[DateCreated],tblIntervPlan.[DateLastModified], Intervention.[InterventionId],Intervention.[ParticipantId],Intervention.[TagTypeId],Intervention.[Comments],Intervention.[DatabaseName],Intervention.[TableName] ");
             query.Append(" FROM tblIntervPlan ");
-            query.Append(" INNER JOIN tblIntervention ");
-            query.Append("  ON  tblIntervPlan.InterventionId = tblIntervention.InterventionId  ");
+            query.Append(" INNER JOIN Intervention ");
+            query.Append("  ON  tblIntervPlan.InterventionId = Intervention.InterventionId  ");
 
             // The participant id is inserted as a literal through ToDBValue instead of as a
             // command parameter.
-            query.Append(" WHERE tblIntervention.ParticipantId=" +
+            query.Append(" WHERE Intervention.ParticipantId=" +
                                         HelperDBFunctions.ToDBValue(participantId));
 
             // Sorting is applied only when the column text passes the whitelist check; otherwise
@@ -51,7 +51,7 @@ namespace CYLADOR.Intervention.DAL
             }
 
             //---Return the data table.
-            return SqlHelper.ExecuteDataTable(SpirolaSettings.Settings.ConnectionStrForAdminDb, CommandType.Text, query.ToString());
+            return HelperDBFunctions.GetDataset(SpirolaSettings.Settings.ConnectionStrForAdminDb, CommandType.Text, new[] { query.ToString() }).Tables[0];
         }
 
         public static DataTable SelectByInterventionId(int interventionId, string sortColumn, string sortDirection)
@@ -59,10 +59,10 @@ namespace CYLADOR.Intervention.DAL
             //---Build SQL string.
             System.Text.StringBuilder query = new System.Text.StringBuilder();
 
-            query.Append("SELECT  tblIntervPlan.[Id] As IntervPlanId, tblIntervPlan.[DateCreated],tblIntervPlan.[DateLastModified], tblIntervention.[InterventionId],tblIntervention.[ParticipantId],tblIntervention.[TagTypeId],tblIntervention.[Comments],tblIntervention.[DatabaseName],tblIntervention.[TableName] ");
+            query.Append("SELECT  tblIntervPlan.[Id] As IntervPlanId, tblIntervPlan.[DateCreated],tblIntervPlan.[DateLastModified], Intervention.[InterventionId],Intervention.[ParticipantId],Intervention.[TagTypeId],Intervention.[Comments],Intervention.[DatabaseName],Intervention.[TableName] ");
             query.Append(" FROM tblIntervPlan ");
-            query.Append(" INNER JOIN tblIntervention ");
-            query.Append("  ON  tblIntervPlan.InterventionId = tblIntervention.InterventionId  ");
+            query.Append(" INNER JOIN Intervention ");
+            query.Append("  ON  tblIntervPlan.InterventionId = Intervention.InterventionId  ");
 
             query.Append(" WHERE tblIntervPlan.InterventionId=");
             // An int cannot carry SQL text, so it is appended directly.

@@ -46,7 +46,7 @@ namespace CYLADOR.Intervention.DAL
 				}
 			}
 
-			return SqlHelper.ExecuteDataTable(Settings.ConnectionStrForAdminDb, CommandType.Text, sbSql.ToString());
+			return HelperDBFunctions.GetDataset(Settings.ConnectionStrForAdminDb, CommandType.Text, new[] { sbSql.ToString() }).Tables[0];
 		}
 	
 		public static DataTable SelectList()
@@ -68,7 +68,7 @@ namespace CYLADOR.Intervention.DAL
 			sbSql.Append(" [Comments],[DateAdded],[DateLastModified] ");
 			sbSql.Append(" FROM tblQuestionnaire ");
 
-			return SqlHelper.ExecuteDataTable(Settings.ConnectionStrForAdminDb, CommandType.Text, sbSql.ToString());
+			return HelperDBFunctions.GetDataset(Settings.ConnectionStrForAdminDb, CommandType.Text, new[] { sbSql.ToString() }).Tables[0];
 		}
 		
         public static DataTable SelectByQuestionnaireId(int questionnaireId)
@@ -91,7 +91,7 @@ namespace CYLADOR.Intervention.DAL
 			sbSql.Append(" FROM tblQuestionnaire ");
             sbSql.Append(" WHERE QuestionnaireId = " + questionnaireId + " ");
 
-            return SqlHelper.ExecuteDataTable(Settings.ConnectionStrForAdminDb, CommandType.Text, sbSql.ToString());
+            return HelperDBFunctions.GetDataset(Settings.ConnectionStrForAdminDb, CommandType.Text, new[] { sbSql.ToString() }).Tables[0];
         }
 
 		public static DataTable SelectByInterventionId(int interventionId, string sortColumn, string sortDirection)

@@ -1083,6 +1083,17 @@ namespace Base_Lib
             return promptForCloseFileDialog;
         }
 
+        /// <summary>
+        /// Draws the row's number (counted from 1) in its row header, in the styles' cell font.
+        /// </summary>
+        public static void DrawRowNumOnDataGridViewRowPostPaint(System.Windows.Forms.DataGridView dataGridView,
+            Base_Lib.Styles.DataGridViewStyles dataGridViewStyles, DataGridViewRowPostPaintEventArgs e)
+        {
+            Rectangle rowHeaderBounds = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, dataGridView.RowHeadersWidth, e.RowBounds.Height);
+            TextRenderer.DrawText(e.Graphics, (e.RowIndex + 1).ToString(), dataGridViewStyles.CellsStyle.Font, rowHeaderBounds,
+                dataGridView.RowHeadersDefaultCellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
+        }
+
         public static void ShowGridViewColWidths(System.Windows.Forms.DataGridView dataGridView)
         {
             System.Text.StringBuilder colWidths = new System.Text.StringBuilder(2000);

@@ -191,6 +191,35 @@ namespace Base_Lib.Styles
       get { return _defaultBackroundColor; }
     }
 
+    /// <summary>
+    /// Gives a grid the styles' fonts and colours: centred column titles wrapped as
+    /// columnTitlesWrapMode says, the style's cells (every second row in the alternative cells'
+    /// colours when useAlternateRows), selected cells, row height and the default background.
+    /// </summary>
+    public static void ApplyGeneralStyleToDataGridView(DataGridView dataGridView, DataGridViewStyles dataGridViewStyles,
+      DataGridViewTriState columnTitlesWrapMode, bool useAlternateRows)
+    {
+      dataGridView.ColumnHeadersDefaultCellStyle.Font = dataGridViewStyles.ColumnHeadersStyle.Font;
+      dataGridView.ColumnHeadersDefaultCellStyle.ForeColor = dataGridViewStyles.ColumnHeadersStyle.ForegroundColor;
+      dataGridView.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+      dataGridView.ColumnHeadersDefaultCellStyle.WrapMode = columnTitlesWrapMode;
+      dataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+
+      dataGridView.RowsDefaultCellStyle.Font = dataGridViewStyles.CellsStyle.Font;
+      dataGridView.RowsDefaultCellStyle.ForeColor = dataGridViewStyles.CellsStyle.ForegroundColor;
+      dataGridView.RowsDefaultCellStyle.BackColor = dataGridViewStyles.CellsStyle.BackgroundColor;
+      dataGridView.RowsDefaultCellStyle.SelectionForeColor = dataGridViewStyles.SelectedCellsStyle.ForegroundColor;
+      dataGridView.RowsDefaultCellStyle.SelectionBackColor = dataGridViewStyles.SelectedCellsStyle.BackgroundColor;
+      if (useAlternateRows)
+      {
+        dataGridView.AlternatingRowsDefaultCellStyle.Font = dataGridViewStyles.AlternativeCellsStyle.Font;
+        dataGridView.AlternatingRowsDefaultCellStyle.ForeColor = dataGridViewStyles.AlternativeCellsStyle.ForegroundColor;
+        dataGridView.AlternatingRowsDefaultCellStyle.BackColor = dataGridViewStyles.AlternativeCellsStyle.BackgroundColor;
+      }
+      dataGridView.RowTemplate.Height = dataGridViewStyles.RowHeight;
+      dataGridView.BackgroundColor = DefaultBackroundColor;
+    }
+
     public static Color DefaultFontColor
     {
       get { return _defaultFontColor;  }

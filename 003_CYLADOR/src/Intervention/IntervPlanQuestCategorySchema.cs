@@ -10,6 +10,12 @@ namespace CYLADOR.Intervention {
 	/// in order.
 	/// </summary>
 	public class IntervPlanQuestCategorySchema : IEnumerable<IntervPlanQuestCategorySchema> {
+		/// <summary>
+		/// Levels that are no category of their own: the root above level 1, whose designer
+		/// controls stay disabled.
+		/// </summary>
+		public enum SuperLevels { VisitCategory = 0 }
+
 		protected long _categorySchemaID;
 
 

@@ -2,10 +2,10 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Drawing;
 using CYLADOR;
-using CYLADOR.NorvovikSettings;
 using CYLADOR.Library;
 using CYLADOR.Styles;
 using CYLADOR.SpirolaSettings;
+using DataGridViewStyles = Base_Lib.Styles.DataGridViewStyles;
 
 namespace CYLADOR.UserControls
 {
@@ -14,7 +14,7 @@ namespace CYLADOR.UserControls
         protected bool _useAlternateRows = false;
         protected bool _showRowNumbers = true;
         protected bool _wrapColTitles = true;
-        protected DataGridViewStyles _dataGridViewStyle = Settings.ControlStyles.DefaultDataGridViewStyles;
+        protected DataGridViewStyles _dataGridViewStyle = Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles;
 
         public NorvovikDataGridView()
         {
@@ -38,7 +38,7 @@ namespace CYLADOR.UserControls
             this.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 
             this.RowsDefaultCellStyle.Font = DataGridViewStyle.CellsStyle.Font;
-            this.BackgroundColor = Settings.ControlStyles.DefaultBackroundColor;
+            this.BackgroundColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
 
             // When alternate rows are on, odd rows take their font and colours from
             // AlternativeCellsStyle.

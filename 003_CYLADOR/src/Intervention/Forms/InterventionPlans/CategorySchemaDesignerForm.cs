@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using CYLADOR.DataModel;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.Library;
 
@@ -13,23 +12,23 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
     /// This form edits one IntervPlanCategorySchema in place and reports Ok or Cancel to its
     /// IntervPlanDetailsContainer.
     /// </summary>
-    public class CategorySchemaDesignerForm : UserControls.FormBase
+    public class CategorySchemaDesignerForm : Base_Lib.UserControls.FormBase
     {
         #region Fields
         #region Controls
         private System.ComponentModel.IContainer components;
-        private CYLADOR.UserControls.NorvovikGroupBox groupBoxSubcategories;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBoxSubcategories;
         private Base_Lib.UserControls.NorvovikButton buttonMoveSubcategoryDown;
         private Base_Lib.UserControls.NorvovikButton buttonMoveSubcategoryUp;
         private Base_Lib.UserControls.NorvovikLabel_M labelCategoyTitle;
         private Base_Lib.UserControls.NorvovikMultiLineTextBox textBoxCategoyTitle;
-        private CYLADOR.UserControls.NorvovikGroupBox groupBoxCategoryValueDatatype;
-        private CYLADOR.UserControls.DataGridViewStatisticsTitleLabel labelSelectedValueType;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBoxCategoryValueDatatype;
+        private Base_Lib.UserControls.GridViews.DataGridViewStatisticsTitleLabel labelSelectedValueType;
         private CYLADOR.UserControls.NorvovikDataGridView dataGridViewCategoryValueDataType;
         private Base_Lib.UserControls.NorvovikButton buttonNewCustomDataType;
         private Base_Lib.UserControls.NorvovikButton buttonOk;
         private Base_Lib.UserControls.NorvovikButton buttonCancel;
-        private CYLADOR.UserControls.DataGridViewStatisticsValueLabel labelSelectedValueType_Value;
+        private Base_Lib.UserControls.GridViews.DataGridViewStatisticsValueLabel labelSelectedValueType_Value;
         private Base_Lib.UserControls.NorvovikListBox listBoxSubcategories;
         private System.Windows.Forms.Panel panelCategoryControls;
         private Base_Lib.UserControls.NorvovikSingleLineTextBox textBoxDistFromCategoryAbove;
@@ -202,9 +201,9 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             _valueDataTypesDataTable.Columns.Add(new DataColumn(ColumnNames.DataTypeName.ToString(), typeof(string)));
             _valueDataTypesDataTable.Columns.Add(new DataColumn(ColumnNames.DataTypeId.ToString(), typeof(long)));
 
-            CYLADOR.NorvovikSettings.Base_Lib.Styles.ControlStyles.ApplyGeneralStyleToDataGridView(
+            Base_Lib.Styles.ControlStyles.ApplyGeneralStyleToDataGridView(
                 dataGridViewCategoryValueDataType,
-                CYLADOR.NorvovikSettings.Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles,
+                Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles,
                 DataGridViewTriState.False,
                 true);
             // With EditOnEnter, one click on a checkbox cell starts the edit, and the commit in
@@ -271,12 +270,12 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         /// <summary>
         /// The template designer form is reported as the form that opened this one.
         /// </summary>
-        protected override System.Windows.Forms.Form OpeningForm
+        public override Base_Lib.UserControls.FormBase OpeningForm
         {
             get
             {
                 return OpenForms.GetOpenForm(
-                    typeof(IntervPlanTemplateDesignerForm));
+                    typeof(IntervPlanTemplateDesignerForm)) as Base_Lib.UserControls.FormBase;
             }
         }
         #endregion // Private
@@ -394,8 +393,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         #region DataGridViewCategoryValueDataType
         private void dataGridViewCategoryValueDataType_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
         {
-            Library.HelperFunctions.DrawRowNumOnDataGridViewRowPostPaint(dataGridViewCategoryValueDataType,
-                CYLADOR.NorvovikSettings.Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles, e);
+            Base_Lib.HelperFunctions.DrawRowNumOnDataGridViewRowPostPaint(dataGridViewCategoryValueDataType,
+                Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles, e);
         }
 
         /// <summary>
@@ -554,17 +553,17 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
         private void InitializeComponent() {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(CategorySchemaDesignerForm));
-            this.groupBoxSubcategories = new CYLADOR.UserControls.NorvovikGroupBox();
+            this.groupBoxSubcategories = new Base_Lib.UserControls.NorvovikGroupBox();
             this.listBoxSubcategories = new Base_Lib.UserControls.NorvovikListBox();
             this.buttonMoveSubcategoryDown = new Base_Lib.UserControls.NorvovikButton();
             this.buttonMoveSubcategoryUp = new Base_Lib.UserControls.NorvovikButton();
             this.labelCategoyTitle = new Base_Lib.UserControls.NorvovikLabel_M();
             this.textBoxCategoyTitle = new Base_Lib.UserControls.NorvovikMultiLineTextBox();
-            this.groupBoxCategoryValueDatatype = new CYLADOR.UserControls.NorvovikGroupBox();
-            this.labelSelectedValueType_Value = new CYLADOR.UserControls.DataGridViewStatisticsValueLabel();
+            this.groupBoxCategoryValueDatatype = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.labelSelectedValueType_Value = new Base_Lib.UserControls.GridViews.DataGridViewStatisticsValueLabel();
             this.buttonNewCustomDataType = new Base_Lib.UserControls.NorvovikButton();
             this.dataGridViewCategoryValueDataType = new CYLADOR.UserControls.NorvovikDataGridView();
-            this.labelSelectedValueType = new CYLADOR.UserControls.DataGridViewStatisticsTitleLabel();
+            this.labelSelectedValueType = new Base_Lib.UserControls.GridViews.DataGridViewStatisticsTitleLabel();
             this.buttonOk = new Base_Lib.UserControls.NorvovikButton();
             this.buttonCancel = new Base_Lib.UserControls.NorvovikButton();
             this.panelCategoryControls = new System.Windows.Forms.Panel();

@@ -6,6 +6,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.Styles;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.Intervention.Forms.InterventionPlans;
+using ControlStyle = Base_Lib.Styles.ControlStyle;
 
 namespace CYLADOR.Intervention.Forms.InterventionPlans
 {
@@ -440,7 +441,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
       for (int i = 0; i < 2; ++i)
       {
-        CYLADOR.Intervention.InterventionPlans.ValueDataTypeCategory.CustomListItem currItem = null;
+        CustomDataType.CustomListItem currItem = null;
         CategoryControlInfo categoryControlInfo;
 
         if (i == 0)

@@ -8,6 +8,7 @@ using CYLADOR.SpirometryData;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.Intervention.DAL;
 using CYLADOR.UserControls;
+using Base_Lib.UserControls;
 
 namespace CYLADOR.Intervention.Forms.InterventionPlans
 {

@@ -163,24 +163,6 @@ namespace CYLADOR.SpirolaSettings
         public static readonly StartParametersInfo StartParameters = new StartParametersInfo();
 
         /// <summary>
-        /// The OLE DB connection string of the current administrative database.
-        /// </summary>
-        public static string ConnectionStrForAdminDb
-        {
-            get { return CurrSettings.AdminDBConnectionOptions.ConnectionString; }
-        }
-
-        /// <summary>
-        /// The participant's name as the intervention forms show it; empty when there is no participant or name.
-        /// </summary>
-        public static string GenerateParticipantNameForInterForms(SpirometryData.ParticipantInfo participantInfo)
-        {
-            if (participantInfo == null)
-                return string.Empty;
-            return participantInfo.GenerateParticipantName() ?? string.Empty;
-        }
-
-        /// <summary>
         /// Returns null when the current settings object held by the base class is not of this
         /// type.
         /// </summary>
@@ -590,11 +572,6 @@ namespace CYLADOR.SpirolaSettings
         public DBConnectionOptions AdminDBConnectionOptions
         {
             get { return _adminDBConnectionOptions; }
-        }
-
-        public DBMSQueryHandler AdminDBQueryHandler
-        {
-            get { return _adminDBConnectionOptions.DbmsQueryHandler; }
         }
 
         public SpirolaDatabaseSettings DbSettings

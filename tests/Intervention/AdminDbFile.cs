@@ -15,7 +15,7 @@ static class AdminDbFile
 
     public static string RepoFilePath(string relativePath)
     {
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
+        string dir = Path.GetDirectoryName(typeof(AdminDbFile).Assembly.Location);
         while (!File.Exists(Path.Combine(dir, relativePath)))
             dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
         return Path.Combine(dir, relativePath);

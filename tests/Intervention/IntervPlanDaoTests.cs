@@ -7,7 +7,7 @@ using CYLADOR.Intervention.InterventionPlans;
 using Xunit;
 using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
 
-[Collection("AdminDB")]
+[Collection("Program settings")]
 public class IntervPlanDaoTests : IDisposable
 {
     readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();

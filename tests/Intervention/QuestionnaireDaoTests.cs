@@ -7,7 +7,7 @@ using CYLADOR.Intervention.Questionnaires;
 using CYLADOR.Library;
 using Xunit;
 
-[Collection("AdminDB")]
+[Collection("Program settings")]
 public class QuestionnaireDaoTests : IDisposable
 {
     readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();

@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CYLADOR.Styles;
+using Base_Lib.Styles;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.Library;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
 using Base_Lib;
-using ControlStyle = Base_Lib.Styles.ControlStyle;
 
 namespace CYLADOR.Intervention
 {

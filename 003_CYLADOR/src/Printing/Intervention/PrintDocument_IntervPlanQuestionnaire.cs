@@ -8,7 +8,7 @@ using CYLADOR.Intervention;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.Intervention.Questionnaires;
 using CYLADOR.Library;
-using CYLADOR.Styles;
+using Base_Lib.Styles;
 using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.Printing.Intervention

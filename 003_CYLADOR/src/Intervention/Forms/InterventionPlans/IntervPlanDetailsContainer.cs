@@ -3,10 +3,9 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CYLADOR.SpirolaSettings;
-using CYLADOR.Styles;
+using Base_Lib.Styles;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.Intervention.Forms.InterventionPlans;
-using ControlStyle = Base_Lib.Styles.ControlStyle;
 
 namespace CYLADOR.Intervention.Forms.InterventionPlans
 {

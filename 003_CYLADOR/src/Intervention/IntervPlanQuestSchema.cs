@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CYLADOR.Styles;
+using Base_Lib.Styles;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.Library;
 using System.Windows.Forms;
@@ -198,7 +198,7 @@ namespace CYLADOR.Intervention
         public ControlStyle GetControlStyleForCategorySchema(IntervPlanQuestCategorySchema categorySchema,
             bool getFontForLabel)
         {
-            return Settings.ControlStyles.GetControlStyleForIntervPlanQuestCategory(categorySchema.Level,
+            return Base_Lib.Styles.ControlStyles.GetControlStyleForIntervPlanQuestCategory(categorySchema.Level,
                 getFontForLabel);
         }
 

@@ -55,6 +55,12 @@ namespace Base_Lib
                     // rethrown here and ends up as false below.
                     authorizationRuleCollection = Directory.GetAccessControl(directoryPath).GetAccessRules(true, true, typeof(NTAccount));
                 }
+                catch (PlatformNotSupportedException)
+                {
+                    // Mono keeps no access rules on Unix, so no Deny rule can stand in the way of
+                    // a directory that exists.
+                    return Directory.Exists(directoryPath);
+                }
                 catch (Exception e)
                 {
                     throw new Exception("No permission ", e);

@@ -8,7 +8,7 @@ using Base_Lib.UserControls;
 namespace CYLADOR.HelperForms
 {
     /// <summary>
-    /// File > Create > Empty MS Access Database: copies the empty dataset database (one table with
+    /// File > Create Empty Database > Empty Microsoft Access Database: copies the empty dataset database (one table with
     /// the standard spirometry columns) under the name and into the folder the user gives. Laid
     /// out as CreateEmptyExcelFile.
     /// </summary>

@@ -124,9 +124,9 @@ namespace CYLADOR.RiskListForms
             pagedGridViewWrapper_ParticipantsInRiskList.Init(gridView, false, 100,
                                                                    new SpirolaPagedGridViewWrapper.PagedGridViewControls[]
                                                                    {
-                                                                       SpirolaPagedGridViewWrapper.PagedGridViewControls.NavigationButtonsBox,
-                                                                       SpirolaPagedGridViewWrapper.PagedGridViewControls.GotoPageTextBox,
-                                                                       SpirolaPagedGridViewWrapper.PagedGridViewControls.MaxItemsToShowNumericUpDown
+                                                                       SpirolaPagedGridViewWrapper.PagedGridViewControls.GoToPrevNextPage,
+                                                                       SpirolaPagedGridViewWrapper.PagedGridViewControls.PagesCombobox,
+                                                                       SpirolaPagedGridViewWrapper.PagedGridViewControls.TotalNumOfRecordsText
                                                                    },
                                                                    null,
                                                                    delegate(int numOfFoundRecords)
@@ -214,7 +214,7 @@ namespace CYLADOR.RiskListForms
 
                 // In PlansQuestsOnly start mode, selection is always limited to the current
                 // participant, whatever the caller passes.
-                filterControlOptions.AllowSelectOnlyCurrParticipant = allowSelectingOnlyCurrParticipant || SPIROLA_Lib.Settings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.PlansQuestsOnly;
+                filterControlOptions.AllowSelectOnlyCurrParticipant = allowSelectingOnlyCurrParticipant || CYLADOR.SpirolaSettings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.PlansQuestsOnly;
             }
 
             CYLADOR.Intervention.Forms.IntervQuestPlans.IntervPlansQuestForm.OpenIntervPlansQuestForm(filterControlOptions, allowEditingPlansQuest);
@@ -532,7 +532,7 @@ namespace CYLADOR.RiskListForms
                 // Existing records in the two tables are deleted and replaced by the current list.
                 // The message appears only on a true result; otherwise nothing is reported here.
                 if (HelperDBFunctions.CreateDBObjectsInDBIfNeeded(DBConnectionOptions.CreateMSAccessDBConnOptions(fileAccessDbFilePath), SpirolaDBConnection.DatabaseType.RiskListDB, 
-                                                                  dataSet, true, DatabaseObjectType.Table, HelperDBFunctions.InsertRecordsOptions.DeleteAllDbRecordsAndInsertAllRecords) == true)
+                                                                  dataSet, true, DatabaseObjectType.Table, HelperDBFunctions.InsertRecordsOptions.InsertRecordsWithDeletingCurrRecords) == true)
                 {
                     CustomMessageBox.Show(string.Format("The risk list tables were saved to a database:'{0}'!", fileAccessDbFilePath), "Risk list data saved...");
                 }                

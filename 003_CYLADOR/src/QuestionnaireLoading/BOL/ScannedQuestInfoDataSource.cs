@@ -7,14 +7,7 @@ using Base_Lib.UserControls;
 using Base_Lib.DB;
 using Base_Lib.Collections;
 
-using SPIROLA_Lib.Enroll;
-using SPIROLA_Lib.Quest;
-using SPIROLA_Lib.Quest.QueryHandling;
-using SPIROLA_Lib.Quest.Loaders;
-using SPIROLA_Lib.Sample;
 using SPIROLA_Lib.Settings;
-using SPIROLA_Lib.Worksite;
-using SPIROLA_Lib.Worksite.Surveyors;
 
 using SpirolaDataProviderBase.DB;
 

@@ -5,15 +5,13 @@ using System.Text;
 
 using Base_Lib.DB;
 using Base_Lib.ExceptionHandling;
-using Base_Lib.Http.Messaging;
 using Base_Lib.UserControls;
 
 using SpirolaDataProviderBase.DB;
+using HelperDBFunctions = Base_Lib.DB.HelperDBFunctions;
 
 using CYLADOR.QuestionnaireLoading.BOL;
 
-using SPIROLA_Lib.Quest;
-using SPIROLA_Lib.TransferFunctions;
 using SPIROLA_Lib.Worksite;
 
 namespace CYLADOR.QuestionnaireLoading.DAL
@@ -35,7 +33,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
 
             try
             {
-                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions, SpirolaDBConnection.DatabaseType.SQLSERVER_DB, true, false);
+                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions, SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
 
                 LoadQuestSurveys(adminDbConn, surveyInfoDataSource);
 
@@ -43,7 +41,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
             }
             catch (Exception exc)
             {
-                adminDbConn.ProcessDBOperationError(Base_Lib.DB.DatabaseOperationType.SELECT, exc);
+                ExceptionProcessor.ProcessDBOperationError(adminDbConn, Base_Lib.DB.DatabaseOperationType.QueryingDB, exc, false);
             }
             finally
             {
@@ -61,7 +59,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
         {
             surveyInfoDataSource.Clear();
 
-            DataTable dtSurvey = spirolaDBConnection.GetDataTable(CommandType.Text, "SELECT SurveyId, Name, Description, DateCreated, WorksiteId FROM QuestionnaireSurveys");
+            DataTable dtSurvey = HelperDBFunctions.GetDataTable(spirolaDBConnection, CommandType.Text, "SELECT SurveyId, Name, Description, DateCreated, WorksiteId FROM QuestionnaireSurveys");
             if (dtSurvey != null)
             {
                 long? worksiteId;
@@ -109,7 +107,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
 
             try
             {
-                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions, SpirolaDBConnection.DatabaseType.SQLSERVER_DB, true, false);
+                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions, SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
 
                 if (Worksite.Worksites.Count == 0)
                     WorksitesDAO.LoadWorksites(adminDbConn);
@@ -125,7 +123,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                 if (operationType == OperationType.Insert)
                 {
                     // One matching row is enough to refuse. Only insert checks the name.
-                    dtSurvey = adminDbConn.GetDataTable(CommandType.Text, string.Format("SELECT TOP 1 * FROM QuestionnaireSurveys WHERE Name={0}", surveyInfo.Name.ToDBValue(DBDataType.DB_STRING)));
+                    dtSurvey = HelperDBFunctions.GetDataTable(adminDbConn, CommandType.Text, string.Format("SELECT TOP 1 * FROM QuestionnaireSurveys WHERE Name={0}", HelperDBFunctions.ToDBValue(surveyInfo.Name, DBDataType.Text)));
                     if (dtSurvey != null && dtSurvey.Rows.Count >= 1)
                     {
                         CustomMessageBox.Show(string.Format("There is already a survey with name:{0}!", surveyInfo.Name),
@@ -135,26 +133,26 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                     strb.Append("INSERT INTO QuestionnaireSurveys(SurveyId, Name, Description, WorksiteId, DateCreated) VALUES(");
                     // SurveyId comes from the caller's object and is not generated here.
                     strb.Append(surveyInfo.Id); strb.Append(",");
-                    strb.Append(surveyInfo.Name.ToDBValue(DBDataType.DB_STRING)); strb.Append(",");
-                    strb.Append(surveyInfo.Description.ToDBValue(DBDataType.DB_STRING)); strb.Append(",");
-                    strb.Append(worksiteId.ToDBValue(DBDataType.DB_LONG)); strb.Append(",");
+                    strb.Append(HelperDBFunctions.ToDBValue(surveyInfo.Name, DBDataType.Text)); strb.Append(",");
+                    strb.Append(HelperDBFunctions.ToDBValue(surveyInfo.Description, DBDataType.Text)); strb.Append(",");
+                    strb.Append(HelperDBFunctions.ToDBValue(worksiteId, DBDataType.Numeric)); strb.Append(",");
                     strb.Append(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBQueryHandler.ConvertDateTimeValueToDBValue(tmp_dateCreated, false)); strb.Append(")");
                     update_stmt_list.Add(strb.ToString());
                 }
                 else if (operationType == OperationType.Modify)
                 {
                     strb.Append("UPDATE QuestionnaireSurveys SET ");
-                    strb.Append("Name="); strb.Append(surveyInfo.Name.ToDBValue(DBDataType.DB_STRING)); strb.Append(",");
-                    strb.Append("Description="); strb.Append(surveyInfo.Description.ToDBValue(DBDataType.DB_STRING)); strb.Append(",");
+                    strb.Append("Name="); strb.Append(HelperDBFunctions.ToDBValue(surveyInfo.Name, DBDataType.Text)); strb.Append(",");
+                    strb.Append("Description="); strb.Append(HelperDBFunctions.ToDBValue(surveyInfo.Description, DBDataType.Text)); strb.Append(",");
                     // Modify leaves DateCreated as stored.
-                    strb.Append("WorksiteId="); strb.Append(worksiteId.ToDBValue(DBDataType.DB_LONG));
+                    strb.Append("WorksiteId="); strb.Append(HelperDBFunctions.ToDBValue(worksiteId, DBDataType.Numeric));
                     strb.Append(" WHERE SurveyId="); strb.Append(surveyInfo.Id);
                     update_stmt_list.Add(strb.ToString());
                 }
                 else if (operationType == OperationType.Delete)
                 {
                     // Deletion is refused while any Quest row still references this SurveyId.
-                    dtSurvey = adminDbConn.GetDataTable(CommandType.Text, string.Format("SELECT TOP 1 * FROM Quest WHERE SurveyId={0}", surveyInfo.Id));
+                    dtSurvey = HelperDBFunctions.GetDataTable(adminDbConn, CommandType.Text, string.Format("SELECT TOP 1 * FROM Quest WHERE SurveyId={0}", surveyInfo.Id));
                     if (dtSurvey != null && dtSurvey.Rows.Count >= 1)
                     {
                         CustomMessageBox.Show(string.Format("The survey cannot be deleted, since it contains questionnaires. " +
@@ -169,7 +167,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                 }
 
                 // The list holds exactly one statement for each known operation type.
-                if (adminDbConn.ExecSQLUpdateStatements(update_stmt_list))
+                if (HelperDBFunctions.ExecSQLUpdateStatements(adminDbConn, update_stmt_list))
                 {
                     if (operationType == OperationType.Insert)
                     {
@@ -183,7 +181,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
             }
             catch (Exception exc)
             {
-                adminDbConn.ProcessDBOperationError(Base_Lib.DB.DatabaseOperationType.SELECT, exc);
+                ExceptionProcessor.ProcessDBOperationError(adminDbConn, Base_Lib.DB.DatabaseOperationType.QueryingDB, exc, false);
             }
             finally
             {

@@ -9,7 +9,6 @@ using Base_Lib.UserControls.GridViews;
 using Base_Lib.ExceptionHandling;
 
 using CYLADOR.QuestionnaireLoading.BOL;
-using CYLADOR.RemovedClasses.QuestFixedSchema.DAL;
 using SpirolaAdvancedDataGridView = Base_Lib.UserControls.GridViews.NorvovikAdvancedDataGridView;
 
 namespace CYLADOR.QuestionnaireLoading.Forms

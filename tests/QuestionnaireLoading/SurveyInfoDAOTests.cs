@@ -9,6 +9,7 @@ using SpirolaDataProviderBase.DB;
 using SPIROLA_Lib.Worksite;
 using Xunit;
 
+[Collection("Program settings")]
 public class SurveyInfoDAOTests : IDisposable
 {
     readonly string _dbFilePath = Path.GetTempFileName();
@@ -32,16 +33,15 @@ public class SurveyInfoDAOTests : IDisposable
             new OleDbCommand("CREATE TABLE Quest (QuestId DECIMAL(20,0), SurveyId DECIMAL(20,0))", setup).ExecuteNonQuery();
         }
         Worksite.Worksites.Clear();
+        // The program's settings as its start makes them, less the entry assembly's folder that
+        // the constructor reads and a test host has not got: the admin DB is an MS Access file.
+        const BindingFlags fields = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         if (Base_Lib.Settings.Settings.CurrSettings == null)
-        {
-            // The program's settings as its start makes them, less the entry assembly's folder that
-            // the constructor reads and a test host has not got: the admin DB is an MS Access file.
-            var settings = FormatterServices.GetUninitializedObject(typeof(CYLADOR.SpirolaSettings.Settings));
-            const BindingFlags fields = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-            typeof(Base_Lib.Settings.Settings).GetField("_adminDBQueryHandler", fields).SetValue(settings,
+            typeof(Base_Lib.Settings.Settings).GetField("_currSettings", fields).SetValue(null,
+                FormatterServices.GetUninitializedObject(typeof(CYLADOR.SpirolaSettings.Settings)));
+        if (Base_Lib.Settings.Settings.CurrSettings.AdminDBQueryHandler == null)
+            typeof(Base_Lib.Settings.Settings).GetField("_adminDBQueryHandler", fields).SetValue(Base_Lib.Settings.Settings.CurrSettings,
                 Base_Lib.DB.DBMSQueryHandlersFactory.GetDBMSInfo(Base_Lib.DB.DBMSType.MS_Access));
-            typeof(Base_Lib.Settings.Settings).GetField("_currSettings", fields).SetValue(null, settings);
-        }
     }
 
     public void Dispose()

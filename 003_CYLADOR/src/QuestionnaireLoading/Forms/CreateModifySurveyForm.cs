@@ -456,8 +456,8 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             }
 
             SurveyInfo_DAO.OperationType operationType =
-                            IsCreateSurveyForm ? SurveyInfo_DAO.OperationType.INSERT
-                                                     : SurveyInfo_DAO.OperationType.UPDATE;
+                            IsCreateSurveyForm ? SurveyInfo_DAO.OperationType.Insert
+                                                     : SurveyInfo_DAO.OperationType.Modify;
 
             // If the save fails, the form stays open with _surveyWasSaved false, so a later close
             // still discards the edits.

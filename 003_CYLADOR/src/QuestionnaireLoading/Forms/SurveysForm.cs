@@ -11,9 +11,8 @@ using CYLADOR.QuestionnaireLoading.DAL;
 
 using SPIROLA_Lib.Participant.BOL;
 using SPIROLA_Lib.Participant.DAL;
-using SPIROLA_Lib.Questionnaire;
 using CYLADOR.Participant.Forms;
-using CYLADOR.Participant.Forms.SearchForParticipantsControl;
+using static CYLADOR.Participant.Forms.SearchForParticipantsControl;
 using SPIROLA_Lib.Worksite;
 using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
 using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;

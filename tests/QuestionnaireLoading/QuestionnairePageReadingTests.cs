@@ -18,7 +18,7 @@ public class QuestionnairePageReadingTests
     /// A scanned questionnaire page as the layout prints it: frame, page number, the circles of the ID
     /// grid and of the answer rows, with the given circles filled in.
     /// </summary>
-    static Bitmap MakePage(int pageNum, string id, int[] answers)
+    internal static Bitmap MakePage(int pageNum, string id, int[] answers)
     {
         var page = new Bitmap((int)(8.5 * Dpi), 11 * Dpi);
         page.SetResolution(Dpi, Dpi);

@@ -6,8 +6,11 @@ using System.Drawing.Imaging;
 using System.IO;
 
 using Base_Lib;
+using Base_Lib.ExceptionHandling;
 using Base_Lib.PDFProcessing;
 using Base_Lib.TextRecognition;
+
+using SPIROLA_Lib.Participant.BOL;
 
 namespace CYLADOR.QuestionnaireLoading.BOL
 {
@@ -78,8 +81,8 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             public enum QuestPageBitmapItem { Page, PageNum }
             public enum QuestFirstPageBitmapItem { ParticName, ParticBirthdate, ID_Grid }
 
-            protected static readonly Image _imageStatusOk = CreateStatusImage(Color.Green);
-            protected static readonly Image _imageStatusError = CreateStatusImage(Color.Red);
+            internal static readonly Image _imageStatusOk = CreateStatusImage(Color.Green);
+            internal static readonly Image _imageStatusError = CreateStatusImage(Color.Red);
             protected static readonly Image _imageStatusIgnored = CreateStatusImage(Color.Gray);
 
             protected string _pageImagesFolder;
@@ -103,6 +106,24 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             /// <summary>Page number the page is used as: the parsed one, or the one the user chose.</summary>
             public int AssignedPageNum { get; protected set; } = -1;
             public Rectangle? PageBoundingRect { get; protected set; }
+            /// <summary>The loaded participants that a first page's participant is looked up in.</summary>
+            public ParticipantInfosList<ParticipantInfoBasic> AllLoadedParticipants { get; set; }
+            protected LoadedParticipantInfo _loadedParticipantInfo;
+            /// <summary>
+            /// The participant of a first page: looked up by the ID read from the grid, or chosen by
+            /// the user (also for a page the user makes a first page).
+            /// </summary>
+            public LoadedParticipantInfo LoadedParticipantInfo
+            {
+                get
+                {
+                    if (_loadedParticipantInfo == null)
+                    {
+                        _loadedParticipantInfo = new LoadedParticipantInfo(ParticipantIdFromGrid, AllLoadedParticipants);
+                    }
+                    return _loadedParticipantInfo;
+                }
+            }
             /// <summary>Participant id read from the ID grid of a first page ('?' for a column with no single mark).</summary>
             public string ParticipantIdFromGrid { get; protected set; }
             /// <summary>Per answer row: the index of the one marked option, -1 for none, -2 for several.</summary>
@@ -391,5 +412,439 @@ namespace CYLADOR.QuestionnaireLoading.BOL
                 prevPage = page;
             }
         }
+
+        #region Loaded questionnaires
+
+        /// <summary>
+        /// The form that shows the loaded questionnaires; told when a questionnaire's transfer status
+        /// changes.
+        /// </summary>
+        public interface IQuestionnairesLoaderUser
+        {
+            void OnLoadedQuestionnaireTransferredStatusChanged(LoadedQuestInfo loadedQuestInfo);
+        }
+
+        protected IQuestionnairesLoaderUser _questsLoaderUser;
+        protected ParticipantInfosList<ParticipantInfoBasic> _allLoadedParticipants;
+        protected ScannedPageInfoDataSource _scannedPageInfos = new ScannedPageInfoDataSource();
+        protected ScannedQuestInfoDataSource _scanedQuestionnaires = new ScannedQuestInfoDataSource();
+
+        public QuestionnairesLoader(IQuestionnairesLoaderUser questsLoaderUser, ParticipantInfosList<ParticipantInfoBasic> allLoadedParticipants,
+            string pdfFilePath, IList<LoadedPageInfo> pages)
+        {
+            _questsLoaderUser = questsLoaderUser;
+            _allLoadedParticipants = allLoadedParticipants;
+            PdfFilePath = pdfFilePath;
+            foreach (LoadedPageInfo page in pages)
+            {
+                page.AllLoadedParticipants = allLoadedParticipants;
+                _scannedPageInfos.Add(page);
+            }
+            RecreateQuestionnairesOnPageDataChanged();
+        }
+
+        public string PdfFilePath { get; protected set; }
+        /// <summary>The PDF's pages, in the order the user arranged them.</summary>
+        public ScannedPageInfoDataSource ScannedPageInfos { get { return _scannedPageInfos; } }
+        public ScannedQuestInfoDataSource ScanedQuestionnaires { get { return _scanedQuestionnaires; } }
+        public LoadedPageInfo CurrLoadedPageInfo { get; set; }
+        public LoadedQuestInfo CurrLoadedQuestInfo { get; set; }
+
+        /// <summary>
+        /// Reads the questionnaires of a PDF file of scanned pages; with a loader whose pages are read
+        /// already, reads them again from its pages. Null when no file is chosen or it can't be read.
+        /// </summary>
+        public static QuestionnairesLoader LoadQuestionnairesFromPDF(IQuestionnairesLoaderUser questsLoaderUser,
+            ParticipantInfosList<ParticipantInfoBasic> allLoadedParticipants, QuestionnairesLoader questsLoaderWithCachedData)
+        {
+            if (questsLoaderWithCachedData != null)
+            {
+                return new QuestionnairesLoader(questsLoaderUser, allLoadedParticipants,
+                    questsLoaderWithCachedData.PdfFilePath, questsLoaderWithCachedData.ScannedPageInfos);
+            }
+
+            string pdfFilePath;
+            using (System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog())
+            {
+                openFileDialog.Title = "Select a PDF file with scanned questionnaires";
+                openFileDialog.Filter = "PDF files (*.pdf)|*.pdf";
+                if (openFileDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                {
+                    return null;
+                }
+                pdfFilePath = openFileDialog.FileName;
+            }
+
+            try
+            {
+                bool circlesFirmlyFilled = CYLADOR.SpirolaSettings.Settings.CurrSettings.QuestOptions.CirclesCheckMode ==
+                    CYLADOR.SpirolaSettings.Settings.QuestionnaireOptions.CirclesCheckModeEnum.CirclesFirmlyFilled;
+                return new QuestionnairesLoader(questsLoaderUser, allLoadedParticipants, pdfFilePath,
+                    ReadPdfPages(pdfFilePath, circlesFirmlyFilled));
+            }
+            catch (Exception exc)
+            {
+                ExceptionProcessor.ProcessException(exc, false);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Makes the questionnaires again from the pages as they stand: a page used as page 1 starts a
+        /// questionnaire, the pages after it belong to it; pages before the first page 1 and ignored
+        /// pages belong to none. A questionnaire made from the same first page keeps its Id, its
+        /// transfer mark and status.
+        /// </summary>
+        public void RecreateQuestionnairesOnPageDataChanged()
+        {
+            SetPageNumStatuses(_scannedPageInfos);
+
+            Dictionary<LoadedPageInfo, LoadedQuestInfo> oldQuests = new Dictionary<LoadedPageInfo, LoadedQuestInfo>();
+            foreach (LoadedQuestInfo quest in _scanedQuestionnaires)
+            {
+                oldQuests[quest.QuestPageInfos[0]] = quest;
+            }
+
+            List<List<LoadedPageInfo>> questsPages = new List<List<LoadedPageInfo>>();
+            for (int i = 0; i < _scannedPageInfos.Count; i++)
+            {
+                LoadedPageInfo page = _scannedPageInfos[i];
+                page.PageOrderInListOfAllPages = i;
+                if (page.PageSelectionsMode == LoadedPageInfo.QuestPageSelectionsMode.PageDataIsIgnored) continue;
+                if (page.AssignedPageNum == 1) questsPages.Add(new List<LoadedPageInfo>());
+                if (questsPages.Count > 0) questsPages[questsPages.Count - 1].Add(page);
+            }
+
+            List<LoadedQuestInfo> quests = new List<LoadedQuestInfo>();
+            foreach (List<LoadedPageInfo> questPages in questsPages)
+            {
+                LoadedQuestInfo oldQuest;
+                oldQuests.TryGetValue(questPages[0], out oldQuest);
+                quests.Add(new LoadedQuestInfo(this, quests.Count, questPages, oldQuest));
+            }
+
+            _scanedQuestionnaires.Clear();
+            foreach (LoadedQuestInfo quest in quests)
+            {
+                _scanedQuestionnaires.Add(quest);
+            }
+            SetStatusesForQuestWithSimilarIdMarkedForTransfer();
+        }
+
+        public void SetStatusesForQuestWithSimilarIdMarkedForTransfer()
+        {
+            SetStatusesForQuestWithSimilarIdMarkedForTransfer(null);
+        }
+
+        /// <summary>
+        /// Of the questionnaires marked for transfer that have the same participant, one stays
+        /// marked (the given one, else the first) and the others are unmarked, with a status that
+        /// says why.
+        /// </summary>
+        public void SetStatusesForQuestWithSimilarIdMarkedForTransfer(LoadedQuestInfo questToKeepMarked)
+        {
+            List<LoadedQuestInfo> marked = new List<LoadedQuestInfo>();
+            if (questToKeepMarked != null && questToKeepMarked.ShouldBeTransferredToDB) marked.Add(questToKeepMarked);
+            foreach (LoadedQuestInfo quest in _scanedQuestionnaires)
+            {
+                if (quest == questToKeepMarked || !quest.ShouldBeTransferredToDB) continue;
+                if (FindQuestOfSameParticipant(marked, quest) != null) quest.ShouldBeTransferredToDB = false;
+                else marked.Add(quest);
+            }
+            foreach (LoadedQuestInfo quest in _scanedQuestionnaires)
+            {
+                quest.SameParticipantQuestMarkedForTransfer = !quest.ShouldBeTransferredToDB && FindQuestOfSameParticipant(marked, quest) != null;
+            }
+        }
+
+        protected static LoadedQuestInfo FindQuestOfSameParticipant(List<LoadedQuestInfo> quests, LoadedQuestInfo quest)
+        {
+            foreach (LoadedQuestInfo other in quests)
+            {
+                if (other != quest && other.LoadedParticipantInfo.RelatesToSameParticipant(quest.LoadedParticipantInfo)) return other;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The participant of a loaded questionnaire: found among the loaded participants by the ID
+        /// read from the first page, or chosen by the user. When none is, a participant that exists
+        /// only here carries the read ID.
+        /// </summary>
+        public class LoadedParticipantInfo
+        {
+            protected string _idFromGrid;
+            protected ParticipantInfosList<ParticipantInfoBasic> _allLoadedParticipants;
+            protected ParticipantInfoBasic _participantInfo;
+
+            public LoadedParticipantInfo(string idFromGrid, ParticipantInfosList<ParticipantInfoBasic> allLoadedParticipants)
+            {
+                _idFromGrid = idFromGrid ?? string.Empty;
+                _allLoadedParticipants = allLoadedParticipants;
+                FindParticipant();
+            }
+
+            /// <summary>The ID read from the grid ('?' for a digit not read).</summary>
+            public string IdFromGrid { get { return _idFromGrid; } }
+            public bool IdIsRead { get { return _idFromGrid.Length > 0 && _idFromGrid.IndexOf('?') < 0; } }
+            public bool ParticipantDoesNotExistInDB { get; protected set; }
+            public string Id_Company { get { return _participantInfo.Id_Company; } }
+
+            public ParticipantInfoBasic ParticipantInfo
+            {
+                get { return _participantInfo; }
+                set
+                {
+                    _participantInfo = value;
+                    ParticipantDoesNotExistInDB = false;
+                }
+            }
+
+            /// <summary>
+            /// Looks the participant up again (the loaded participants changed), unless the user chose one.
+            /// </summary>
+            public void FindParticipant()
+            {
+                if (_participantInfo != null && !ParticipantDoesNotExistInDB) return;
+
+                IList<ParticipantInfoBasic> found = null;
+                int ind;
+                if (IdIsRead && _allLoadedParticipants != null)
+                {
+                    found = _allLoadedParticipants.FindParticipantInfosWithId(_idFromGrid, out ind);
+                    if (found.Count == 0)
+                    {
+                        // The grid has a circle for every digit; the ID may be kept without leading zeros.
+                        found = _allLoadedParticipants.FindParticipantInfosWithId(_idFromGrid.TrimStart('0'), out ind);
+                    }
+                }
+                if (found != null && found.Count > 0)
+                {
+                    ParticipantInfo = found[0];
+                }
+                else
+                {
+                    _participantInfo = new ParticipantInfoBasic(_idFromGrid);
+                    ParticipantDoesNotExistInDB = true;
+                }
+            }
+
+            public bool RelatesToSameParticipant(LoadedParticipantInfo other)
+            {
+                return ReferenceEquals(_participantInfo, other._participantInfo) ||
+                    string.Equals(Id_Company, other.Id_Company, StringComparison.OrdinalIgnoreCase);
+            }
+
+            /// <summary>
+            /// The loaded participants whose ID matches the read one in every digit read, or in all but
+            /// one (a mark may be misread); a participant the user chose comes first. selectedIndex is the
+            /// assigned participant's place in the list (0 when it is not in it, -1 for an empty list).
+            /// </summary>
+            public IList<ParticipantInfoBasic> FindParticipantsWithSimilarId(out int selectedIndex)
+            {
+                List<ParticipantInfoBasic> similar = new List<ParticipantInfoBasic>();
+                if (!ParticipantDoesNotExistInDB)
+                {
+                    similar.Add(_participantInfo);
+                }
+                if (_allLoadedParticipants != null && _idFromGrid.Length > 0)
+                {
+                    foreach (ParticipantInfoBasic participant in _allLoadedParticipants)
+                    {
+                        if (!similar.Contains(participant) && IdsDifferInAtMostOneDigit(_idFromGrid, participant.Id_Company))
+                        {
+                            similar.Add(participant);
+                        }
+                    }
+                }
+                selectedIndex = similar.Count == 0 ? -1 : Math.Max(0, similar.IndexOf(_participantInfo));
+                return similar;
+            }
+
+            protected static bool IdsDifferInAtMostOneDigit(string idFromGrid, string id)
+            {
+                if (string.IsNullOrEmpty(id) || id.Length > idFromGrid.Length) return false;
+                id = id.PadLeft(idFromGrid.Length, '0');
+                int differences = 0;
+                for (int i = 0; i < id.Length; i++)
+                {
+                    if (idFromGrid[i] != '?' && idFromGrid[i] != id[i] && ++differences > 1) return false;
+                }
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// A questionnaire made of the scanned pages from a first page to the page before the next
+        /// first page.
+        /// </summary>
+        public class LoadedQuestInfo
+        {
+            public enum QuestTransferedToMainDB_Status
+            {
+                NoStatus,
+                Transferred,
+                FailedToTransfer,
+                SimilarParticpantExistsInTargetSurvey,
+            }
+
+            protected QuestionnairesLoader _questsLoader;
+            protected List<LoadedPageInfo> _questPageInfos;
+            protected bool _shouldBeTransferredToDB;
+            protected QuestTransferedToMainDB_Status _questTransferedToMainDB;
+
+            public LoadedQuestInfo(QuestionnairesLoader questsLoader, int questInd, List<LoadedPageInfo> questPageInfos, LoadedQuestInfo sameQuestBefore)
+            {
+                _questsLoader = questsLoader;
+                QuestInd = questInd;
+                _questPageInfos = questPageInfos;
+                QuestIdUsedWhenTransferring = -1;
+                if (sameQuestBefore != null)
+                {
+                    Id = sameQuestBefore.Id;
+                    _shouldBeTransferredToDB = sameQuestBefore._shouldBeTransferredToDB;
+                    _questTransferedToMainDB = sameQuestBefore._questTransferedToMainDB;
+                }
+                else
+                {
+                    Id = HelperFunctions.GenerateID();
+                    _shouldBeTransferredToDB = true;
+                }
+            }
+
+            public long Id { get; protected set; }
+            /// <summary>The questionnaire's row in the list of loaded questionnaires.</summary>
+            public int QuestInd { get; protected set; }
+            public List<LoadedPageInfo> QuestPageInfos { get { return _questPageInfos; } }
+            public LoadedParticipantInfo LoadedParticipantInfo { get { return _questPageInfos[0].LoadedParticipantInfo; } }
+            public string ParticipantID { get { return LoadedParticipantInfo.Id_Company; } }
+            public string PageNumbersInPDF
+            {
+                get { return string.Format("{0}-{1}", _questPageInfos[0].PageOrderInListOfAllPages + 1, _questPageInfos[_questPageInfos.Count - 1].PageOrderInListOfAllPages + 1); }
+            }
+            /// <summary>Another questionnaire of the same participant stays marked for transfer.</summary>
+            public bool SameParticipantQuestMarkedForTransfer { get; set; }
+            /// <summary>The Id of the survey's questionnaire this one replaces, -1 for a new one.</summary>
+            public long QuestIdUsedWhenTransferring { get; set; }
+
+            /// <summary>
+            /// Every page of the questionnaire is there, in order, and read (or filled in by the user),
+            /// and the participant is in the database.
+            /// </summary>
+            public bool QuestCanBeTransferredToDB
+            {
+                get { return GetQuestionnaireReadProblem() == null; }
+            }
+
+            /// <summary>
+            /// Marked for transfer (the check box of the questionnaires' list); only a questionnaire
+            /// that can be transferred is.
+            /// </summary>
+            public bool ShouldBeTransferredToDB
+            {
+                get { return _shouldBeTransferredToDB && QuestCanBeTransferredToDB; }
+                set
+                {
+                    _shouldBeTransferredToDB = value;
+                    if (ShouldBeTransferredToDB && _questsLoader != null)
+                    {
+                        _questsLoader.SetStatusesForQuestWithSimilarIdMarkedForTransfer(this);
+                    }
+                }
+            }
+
+            public QuestTransferedToMainDB_Status QuestTransferedToMainDB
+            {
+                get { return _questTransferedToMainDB; }
+                set
+                {
+                    _questTransferedToMainDB = value;
+                    if (_questsLoader != null && _questsLoader._questsLoaderUser != null)
+                    {
+                        _questsLoader._questsLoaderUser.OnLoadedQuestionnaireTransferredStatusChanged(this);
+                    }
+                }
+            }
+
+            public Image QuestReadStatusImage
+            {
+                get { return QuestCanBeTransferredToDB ? LoadedPageInfo._imageStatusOk : LoadedPageInfo._imageStatusError; }
+            }
+
+            /// <summary>The answers of all pages, page after page.</summary>
+            public List<int> GetAnswers()
+            {
+                List<int> answers = new List<int>();
+                foreach (LoadedPageInfo page in _questPageInfos)
+                {
+                    if (page.Answers != null) answers.AddRange(page.Answers);
+                }
+                return answers;
+            }
+
+            /// <summary>The participant's data changed: look the participant up again.</summary>
+            public void OnParticipantDataChanged()
+            {
+                LoadedParticipantInfo.FindParticipant();
+            }
+
+            protected string GetQuestionnaireReadProblem()
+            {
+                if (_questPageInfos.Count != NumOfPagesInQuestionnaire)
+                {
+                    return string.Format("The questionnaire has {0} page(s) instead of {1}.", _questPageInfos.Count, NumOfPagesInQuestionnaire);
+                }
+                for (int i = 0; i < _questPageInfos.Count; i++)
+                {
+                    LoadedPageInfo page = _questPageInfos[i];
+                    if (page.AssignedPageNum != i + 1)
+                    {
+                        return string.Format("Page {0} of the questionnaire is missing (page {1} of the PDF is used as page {2}).",
+                            i + 1, page.PageOrderInListOfAllPages + 1, page.PageNumInQuestionnaireToStr);
+                    }
+                    if (page.ProcessedStatus != LoadedPageInfo.PageProcessedStatus.PageNumConsistentWithPrevPage &&
+                        page.ProcessedStatus != LoadedPageInfo.PageProcessedStatus.UserIsResponsibleForPageSelections)
+                    {
+                        return string.Format("Page {0} (page {1} of the PDF): {2}", i + 1, page.PageOrderInListOfAllPages + 1,
+                            page.GetPageProcessedStatusDescription());
+                    }
+                }
+                if (LoadedParticipantInfo.ParticipantDoesNotExistInDB)
+                {
+                    return LoadedParticipantInfo.IdIsRead ?
+                        string.Format("There is no participant with ID '{0}' in the database: select the participant.", LoadedParticipantInfo.IdFromGrid) :
+                        string.Format("The participant ID could not be read ('{0}'): select the participant.", LoadedParticipantInfo.IdFromGrid);
+                }
+                return null;
+            }
+
+            public string GetQuestionnaireReadStatusDescription()
+            {
+                string problem = GetQuestionnaireReadProblem();
+                if (problem != null) return problem;
+                if (SameParticipantQuestMarkedForTransfer)
+                {
+                    return "The questionnaire was read; another questionnaire of the same participant is marked for transfer.";
+                }
+                return "The questionnaire was read and can be transferred.";
+            }
+
+            public string GetQuestionnaireTransferedStatusDescription()
+            {
+                switch (_questTransferedToMainDB)
+                {
+                    case QuestTransferedToMainDB_Status.Transferred:
+                        return "The questionnaire was transferred to the survey.";
+                    case QuestTransferedToMainDB_Status.FailedToTransfer:
+                        return "The questionnaire could not be transferred to the survey.";
+                    case QuestTransferedToMainDB_Status.SimilarParticpantExistsInTargetSurvey:
+                        return "The survey already has a questionnaire of this participant, and it was kept.";
+                    default:
+                        return "The questionnaire has not been transferred.";
+                }
+            }
+        }
+
+        #endregion
     }
 }

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Base_Lib.TextRecognition;
+using SPIROLA_Lib.Participant.BOL;
+using Xunit;
+using L = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader;
+
+public class QuestionnairesLoaderTests : IDisposable
+{
+    readonly string _pagesFolder = Path.Combine(Path.GetTempPath(), "i9_" + Guid.NewGuid().ToString("N"));
+    readonly ImageNumberAnalyzer _numberAnalyzer = new ImageNumberAnalyzer(L.PageBitmapDPI, L.DrawOrMeasurePageNumText);
+    readonly List<L.LoadedPageInfo> _pages = new List<L.LoadedPageInfo>();
+
+    public QuestionnairesLoaderTests()
+    {
+        Directory.CreateDirectory(_pagesFolder);
+        _numberAnalyzer.InitImageTextAnalyzer();
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(_pagesFolder, true);
+    }
+
+    /// <summary>The scanned pages of one questionnaire: its first page carries the ID grid.</summary>
+    void Scan(string id, params int[] pageNums)
+    {
+        foreach (int pageNum in pageNums)
+        {
+            var page = new L.LoadedPageInfo(_pages.Count, _pagesFolder, L.PageBitmapDPI);
+            using (var bitmap = QuestionnairePageReadingTests.MakePage(pageNum, pageNum == 1 ? id : null, new[] { pageNum % L.NumOfAnswerOptions }))
+                page.ReadPage(bitmap, _numberAnalyzer, true);
+            _pages.Add(page);
+        }
+    }
+
+    [Fact]
+    public void QuestionnairesAreMadeFromThePagesAndTheirParticipantsFound()
+    {
+        var participants = new ParticipantInfosList<ParticipantInfoBasic>(false, 10, false);
+        var smith = new ParticipantInfoBasic("204518") { LastName = "Smith" };
+        var jones = new ParticipantInfoBasic("204519") { LastName = "Jones" };
+        participants.AddSorted(smith);
+        participants.AddSorted(jones);
+        Scan("204518", 1, 2, 3, 4);
+        Scan("204518", 1, 2, 3, 4);
+        Scan("7?0000", 1, 2, 4);
+
+        var loader = new L(null, participants, "scanned.pdf", _pages);
+
+        Assert.Equal(3, loader.ScanedQuestionnaires.Count);
+        L.LoadedQuestInfo first = loader.ScanedQuestionnaires[0], second = loader.ScanedQuestionnaires[1], third = loader.ScanedQuestionnaires[2];
+        Assert.Same(smith, first.LoadedParticipantInfo.ParticipantInfo);
+        Assert.True(first.QuestCanBeTransferredToDB && first.ShouldBeTransferredToDB);
+        List<int> answers = first.GetAnswers();
+        Assert.Equal(1, answers[0]);
+        Assert.Equal(2, answers[L.NumOfAnswerRowsOnPage(1)]);
+
+        // The second questionnaire of the same participant can be transferred, but only one of them is marked.
+        Assert.True(second.QuestCanBeTransferredToDB);
+        Assert.False(second.ShouldBeTransferredToDB);
+        Assert.Contains("another questionnaire of the same participant", second.GetQuestionnaireReadStatusDescription());
+        second.ShouldBeTransferredToDB = true;
+        Assert.False(first.ShouldBeTransferredToDB);
+
+        // A questionnaire with a missing page and an ID not read cannot be transferred.
+        Assert.False(third.QuestCanBeTransferredToDB);
+        Assert.True(third.LoadedParticipantInfo.ParticipantDoesNotExistInDB);
+        Assert.Equal("The questionnaire has 3 page(s) instead of 4.", third.GetQuestionnaireReadStatusDescription());
+
+        // Similar IDs: the one assigned first, then one differing in one digit.
+        int selected;
+        IList<ParticipantInfoBasic> similar = first.LoadedParticipantInfo.FindParticipantsWithSimilarId(out selected);
+        Assert.Equal(new[] { smith, jones }, similar);
+        Assert.Equal(0, selected);
+
+        // Ignoring the first questionnaire's first page leaves its other pages to no questionnaire;
+        // the others keep their Ids.
+        long secondId = second.Id;
+        _pages[0].SetPageData(L.LoadedPageInfo.QuestPageSelectionsMode.PageDataIsIgnored, 1);
+        loader.RecreateQuestionnairesOnPageDataChanged();
+        Assert.Equal(2, loader.ScanedQuestionnaires.Count);
+        Assert.Equal(secondId, loader.ScanedQuestionnaires.FindLoadedQuestInfo(secondId).Id);
+        Assert.True(loader.ScanedQuestionnaires[0].ShouldBeTransferredToDB);
+    }
+}

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CYLADOR.SpirolaSettings;
-using CYLADOR.Styles;
+using Base_Lib.Styles;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.Intervention.Forms.InterventionPlans;
 
@@ -99,7 +99,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
     protected System.Drawing.Pen _categorySchemaRectanglePen = new System.Drawing.Pen(
             new System.Drawing.Drawing2D.HatchBrush(
                 System.Drawing.Drawing2D.HatchStyle.DarkDownwardDiagonal, Color.Gray,
-                Settings.ControlStyles.DefaultBackroundColor), 3);
+                Base_Lib.Styles.ControlStyles.DefaultBackroundColor), 3);
     protected System.Drawing.Pen _selectedCategorySchemaRectanglePen = new System.Drawing.Pen(
             new System.Drawing.SolidBrush(Color.DarkBlue), 3);
     protected IntervPlanCategorySchema _selectedCategorySchema = null;
@@ -440,7 +440,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
       for (int i = 0; i < 2; ++i)
       {
-        CYLADOR.Intervention.InterventionPlans.ValueDataTypeCategory.CustomListItem currItem = null;
+        CustomDataType.CustomListItem currItem = null;
         CategoryControlInfo categoryControlInfo;
 
         if (i == 0)
@@ -689,8 +689,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
     protected void InitControlsAtRuntime()
     {
-      this.BackColor = Settings.ControlStyles.DefaultBackroundColor;
-      this.groupBoxIntervPlanDetails.BackColor = Settings.ControlStyles.DefaultBackroundColor;
+      this.BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
+      this.groupBoxIntervPlanDetails.BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;
     }
 
 // Edit intervention plans for adding, modifying, and deleting categories & sub-categories:

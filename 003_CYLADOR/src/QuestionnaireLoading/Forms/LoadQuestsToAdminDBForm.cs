@@ -10,7 +10,6 @@ using Base_Lib.AsyncTasks;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.UserControls;
 using Base_Lib.DB;
-using Base_Lib.DocumentConversion;
 using Base_Lib.UserControls.GridViews;
 
 using SPIROLA_Lib.Printing;
@@ -18,24 +17,19 @@ using SPIROLA_Lib.Participant.BOL;
 using SPIROLA_Lib.Participant.DAL;
 using SPIROLA_Lib.Intervention.DAL;
 using SPIROLA_Lib.Intervention.BOL;
-using SPIROLA_Lib.Intervention.DAL.SpirolaDataSetTableAdapters;
 using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
-using SPIROLA_Lib.Intervention.Forms.ParticipantsPlansQuestListControls;
 
 using CYLADOR;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.QuestionnaireLoading.BOL;
 using CYLADOR.QuestionnaireLoading.DAL;
 using CYLADOR.Participant.Forms;
-using CYLADOR.Participant.Forms.SearchForParticipantsControl;
-using CYLADOR.QuestionnaireLoading.Forms.QuestsPlansDataSource;
+using static CYLADOR.Participant.Forms.SearchForParticipantsControl;
 using CYLADOR.Intervention.DAL.IntervQuestPlans;
 
 using CYLADOR.SpirometryData;
-using CYLADOR.Plugins;
 
 using SpirolaDataProviderBase.DB;
-using SpirolaDataProviderBase.DB.SpirolaTableAdapters;
 
 using Microsoft.Win32;
 
@@ -704,7 +698,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             TaskDelegate taskDelegate = delegate(Object[] args)
             {
                 participantsAreLoaded = ParticipantInfoDao.FindParticipantInfosInAdminDB(
-                    CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.Access,
+                    CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.SpirolaAdminDB,
                     null, null, null, null, null, null, true, false, true,
                     SpirolaForm.GetInstance().SpirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList),
                     _allLoadedParticipants, null);
@@ -920,7 +914,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             {
                 selectedParticipantInfo.SynchParticipantInfoWithAdminDB(
                     CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, 
-                    SpirolaDBConnection.DatabaseType.Access, true);
+                    SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true);
             }
 
             if (!selectedParticipantInfo.IsSynchronizedWithAdminDB)
@@ -947,7 +941,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         {
             String dataBaseName = @"C:\Documents and Settings\TestUser\Desktop\PROJECTS\CURRENT SPIROLA PROJECTS\SPIROLA 3.0\bin\Debug\SPIROLA_Admin.mdb";
             SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(
-                DBConnectionOptions.CreateMSAccessDBConnOptions(dataBaseName), SpirolaDBConnection.DatabaseType.Access, true, false);
+                DBConnectionOptions.CreateMSAccessDBConnOptions(dataBaseName), SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
 
             SPIROLA_Lib.DB.HelperDBFunctions.RenameTables(connection, new String[] { "tblTest", "tblTest2" },
                 new String[] { "Test", "Test2" });
@@ -1311,7 +1305,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             filterControlOptionsWritePlans.QuestionnaireSurveyId = _selectedSurveyInfo.Id;
 
             ConfirmOverwritingItemForm.YesNoDialogResult yesNoAllDialogResultOverwriteQuestion =
-                ConfirmOverwritingItemForm.YesNoDialogResult.YesNoDialogResult_NotSelected;
+                ConfirmOverwritingItemForm.YesNoDialogResult.Undefined;
             ParticipantInfosList<ParticipantInfoBasic> participantsListForPlans =
                 new ParticipantInfosList<ParticipantInfoBasic>(true, 5000, false);
             List<LoadedQuestInfo> selectedQuestionnaires = new List<LoadedQuestInfo>();
@@ -1367,9 +1361,9 @@ namespace CYLADOR.QuestionnaireLoading.Forms
                                 // Once the user answers "Yes for all", no further prompts appear
                                 // and every existing questionnaire is replaced. "No for all"
                                 // likewise skips every later one without asking.
-                                if (yesNoAllDialogResultOverwriteQuestion != ConfirmOverwritingItemForm.YesNoDialogResult.YesNoDialogResult_YesForAll)
+                                if (yesNoAllDialogResultOverwriteQuestion != ConfirmOverwritingItemForm.YesNoDialogResult.YesToAll)
                                 {
-                                    if (yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.YesNoDialogResult_NoForAll)
+                                    if (yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.NoToAll)
                                     {
                                         transferCurrentQuestionnaire = false;
                                     }
@@ -1384,7 +1378,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
                                             "Do you want to replace the existing questionnaire?",
                                             "Confirm Questionnaire Replace");
 
-                                        if (yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.YesNoDialogResult_Cancel)
+                                        if (yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.Cancel)
                                         {
                                             // This break leaves only the inner loop. The Cancel
                                             // test after the loop then returns before anything is
@@ -1392,8 +1386,8 @@ namespace CYLADOR.QuestionnaireLoading.Forms
                                             break;
                                         }
 
-                                        if (yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.YesNoDialogResult_No ||
-                                            yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.YesNoDialogResult_NoForAll)
+                                        if (yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.No ||
+                                            yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.NoToAll)
                                         {
                                             transferCurrentQuestionnaire = false;
                                         }
@@ -1428,7 +1422,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
 
                 // stop if no questionnaires are selected or the transfer was cancelled
                 if (participantsListForPlans.Count == 0 ||
-                    (yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.YesNoDialogResult_Cancel))
+                    (yesNoAllDialogResultOverwriteQuestion == ConfirmOverwritingItemForm.YesNoDialogResult.Cancel))
                 {
                     // This test runs after both passes. After pass 1, Cancel cannot have been
                     // chosen yet, so only an empty selection stops there.

@@ -5,18 +5,13 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Base_Lib.UserControls;
-using Base_Lib.Interaction.Emailing;
 using Base_Lib.Printing;
-using Base_Lib.Interaction.Logging;
-using Base_Lib.UserControls.DataValidation;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.DB;
 using CYLADOR.SpirolaSettings;
 using SPIROLA_Lib.Participant.BOL;
-using Base_Lib.Data_Types;
 using SPIROLA_Lib.Printing;
 using Base_Lib.UserControls.GridViews;
-using Base_Lib.UserControls.Emailing;
 using CYLADOR.Intervention.Forms.IntervQuestPlans;
 using CYLADOR.Intervention.DAL.IntervQuestPlans;
 using SPIROLA_Lib.Intervention.BOL;
@@ -29,7 +24,7 @@ using SPIROLA_Lib.Intervention.Forms;
 using SPIROLA_Lib.Intervention.Forms.Questionnaires;
 using SPIROLA_Lib.Participant;
 using CYLADOR.Participant.Forms;
-using CYLADOR.Participant.Forms.SearchForParticipantsControl;
+using static CYLADOR.Participant.Forms.SearchForParticipantsControl;
 using CYLADOR.Intervention.Questionnaires;
 using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
 using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
@@ -131,7 +126,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             // This form is passed as the owner, so the grid gets its participant list and
             // connection options from the IntervPlanQuestFormsOptionsOwner members below.
             _questFormsOptions = new QuestFormsOptions(this,
-                                                                        SpirolaDBConnection.DatabaseType.AdministrativeDatabase,
+                                                                        SpirolaDBConnection.DatabaseType.SpirolaAdminDB,
                                                                         (SPIROLA_Lib.Printing.PrintManager)(SpirolaForm.GetInstance().PrintManager),
                                                                         true,
                                                                         true);
@@ -379,7 +374,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             String pqStatus = null;
             
             IntervQuestionnaire newQuest = CYLADOR.Intervention.DAL.IntervQuestPlans.IntervPlansQuestListDAO.CreateQuestionnaireRecordInDB(selectedParticipant,
-                                                                                            SpirolaDBConnection.DatabaseType.AdministrativeDatabase,
+                                                                                            SpirolaDBConnection.DatabaseType.SpirolaAdminDB,
                                                                                             SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions,
                                                                                             dateToStart,
                                                                                             _surveyInfo.Id,

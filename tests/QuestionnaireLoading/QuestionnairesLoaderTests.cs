@@ -83,5 +83,11 @@ public class QuestionnairesLoaderTests : IDisposable
         Assert.Equal(2, loader.ScanedQuestionnaires.Count);
         Assert.Equal(secondId, loader.ScanedQuestionnaires.FindLoadedQuestInfo(secondId).Id);
         Assert.True(loader.ScanedQuestionnaires[0].ShouldBeTransferredToDB);
+
+        // A participant deleted from the loaded participants no longer belongs to the questionnaire.
+        participants.Remove(smith);
+        loader.ScanedQuestionnaires[0].OnParticipantDataChanged();
+        Assert.True(loader.ScanedQuestionnaires[0].LoadedParticipantInfo.ParticipantDoesNotExistInDB);
+        Assert.False(loader.ScanedQuestionnaires[0].ShouldBeTransferredToDB);
     }
 }

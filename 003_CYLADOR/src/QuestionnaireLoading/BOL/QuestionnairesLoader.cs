@@ -601,11 +601,13 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             }
 
             /// <summary>
-            /// Looks the participant up again (the loaded participants changed), unless the user chose one.
+            /// Looks the participant up again (the loaded participants changed), unless the one found
+            /// or chosen is still among them.
             /// </summary>
             public void FindParticipant()
             {
-                if (_participantInfo != null && !ParticipantDoesNotExistInDB) return;
+                if (_participantInfo != null && !ParticipantDoesNotExistInDB &&
+                    (_allLoadedParticipants == null || _allLoadedParticipants.Contains(_participantInfo))) return;
 
                 IList<ParticipantInfoBasic> found = null;
                 int ind;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using CYLADOR;
 using CYLADOR.Library;
-using CYLADOR.Styles;
 
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
@@ -172,8 +171,8 @@ namespace CYLADOR.Charts
             float topStartOfReport = topMostY_OnPanel;
             float rowHeightFirstColumn = 0, rowHeightSecondColumn = 0;
             string str = null;
-            Library.ObjectsPool<RectangleF>.PoolObject rectPoolObject = Library.ObjectPools.RectanglesF.GetPoolObject();
-            Library.ObjectsPool<StringFormat>.PoolObject strFormatPoolObject = Library.ObjectPools.StringFormats.GetPoolObject();
+            Base_Lib.ObjectsPool<RectangleF>.PoolObject rectPoolObject = Base_Lib.ObjectPools.RectanglesF.GetPoolObject();
+            Base_Lib.ObjectsPool<StringFormat>.PoolObject strFormatPoolObject = Base_Lib.ObjectPools.StringFormats.GetPoolObject();
             RectangleF rect = rectPoolObject.PoolObj;
             StringFormat strFormat = strFormatPoolObject.PoolObj;
             float topTitleRowHeight = 0, titleRowTopY = topStartOfReport,

@@ -41,6 +41,7 @@ using CYLADOR.Intervention.Forms.IntervQuestPlans;
 using CYLADOR.Intervention.Forms.IntervQuestPlans.Session;
 using CYLADOR.Printing;
 using CYLADOR.Intervention;
+using CYLADOR.Intervention.InterventionPlans;
 
 
 

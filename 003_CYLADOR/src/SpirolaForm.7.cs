@@ -49,6 +49,7 @@ using System.Data.OleDb;
 using DatabaseType = Base_Lib.DB.SpirolaDBConnection.DatabaseType;
 using CYLADOR.Intervention;
 using CYLADOR.Intervention.Questionnaires;
+using CYLADOR.Intervention.InterventionPlans;
 
 namespace CYLADOR
 {

@@ -126,8 +126,9 @@ namespace CYLADOR.Charts
             {
                 base.InitializeFonts();
 
+                // 8 points, the smallest size the fonts factory gives (the small captions are 9)
                 _numOfObservationsFont_Small = new FontInfo(_chartBase.ChartManager.ChartFontsFactory, Color.Orange,
-                                                            (int)(_X_Axes_CaptionsFont_Small.FontOfFontInfo.Size - 3), FontStyle.Regular);
+                                                            8, FontStyle.Regular);
                 _numOfObservationsFont_Medium = new FontInfo(_chartBase.ChartManager.ChartFontsFactory, Color.Orange,
                                                              (int)(_X_Axes_CaptionsFont_Medium.FontOfFontInfo.Size - 3), FontStyle.Regular);
             }

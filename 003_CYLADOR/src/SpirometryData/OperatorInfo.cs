@@ -186,6 +186,9 @@ namespace CYLADOR.SpirometryData
 
             public void CalculateStatistics()
             {
+                // Reset (a data load) sets no operator; there is nothing to calculate then.
+                if (_currOperatorInfo == null)
+                    return;
                 SpirometryDBInfo spirometryDBInfo = _currOperatorInfo.SpirometryDBInfo;
                 // The year ranges are reset and collected only in the all-operators view, since
                 // UpdateMinMaxValue does nothing otherwise; a single operator's view keeps the

@@ -1,0 +1,50 @@
+using System;
+using Base_Lib.Charts;
+using CYLADOR.Charts;
+using CYLADOR.ReferenceEq;
+using CYLADOR.SpirolaSettings;
+using CYLADOR.SpirometryData;
+using Xunit;
+
+namespace Spirola.Tests.Charts
+{
+    [Collection("Program settings")]
+    public class IndividualChartsTests
+    {
+        static SpirometryDBInfo OneParticipantWithThreeTests()
+        {
+            return ChartTestData.Load(ChartTestData.Columns,
+                "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 4300, 5300, 'op1', 'A', 'A'",
+                "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2004#, 3600, 5200, 'op1', 'A', 'A'",
+                "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2009#, 4500, 5000, 'op2', 'A', 'A'");
+        }
+
+        [Fact]
+        public void FEV1Chart_PlacesTheObservedValuesAndTheLowerLimitLine()
+        {
+            SpirometryDBInfo db = OneParticipantWithThreeTests();
+            ParticipantInfo participant = db.GetParticipantInfoFromAllPartsAt(0);
+            var chart = new IndividualFEV1_Chart(new TestChartsManager(), db);
+            ChartTestData.Layout(chart, participant);
+
+            Assert.Equal(3, participant.NumOfTests);
+            for (int i = 0; i < participant.NumOfTests; i++)
+            {
+                ParticipantInfo.TestResult test = participant.GetTestResult(i);
+                var point = Assert.IsType<Curve.CurvePoint>(ChartTestData.ClickAt(chart, true, test.AgeAtTestDate, test.FEV1));
+                Assert.Same(test, point.SourceObject);
+                Assert.Equal(test.FEV1, point.Coord_Y);
+            }
+
+            // The LLN line has a point at every whole year from the left edge of the coordinate system.
+            float age = chart.CoordSystemMin_X_Coord + 5;
+            float lln = Settings.CurrSettings.ReferenceEquations.CurrReferenceEquations.CalculateValue(ReferenceEquations.PredictedValueTypes.LLN,
+                TestType.FEV1, participant.ParticipantRace, participant.ParticipantSex, age, participant.Height);
+            Assert.True(lln > 0);
+            var segment = Assert.IsType<Curve.CurveSegment>(ChartTestData.ClickAt(chart, true, age, lln));
+            Assert.Equal(SpirolaCurveDescriptions.FEV1_FVC_LLN_CURVE_DESCRIPTION, segment.SegmentsCurve.CurveDetailedDescription);
+            Assert.Equal(age, segment.Point2.Coord_X);
+            Assert.Equal(lln, segment.Point2.Coord_Y);
+        }
+    }
+}

@@ -58,7 +58,7 @@ namespace CYLADOR
 			this.tabPage_GeneralDisplayOptions = new System.Windows.Forms.TabPage();
 			this.button_GeneralOptions_ResetToDefaults = new Base_Lib.UserControls.NorvovikButton();
 			this.checkBox_ShowProjectedRegrLine = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
-			this.label_SelectChartDisplayOptions = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.label_SelectChartDisplayOptions = new Base_Lib.UserControls.NorvovikLabel_M();
 			this.checkBox_FVC_Rate_Decline = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
 			this.checkBox_FVC_CYLADOR_Relative = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
 			this.checkBox_FVC_CYLADOR_Absolute = new Base_Lib.UserControls.NorvovikCheckBox_LabelStylText();
@@ -368,7 +368,7 @@ namespace CYLADOR
 		private System.Windows.Forms.TabControl tab_DisplayOptions;
 		private System.Windows.Forms.TabPage tabPage_FEV1DisplayOptions;
 		private System.Windows.Forms.TabPage tabPage_FVCDisplayOptions;
-		private CYLADOR.UserControls.SpirolaLabel_M label_SelectChartDisplayOptions;
+		private Base_Lib.UserControls.NorvovikLabel_M label_SelectChartDisplayOptions;
 		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_LLN;
 		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_ACCP;
 		private Base_Lib.UserControls.NorvovikCheckBox_LabelStylText checkBox_FEV1_LLDr;

@@ -133,7 +133,7 @@ namespace CYLADOR
 
             // Any value other than Mean selects the most-recent button, so exactly one button
             // starts checked.
-            if (CYLADOR.SpirolaSettings.Settings.CurrSettings.HeightTypeInUse == Base_Lib.Settings.Settings.HeightType.Mean)
+            if (CYLADOR.SpirolaSettings.Settings.CurrSettings.HeightTypeInUse == Base_Lib.Settings.Settings.HeightType.MEAN_HEIGHT)
             {
                 rbtnMeanHeight.Checked = true;
             }
@@ -158,11 +158,11 @@ namespace CYLADOR
 		{
             if (rbtnMeanHeight.Checked)
             {
-                CYLADOR.SpirolaSettings.Settings.CurrSettings.HeightTypeInUse = Base_Lib.Settings.Settings.HeightType.Mean;
+                CYLADOR.SpirolaSettings.Settings.CurrSettings.HeightTypeInUse = Base_Lib.Settings.Settings.HeightType.MEAN_HEIGHT;
             }
             else
             {
-                CYLADOR.SpirolaSettings.Settings.CurrSettings.HeightTypeInUse = Base_Lib.Settings.Settings.HeightType.MostRecent;
+                CYLADOR.SpirolaSettings.Settings.CurrSettings.HeightTypeInUse = Base_Lib.Settings.Settings.HeightType.MOST_RECENT_HEIGHT;
             }
             
             SpirolaForm.GetInstance();

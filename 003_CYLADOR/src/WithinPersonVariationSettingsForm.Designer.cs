@@ -22,9 +22,9 @@ namespace CYLADOR
             this.comboBoxWithinPersonStandardDeviation = new Base_Lib.UserControls.NorvovikComboBox();
             this.buttonApply = new Base_Lib.UserControls.NorvovikButton();
             this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
-            this.labelWithinPersonStandardDeviation = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelWithinPersonStandardDeviation = new Base_Lib.UserControls.NorvovikLabel_M();
             this.groupBoxMain = new Base_Lib.UserControls.NorvovikGroupBox();
-            this.labelLongitudinalLimit = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.labelLongitudinalLimit = new Base_Lib.UserControls.NorvovikLabel_M();
             this.comboBoxLongitudinalLimit = new Base_Lib.UserControls.NorvovikComboBox();
             this.groupBoxMain.SuspendLayout();
             this.SuspendLayout();
@@ -145,9 +145,9 @@ namespace CYLADOR
         private Base_Lib.UserControls.NorvovikComboBox comboBoxWithinPersonStandardDeviation;
         private Base_Lib.UserControls.NorvovikButton buttonApply;
         private Base_Lib.UserControls.NorvovikButton buttonExit;
-        private CYLADOR.UserControls.SpirolaLabel_M labelWithinPersonStandardDeviation;
+        private Base_Lib.UserControls.NorvovikLabel_M labelWithinPersonStandardDeviation;
         private Base_Lib.UserControls.NorvovikGroupBox groupBoxMain;
-        private CYLADOR.UserControls.SpirolaLabel_M labelLongitudinalLimit;
+        private Base_Lib.UserControls.NorvovikLabel_M labelLongitudinalLimit;
         private Base_Lib.UserControls.NorvovikComboBox comboBoxLongitudinalLimit;
     }
 }

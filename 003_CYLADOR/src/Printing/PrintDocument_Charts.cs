@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using CYLADOR.Charts;
-using CYLADOR.Library;
+using Base_Lib.Drawing;
 using CYLADOR.Printing;
 using Base_Lib.Charts;
 using SpirolaChartsManager = CYLADOR.SpirolaForm.SpirolaChartsManager;
@@ -24,20 +24,21 @@ namespace CYLADOR.Printing {
 			
 			// Two charts per page, rounded up: 5 displayed charts give 3 pages, the last holding
 			// one chart.
-			return (int)Math.Ceiling(_spirolaChartsManager.NumOfDisplayedCharts / 2.0);
+			return (int)Math.Ceiling(_spirolaChartsManager.NumberOfDisplayedCharts / 2.0);
 		}
 
 		public override void Reset()
 		{
 		}
 
-		protected override void DrawPage(int pageInd) {
-			Graphics g = _printPageEventArgs_CurrPage.Graphics;
+		protected override void DrawPage(SpirolaPrintPageEventArgs e) {
+			int pageInd = e.PageInd;
+			NorvovikGraphics g = _printPageEventArgs_CurrPage.Graphics;
 
 			int firstChartIndex = pageInd<<1;
 			// Only the final page of an odd count holds a single chart; every other page holds
 			// two.
-			int numOfChartsOnCurrPage = _spirolaChartsManager.NumOfDisplayedCharts - firstChartIndex == 1 ? 1 : 2;
+			int numOfChartsOnCurrPage = _spirolaChartsManager.NumberOfDisplayedCharts - firstChartIndex == 1 ? 1 : 2;
 			
 			int last_ChartIndex = firstChartIndex + numOfChartsOnCurrPage-1;
 
@@ -57,7 +58,7 @@ namespace CYLADOR.Printing {
 				isPortrait = false;
 			}
 			else {
-				chartHeight = (int)(0.5f * (_rectangleWithinWhichToPrint.Height - _spirolaChartsManager.VertDistanceBetweenCharts));
+				chartHeight = (int)(0.5f * (_rectangleWithinWhichToPrint.Height - _spirolaChartsManager.VerticalDistanceBetweenCharts));
 				isPortrait = true;
 			}
 
@@ -67,7 +68,7 @@ namespace CYLADOR.Printing {
 					// The second chart on a page starts one chart height plus the gap below the
 					// first.
 					chartY += chartHeight + 
-						_spirolaChartsManager.VertDistanceBetweenCharts;
+						_spirolaChartsManager.VerticalDistanceBetweenCharts;
 				}
 				ChartBase chart = _spirolaChartsManager.GetPrintedChartAt(chartInd);
 

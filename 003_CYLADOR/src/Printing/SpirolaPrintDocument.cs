@@ -6,7 +6,9 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using CYLADOR.Library;
+using Base_Lib;
+using Base_Lib.Drawing;
+using Base_Lib.Printing;
 
 #endregion
 
@@ -18,7 +20,7 @@ namespace CYLADOR.Printing
         protected SpirolaPrintManager _spirolaPrintManager;
         protected int _numOfPages;
 
-        protected PrintPageEventArgs _printPageEventArgs_CurrPage;
+        protected SpirolaPrintPageEventArgs _printPageEventArgs_CurrPage;
         protected bool _drawPageNumbers = true;
 
         protected Rectangle _rectangleWithinWhichToPrint = new Rectangle();
@@ -26,6 +28,13 @@ namespace CYLADOR.Printing
         protected RectangleF _tempRectangle_2 = (RectangleF)new Rectangle();
         protected int _currPageInd = -1;
         protected StringFormat _tempStringFormat = new StringFormat();
+
+        // The fonts the reports are printed with
+        protected Font _reportTitle1_Font = ObjectPools.Fonts.GetFont(14, FontStyle.Bold);
+        protected Font _reportLabels_Font = ObjectPools.Fonts.GetFont(10, FontStyle.Bold);
+        protected Font _reportText_Font = ObjectPools.Fonts.GetFont(10, FontStyle.Regular);
+        protected Font _reportTableColTitles_Font = ObjectPools.Fonts.GetFont(9, FontStyle.Bold);
+        protected Font _reportTableCells_Font = ObjectPools.Fonts.GetFont(9, FontStyle.Regular);
         #endregion Members
 
 
@@ -66,7 +75,7 @@ namespace CYLADOR.Printing
             }
         }
 
-        protected abstract void DrawPage(int pageInd);
+        protected abstract void DrawPage(SpirolaPrintPageEventArgs e);
 
         protected override void OnBeginPrint(PrintEventArgs e)
         {
@@ -86,7 +95,7 @@ namespace CYLADOR.Printing
         {
             base.OnPrintPage(e);
 
-            _printPageEventArgs_CurrPage = e;
+            _printPageEventArgs_CurrPage = new SpirolaPrintPageEventArgs(e, _currPageInd);
 
             e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
 
@@ -123,7 +132,7 @@ namespace CYLADOR.Printing
             if (IsCurrPageASummaryPage)
                 DrawSummaryPage();
             else
-                DrawPage(_currPageInd);
+                DrawPage(_printPageEventArgs_CurrPage);
             #endregion Core
 
 
@@ -167,7 +176,7 @@ namespace CYLADOR.Printing
                 captionHeight = (int)Math.Ceiling(_printPageEventArgs_CurrPage.Graphics.MeasureString("1", captionFont).Height);
                 pageFooterHeight = captionHeight + 5;
 
-                _printPageEventArgs_CurrPage.Graphics.DrawString(pageNumText, captionFont, Brushes.Black,
+                _printPageEventArgs_CurrPage.Graphics.DrawString(pageNumText, captionFont, DrawingObjects.BlackBrush,
                     _printPageEventArgs_CurrPage.MarginBounds.Right - 80,
                     _printPageEventArgs_CurrPage.MarginBounds.Bottom - captionHeight);
             }
@@ -197,5 +206,38 @@ namespace CYLADOR.Printing
             base.OnEndPrint(e);
         }
         #endregion Methods: Protected
+    }
+
+    /// <summary>
+    /// The page being printed, as the print documents draw it: through NorvovikGraphics over the
+    /// page's Graphics.
+    /// </summary>
+    public class SpirolaPrintPageEventArgs
+    {
+        protected PrintPageEventArgs _printPageEventArgs;
+        protected NorvovikGraphics _graphics;
+        protected int _pageInd;
+
+        public SpirolaPrintPageEventArgs(PrintPageEventArgs printPageEventArgs, int pageInd)
+        {
+            _printPageEventArgs = printPageEventArgs;
+            _graphics = new PrinterGraphics(printPageEventArgs.Graphics);
+            _pageInd = pageInd;
+        }
+
+        public NorvovikGraphics Graphics
+        {
+            get { return _graphics; }
+        }
+
+        public Rectangle MarginBounds
+        {
+            get { return _printPageEventArgs.MarginBounds; }
+        }
+
+        public int PageInd
+        {
+            get { return _pageInd; }
+        }
     }
 }

@@ -31,13 +31,13 @@ namespace CYLADOR
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReferenceEquationsForm));
             this.tabControlRefEquations = new System.Windows.Forms.TabControl();
             this.tabPageHankinsonRefEquations = new System.Windows.Forms.TabPage();
-            this.dataGridViewHankinsonRefEquations = new CYLADOR.UserControls.SpirolaDataGridView();
-            this.labelHankinsonRefEquationsDescr = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.dataGridViewHankinsonRefEquations = new CYLADOR.UserControls.NorvovikDataGridView();
+            this.labelHankinsonRefEquationsDescr = new Base_Lib.UserControls.NorvovikLabel_M();
             this.tabPageCustomRefEquations = new System.Windows.Forms.TabPage();
             this.buttonResetCustomRefEqsToDefaults = new Base_Lib.UserControls.NorvovikButton();
-            this.dataGridViewCustomRefEquations = new CYLADOR.UserControls.SpirolaDataGridView();
-            this.labelCustomRefEquationsDescr = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.labelSelectDataFormat = new CYLADOR.UserControls.SpirolaLabel_M();
+            this.dataGridViewCustomRefEquations = new CYLADOR.ReferenceEq.Forms.DataGridView_ReferenceEquations_Custom();
+            this.labelCustomRefEquationsDescr = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.labelSelectDataFormat = new Base_Lib.UserControls.NorvovikLabel_M();
             this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
             this.buttonOk = new Base_Lib.UserControls.NorvovikButton();
             this.tabControlRefEquations.SuspendLayout();
@@ -205,14 +205,14 @@ namespace CYLADOR
 
         private System.Windows.Forms.TabControl tabControlRefEquations;
         private System.Windows.Forms.TabPage tabPageHankinsonRefEquations;
-        private UserControls.SpirolaLabel_M labelHankinsonRefEquationsDescr;
+        private Base_Lib.UserControls.NorvovikLabel_M labelHankinsonRefEquationsDescr;
         private System.Windows.Forms.TabPage tabPageCustomRefEquations;
-        private UserControls.SpirolaLabel_M labelCustomRefEquationsDescr;
-        private UserControls.SpirolaLabel_M labelSelectDataFormat;
-        private UserControls.SpirolaDataGridView dataGridViewCustomRefEquations;
-        private UserControls.SpirolaButton buttonExit;
-        private UserControls.SpirolaButton buttonOk;
-        private UserControls.SpirolaDataGridView dataGridViewHankinsonRefEquations;
-        private UserControls.SpirolaButton buttonResetCustomRefEqsToDefaults;
+        private Base_Lib.UserControls.NorvovikLabel_M labelCustomRefEquationsDescr;
+        private Base_Lib.UserControls.NorvovikLabel_M labelSelectDataFormat;
+        private ReferenceEq.Forms.DataGridView_ReferenceEquations_Custom dataGridViewCustomRefEquations;
+        private Base_Lib.UserControls.NorvovikButton buttonExit;
+        private Base_Lib.UserControls.NorvovikButton buttonOk;
+        private UserControls.NorvovikDataGridView dataGridViewHankinsonRefEquations;
+        private Base_Lib.UserControls.NorvovikButton buttonResetCustomRefEqsToDefaults;
     }
 }

@@ -5,6 +5,10 @@ using CYLADOR.SpirolaSettings;
 using System.Data;
 using CYLADOR.UserControls;
 using System.Globalization;
+using System.Collections.Generic;
+using CYLADOR.ReferenceEq;
+using CYLADOR.ReferenceEq.Custom;
+using FormBase = Base_Lib.UserControls.FormBase;
 
 namespace CYLADOR
 {
@@ -12,8 +16,8 @@ namespace CYLADOR
     {
         #region Instance Variables
 
-        private DataTable _customRefEquationsDataTable;
-        private DataTable _hankinsonRefEquationsDataTable;
+        private ReferenceEquations_Custom _customRefEquations;
+        private List<ReferenceEquationParameters> _hankinsonRefEquations;
         #endregion
         #region Constructors
 
@@ -40,26 +44,15 @@ namespace CYLADOR
             dataGridViewCustomRefEquations.EditMode = DataGridViewEditMode.EditOnEnter;
             // Edits go to a copy, so the stored equations change only when Ok is pressed; Exit
             // leaves them untouched.
-            _customRefEquationsDataTable = Settings.CUSTOM_REF_EQUATIONS.CloneDataTableWithRows();
-            dataGridViewCustomRefEquations.DataSource = _customRefEquationsDataTable;
+            // The grid shows the races the custom equations are used for; its race, sex and test
+            // columns are read-only, the coefficients editable.
+            _customRefEquations = new ReferenceEquations_Custom(null);
+            _customRefEquations.CopyFrom(Settings.CurrSettings.ReferenceEquations.ReferenceEqs_Custom);
+            dataGridViewCustomRefEquations.InitializeDataGridView(new List<RefEquationsForRace>(_customRefEquations.GetRefEquationsForRaces(true)).ToArray());
             DataGridViewColumn column = null;
             for (int i = 0; i < this.dataGridViewCustomRefEquations.Columns.Count; i++)
             {
-                bool readOnly = false;
                 dataGridViewCustomRefEquations.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-                // The first two columns are fixed and read-only; the rest are editable
-                // coefficients.
-                if (i == 0 || i == 1)
-                {
-                    readOnly = true;
-                }
-                else
-                {
-                    readOnly = false;
-                }
-                column = dataGridViewCustomRefEquations.Columns[i];
-                column.SortMode = DataGridViewColumnSortMode.NotSortable;
-                column.ReadOnly = readOnly;
             }
 
             //init the Hankinson equations data grid
@@ -70,19 +63,23 @@ namespace CYLADOR
             dataGridViewHankinsonRefEquations.AllowUserToDeleteRows = false;
             // The user cannot edit the US population equations.
             dataGridViewHankinsonRefEquations.EditMode = DataGridViewEditMode.EditProgrammatically;
-            _hankinsonRefEquationsDataTable = Settings.HANKINSON_REF_EQUATIONS.CloneDataTableWithRows();
-            dataGridViewHankinsonRefEquations.DataSource = _hankinsonRefEquationsDataTable;
+            _hankinsonRefEquations = new List<ReferenceEquationParameters>();
+            foreach (RefEquationsForRace refEquationsForRace in Settings.CurrSettings.ReferenceEquations.ReferenceEqs_Hankinson.GetRefEquationsForRaces(true))
+                _hankinsonRefEquations.AddRange(refEquationsForRace.Equations);
+            dataGridViewHankinsonRefEquations.DataSource = _hankinsonRefEquations;
             for (int i = 0; i < this.dataGridViewHankinsonRefEquations.Columns.Count; i++)
             {
                 column = dataGridViewHankinsonRefEquations.Columns[i];
                 column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
+                // race, sex and test are shown by their names
+                column.Visible = !column.ValueType.IsEnum;
             }
 
             // Tab index 1 means the custom equations and 0 the US population ones; the Ok handler
             // maps the selected tab back to CustomLLN the same way, so the tab order must not
             // change.
-            tabControlRefEquations.SelectedIndex = Settings.CYLADOR_LLN_PARAMS.CustomLLN ? 1 : 0;
+            tabControlRefEquations.SelectedIndex = Settings.CurrSettings.ReferenceEquations.SelectedReferenceEquationType == ReferenceEquationsType.Custom ? 1 : 0;
         }
         #endregion
 
@@ -98,12 +95,16 @@ namespace CYLADOR
         /// </summary>
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            Settings.CYLADOR_LLN_PARAMS.CustomLLN = tabControlRefEquations.SelectedIndex == 1;
-            DataTable data = (DataTable)dataGridViewCustomRefEquations.DataSource;
+            bool customLLN = tabControlRefEquations.SelectedIndex == 1;
+            // Custom equations that are to be used must be valid; the form stays open otherwise.
+            if (customLLN && !dataGridViewCustomRefEquations.ValidateEquations())
+                return;
+            Settings.CurrSettings.CYLADOR_LLN_Params.CustomLLN = customLLN;
+            Settings.CurrSettings.ReferenceEquations.SelectedReferenceEquationType = customLLN ? ReferenceEquationsType.Custom : ReferenceEquationsType.USPopulation;
             // The edited values are copied into the settings before they are saved and the main
             // view is refreshed.
-            Settings.CUSTOM_REF_EQUATIONS.LoadValuesFromDataTable(data);
-            Settings.AddCustomReferenceEquationSettingsToXml();
+            Settings.CurrSettings.ReferenceEquations.ReferenceEqs_Custom.CopyFrom(_customRefEquations);
+            Settings.CurrSettings.SaveSettingsToAppConfig();
             //could have changed!
             SpirolaForm.GetInstance().RefreshSpirola(true);
 
@@ -125,9 +126,8 @@ namespace CYLADOR
             DataGridView grid = (DataGridView)sender;
             if (grid == this.dataGridViewCustomRefEquations)
             {
-                // Only parameter columns are checked. With a start column of 2 and 7 parameters,
-                // columns 2 through 8 are validated.
-                if (e.ColumnIndex >= Settings.CUSTOM_REF_EQUATIONS.ParametersStartCol && e.ColumnIndex < Settings.CUSTOM_REF_EQUATIONS.ParametersStartCol + Settings.CUSTOM_REF_EQUATIONS.NumOfParameters)
+                // Only the parameter columns (the editable ones) are checked.
+                if (!grid.Columns[e.ColumnIndex].ReadOnly)
                 {
                     double val = -1;
                     // A blank cell fails to parse and is rejected. Parsing follows the current
@@ -164,7 +164,8 @@ namespace CYLADOR
         private void buttonResetCustomRefEqsToDefaults_Click(object sender, EventArgs e)
         {
             // This acts on the grid's own bound table; nothing is saved until Ok.
-            Settings.CUSTOM_REF_EQUATIONS.ResetToDefaultValues(_customRefEquationsDataTable);
+            _customRefEquations.PopulateWithEquations();
+            dataGridViewCustomRefEquations.InitializeDataGridView(new List<RefEquationsForRace>(_customRefEquations.GetRefEquationsForRaces(true)).ToArray());
         }
         #endregion
     }

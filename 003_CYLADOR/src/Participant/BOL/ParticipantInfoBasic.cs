@@ -388,6 +388,21 @@ namespace SPIROLA_Lib.Participant.BOL
             return _participants[ind];
         }
 
+        /// <summary>
+        /// The participant with the given administrative-database key (Id_Spirola); null when none
+        /// has it. The list is sorted by company ID, so this searches it through.
+        /// </summary>
+        public T FindParticipantBySpirolaId(long id_Spirola)
+        {
+            foreach (T participantInfo in _participants)
+            {
+                if (participantInfo.Id_Spirola == id_Spirola)
+                    return participantInfo;
+            }
+
+            return null;
+        }
+
         ParticipantInfoBasic IParticipantInfosCollection.FindFirstParticipantInfoWithId(string id, out int ind)
         {
             return FindFirstParticipantInfoWithId(id, out ind);

@@ -38,7 +38,7 @@ namespace Spirola.Tests.Core
 
         /// <summary>
         /// Participant 7 loses 50 ml of FEV1 and 40 ml of FVC a year over eight years; 8 loses 150 ml
-        /// of FEV1 a year over eight years; 9 has a race the input format does not know.
+        /// of FEV1 a year over eight years; 9 has a race the input format does not know; 10 has none.
         /// </summary>
         private SpirometryDBInfo LoadSpirometryTable(ParticipantsSelectorOnDataLoad participantsSelector = null)
         {
@@ -58,7 +58,8 @@ namespace Spirola.Tests.Core
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 3600, 4200, new DateTime(1999, 6, 1) },
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 3000, 4150, new DateTime(2003, 6, 1) },
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 2400, 4100, new DateTime(2007, 6, 1) },
-                    new object[] { "9", "Cy", "Roe", "M", "Martian", new DateTime(1965, 2, 1), 68f, 3500, 4300, new DateTime(2006, 5, 1) } })
+                    new object[] { "9", "Cy", "Roe", "M", "Martian", new DateTime(1965, 2, 1), 68f, 3500, 4300, new DateTime(2006, 5, 1) },
+                    new object[] { "10", "Di", "Fox", "F", DBNull.Value, new DateTime(1970, 3, 1), 62f, 2800, 3300, new DateTime(2005, 1, 1) } })
                 {
                     insert.Parameters.Clear();
                     foreach (object value in row)
@@ -88,7 +89,7 @@ namespace Spirola.Tests.Core
 
             Assert.Equal(SpirometryDBInfo.DataLoadStatus.DataLoaded, spirometryDBInfo.SpirometryDataLoadStatus);
             ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
-            Assert.Equal(3, all.Count);
+            Assert.Equal(4, all.Count);
 
             ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
             Assert.Equal("Al Carter", al.GenerateParticipantName());
@@ -113,7 +114,7 @@ namespace Spirola.Tests.Core
             filter.FirstTestRange_Start = new DateTime(2000, 1, 1);
             filter.LastTestRange_Start = new DateTime(2007, 1, 1);
 
-            // 8's first test (1999) and 9's last test (2006) are out of the ranges.
+            // 8's first test (1999) and 9's and 10's last tests (2006, 2005) are out of the ranges.
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable(new ParticipantsSelector_FirstLastTestDateRange(filter));
 
             ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
@@ -154,11 +155,11 @@ namespace Spirola.Tests.Core
             Assert.Equal(-100f, statistics.MeanGroupSlope, 1);
             Assert.Equal((-40f - 12.5f) / 2, statistics.MeanGroupSlope_FVC, 1);
             // 9's test (invalid race) stays out of the group analysis.
-            Assert.Equal(8, statistics.NumOfTestsInAnalysis);
+            Assert.Equal(9, statistics.NumOfTestsInAnalysis);
             Assert.Equal(1, statistics.GetStatisticsForSpecificYear(2006).NumOfTests);
             Assert.Equal(3700f, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
             // The overall mean is the mean of the yearly means.
-            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 3700 + 2400 + 3600) / 8, statistics.MeanFEV1, 0);
+            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 2800 + 3700 + 2400 + 3600) / 9, statistics.MeanFEV1, 0);
         }
 
         [Fact]
@@ -189,6 +190,11 @@ namespace Spirola.Tests.Core
             ParticipantsList invalid = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.CurrentParticipantsList);
             Assert.Single(invalid);
             Assert.Same(cy, invalid[0]);
+
+            // With no race in the data at all, the input format's default race is taken.
+            ParticipantInfo di = spirometryDBInfo.FindParticipantInfo(false, "10");
+            Assert.Equal(Race.White, di.ParticipantRace);
+            Assert.True(di.IsColumnValueValid(TestResultsColumn.Race));
         }
 
         [Fact]
@@ -283,7 +289,7 @@ namespace Spirola.Tests.Core
             ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
             Assert.Equal(6, al.NumOfTests);
             Assert.Equal(DateTime.Today, al.GetTestResult(5).TestDate);
-            Assert.Equal(3, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
+            Assert.Equal(4, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
         }
     }
 }

@@ -39,6 +39,7 @@ namespace Spirola.Tests.Core
             saved.CYLADOR_LLN_Params.CustomLLN = true;
             saved.ReferenceEquations.SelectedReferenceEquationType = ReferenceEquationsType.EuropeanPopulation;
             saved.ChartOptions.IsIndividualFVC_Selected = false;
+            saved.HeightTypeInUse = Base_Lib.Settings.Settings.HeightType.MEAN_HEIGHT;
             saved.DbSettings.SpirolaTableInfo = new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, "Workers", "dbo");
             saved.SetAdminDbFilePath(Path.Combine(_dataHome, "Admin.mdb"), true);
             Assert.True(saved.SaveSettingsToAppConfig());
@@ -52,6 +53,7 @@ namespace Spirola.Tests.Core
             Assert.Equal(ReferenceEquationsType.EuropeanPopulation, read.ReferenceEquations.SelectedReferenceEquationType);
             Assert.False(read.ChartOptions.IsIndividualFVC_Selected);
             Assert.Equal(3, read.ChartOptions.NumOfIndividualEvalChartsSelected);
+            Assert.Equal(Base_Lib.Settings.Settings.HeightType.MEAN_HEIGHT, read.HeightTypeInUse);
             Assert.Equal("Workers", read.DbSettings.SpirolaTableInfo.TableName);
             Assert.Equal("dbo", read.DbSettings.SpirolaTableInfo.TableSchema);
             Assert.Equal(Path.Combine(_dataHome, "Admin.mdb"), read.AdminDbFilePath);

@@ -1,5 +1,7 @@
 using System.Drawing.Printing;
 using System.Windows.Forms;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
 
 using CYLADOR.Printing;
 
@@ -27,11 +29,20 @@ namespace SPIROLA_Lib.Printing
             PrintQuest
         }
 
-        protected PrinterSettings _printerSettings = new PrinterSettings();
+        protected PrinterSettings _printerSettings;
         protected PageSettings _pageSettings;
 
         public PrintManager()
         {
+            InitPrintManeger();
+        }
+
+        /// <summary>
+        /// Starts the settings the documents share again from the default printer and its page settings.
+        /// </summary>
+        public void InitPrintManeger()
+        {
+            _printerSettings = new PrinterSettings();
             _pageSettings = new PageSettings(_printerSettings);
         }
 
@@ -51,6 +62,38 @@ namespace SPIROLA_Lib.Printing
         public virtual SpirolaPrintDocument CreatePrintDocument(PrintedDocumentTypes printedDocumentType)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Testing menu: asks for image files and a PDF file, and writes each image on a page of its size.
+        /// </summary>
+        public static void CreatePDFFromImageFilesForTesting()
+        {
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            using (SaveFileDialog saveFileDialog = new SaveFileDialog())
+            {
+                openFileDialog.Multiselect = true;
+                openFileDialog.Filter = "Image files|*.bmp;*.jpg;*.jpeg;*.png;*.gif;*.tif;*.tiff";
+                saveFileDialog.Filter = "PDF files|*.pdf";
+                if (openFileDialog.ShowDialog() != DialogResult.OK || saveFileDialog.ShowDialog() != DialogResult.OK)
+                    return;
+
+                using (PdfDocument pdfDocument = new PdfDocument())
+                {
+                    foreach (string imageFilePath in openFileDialog.FileNames)
+                    {
+                        PdfPage page = pdfDocument.AddPage();
+                        using (XImage image = XImage.FromFile(imageFilePath))
+                        {
+                            page.Width = XUnit.FromPoint(image.PointWidth);
+                            page.Height = XUnit.FromPoint(image.PointHeight);
+                            using (XGraphics graphics = XGraphics.FromPdfPage(page))
+                                graphics.DrawImage(image, 0, 0);
+                        }
+                    }
+                    pdfDocument.Save(saveFileDialog.FileName);
+                }
+            }
         }
 
         public void PrintPreviewDocument(System.Drawing.Printing.PrintDocument printDocument, IWin32Window owner)

@@ -344,9 +344,9 @@ namespace CYLADOR.SpirometryData
                                             _overallOperQualityControlStats.NumOfGradeTests_FEV1++;
                                             operQualityControlStat.NumOfGradeTests_FEV1++;
 
-                                            // Grades are ordered so that every index below
-                                            // IndexOfFirstFailGrade counts as a failure.
-                                            if (qualityGradeInd < CYLADOR.SpirolaSettings.Settings.CurrSettings.FEV1_QC_Grades.IndexOfFirstFailGrade)
+                                            // Grades are ordered from best to worst: the grade at
+                                            // IndexOfFirstFailGrade and every later one fail.
+                                            if (qualityGradeInd >= CYLADOR.SpirolaSettings.Settings.CurrSettings.FEV1_QC_Grades.IndexOfFirstFailGrade)
                                             {
                                                 _overallOperQualityControlStats.NumOfFailedGradeTests_FEV1++;
                                                 operQualityControlStat.NumOfFailedGradeTests_FEV1++;
@@ -366,7 +366,7 @@ namespace CYLADOR.SpirometryData
                                             _overallOperQualityControlStats.NumOfGradeTests_FVC++;
                                             operQualityControlStat.NumOfGradeTests_FVC++;
 
-                                            if (qualityGradeInd < CYLADOR.SpirolaSettings.Settings.CurrSettings.FVC_QC_Grades.IndexOfFirstFailGrade)
+                                            if (qualityGradeInd >= CYLADOR.SpirolaSettings.Settings.CurrSettings.FVC_QC_Grades.IndexOfFirstFailGrade)
                                             {
                                                 _overallOperQualityControlStats.NumOfFailedGradeTests_FVC++;
                                                 operQualityControlStat.NumOfFailedGradeTests_FVC++;
@@ -386,7 +386,7 @@ namespace CYLADOR.SpirometryData
                                             _overallOperQualityControlStats.NumOfGradeTests_General++;
                                             operQualityControlStat.NumOfGradeTests_General++;
 
-                                            if (qualityGradeInd < CYLADOR.SpirolaSettings.Settings.CurrSettings.EntireTest_QC_Grades.IndexOfFirstFailGrade)
+                                            if (qualityGradeInd >= CYLADOR.SpirolaSettings.Settings.CurrSettings.EntireTest_QC_Grades.IndexOfFirstFailGrade)
                                             {
                                                 _overallOperQualityControlStats.NumOfFailedGradeTests_General++;
                                                 operQualityControlStat.NumOfFailedGradeTests_General++;

@@ -93,12 +93,16 @@ namespace CYLADOR.Printing {
 				}
 				else {
                     // Any chart that is not a coordinate-system chart is drawn as a summary
-                    // report, with a 20-unit margin on the left and top.
+                    // report, with a 20-unit margin on the left and top. It is configured at print
+                    // size first, as the report's fonts exist only once it has been configured (it
+                    // may never have been shown), and its screen layout is put back afterwards.
+                    chart.ConfigureChartObjects(g, chartX, chartY, chartWidth, chartHeight, isPortrait, true);
                     chart.IsInPrintMode = true;
 					IndividualReports_Chart reportChart = chart as IndividualReports_Chart;
 
                     IndividualReports_Chart.DrawSummaryReport_OnPrint(CYLADOR.SpirometryData.ParticipantInfo.CurrParticipantStatistics, reportChart.CurrReportChartFonts, g, chartX + 20, chartY + 20, chartX + chartWidth - 40);
                     chart.IsInPrintMode = false;
+                    chart.ConfigureChartObjects(g, currentChartX, currentChartY, currentChartWidth, currentChartHeight, isPortrait, false);
 				}
 			}
 		}

@@ -20,17 +20,19 @@ namespace CYLADOR.HelperForms
 
         public CreateEmptyDatasetDatabase()
         {
+            // Sized first, so the anchored controls keep the places given below.
+            ClientSize = new Size(687, 260);
             NorvovikGroupBox groupBoxMain = new NorvovikGroupBox();
             groupBoxMain.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             groupBoxMain.Font = new Font("Arial", 12F, FontStyle.Bold);
             groupBoxMain.SetBounds(12, 12, 658, 188);
 
-            txtDatabaseName = AddRow(groupBoxMain, 15, "Name for database file:", "ex. spiroladb or company-name-participants");
-            txtDatabaseLocation = AddRow(groupBoxMain, 98, "Location for database file:", "ex. C:\\Documents and Settings\\MyDocuments\\SPIROLA\\Data");
+            txtDatabaseName = AddRow(groupBoxMain, 12, "Name for database file:", "ex. spiroladb or company-name-participants");
+            txtDatabaseLocation = AddRow(groupBoxMain, 90, "Location for database file:", "ex. C:\\Documents and Settings\\MyDocuments\\SPIROLA\\Data");
 
             NorvovikButton btnSelectLocation = new NorvovikButton();
             btnSelectLocation.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            btnSelectLocation.SetBounds(588, 132, 37, 27);
+            btnSelectLocation.SetBounds(588, 126, 37, 27);
             btnSelectLocation.Text = "...";
             btnSelectLocation.Click += new EventHandler(btnSelectLocation_Click);
             groupBoxMain.Controls.Add(btnSelectLocation);
@@ -49,7 +51,6 @@ namespace CYLADOR.HelperForms
             Controls.Add(button_Ok);
             Controls.Add(button_Exit);
             Controls.Add(groupBoxMain);
-            ClientSize = new Size(687, 260);
             Text = "Create Empty MS Access Database";
         }
 

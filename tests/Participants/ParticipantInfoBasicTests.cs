@@ -1,0 +1,43 @@
+using System;
+using SPIROLA_Lib.Participant.BOL;
+using Xunit;
+
+public class ParticipantInfoBasicTests
+{
+    static ParticipantInfoBasic Person(string id, string firstName, string lastName, int? yearOfBirth, string middleName = "")
+    {
+        return new ParticipantInfoBasic(id) { FirstName = firstName, MiddleName = middleName, LastName = lastName,
+            DateOfBirth = yearOfBirth == null ? (DateTime?)null : new DateTime(yearOfBirth.Value, 5, 17) };
+    }
+
+    [Fact]
+    public void TheSamePersonHasTheNamesTheBirthYearAndUnlessIgnoredTheCompanyId()
+    {
+        bool allDetailsEqual, companyIdsDiffer;
+        Assert.True(ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(Person("A1", "Ann", "Carter", 1960), Person("a1", " ANN", "carter ", 1960, "B"),
+            false, out allDetailsEqual, out companyIdsDiffer));
+        Assert.False(allDetailsEqual);
+        Assert.True(companyIdsDiffer);
+
+        Assert.True(ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(Person("A1", "Ann", "Carter", 1960), Person("A1", "Ann", "Carter", null),
+            false, out allDetailsEqual, out companyIdsDiffer));
+        Assert.False(ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(Person("A1", "Ann", "Carter", 1960), Person("A1", "Ann", "Carter", 1961),
+            false, out allDetailsEqual, out companyIdsDiffer));
+        Assert.False(ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(Person("A1", "Ann", "Carter", 1960), Person("B2", "Ann", "Carter", 1960),
+            false, out allDetailsEqual, out companyIdsDiffer));
+        Assert.True(ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(Person("A1", "Ann", "Carter", 1960), Person("B2", "Ann", "Carter", 1960),
+            true, out allDetailsEqual, out companyIdsDiffer));
+        Assert.True(ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(Person("A1", "Ann", "Carter", 1960), Person("A1", "Ann", "Carter", 1960),
+            false, out allDetailsEqual, out companyIdsDiffer) && allDetailsEqual && !companyIdsDiffer);
+    }
+
+    [Fact]
+    public void CopyingTakesWhoThePersonIsButKeepsTheAdminKeyAndTheFlags()
+    {
+        var stored = new ParticipantInfoBasic("A1", 7L) { ExistsInSpirometryDB = true };
+        stored.CopyParticipantInfoFrom(Person("B2", "Bo", "Doe", 1950, "C"));
+
+        Assert.Equal(new object[] { "B2", "Bo", "C", "Doe", new DateTime(1950, 5, 17), 7L, true },
+            new object[] { stored.Id_Company, stored.FirstName, stored.MiddleName, stored.LastName, stored.DateOfBirth, stored.Id_Spirola, stored.ExistsInSpirometryDB });
+    }
+}

@@ -6,6 +6,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using SpirolaDataProviderBase.DB;
 using Xunit;
+using SpirolaDataProviders = CYLADOR.SpirolaSettings.SpirolaDataProviders;
 using TestResultsColumn = CYLADOR.SpirometryData.SpirometryDBInfo.TestResultsColumn;
 
 namespace Spirola.Tests.Core
@@ -39,7 +40,7 @@ namespace Spirola.Tests.Core
         /// Participant 7 loses 50 ml of FEV1 and 40 ml of FVC a year over eight years; 8 loses 150 ml
         /// of FEV1 a year over eight years; 9 has a race the input format does not know.
         /// </summary>
-        private SpirometryDBInfo LoadSpirometryTable()
+        private SpirometryDBInfo LoadSpirometryTable(ParticipantsSelectorOnDataLoad participantsSelector = null)
         {
             DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
             using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
@@ -70,7 +71,7 @@ namespace Spirola.Tests.Core
             SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
             try
             {
-                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, null, null, null, null,
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, participantsSelector, null, null, null,
                     new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, "Spirometry", null)));
             }
             finally
@@ -105,6 +106,23 @@ namespace Spirola.Tests.Core
         }
 
         [Fact]
+        public void TheDatasetFilterKeepsTheParticipantsWhoseFirstAndLastTestsAreInItsRanges()
+        {
+            Settings.DatasetFilter filter = new Settings.DatasetFilter();
+            filter.SetUseFirstLastTestRange(true, false);
+            filter.FirstTestRange_Start = new DateTime(2000, 1, 1);
+            filter.LastTestRange_Start = new DateTime(2007, 1, 1);
+
+            // 8's first test (1999) and 9's last test (2006) are out of the ranges.
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable(new ParticipantsSelector_FirstLastTestDateRange(filter));
+
+            ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
+            Assert.Single(all);
+            Assert.Equal("7", all[0].Id);
+            Assert.Equal(5, all[0].NumOfTests);
+        }
+
+        [Fact]
         public void AParticipantsStatisticsGiveTheDeclinesFromTheRegressionOnAge()
         {
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
@@ -122,6 +140,25 @@ namespace Spirola.Tests.Core
             Assert.Equal(4680f, statistics.MinValidFVC);
             // The relative regression divides by the base FEV1: the first test's, as the second is lower.
             Assert.Equal(-50f / 4000f, statistics.LinearRegressionEngine_FEV1_Age_Rel.RegrFunctionSlope, 4);
+        }
+
+        [Fact]
+        public void GroupStatisticsGiveTheYearlyMeansAndTheMeanSlope()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            spirometryDBInfo.ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown.AllParticipants);
+            SpirometryDBInfo.SpirometryDataStatistics statistics = spirometryDBInfo.DataStatistics;
+
+            // The mean of 7's and 8's regression slopes (9 has one test).
+            Assert.Equal(2, statistics.NumOfMeanGroupSlopeElements);
+            Assert.Equal(-100f, statistics.MeanGroupSlope, 1);
+            Assert.Equal((-40f - 12.5f) / 2, statistics.MeanGroupSlope_FVC, 1);
+            // 9's test (invalid race) stays out of the group analysis.
+            Assert.Equal(8, statistics.NumOfTestsInAnalysis);
+            Assert.Equal(1, statistics.GetStatisticsForSpecificYear(2006).NumOfTests);
+            Assert.Equal(3700f, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
+            // The overall mean is the mean of the yearly means.
+            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 3700 + 2400 + 3600) / 8, statistics.MeanFEV1, 0);
         }
 
         [Fact]
@@ -152,6 +189,101 @@ namespace Spirola.Tests.Core
             ParticipantsList invalid = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.CurrentParticipantsList);
             Assert.Single(invalid);
             Assert.Same(cy, invalid[0]);
+        }
+
+        [Fact]
+        public void TheDemoPlugInFoundInTheProvidersFolderLoadsTheDataset()
+        {
+            // The program's providers folder, holding the demo plug-in (004).
+            string providersDir = Path.Combine(_dataHome, "Spirola Data Providers");
+            Directory.CreateDirectory(providersDir);
+            File.Copy(typeof(SpirolaDataProviderDemo.SpirolaDataProvider.Provider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderDemo.dll"));
+            File.Copy(typeof(SpirolaDataProviderBase.ISpirolaDataProvider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderBase.dll"));
+            Settings.SpirolaDatabaseSettings dbSettings = Settings.CurrSettings.DbSettings;
+            dbSettings.SpirolaDataProviders.ProvidersHomeDirectory = providersDir;
+            dbSettings.SpirolaDataProviders.RefreshRegisteredProviders();
+            dbSettings.SpirolaDataProviders.SetSelectedDataProvider("SpirolaDataProviderDemo.dll");
+            dbSettings.InputDataFormat.LungFunctionUnits = Base_Lib.LungFunctionFormat.Liters;
+
+            Assert.Equal(new[] { "SpirolaDataProviderDemo.dll" }, SpirolaDataProviders.RegisteredProviders.Keys);
+            DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
+            using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
+            {
+                setup.Open();
+                foreach (string sql in new[] {
+                    "CREATE TABLE Participants (Id LONG, First_Name TEXT(50), Middle_Initial TEXT(1), Last_Name TEXT(50), Sex TEXT(1), Race TEXT(20), BirthDate DATETIME, Height SHORT)",
+                    "CREATE TABLE TestResults (Id LONG, TestDate DATETIME, FEV1 SINGLE, FVC SINGLE, FEV12 SINGLE, FVC2 SINGLE, QFEV1 TEXT(1), QFVC TEXT(1), Oper TEXT(20))",
+                    "INSERT INTO Participants VALUES (1, 'Ann', 'B', 'Carter', 'F', 'White', #5/17/1960#, 65)",
+                    "INSERT INTO Participants VALUES (2, 'Ben', 'C', 'Doe', 'M', 'Black', #1/2/1955#, 70)",
+                    "INSERT INTO TestResults VALUES (1, #3/4/2000#, 3.1, 4.2, 3.0, 4.1, 'A', 'A', 'op')",
+                    "INSERT INTO TestResults VALUES (1, #3/4/2003#, 3.0, 4.1, 2.9, 4.0, 'A', 'A', 'op')",
+                    "INSERT INTO TestResults VALUES (2, #3/4/2000#, 3.5, 4.6, 3.4, 4.5, 'A', 'B', 'op')" })
+                    new OleDbCommand(sql, setup).ExecuteNonQuery();
+            }
+
+            // As the open-dataset screen does: the connection first, then the plug-in is loaded
+            // for its options.
+            SpirometryDBInfo spirometryDBInfo = new SpirometryDBInfo();
+            SpirolaDataProvider demo = dbSettings.SpirolaDataProviders.SelectedDataProvider;
+            SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
+            try
+            {
+                Assert.True(demo.LoadSpirolaDataProviderInfoFromAssembly(options), demo.AssemblyLoadErrors);
+                Assert.True(demo.ConnTypeIsSupportedByProvider);
+                SpirometryDBInfo.DataProviderArgs providerArgs = new SpirometryDBInfo.DataProviderArgs(demo.LoadedDataProvider);
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, null, null, null, null, providerArgs));
+            }
+            finally
+            {
+                demo.LoadedDataProvider.OnLoadingCompleted();
+                SpirolaDBConnection.CloseConnection(connection);
+            }
+
+            Assert.Equal(SpirometryDBInfo.DataLoadStatus.DataLoaded, spirometryDBInfo.SpirometryDataLoadStatus);
+            Assert.Equal(2, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
+            ParticipantInfo ann = spirometryDBInfo.FindParticipantInfo(false, "1");
+            Assert.Equal("Ann B Carter", ann.GenerateParticipantName());
+            Assert.Equal(Sex.Female, ann.ParticipantSex);
+            Assert.Equal(2, ann.NumOfTests);
+            // Liters in the dataset, milliliters in the program.
+            Assert.Equal(3000f, ann.GetTestResult(1).FEV1, 0);
+        }
+
+        [Fact]
+        public void ReloadingNewTestResultsAddsTodaysTestsToTheLoadedParticipants()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            // As the program does after each load: tests up to now are valid.
+            Settings.RefreshSpirolaDBLoadedDate();
+            DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
+            using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
+            {
+                setup.Open();
+                OleDbCommand insert = new OleDbCommand("INSERT INTO Spirometry VALUES ('7', 'Al', 'Carter', 'M', 'White', @BirthDate, 70, 3550, 4640, @TestDate)", setup);
+                insert.Parameters.AddWithValue("@BirthDate", new DateTime(1960, 1, 1));
+                insert.Parameters.AddWithValue("@TestDate", DateTime.Today);
+                insert.ExecuteNonQuery();
+            }
+
+            SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
+            try
+            {
+                // The program reloads through the data set's own connection options.
+                Settings.CurrSettings.DbSettings.DBConnectionOptions = connection.DatabaseInfo.DBConnectionOptions;
+                Assert.True(spirometryDBInfo.AllowsReloadNewTestResuls);
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, true, null, null, null, null,
+                    new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, "Spirometry", null)));
+            }
+            finally
+            {
+                SpirolaDBConnection.CloseConnection(connection);
+            }
+
+            // Only the tests from the reload mark (today) on are read again and added.
+            ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
+            Assert.Equal(6, al.NumOfTests);
+            Assert.Equal(DateTime.Today, al.GetTestResult(5).TestDate);
+            Assert.Equal(3, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
         }
     }
 }

@@ -267,7 +267,8 @@ namespace SPIROLA_Lib.Participant.DAL
         }
 
         /// <summary>
-        /// Inserts the participant and gives it the new ParticipantId_Spirola.
+        /// Inserts the participant under a new ParticipantId_Spirola (generated, as the other keys of
+        /// the administrative database) and gives it that key.
         /// </summary>
         public static bool InsertParticipant(DBConnectionOptions adminDBConnectionOptions, SpirolaDBConnection.DatabaseType adminDBType,
             ParticipantInfoBasic participantInfo)
@@ -280,8 +281,12 @@ namespace SPIROLA_Lib.Participant.DAL
 
         protected static void InsertParticipant(SpirolaDBConnection conn, ParticipantInfoBasic participantInfo)
         {
+            long id_Spirola = HelperFunctions.GenerateID();
             DbCommand command = conn.Connection.CreateCommand();
             List<string> columnNames = new List<string>(), parameterNames = new List<string>();
+            columnNames.Add("ParticipantId_Spirola");
+            parameterNames.Add("@ParticipantId_Spirola");
+            AddParameter(command, "@ParticipantId_Spirola", id_Spirola);
             foreach (ParticipantsTableColumns column in AllColumns)
             {
                 columnNames.Add(ColumnName(column));
@@ -291,10 +296,7 @@ namespace SPIROLA_Lib.Participant.DAL
             command.CommandText = "INSERT INTO " + PARTICIPANTS_TABLE + " (" + String.Join(", ", columnNames.ToArray())
                 + ") VALUES (" + String.Join(", ", parameterNames.ToArray()) + ")";
             command.ExecuteNonQuery();
-
-            command = conn.Connection.CreateCommand();
-            command.CommandText = "SELECT MAX(ParticipantId_Spirola) FROM " + PARTICIPANTS_TABLE;
-            participantInfo.Id_Spirola = Convert.ToInt64(command.ExecuteScalar());
+            participantInfo.Id_Spirola = id_Spirola;
         }
 
         /// <summary>

@@ -32,12 +32,14 @@ public class ParticipantInfoBasicTests
     }
 
     [Fact]
-    public void CopyingTakesWhoThePersonIsButKeepsTheAdminKeyAndTheFlags()
+    public void ASavedCopyHandsOnWhoThePersonIsAndItsAdminKeyButNotTheFlag()
     {
-        var stored = new ParticipantInfoBasic("A1", 7L) { ExistsInSpirometryDB = true };
-        stored.CopyParticipantInfoFrom(Person("B2", "Bo", "Doe", 1950, "C"));
+        var edited = new ParticipantInfoBasic("A1") { ExistsInSpirometryDB = true };
+        var saved = new ParticipantInfoBasic("B2", 7L) { FirstName = "Bo", MiddleName = "C", LastName = "Doe", DateOfBirth = new DateTime(1950, 1, 1) };
+        edited.CopyParticipantInfoFrom(saved);
 
-        Assert.Equal(new object[] { "B2", "Bo", "C", "Doe", new DateTime(1950, 5, 17), 7L, true },
-            new object[] { stored.Id_Company, stored.FirstName, stored.MiddleName, stored.LastName, stored.DateOfBirth, stored.Id_Spirola, stored.ExistsInSpirometryDB });
+        Assert.Equal(new object[] { "B2", "Bo", "C", "Doe", new DateTime(1950, 1, 1), 7L, true, true },
+            new object[] { edited.Id_Company, edited.FirstName, edited.MiddleName, edited.LastName, edited.DateOfBirth, edited.Id_Spirola,
+                edited.IsSynchronizedWithAdminDB, edited.ExistsInSpirometryDB });
     }
 }

@@ -93,12 +93,14 @@ namespace SPIROLA_Lib.Participant.BOL
         public bool ExistsInSpirometryDB { get; set; }
 
         /// <summary>
-        /// Copies who the participant is (IDs of the company, names, sex, race, birth date); the
-        /// administrative-database key and the flags stay.
+        /// Copies who the participant is (IDs of the company and of the administrative database,
+        /// names, sex, race, birth date), so a saved copy hands on the key it was stored under; the
+        /// flag ExistsInSpirometryDB stays.
         /// </summary>
         public void CopyParticipantInfoFrom(ParticipantInfoBasic participantInfo)
         {
             _id_Company = participantInfo._id_Company;
+            Id_Spirola = participantInfo.Id_Spirola;
             _id_Company_Numeric = participantInfo._id_Company_Numeric;
             FirstName = participantInfo.FirstName;
             MiddleName = participantInfo.MiddleName;

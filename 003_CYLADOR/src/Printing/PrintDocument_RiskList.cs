@@ -14,7 +14,7 @@ using CYLADOR.SpirometryData;
 using CYLADOR.RiskListForms;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.Printing;
-using SpirolaGraphics = System.Drawing.Graphics;
+using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
 
 namespace CYLADOR.Printing
 {
@@ -177,12 +177,12 @@ namespace CYLADOR.Printing
 		/// The summary is always a single page. The risk list is drawn page by page from the page
 		/// index.
 		/// </summary>
-		protected override void DrawPage(int pageInd)
+		protected override void DrawPage(SpirolaPrintPageEventArgs e)
 		{
 			if (_printedObject == PrintedObject.SummaryReport)
 				DrawSummaryPage();
 			else
-				DrawRiskListPage(pageInd);
+				DrawRiskListPage(e.PageInd);
 		}
 
 		protected override void DrawSummaryPage()

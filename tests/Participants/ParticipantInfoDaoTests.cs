@@ -91,6 +91,7 @@ public class ParticipantInfoDaoTests : IDisposable
         Assert.Equal(new[] { "a12", "B7", "C3", "D1" }, new[] { found[0].Id_Company, found[1].Id_Company, found[2].Id_Company, found[3].Id_Company });
         Assert.True(found[0].ExistsInSpirometryDB && found[0].IsSynchronizedWithAdminDB);
         Assert.True(found[3].ExistsInSpirometryDB && !found[3].IsSynchronizedWithAdminDB);
+        Assert.Equal(4, Find(null, null, spirometryParticipants).Count);
     }
 
     [Fact]

@@ -153,7 +153,7 @@ namespace SPIROLA_Lib.Participant.DAL
                     if (!ParticipantShouldBeSelected(filter, adminParticipant))
                         continue;
 
-                    ParticipantInfoBasic spirometryParticipant = FindUnsynchronizedSpirometryParticipant(foundParticipants, adminParticipant);
+                    ParticipantInfoBasic spirometryParticipant = FindSpirometryParticipantOf(foundParticipants, adminParticipant);
                     if (spirometryParticipant != null)
                         spirometryParticipant.Id_Spirola = adminParticipant.Id_Spirola;
                     else
@@ -174,14 +174,18 @@ namespace SPIROLA_Lib.Participant.DAL
             }
         }
 
-        protected static ParticipantInfoBasic FindUnsynchronizedSpirometryParticipant(ParticipantInfosList<ParticipantInfoBasic> participants, ParticipantInfoBasic adminParticipant)
+        /// <summary>
+        /// The listed spirometry participant that already holds the administrative record's key, or
+        /// else an unsynchronized one with its company ID that relates to the same person.
+        /// </summary>
+        protected static ParticipantInfoBasic FindSpirometryParticipantOf(ParticipantInfosList<ParticipantInfoBasic> participants, ParticipantInfoBasic adminParticipant)
         {
             int indOfFirst;
             bool allDetailsEqual, companyIdsDiffer;
             foreach (ParticipantInfoBasic participantInfo in participants.FindParticipantInfosWithId(adminParticipant.Id_Company, out indOfFirst))
             {
-                if (participantInfo.ExistsInSpirometryDB && !participantInfo.IsSynchronizedWithAdminDB
-                    && ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(participantInfo, adminParticipant, false, out allDetailsEqual, out companyIdsDiffer))
+                if (participantInfo.ExistsInSpirometryDB && (participantInfo.Id_Spirola == adminParticipant.Id_Spirola || (!participantInfo.IsSynchronizedWithAdminDB
+                    && ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(participantInfo, adminParticipant, false, out allDetailsEqual, out companyIdsDiffer))))
                     return participantInfo;
             }
             return null;

@@ -205,7 +205,7 @@ namespace CYLADOR.RiskListForms
             {
                 // The participant is synchronized with the administrative database before it
                 // becomes the filter's initial participant.
-                participantInfo.SynchParticipantInfoWithAdminDB(Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true);
+                participantInfo.SynchParticipantInfoWithAdminDB(Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrAdminDBType, true);
                 filterControlOptions.InitialFilteredParticipant = participantInfo;
 
                 filterControlOptions.CurrFilteredParticipantId = participantInfo.Id_Spirola;

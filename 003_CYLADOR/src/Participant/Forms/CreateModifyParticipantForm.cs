@@ -392,7 +392,7 @@ namespace CYLADOR.Participant.Forms
 
             ParticipantInfoDao.FindParticipantInfosInAdminDB(
                    NorvovikSettings.CurrSettings.AdminDBConnectionOptions
-                   , NorvovikDBConnection.DatabaseType.SpirolaAdminDB
+                   , NorvovikSettings.CurrAdminDBType
                    , id_norvovik
                    , id_company
                    , null
@@ -499,7 +499,7 @@ namespace CYLADOR.Participant.Forms
             {
                 blChanged = ParticipantInfoDao.InsertParticipant(
                     NorvovikSettings.CurrSettings.AdminDBConnectionOptions
-                    , NorvovikDBConnection.DatabaseType.SpirolaAdminDB
+                    , NorvovikSettings.CurrAdminDBType
                     , currParticipantInfo);
             }
             else
@@ -517,7 +517,7 @@ namespace CYLADOR.Participant.Forms
 
                 blChanged = ParticipantInfoDao.UpdateParticipant(
                     NorvovikSettings.CurrSettings.AdminDBConnectionOptions
-                    , NorvovikDBConnection.DatabaseType.SpirolaAdminDB
+                    , NorvovikSettings.CurrAdminDBType
                     , currParticipantInfo, columnsToModify);
 
             }

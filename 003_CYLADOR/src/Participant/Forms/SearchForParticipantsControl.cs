@@ -565,7 +565,7 @@ namespace CYLADOR.Participant.Forms
                     {
                         // This sets the participantsAreLoaded flag that is checked after the task,
                         // so the grid is filled only when the query reports success.
-                        participantsAreLoaded = SPIROLA_Lib.Participant.DAL.ParticipantInfoDao.FindParticipantInfosInAdminDB(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, Base_Lib.DB.SpirolaDBConnection.DatabaseType.SpirolaAdminDB,
+                        participantsAreLoaded = SPIROLA_Lib.Participant.DAL.ParticipantInfoDao.FindParticipantInfosInAdminDB(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaSettings.Settings.CurrAdminDBType,
                                     null, idCompany_Filter, firstName_Filter, lastName_Filter, middleName_Filter,
                                     null, _searchAdminDB, filter.GetOnlyExactMaches, filter.IncludeRecordsWithMissingColValues, 
                                     _participantsInSpirometryDB_Cloned, loadedParticipants, null);
@@ -864,7 +864,7 @@ namespace CYLADOR.Participant.Forms
 
 
                             // The grid is updated only if the database delete reports success.
-                            if (SPIROLA_Lib.Participant.DAL.ParticipantInfoDao.DeleteParticipant(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, Base_Lib.DB.SpirolaDBConnection.DatabaseType.SpirolaAdminDB, participantClicked.Id_Spirola, participantToMergeWith))
+                            if (SPIROLA_Lib.Participant.DAL.ParticipantInfoDao.DeleteParticipant(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaSettings.Settings.CurrAdminDBType, participantClicked.Id_Spirola, participantToMergeWith))
                             {
                                 OnParticipantInfoCreatedModified(ParticipantModifyOperType.Delete, ref participantClicked, participantClicked, e.RowIndex);
                                 CustomMessageBox.Show("Participant was deleted!", "Participant deleted...");

@@ -17,8 +17,14 @@ CREATE TABLE Images_Admin (
     CONSTRAINT Images_Admin_PK PRIMARY KEY (Id)
 );
 CREATE TABLE Participants (
-    ParticipantId_Spirola DECIMAL(20,0) NOT NULL,
-    ParticipantId_Company CHAR(50),
+    ParticipantId_Spirola INTEGER NOT NULL,
+    ParticipantId_Company CHAR(50) NOT NULL,
+    FirstName CHAR(50),
+    MiddleName CHAR(50),
+    LastName CHAR(50),
+    DateOfBirth DATETIME,
+    Sex CHAR(10),
+    Race CHAR(10),
     CONSTRAINT Participants_PK PRIMARY KEY (ParticipantId_Spirola)
 );
 CREATE TABLE Worksites (
@@ -27,9 +33,17 @@ CREATE TABLE Worksites (
     Description TEXT,
     CONSTRAINT Worksites_PK PRIMARY KEY (WorksiteId)
 );
+CREATE TABLE QuestionnaireSurveys (
+    SurveyId DECIMAL(20,0) NOT NULL,
+    Name CHAR(250),
+    Description TEXT,
+    DateCreated DATETIME,
+    WorksiteId DECIMAL(20,0),
+    CONSTRAINT QuestionnaireSurveys_PK PRIMARY KEY (SurveyId)
+);
 CREATE TABLE Intervention (
     InterventionId INTEGER NOT NULL,
-    ParticipantId DECIMAL(20,0),
+    ParticipantId INTEGER,
     TagTypeId INTEGER,
     Comments TEXT,
     DatabaseName CHAR(250),

@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization;
 using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
 
 /// <summary>
@@ -12,6 +10,7 @@ using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
 static class AdminDbFile
 {
     static string _templateFilePath;
+    static string _accessTemplateFilePath;
 
     public static string RepoFilePath(string relativePath)
     {
@@ -34,16 +33,19 @@ static class AdminDbFile
     {
         if (SpirolaSettings.CurrSettings == null)
         {
-            // The settings' constructor reads the entry assembly's folder, which the test host lacks.
-            object settings = FormatterServices.GetUninitializedObject(typeof(SpirolaSettings));
-            typeof(Base_Lib.Settings.Settings).GetField("_currSettings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, settings);
+            // The settings' user folder goes to a temporary folder, as in the settings tests.
+            string oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "i8_settings"));
+            Base_Lib.Settings.Settings.SetAndLoadCurrSettings(new SpirolaSettings(), false);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
         }
         if (_templateFilePath == null)
         {
             _templateFilePath = MakeFromScript("003_CYLADOR/Template Files/SPIROLA_Admin.sql");
-            SpirolaSettings.ADMIN_DB_TEMPLATE_FILE_PATH = _templateFilePath;
-            SpirolaSettings.ACCESS_TEMPLATE_FILE_PATH = MakeFromScript("003_CYLADOR/Template Files/AccessFileTemplate.sql");
+            _accessTemplateFilePath = MakeFromScript("003_CYLADOR/Template Files/AccessFileTemplate.sql");
         }
+        SpirolaSettings.ADMIN_DB_TEMPLATE_FILE_PATH = _templateFilePath;
+        SpirolaSettings.ACCESS_TEMPLATE_FILE_PATH = _accessTemplateFilePath;
         string adminDbFilePath = Path.Combine(Path.GetTempPath(), "i8_" + Guid.NewGuid().ToString("N") + ".mdb");
         File.Copy(_templateFilePath, adminDbFilePath);
         SpirolaSettings.CurrSettings.SetAdminDbFilePath(adminDbFilePath, false);

@@ -57,6 +57,7 @@ namespace SPIROLA_Lib.DB
             Images_Admin,
             Participants,
             Worksites,
+            QuestionnaireSurveys,
             ParticipantsInterventions,
             tblDataTypes,
             tblListItems,
@@ -128,6 +129,11 @@ namespace SPIROLA_Lib.DB
                         continue;
                     DbDataAdapter adapter = new OleDbDataAdapter("SELECT * FROM [" + tableName + "]", templateConn.MsAccess_Connection);
                     adapter.FillSchema(adminDBSchema, SchemaType.Source, tableName);
+                    // Binary (OLE object) columns are of type object where table schemas are
+                    // turned into CREATE TABLE statements.
+                    foreach (DataColumn column in adminDBSchema.Tables[tableName].Columns)
+                        if (column.DataType == typeof(byte[]))
+                            column.DataType = NorvovikDataTypes.OleObject;
                     tablesInSchema.Add(table);
                 }
             }

@@ -1,7 +1,7 @@
 using System;
 
-using NORVOVIK_Lib.Participant.BOL;
-using NORVOVIK_Lib.Intervention.BOL;
+using SPIROLA_Lib.Participant.BOL;
+using SPIROLA_Lib.Intervention.BOL;
 
 namespace CYLADOR.Intervention.BOL
 {

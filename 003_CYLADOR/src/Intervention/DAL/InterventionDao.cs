@@ -66,7 +66,7 @@ namespace CYLADOR.Intervention.DAL
                 sbSelect.Append( " WHERE " ) ;
                 if( participantId != string.Empty )
                 {
-                    sbSelect.Append( " Participants.ParticipantId_Company =" + HelperDBFunctions.ToDBValue( participantId , DBDataType.Alpha ) ) ;
+                    sbSelect.Append( " Participants.ParticipantId_Company =" + HelperDBFunctions.ToDBValue( participantId , DBDataType.Text ) ) ;
                     countConds++ ;
                 }
                 if( tagTypeId > 0 )
@@ -116,7 +116,7 @@ namespace CYLADOR.Intervention.DAL
                  }
             }
 
-            DataTable table = HelperDBFunctions.GetDataTable( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrSettings.AdminDBConnectionOptions.DatabaseType, CommandType.Text , sbSelect.ToString() ) ;
+            DataTable table = HelperDBFunctions.GetDataTable( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrAdminDBType, CommandType.Text , sbSelect.ToString() ) ;
             // The returned table has one more column, TagTypeDescr, than the query selects.
             AddTagTypeDescrColValuesToInterventionsTable( table ) ;
             return table ;
@@ -136,7 +136,7 @@ namespace CYLADOR.Intervention.DAL
             sbSelect.Append( " FROM Intervention INNER JOIN Participants ON Intervention.ParticipantId=Participants.ParticipantId_Spirola" ) ;
             sbSelect.Append( " ORDER BY ParticipantId_Company " ) ;
 
-            return HelperDBFunctions.GetDataTable( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrSettings.AdminDBConnectionOptions.DatabaseType, CommandType.Text , sbSelect.ToString() ) ;
+            return HelperDBFunctions.GetDataTable( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrAdminDBType, CommandType.Text , sbSelect.ToString() ) ;
         } //SelectUniqueParticipantId
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace CYLADOR.Intervention.DAL
                  }
             }                        
 
-            DataTable table = HelperDBFunctions.GetDataTable( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrSettings.AdminDBConnectionOptions.DatabaseType, CommandType.Text , sbSelect.ToString() ) ;
+            DataTable table = HelperDBFunctions.GetDataTable( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrAdminDBType, CommandType.Text , sbSelect.ToString() ) ;
             AddTagTypeDescrColValuesToInterventionsTable( table ) ;
             return table ;
         } //End of Select method
@@ -218,14 +218,14 @@ namespace CYLADOR.Intervention.DAL
             // value, which FindTagTypeById reads back.
             sbInsert.Append( intervention.ParticipantInfo.Id_Spirola + "," );
             sbInsert.Append( ( ( int ) intervention.TagType ).ToString() + "," );
-            sbInsert.Append( HelperDBFunctions.ToDBValue( intervention.Comments, DBDataType.Alpha ) + ",") ;
+            sbInsert.Append( HelperDBFunctions.ToDBValue( intervention.Comments, DBDataType.Text ) + ",") ;
             sbInsert.Append( Settings.CurrSettings.AdminDBQueryHandler.ConvertDateTimeValueToDBValue( intervention.DateCreated , false ) + "," ) ;
             sbInsert.Append( Settings.CurrSettings.AdminDBQueryHandler.ConvertDateTimeValueToDBValue( intervention.DateLastModified , false ) );
             sbInsert.Append( " ) " );
 
             string sqlStr = sbInsert.ToString() ;
 
-            return HelperDBFunctions.ExecSQLUpdateStatements( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrSettings.AdminDBConnectionOptions.DatabaseType,
+            return HelperDBFunctions.ExecSQLUpdateStatements( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrAdminDBType,
                 new string[]{ sbInsert.ToString() } ) ;
         } // End of insert method
 
@@ -243,7 +243,7 @@ namespace CYLADOR.Intervention.DAL
 
             string sqlStr = sbDelete.ToString() ;
 
-            return HelperDBFunctions.ExecSQLUpdateStatements( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrSettings.AdminDBConnectionOptions.DatabaseType,
+            return HelperDBFunctions.ExecSQLUpdateStatements( Settings.CurrSettings.AdminDBConnectionOptions, Settings.CurrAdminDBType,
                 new string[]{ sbDelete.ToString() } ) ;
         } //End of Delete method
 

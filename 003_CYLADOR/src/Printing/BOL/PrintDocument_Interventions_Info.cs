@@ -1,4 +1,4 @@
-using NORVOVIK_Lib.Participant.BOL;
+using SPIROLA_Lib.Participant.BOL;
 
 using CYLADOR.Intervention.BOL;
 

@@ -31,12 +31,14 @@ namespace Base_Lib.Styles
       new ControlStyle[4];
 
     private static ControlStyle _labelsStyleMedium;
+    private static ControlStyle _labelsStyleBig;
     private static ControlStyle _errorMessagesStyle;
 
     private static DataGridViewStyles _dataGridViewStylesWithMediumFonts;
     private static DataGridViewStyles _dataGridViewStylesWithLargeFonts;
 
     private static ControlStyle _controlsStyleMedium;
+    private static ControlStyle _controlsStyleBig;
     private static ControlStyle _buttonsStyle;
     private static ControlStyle _groupBoxStyle;
     private static ControlStyle _tabPageStyle;
@@ -121,6 +123,13 @@ namespace Base_Lib.Styles
 
         _controlsStyleMedium = new ControlStyle(
           ObjectPools.Fonts.GetFont(11, FontStyle.Regular), Color.Black);
+
+        // The big styles use the size of the large-font grids.
+        _labelsStyleBig = new ControlStyle(
+          ObjectPools.Fonts.GetFont(12, FontStyle.Regular), Color.Black);
+
+        _controlsStyleBig = new ControlStyle(
+          ObjectPools.Fonts.GetFont(12, FontStyle.Regular), Color.Black);
 
         _buttonsStyle = new ControlStyle(
           ObjectPools.Fonts.GetFont(9, FontStyle.Regular), Color.Black);
@@ -250,6 +259,16 @@ namespace Base_Lib.Styles
       }
 
       return styles[styleNumber];
+    }
+
+    public static ControlStyle LabelsStyleBig
+    {
+      get { return _labelsStyleBig; }
+    }
+
+    public static ControlStyle ControlsStyleBig
+    {
+      get { return _controlsStyleBig; }
     }
 
     public static ControlStyle LabelsStyleMedium

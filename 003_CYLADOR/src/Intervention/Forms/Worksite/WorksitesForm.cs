@@ -106,7 +106,7 @@ namespace CYLADOR.Intervention.Forms.Worksite
                 SPIROLA_Lib.Worksite.Worksite worksite = new SPIROLA_Lib.Worksite.Worksite();
 
                 // Open modify worksite form.
-                form = CreateModifyWorksiteForm.OpenCreateModifyWorksiteForm(shouldHideOpeningForm: true, worksite: worksite);
+                form = CreateModifyWorksiteForm.OpenCreateModifyWorksiteForm(isCreateWorksiteOperation: true, worksite: worksite);
 
                 // The worksite enters the in-memory list only if the user confirms and the insert
                 // succeeds. IndexOf takes the worksite id, not the object.
@@ -183,7 +183,7 @@ namespace CYLADOR.Intervention.Forms.Worksite
                 else
                 {
                     // Open modify worksite form.
-                    form = CreateModifyWorksiteForm.OpenCreateModifyWorksiteForm(shouldHideOpeningForm: false, worksite: worksite);
+                    form = CreateModifyWorksiteForm.OpenCreateModifyWorksiteForm(isCreateWorksiteOperation: false, worksite: worksite);
 
                     if (form.DialogResult == DialogResult.OK)
                     {

@@ -1608,6 +1608,20 @@ namespace Base_Lib.DB
 
         #endregion ExecSQLUpdateStatement(s)
 
+        /// <summary>
+        /// Renames the tables oldTableNames[i] to newTableNames[i], all in one transaction as
+        /// ExecSQLUpdateStatements runs them.
+        /// </summary>
+        public static bool RenameTables(NorvovikDBConnection norvovikDBConnection, string[] oldTableNames, string[] newTableNames)
+        {
+            List<string> sqlStatements = new List<string>(oldTableNames.Length);
+            for (int i = 0; i < oldTableNames.Length; i++)
+            {
+                sqlStatements.Add(String.Format("ALTER TABLE {0} RENAME TO {1}", oldTableNames[i], newTableNames[i]));
+            }
+            return ExecSQLUpdateStatements(norvovikDBConnection, sqlStatements);
+        }
+
         public static String ToDBValue(Object colValue, DBDataType dbDataType)
         {
             return ToDBValue(colValue, dbDataType, 

@@ -943,7 +943,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(
                 DBConnectionOptions.CreateMSAccessDBConnOptions(dataBaseName), SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
 
-            SPIROLA_Lib.DB.HelperDBFunctions.RenameTables(connection, new String[] { "tblTest", "tblTest2" },
+            Base_Lib.DB.HelperDBFunctions.RenameTables(connection, new String[] { "tblTest", "tblTest2" },
                 new String[] { "Test", "Test2" });
         }
 

@@ -360,7 +360,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             {
                 // Only questionnaires already loaded in the grid are checked, and company IDs are
                 // compared without regard to case, so "A1" and "a1" count as the same participant.
-                if (String.Compare(quest.ParticipantId_Company, selectedParticipant.Id_Company, true) == 0)
+                if (String.Compare(quest.ParticipantInfo.Id_Company, selectedParticipant.Id_Company, true) == 0)
                 {
                     CustomMessageBox.Show(String.Format("Questionnaire was not created, since the survey already contains questionnaire for participant with ID '{0}'!", 
                                                         selectedParticipant.Id_Company), 

@@ -2,6 +2,7 @@ using System;
 using System.Data.OleDb;
 using System.IO;
 using Base_Lib.DB;
+using CYLADOR.ReferenceEq;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using SpirolaDataProviderBase.DB;
@@ -160,6 +161,27 @@ namespace Spirola.Tests.Core
             Assert.Equal(3700f, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
             // The overall mean is the mean of the yearly means.
             Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 2800 + 3700 + 2400 + 3600) / 9, statistics.MeanFEV1, 0);
+        }
+
+        [Fact]
+        public void TheLowerLimitsOfNormalComeFromTheSelectedReferenceEquations()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
+            ReferenceEquations_All referenceEquations = Settings.CurrSettings.ReferenceEquations;
+            ParticipantInfo.ParticipantInfoStatistics statistics = new ParticipantInfo.ParticipantInfoStatistics(false);
+
+            foreach (ReferenceEquationsType selected in new[] { ReferenceEquationsType.USPopulation, ReferenceEquationsType.EuropeanPopulation })
+            {
+                referenceEquations.SelectedReferenceEquationType = selected;
+                statistics.SetParticipantInfo(al, true);
+
+                // At the last test (age 48, 70 in = 177.8 cm).
+                Assert.Equal(referenceEquations.CurrReferenceEquations.CalculateValue(ReferenceEquations.PredictedValueTypes.LLN, TestType.FEV1, Race.White, Sex.Male, 48, 177.8f),
+                    statistics.LowerConfLimit_LLN_FEV1, 0);
+            }
+            Assert.NotEqual(referenceEquations.ReferenceEqs_Hankinson.CalculateValue(ReferenceEquations.PredictedValueTypes.LLN, TestType.FEV1, Race.White, Sex.Male, 48, 177.8f),
+                statistics.LowerConfLimit_LLN_FEV1, 0);
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace Spirola.Tests.Core
 
         /// <summary>
         /// Participant 7 loses 50 ml of FEV1 and 40 ml of FVC a year over eight years; 8 loses 150 ml
-        /// of FEV1 a year over eight years; 9 has a race the input format does not know; 10 has none.
+        /// of FEV1 a year over eight years; 9 has a race the input format does not know; 10 has none, and loses 600 ml of FEV1 in two years.
         /// </summary>
         private SpirometryDBInfo LoadSpirometryTable(ParticipantsSelectorOnDataLoad participantsSelector = null)
         {
@@ -60,7 +60,8 @@ namespace Spirola.Tests.Core
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 3000, 4150, new DateTime(2003, 6, 1) },
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 2400, 4100, new DateTime(2007, 6, 1) },
                     new object[] { "9", "Cy", "Roe", "M", "Martian", new DateTime(1965, 2, 1), 68f, 3500, 4300, new DateTime(2006, 5, 1) },
-                    new object[] { "10", "Di", "Fox", "F", DBNull.Value, new DateTime(1970, 3, 1), 62f, 2800, 3300, new DateTime(2005, 1, 1) } })
+                    new object[] { "10", "Di", "Fox", "F", DBNull.Value, new DateTime(1970, 3, 1), 62f, 2800, 3300, new DateTime(2005, 1, 1) },
+                    new object[] { "10", "Di", "Fox", "F", DBNull.Value, new DateTime(1970, 3, 1), 62f, 2200, 3250, new DateTime(2006, 12, 1) } })
                 {
                     insert.Parameters.Clear();
                     foreach (object value in row)
@@ -115,7 +116,7 @@ namespace Spirola.Tests.Core
             filter.FirstTestRange_Start = new DateTime(2000, 1, 1);
             filter.LastTestRange_Start = new DateTime(2007, 1, 1);
 
-            // 8's first test (1999) and 9's and 10's last tests (2006, 2005) are out of the ranges.
+            // 8's first test (1999) and 9's and 10's last tests (2006) are out of the ranges.
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable(new ParticipantsSelector_FirstLastTestDateRange(filter));
 
             ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
@@ -151,16 +152,16 @@ namespace Spirola.Tests.Core
             spirometryDBInfo.ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown.AllParticipants);
             SpirometryDBInfo.SpirometryDataStatistics statistics = spirometryDBInfo.DataStatistics;
 
-            // The mean of 7's and 8's regression slopes (9 has one test).
+            // The mean of 7's and 8's regression slopes (9 has one test, 10 two years of tests).
             Assert.Equal(2, statistics.NumOfMeanGroupSlopeElements);
             Assert.Equal(-100f, statistics.MeanGroupSlope, 1);
             Assert.Equal((-40f - 12.5f) / 2, statistics.MeanGroupSlope_FVC, 1);
             // 9's test (invalid race) stays out of the group analysis.
-            Assert.Equal(9, statistics.NumOfTestsInAnalysis);
-            Assert.Equal(1, statistics.GetStatisticsForSpecificYear(2006).NumOfTests);
-            Assert.Equal(3700f, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
+            Assert.Equal(10, statistics.NumOfTestsInAnalysis);
+            Assert.Equal(2, statistics.GetStatisticsForSpecificYear(2006).NumOfTests);
+            Assert.Equal((3700f + 2200) / 2, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
             // The overall mean is the mean of the yearly means.
-            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 2800 + 3700 + 2400 + 3600) / 9, statistics.MeanFEV1, 0);
+            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 2800 + 2950 + 2400 + 3600) / 9, statistics.MeanFEV1, 0);
         }
 
         [Fact]
@@ -216,6 +217,20 @@ namespace Spirola.Tests.Core
             Assert.Equal("8", inRiskList[0].Id);
             Assert.True((inRiskList[0].Obstructions & ParticipantInfo.ParticipantObstructions.ExcessiveSlope_SET_MASK) != 0);
             Assert.Equal(ParticipantInfo.ParticipantObstructions.NoObstructions, spirometryDBInfo.FindParticipantInfo(false, "7").Obstructions);
+        }
+
+        [Fact]
+        public void TheRiskListHoldsTheParticipantBelowTheLongitudinalLimit()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            spirometryDBInfo.ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown.ParticipantsWithObstrtuctions,
+                SpirometryDBInfo.RiskListAnalysis.RiskListFilters.FEV1_BELOW_CYLADOR_FILTER);
+            ParticipantsList inRiskList = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.CurrentParticipantsList);
+
+            // Under eight years of tests the settings' reference rate (40 ml a year) draws the
+            // limit from the first test: 2800 - 2 * 40 - 0.04 * 2800 * 1.645 * sqrt(2) > 2200.
+            Assert.Single(inRiskList);
+            Assert.Equal("10", inRiskList[0].Id);
         }
 
         [Fact]

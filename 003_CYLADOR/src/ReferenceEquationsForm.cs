@@ -66,15 +66,9 @@ namespace CYLADOR
             _hankinsonRefEquations = new List<ReferenceEquationParameters>();
             foreach (RefEquationsForRace refEquationsForRace in Settings.CurrSettings.ReferenceEquations.ReferenceEqs_Hankinson.GetRefEquationsForRaces(true))
                 _hankinsonRefEquations.AddRange(refEquationsForRace.Equations);
+            // The grid makes its columns each time it binds the list; they are set up then.
+            dataGridViewHankinsonRefEquations.DataBindingComplete += delegate { ConfigureHankinsonRefEquationsColumns(); };
             dataGridViewHankinsonRefEquations.DataSource = _hankinsonRefEquations;
-            for (int i = 0; i < this.dataGridViewHankinsonRefEquations.Columns.Count; i++)
-            {
-                column = dataGridViewHankinsonRefEquations.Columns[i];
-                column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-                column.SortMode = DataGridViewColumnSortMode.NotSortable;
-                // race, sex and test are shown by their names
-                column.Visible = !column.ValueType.IsEnum;
-            }
 
             // Tab index 1 means the custom equations and 0 the US population ones; the Ok handler
             // maps the selected tab back to CustomLLN the same way, so the tab order must not
@@ -82,6 +76,22 @@ namespace CYLADOR
             tabControlRefEquations.SelectedIndex = Settings.CurrSettings.ReferenceEquations.SelectedReferenceEquationType == ReferenceEquationsType.Custom ? 1 : 0;
         }
         #endregion
+
+        private void ConfigureHankinsonRefEquationsColumns()
+        {
+            DataGridViewColumn column = null;
+            for (int i = 0; i < this.dataGridViewHankinsonRefEquations.Columns.Count; i++)
+            {
+                column = dataGridViewHankinsonRefEquations.Columns[i];
+                column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+                column.SortMode = DataGridViewColumnSortMode.NotSortable;
+                // race, sex, test and intercept are shown by their text forms, the first three first
+                column.Visible = dataGridViewHankinsonRefEquations.Columns[column.DataPropertyName + "ToStr"] == null;
+                column.HeaderText = column.DataPropertyName.Replace("ToStr", string.Empty);
+            }
+            foreach (string firstColumn in new string[] { "TestTypeToStr", "SexToStr", "RaceToStr" })
+                dataGridViewHankinsonRefEquations.Columns[firstColumn].DisplayIndex = 0;
+        }
 
         #region Event Handlers
         private void tabControlRefEquations_SelectedIndexChanged(object sender, EventArgs e)

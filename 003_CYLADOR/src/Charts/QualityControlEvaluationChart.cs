@@ -64,9 +64,12 @@ namespace CYLADOR.Charts
                 if (_currOperatorInfo != null)
                     OperatorInfo.CurrOperatorStatistics.SetOperatorInfo(_currOperatorInfo, false);
 
-                _chartTitle.Text = _currOperatorInfo == null || _currOperatorInfo.IsAllOperatorsInfo ?
-                    "Quality Control Evaluation: All Operators" :
-                    "Quality Control Evaluation: Operator " + _currOperatorInfo;
+                if (_currOperatorInfo == null)
+                    _chartTitle.Text = "Quality Control Evaluation";
+                else
+                    _chartTitle.Text = _currOperatorInfo.IsAllOperatorsInfo ?
+                        "Quality Control Evaluation: All Operators" :
+                        "Quality Control Evaluation: Operator " + _currOperatorInfo;
             }
         }
 

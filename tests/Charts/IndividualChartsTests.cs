@@ -45,6 +45,11 @@ namespace Spirola.Tests.Charts
             Assert.Equal(SpirolaCurveDescriptions.FEV1_FVC_LLN_CURVE_DESCRIPTION, segment.SegmentsCurve.CurveDetailedDescription);
             Assert.Equal(age, segment.Point2.Coord_X);
             Assert.Equal(lln, segment.Point2.Coord_Y);
+
+            // Options > curves: a hidden LLN line is no longer on the chart.
+            Settings.CurrSettings.ChartOptions.DisplayedCurves.FEV1_LLN = false;
+            var hidden = ChartTestData.ClickAt(chart, true, age, lln) as Curve.CurveSegment;
+            Assert.True(hidden == null || hidden.SegmentsCurve.CurveDetailedDescription != SpirolaCurveDescriptions.FEV1_FVC_LLN_CURVE_DESCRIPTION);
         }
     }
 }

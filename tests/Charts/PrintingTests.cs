@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Reflection;
 using System.Windows.Forms;
 using CYLADOR;
 using CYLADOR.SpirolaSettings;
@@ -16,29 +15,9 @@ namespace Spirola.Tests.Charts
     [Collection("Program settings")]
     public class PrintingTests
     {
-        /// <summary>
-        /// Runs a document's print job the way a print controller does, each page drawn on a bitmap
-        /// (Mono's PrintDocument.Print needs an installed printer).
-        /// </summary>
-        static List<Bitmap> PrintToBitmaps(PrintDocument document)
+        static List<Bitmap> PrintToBitmaps(SpirolaPrintDocument document)
         {
-            var pages = new List<Bitmap>();
-            MethodInfo onBeginPrint = typeof(PrintDocument).GetMethod("OnBeginPrint", BindingFlags.NonPublic | BindingFlags.Instance);
-            MethodInfo onPrintPage = typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
-            onBeginPrint.Invoke(document, new object[] { new PrintEventArgs() });
-            PrintPageEventArgs e;
-            do
-            {
-                var page = new Bitmap(850, 1100);
-                pages.Add(page);
-                using (Graphics graphics = Graphics.FromImage(page))
-                {
-                    graphics.Clear(Color.White);
-                    e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
-                    onPrintPage.Invoke(document, new object[] { e });
-                }
-            } while (e.HasMorePages && pages.Count < 20);
-            return pages;
+            return document.PrintToImages(new Rectangle(0, 0, 850, 1100), new Rectangle(100, 100, 650, 900));
         }
 
         [Fact]
@@ -59,6 +38,20 @@ namespace Spirola.Tests.Charts
                 for (int y = 100; y < 300 && !drawn; y += 2)
                     drawn = pages[0].GetPixel(x, y).GetBrightness() < 0.5f;
             Assert.True(drawn);
+
+            // Saved as a PDF file: one page.
+            string pdfFilePath = System.IO.Path.GetTempFileName();
+            try
+            {
+                SPIROLA_Lib.Printing.PrintManager.SaveDocumentAsPDF(document, pdfFilePath);
+                string pdf = System.IO.File.ReadAllText(pdfFilePath);
+                Assert.StartsWith("%PDF", pdf);
+                Assert.Contains("/Count 1", pdf);
+            }
+            finally
+            {
+                System.IO.File.Delete(pdfFilePath);
+            }
         }
 
         [Fact]

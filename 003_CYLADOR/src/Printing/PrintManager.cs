@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Drawing;
 using System.Drawing.Printing;
+using System.IO;
 using System.Windows.Forms;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
@@ -93,6 +96,35 @@ namespace SPIROLA_Lib.Printing
                     }
                     pdfDocument.Save(saveFileDialog.FileName);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Saves the document as a PDF file: its pages printed onto images of a letter page, one PDF page each.
+        /// </summary>
+        public static void SaveDocumentAsPDF(SpirolaPrintDocument printDocument, string pdfFilePath)
+        {
+            Rectangle pageBounds = new Rectangle(0, 0, 850, 1100);
+            Rectangle marginBounds = new Rectangle(100, 100, 650, 900);
+            using (PdfDocument pdfDocument = new PdfDocument())
+            {
+                foreach (Bitmap pageImage in printDocument.PrintToImages(pageBounds, marginBounds))
+                {
+                    using (pageImage)
+                    using (MemoryStream imageStream = new MemoryStream())
+                    {
+                        pageImage.Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
+                        imageStream.Position = 0;
+                        PdfPage page = pdfDocument.AddPage();
+                        // print units are hundredths of an inch, PDF points 72ths
+                        page.Width = XUnit.FromPoint(pageBounds.Width * 0.72);
+                        page.Height = XUnit.FromPoint(pageBounds.Height * 0.72);
+                        using (XImage image = XImage.FromStream(imageStream))
+                        using (XGraphics graphics = XGraphics.FromPdfPage(page))
+                            graphics.DrawImage(image, 0, 0, page.Width.Point, page.Height.Point);
+                    }
+                }
+                pdfDocument.Save(pdfFilePath);
             }
         }
 

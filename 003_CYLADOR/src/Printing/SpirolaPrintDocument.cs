@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
@@ -55,6 +56,30 @@ namespace CYLADOR.Printing
         #region Methods: Public
         public virtual void Reset()
         {
+        }
+
+        /// <summary>
+        /// Runs the print job onto images instead of a printer: each page is drawn on a white bitmap of
+        /// the page bounds (print units, hundredths of an inch) within the margin bounds.
+        /// </summary>
+        public List<Bitmap> PrintToImages(Rectangle pageBounds, Rectangle marginBounds)
+        {
+            List<Bitmap> pages = new List<Bitmap>();
+            OnBeginPrint(new PrintEventArgs());
+            PrintPageEventArgs e;
+            do
+            {
+                Bitmap page = new Bitmap(pageBounds.Width, pageBounds.Height);
+                pages.Add(page);
+                using (Graphics graphics = Graphics.FromImage(page))
+                {
+                    graphics.Clear(Color.White);
+                    e = new PrintPageEventArgs(graphics, marginBounds, pageBounds, DefaultPageSettings);
+                    OnPrintPage(e);
+                }
+            } while (e.HasMorePages);
+            OnEndPrint(new PrintEventArgs());
+            return pages;
         }
         #endregion Methods: Public
 

@@ -21,8 +21,8 @@ public class ParticipantInfoDaoTests : IDisposable
         {
             setup.Open();
             foreach (string sql in new[] {
-                "CREATE TABLE Participants (ParticipantId_Spirola DECIMAL(20,0) NOT NULL PRIMARY KEY, ParticipantId_Company CHAR(50), FirstName TEXT(50), MiddleName TEXT(50), LastName TEXT(50), DateOfBirth DATETIME, Sex TEXT(10), Race TEXT(10))",
-                "CREATE TABLE Intervention (InterventionId COUNTER PRIMARY KEY, ParticipantId DECIMAL(20,0))" })
+                "CREATE TABLE Participants (ParticipantId_Spirola COUNTER PRIMARY KEY, ParticipantId_Company TEXT(50), FirstName TEXT(50), MiddleName TEXT(50), LastName TEXT(50), DateOfBirth DATETIME, Sex TEXT(10), Race TEXT(10))",
+                "CREATE TABLE Intervention (InterventionId COUNTER PRIMARY KEY, ParticipantId LONG)" })
                 new OleDbCommand(sql, setup).ExecuteNonQuery();
         }
         foreach (var p in new[] { Participant("A12", "Ann", "Carter", 1960), Participant("B7", "Ben", "Doe", 1955), Participant("C3", "Cy", "Dole", 1970) })

@@ -271,8 +271,7 @@ namespace SPIROLA_Lib.Participant.DAL
         }
 
         /// <summary>
-        /// Inserts the participant under a new ParticipantId_Spirola (generated, as the other keys of
-        /// the administrative database) and gives it that key.
+        /// Inserts the participant and gives it the new ParticipantId_Spirola.
         /// </summary>
         public static bool InsertParticipant(DBConnectionOptions adminDBConnectionOptions, SpirolaDBConnection.DatabaseType adminDBType,
             ParticipantInfoBasic participantInfo)
@@ -285,12 +284,8 @@ namespace SPIROLA_Lib.Participant.DAL
 
         protected static void InsertParticipant(SpirolaDBConnection conn, ParticipantInfoBasic participantInfo)
         {
-            long id_Spirola = HelperFunctions.GenerateID();
             DbCommand command = conn.Connection.CreateCommand();
             List<string> columnNames = new List<string>(), parameterNames = new List<string>();
-            columnNames.Add("ParticipantId_Spirola");
-            parameterNames.Add("@ParticipantId_Spirola");
-            AddParameter(command, "@ParticipantId_Spirola", id_Spirola);
             foreach (ParticipantsTableColumns column in AllColumns)
             {
                 columnNames.Add(ColumnName(column));
@@ -300,7 +295,10 @@ namespace SPIROLA_Lib.Participant.DAL
             command.CommandText = "INSERT INTO " + PARTICIPANTS_TABLE + " (" + String.Join(", ", columnNames.ToArray())
                 + ") VALUES (" + String.Join(", ", parameterNames.ToArray()) + ")";
             command.ExecuteNonQuery();
-            participantInfo.Id_Spirola = id_Spirola;
+
+            command = conn.Connection.CreateCommand();
+            command.CommandText = "SELECT MAX(ParticipantId_Spirola) FROM " + PARTICIPANTS_TABLE;
+            participantInfo.Id_Spirola = Convert.ToInt64(command.ExecuteScalar());
         }
 
         /// <summary>

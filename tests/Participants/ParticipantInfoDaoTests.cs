@@ -10,21 +10,14 @@ using Xunit;
 
 public class ParticipantInfoDaoTests : IDisposable
 {
-    readonly string _adminDbFilePath = Path.GetTempFileName();
+    readonly string _adminDbFilePath = AdminDbFile.MakeFromScript("003_CYLADOR/Template Files/SPIROLA_Admin.sql");
     readonly DBConnectionOptions _options;
     const SpirolaDBConnection.DatabaseType AdminDB = SpirolaDBConnection.DatabaseType.SpirolaAdminDB;
 
+    /// <summary>A blank administrative database as the build makes it, with three participants.</summary>
     public ParticipantInfoDaoTests()
     {
         _options = DBConnectionOptions.CreateMSAccessDBConnOptions(_adminDbFilePath);
-        using (var setup = new OleDbConnection(_options.ConnectionString))
-        {
-            setup.Open();
-            foreach (string sql in new[] {
-                "CREATE TABLE Participants (ParticipantId_Spirola COUNTER PRIMARY KEY, ParticipantId_Company TEXT(50), FirstName TEXT(50), MiddleName TEXT(50), LastName TEXT(50), DateOfBirth DATETIME, Sex TEXT(10), Race TEXT(10))",
-                "CREATE TABLE Intervention (InterventionId COUNTER PRIMARY KEY, ParticipantId LONG)" })
-                new OleDbCommand(sql, setup).ExecuteNonQuery();
-        }
         foreach (var p in new[] { Participant("A12", "Ann", "Carter", 1960), Participant("B7", "Ben", "Doe", 1955), Participant("C3", "Cy", "Dole", 1970) })
             Assert.True(ParticipantInfoDao.InsertParticipant(_options, AdminDB, p));
     }

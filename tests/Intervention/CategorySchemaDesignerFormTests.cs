@@ -5,6 +5,7 @@ using CYLADOR.Intervention.Forms.InterventionPlans;
 using CYLADOR.Intervention.InterventionPlans;
 using Xunit;
 
+[Collection("Program settings")]
 public class CategorySchemaDesignerFormTests
 {
     /// <summary>Clicks Ok with the given title and distance; returns the message boxes it showed (closed at once).</summary>

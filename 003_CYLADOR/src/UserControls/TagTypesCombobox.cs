@@ -1,9 +1,7 @@
 using System.Windows.Forms;
-using Minimod;
 using System.ComponentModel;
 using Base_Lib;
 using Base_Lib.UserControls;
-using NORVOVIK_Lib.Intervention.BOL;
 using CYLADOR.Intervention;
 
 namespace CYLADOR.UserControls

@@ -5,8 +5,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 
-using NORVOVIK_Lib.Intervention;
-using NORVOVIK_Lib.Printing;
+using SPIROLA_Lib.Printing;
 using Base_Lib.UserControls;
 using Base_Lib.Styles;
 using Base_Lib.ExceptionHandling;
@@ -14,11 +13,8 @@ using CYLADOR.Intervention.DAL;
 using CYLADOR.Intervention.BOL;
 using CYLADOR.Printing;
 using CYLADOR.UserControls;
-using NORVOVIK_Lib.Settings;
-using NORVOVIK_Lib.Intervention.BOL;
-using Base_Lib.NorvovikLogging;
-using CYLADOR.UserControls.BeltInfoControl;
-using CYLADOR.BOL;
+using SPIROLA_Lib.Settings;
+using SPIROLA_Lib.Intervention.BOL;
 using Base_Lib.UserControls.GridViews;
 using System.Data;
 using NorvovikForm = CYLADOR.SpirolaForm;
@@ -157,9 +153,9 @@ namespace CYLADOR.Intervention.Forms
             try
             {
                 DataTable dt = null;
-                // Service mode lists "All" plus every distinct participant and loads all records.
+                // The normal start lists "All" plus every distinct participant and loads all records.
                 // Any other mode is limited to the start participant and its own records.
-                if (Settings.StartMode == NorvovikStartMode.Service)
+                if (Settings.StartMode == SpirolaStartMode.LoadDatabase)
                 {
                     // "All" is added first so that selecting index 0 below shows every
                     // participant.
@@ -269,7 +265,7 @@ namespace CYLADOR.Intervention.Forms
         /// Updates the comments of the matching row in place. Nothing changes unless exactly one
         /// row has that InterventionId.
         /// </summary>
-        public void OnInterventionModified(Intervention.BOL.Intervention intervention)
+        public void OnInterventionModified(BOL.Intervention intervention)
         {
             DataTable dtSrc = datagridTagList.DataSource as DataTable;
             if (dtSrc != null)
@@ -363,7 +359,7 @@ namespace CYLADOR.Intervention.Forms
             }
 
             NorvovikForm norvovikForm = NorvovikForm.GetInstance();
-            PrintDocument_Interventions printDoc = norvovikForm.PrintManager.CreatePrintDocument(PrintManager.PrintedDocumentTypes.PrintDocument_Intervention) as PrintDocument_Interventions;
+            PrintDocument_Interventions printDoc = norvovikForm.PrintManager.CreatePrintDocument(PrintManager.PrintedDocumentTypes.Interventions) as PrintDocument_Interventions;
             // The date range printed is taken from the pickers as they are now, not from the
             // filter that produced the listed rows.
             printDoc.InitBeforePrinting(

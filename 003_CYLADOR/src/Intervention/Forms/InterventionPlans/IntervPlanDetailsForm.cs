@@ -7,11 +7,6 @@ using CYLADOR.Library;
 
 using CYLADOR.Intervention.DAL;
 using CYLADOR.Intervention.InterventionPlans;
-using CYLADOR.Intervention.Levels;
-using CYLADOR.Intervention.Goals;
-using CYLADOR.Intervention.Segments;
-using CYLADOR.Intervention.TaskType;
-using CYLADOR.Intervention.TaskTypeParam;
 
 using CYLADOR.SpirolaSettings;
 
@@ -21,20 +16,20 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
     /// This window steps through the top-level categories of one participant's intervention plan,
     /// saves the plan and refreshes the plan overview when it closes.
     /// </summary>
-    public class IntervPlanDetailsForm : UserControls.FormBase
+    public class IntervPlanDetailsForm : Base_Lib.UserControls.FormBase
     {
         #region class members
 
         private IContainer components = null;
-        private UserControls.SpirolaButton buttonPrevCategory;
-        private UserControls.SpirolaButton buttonNextCategory;
-        private UserControls.SpirolaButton buttonCloseForm;
-        private UserControls.SpirolaButton buttonSavePlan;
-        private UserControls.SpirolaLabelValue_M labelParticipantIdValue;
-        private UserControls.SpirolaLabel_M labelParticipantId;
-        private UserControls.SpirolaLabelValue_M labelParticipantNameValue;
-        private UserControls.SpirolaLabel_M labelParticipantName;
-        private UserControls.SpirolaGroupBox groupBoxIntervPlanHeader;
+        private Base_Lib.UserControls.NorvovikButton buttonPrevCategory;
+        private Base_Lib.UserControls.NorvovikButton buttonNextCategory;
+        private Base_Lib.UserControls.NorvovikButton buttonCloseForm;
+        private Base_Lib.UserControls.NorvovikButton buttonSavePlan;
+        private Base_Lib.UserControls.NorvovikLabelValue_M labelParticipantIdValue;
+        private Base_Lib.UserControls.NorvovikLabel_M labelParticipantId;
+        private Base_Lib.UserControls.NorvovikLabelValue_M labelParticipantNameValue;
+        private Base_Lib.UserControls.NorvovikLabel_M labelParticipantName;
+        private Base_Lib.UserControls.NorvovikGroupBox groupBoxIntervPlanHeader;
         private IntervPlanDetailsContainer intervPlanDetailsContainer;
 
         protected IntervPlanForm _intervPlanForm = null;
@@ -64,15 +59,15 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(IntervPlanDetailsForm));
-            this.buttonCloseForm = new UserControls.SpirolaButton();
-            this.buttonSavePlan = new UserControls.SpirolaButton();
-            this.buttonNextCategory = new UserControls.SpirolaButton();
-            this.buttonPrevCategory = new UserControls.SpirolaButton();
-            this.labelParticipantIdValue = new UserControls.SpirolaLabelValue_M();
-            this.labelParticipantId = new UserControls.SpirolaLabel_M();
-            this.labelParticipantNameValue = new UserControls.SpirolaLabelValue_M();
-            this.labelParticipantName = new UserControls.SpirolaLabel_M();
-            this.groupBoxIntervPlanHeader = new UserControls.SpirolaGroupBox();
+            this.buttonCloseForm = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonSavePlan = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonNextCategory = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonPrevCategory = new Base_Lib.UserControls.NorvovikButton();
+            this.labelParticipantIdValue = new Base_Lib.UserControls.NorvovikLabelValue_M();
+            this.labelParticipantId = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.labelParticipantNameValue = new Base_Lib.UserControls.NorvovikLabelValue_M();
+            this.labelParticipantName = new Base_Lib.UserControls.NorvovikLabel_M();
+            this.groupBoxIntervPlanHeader = new Base_Lib.UserControls.NorvovikGroupBox();
             this.intervPlanDetailsContainer = new IntervPlanDetailsContainer();
             this.groupBoxIntervPlanHeader.SuspendLayout();
             this.SuspendLayout();
@@ -322,9 +317,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         /// </summary>
         private void buttonPrevCategory_Click(object sender, EventArgs e)
         {
-            // At index 0 this button is disabled, so -1 is not requested from the UI. The result
-            // is not used.
-            bool res = intervPlanDetailsContainer.SelectCategoryPanel(intervPlanDetailsContainer.CurrLevel1CategoryInd - 1);
+            // At index 0 this button is disabled, so -1 is not requested from the UI.
+            intervPlanDetailsContainer.SelectCategoryPanel(intervPlanDetailsContainer.CurrLevel1CategoryInd - 1);
         }
 
         /// <summary>
@@ -332,7 +326,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         /// </summary>
         private void buttonNextCategory_Click(object sender, EventArgs e)
         {
-            bool res = intervPlanDetailsContainer.SelectCategoryPanel(intervPlanDetailsContainer.CurrLevel1CategoryInd + 1);
+            intervPlanDetailsContainer.SelectCategoryPanel(intervPlanDetailsContainer.CurrLevel1CategoryInd + 1);
         }
 
         /// <summary>
@@ -423,13 +417,13 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         /// <summary>
         /// Gets the form that opened this form.
         /// </summary>
-        protected override Form OpeningForm
+        public override Base_Lib.UserControls.FormBase OpeningForm
         {
             get
             {
                 // This form is positioned against the open IntervPlanForm rather than the
                 // SpirolaForm used by the base class.
-                return OpenForms.GetOpenForm(typeof(IntervPlanForm));
+                return OpenForms.GetOpenForm(typeof(IntervPlanForm)) as Base_Lib.UserControls.FormBase;
             }
         }
     }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Drawing;
 using System.Drawing.Printing;
 
-using NORVOVIK_Lib.Printing;
+using SPIROLA_Lib.Printing;
 
 using Base_Lib.Collections;
 using Base_Lib.Drawing;
@@ -14,6 +14,7 @@ using CYLADOR.Printing.BOL;
 using CYLADOR.Printing.DAL;
 using NorvovikPrintDocument = CYLADOR.Printing.SpirolaPrintDocument;
 using NorvovikPrintManager = CYLADOR.Printing.SpirolaPrintManager;
+using NorvovikPrintPageEventArgs = CYLADOR.Printing.SpirolaPrintPageEventArgs;
 
 namespace CYLADOR.Printing
 {
@@ -39,7 +40,7 @@ namespace CYLADOR.Printing
 			public InterventionInfo(long interventionId, string participantId_Company)
 			{
 				InterventionId = interventionId;
-				_participantInfo = new NORVOVIK_Lib.Participant.BOL.ParticipantInfoBasic(participantId_Company);
+				_participantInfo = new SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic(participantId_Company);
 			}
 		}
 
@@ -275,7 +276,7 @@ namespace CYLADOR.Printing
 				if(refRecord.DateCreated == null) return "-";
 				return refRecord.DateCreated.Value.ToShortDateString();
 			}
-			if(col == 2) return NORVOVIK_Lib.Intervention.BOL.TagTypeFunctions.GetTagTypeDescription(refRecord.TagType);
+			if(col == 2) return SPIROLA_Lib.Intervention.BOL.TagTypeFunctions.GetTagTypeDescription(refRecord.TagType);
 			if(col == 3) return refRecord.Comments;
 
 
@@ -306,7 +307,7 @@ namespace CYLADOR.Printing
 			
 			SizeF textSize = g.MeasureString(_reportTitle, _reportTitle1_Font,
 				_rectangleWithinWhichToPrint.Width);
-			if(drawTitle) g.DrawString(_reportTitle, _reportTitle1_Font, DrawingObjects.BlackBrush, _contentsBoundingRect, _tempStringFormat);
+			if(drawTitle) g.DrawString(_reportTitle, _reportTitle1_Font, DrawingObjects.BlackBrush, _rectangleWithinWhichToPrint, _tempStringFormat);
 			// Title height is the wrapped text height plus a 10 point gap.
 			curr_Y_Coord += (int)Math.Ceiling(textSize.Height + 10);
 

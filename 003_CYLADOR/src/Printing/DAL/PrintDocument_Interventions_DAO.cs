@@ -3,18 +3,13 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 
-using Minimod;
 using Base_Lib;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.DB;
-using NORVOVIK_Lib.DB;
-using Base_Lib.Util;
-using Base_Lib.DataProviders;
-using NORVOVIK_Lib.ConfigurationData;
+using SPIROLA_Lib.DB;
 
-using CYLADOR.NorvovikSettings;
 using CYLADOR.Printing;
-using NORVOVIK_Lib.Intervention.BOL;
+using SPIROLA_Lib.Intervention.BOL;
 using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
 using NorvovikSettings = CYLADOR.SpirolaSettings.Settings;
 
@@ -40,12 +35,12 @@ namespace CYLADOR.Printing.DAL
                 string participantsRoomsPlacesTable = AdminDBTables.GetTableName(AdminDBTables.TablesList.ParticipantsRoomsPlaces);                
                 string roomsTable = AdminDBTables.GetTableName(AdminDBTables.TablesList.Rooms);
                 string placesTable = AdminDBTables.GetTableName(AdminDBTables.TablesList.Places);
-                query.Append("SELECT Interv.InterventionId, Interv.TagTypeId, Interv.DateCreated AS IntervDateCreated, Interv.Comments, Participants.ParticipantId_Norvovik, Participants.ParticipantId_Company  ");
+                query.Append("SELECT Interv.InterventionId, Interv.TagTypeId, Interv.DateCreated AS IntervDateCreated, Interv.Comments, Participants.ParticipantId_Spirola, Participants.ParticipantId_Company  ");
                 query.Append(" FROM ");
                 query.Append(interventionTable);
                 // The inner join drops any intervention whose participant does not exist in
                 // Participants.
-                query.Append(" AS Interv INNER JOIN Participants ON Interv.ParticipantId=Participants.ParticipantId_Norvovik");
+                query.Append(" AS Interv INNER JOIN Participants ON Interv.ParticipantId=Participants.ParticipantId_Spirola");
 
                 //Añadimos los ids de intervenciones pasados como filtro
                 if (interventionIds != null)
@@ -75,8 +70,8 @@ namespace CYLADOR.Printing.DAL
                 // grouping below to merge them.
                 query.Append(" ORDER BY ParticipantId_Company, Interv.DateCreated");
 
-                connection = NorvovikDBConnection.OpenNorvovikDBConnection(NorvovikSettings.Settings.CurrSettings.AdminDBConnectionOptions,
-                    NorvovikDBConnection.DatabaseType.ODBCAccess, true, false);
+                connection = NorvovikDBConnection.OpenSpirolaDBConnection(NorvovikSettings.CurrSettings.AdminDBConnectionOptions,
+                    NorvovikSettings.CurrAdminDBType, true, false);
                 DataTable interventionsData = HelperDBFunctions.GetDataTable(connection, CommandType.Text, query.ToString());
 
                 if (interventionsData != null && interventionsData.Rows.Count > 0)
@@ -124,7 +119,7 @@ namespace CYLADOR.Printing.DAL
             }
             catch (Exception e)
             {
-                ExceptionProcessor.ProcessDBOperationError(connection, DatabaseOperationType.Select, e, false);
+                ExceptionProcessor.ProcessDBOperationError(connection, DatabaseOperationType.QueryingDB, e, false);
                 return false;
             }
             finally

@@ -79,7 +79,7 @@ namespace CYLADOR.Printing.Intervention
 
         protected override void DrawSummaryPage()
         {
-            Graphics g = _printPageEventArgs_CurrPage.Graphics;
+            Base_Lib.Drawing.NorvovikGraphics g = _printPageEventArgs_CurrPage.Graphics;
 
             Font columnHeadersFont = Base_Lib.Styles.ControlStyles.DataGridViewStylesWithMediumFonts.ColumnHeadersStyle.Font;
             Font dataFont = Base_Lib.Styles.ControlStyles.DataGridViewStylesWithMediumFonts.CellsStyle.Font;
@@ -259,7 +259,7 @@ namespace CYLADOR.Printing.Intervention
                             {
                                 g.DrawString(cellValue,
                                              font,
-                                             Brushes.Black,
+                                             Base_Lib.Drawing.DrawingObjects.BlackBrush,
                                              _tempRectangle_1,
                                              _tempStringFormat);
                             }

@@ -8,6 +8,7 @@ using CYLADOR.Intervention;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.Intervention.Questionnaires;
 using CYLADOR.Library;
+using Base_Lib;
 using Base_Lib.Styles;
 using CYLADOR.SpirolaSettings;
 
@@ -263,7 +264,7 @@ namespace CYLADOR.Printing.Intervention
 						_printPageEventArgs_CurrPage.Graphics.DrawRectangle(Pens.Black, categorySchemaBounds.X - 2, categorySchemaBounds.Y - 2, categorySchemaBounds.Width + 4, categorySchemaBounds.Height + 4);
 					}
 					if (categoryValueStr != null)
-						_printPageEventArgs_CurrPage.Graphics.DrawString(categoryValueStr, labelStyle.Font, Brushes.Black, categorySchemaBounds, _tempStringFormat);
+						_printPageEventArgs_CurrPage.Graphics.DrawString(categoryValueStr, labelStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, categorySchemaBounds, _tempStringFormat);
 				}
 
 			}
@@ -285,8 +286,9 @@ namespace CYLADOR.Printing.Intervention
 			categorySchemaBounds.Height = Math.Max(y + h, y2 + h2) - categorySchemaBounds.Y;
 		}
 
-		protected override void DrawPage(int pageInd)
+		protected override void DrawPage(SpirolaPrintPageEventArgs e)
 		{
+			int pageInd = e.PageInd;
 			_numOfCategorySchemasOnCurrPage = 0;
 			_curr_Y_Coord = _rectangleWithinWhichToPrint.Top;
 			_hasMorePages = true;
@@ -444,13 +446,13 @@ namespace CYLADOR.Printing.Intervention
 				{
 					_printPageEventArgs_CurrPage.Graphics.DrawString(
 						String.Format("{0}.", categorySchema.LinearIndInParentSubcategories + 1), 
-						controlStyle.Font, Brushes.Black, _tempRectangle_1.X - _horSpaceForLevel1CategoryNumbers, _tempRectangle_1.Y);
+						controlStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, _tempRectangle_1.X - _horSpaceForLevel1CategoryNumbers, _tempRectangle_1.Y);
 				}
 
 				_tempStringFormat.Alignment			= StringAlignment.Near;
 				_tempStringFormat.LineAlignment		= StringAlignment.Near;
 
-				_printPageEventArgs_CurrPage.Graphics.DrawString(categorySchema.Title, controlStyle.Font, Brushes.Black, 
+				_printPageEventArgs_CurrPage.Graphics.DrawString(categorySchema.Title, controlStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, 
 					_tempRectangle_1, _tempStringFormat);
 			}
 
@@ -508,7 +510,7 @@ namespace CYLADOR.Printing.Intervention
 												
 						if (drawCategorySchema)
 						{
-							_printPageEventArgs_CurrPage.Graphics.DrawString(fieldName, controlStyle.Font, Brushes.Black, 
+							_printPageEventArgs_CurrPage.Graphics.DrawString(fieldName, controlStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, 
 								_tempRectangle_1.X, curr_Y_Coord);
 
 							if (fieldValue != null && !fieldValue.IsNull)
@@ -519,7 +521,7 @@ namespace CYLADOR.Printing.Intervention
 
 							if (fieldStr != null)
 							{
-								_printPageEventArgs_CurrPage.Graphics.DrawString(fieldStr, labelStyle.Font, Brushes.Black, 
+								_printPageEventArgs_CurrPage.Graphics.DrawString(fieldStr, labelStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, 
 									_tempRectangle_2, _tempStringFormat);
 							}
 						}
@@ -606,7 +608,7 @@ namespace CYLADOR.Printing.Intervention
 			if (!drawPageTitle && !drawSummary)
 				return;
 
-			Graphics g = _printPageEventArgs_CurrPage.Graphics;
+			Base_Lib.Drawing.NorvovikGraphics g = _printPageEventArgs_CurrPage.Graphics;
 			
 			_tempStringFormat.Alignment			= StringAlignment.Center;
 			_tempStringFormat.LineAlignment		= StringAlignment.Near;
@@ -617,7 +619,7 @@ namespace CYLADOR.Printing.Intervention
 				Font pageTitleFont = ObjectPools.Fonts.GetFont(14, FontStyle.Regular);
 				
 				SizeF titleSize = g.MeasureString(PageTitle, pageTitleFont, _printPageEventArgs_CurrPage.MarginBounds.Width, _tempStringFormat);
-				g.DrawString(PageTitle, pageTitleFont, Brushes.Black, _printPageEventArgs_CurrPage.MarginBounds, _tempStringFormat);
+				g.DrawString(PageTitle, pageTitleFont, Base_Lib.Drawing.DrawingObjects.BlackBrush, _printPageEventArgs_CurrPage.MarginBounds, _tempStringFormat);
 				curr_Y += titleSize.Height + 10;
 			}
 
@@ -678,7 +680,7 @@ namespace CYLADOR.Printing.Intervention
 			string fieldLabel, fieldValue;
 			SizeF size;
 
-			Graphics g = _printPageEventArgs_CurrPage.Graphics;
+			Base_Lib.Drawing.NorvovikGraphics g = _printPageEventArgs_CurrPage.Graphics;
 			
 			_tempStringFormat.Alignment			= StringAlignment.Near;
 			_tempStringFormat.LineAlignment		= StringAlignment.Far;
@@ -714,13 +716,13 @@ namespace CYLADOR.Printing.Intervention
 						_tempRectangle_1.Width			= fieldNameMaxWidth;
 						_tempRectangle_1.Height			= fieldNameHeight;
 					
-						g.DrawString(fieldLabel, labelStyle.Font, Brushes.Black, _tempRectangle_1, _tempStringFormat);
+						g.DrawString(fieldLabel, labelStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, _tempRectangle_1, _tempStringFormat);
 
 						if (!IsIntervPlanQuestTemplate && fieldValue != null)
 						{
 							_tempRectangle_1.X				+= (fieldNameMaxWidth + 5);
 							_tempRectangle_1.Width			= _printPageEventArgs_CurrPage.MarginBounds.Right - _tempRectangle_1.X;
-							g.DrawString(fieldValue, valueStyle.Font, Brushes.Black, _tempRectangle_1, _tempStringFormat);
+							g.DrawString(fieldValue, valueStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, _tempRectangle_1, _tempStringFormat);
 						}
 
 						curr_Y				+= fieldNameHeight;
@@ -749,7 +751,7 @@ namespace CYLADOR.Printing.Intervention
 				_tempRectangle_1.Width			= _printPageEventArgs_CurrPage.MarginBounds.Width;
 				_tempRectangle_1.Height			= fieldNameHeight;
 					
-				g.DrawString(fieldLabel, labelStyle.Font, Brushes.Black, _tempRectangle_1, _tempStringFormat);
+				g.DrawString(fieldLabel, labelStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, _tempRectangle_1, _tempStringFormat);
 
 				curr_Y							+= (fieldNameHeight + 5);
 
@@ -761,7 +763,7 @@ namespace CYLADOR.Printing.Intervention
 
 					_tempStringFormat.LineAlignment = StringAlignment.Near;
 					size = g.MeasureString(fieldValue, valueStyle.Font, (int) Math.Floor(_tempRectangle_1.Width), _tempStringFormat);
-					g.DrawString(fieldValue, valueStyle.Font, Brushes.Black, _tempRectangle_1, _tempStringFormat);
+					g.DrawString(fieldValue, valueStyle.Font, Base_Lib.Drawing.DrawingObjects.BlackBrush, _tempRectangle_1, _tempStringFormat);
 
 					curr_Y							+= size.Height;
 				}

@@ -288,7 +288,6 @@ namespace CYLADOR.Printing.Intervention
 
 		protected override void DrawPage(SpirolaPrintPageEventArgs e)
 		{
-			int pageInd = e.PageInd;
 			_numOfCategorySchemasOnCurrPage = 0;
 			_curr_Y_Coord = _rectangleWithinWhichToPrint.Top;
 			_hasMorePages = true;

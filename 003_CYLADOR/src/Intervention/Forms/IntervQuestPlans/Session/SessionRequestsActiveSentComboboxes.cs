@@ -1,4 +1,4 @@
-using Base_Lib.HelperFunctions;
+using Base_Lib.Extensions;
 using Base_Lib.UserControls;
 using static SPIROLA_Lib.DB.AdminDBTables;
 using System.Collections.Generic;

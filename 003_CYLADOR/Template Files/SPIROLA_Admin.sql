@@ -167,3 +167,13 @@ CREATE TABLE tblQuestionnaire (
     SmokingCessationProgram TINYINT, Comments TEXT, DateAdded DATETIME, DateLastModified DATETIME,
     CONSTRAINT tblQuestionnaire_PK PRIMARY KEY (QuestionnaireId)
 );
+CREATE TABLE Quest (
+    QuestId DECIMAL(20,0) NOT NULL,
+    QuestSchemaId DECIMAL(20,0),
+    ParticipantId INTEGER,
+    DateCreated DATETIME,
+    DateLastModified DATETIME,
+    DateToBeCompleted DATETIME,
+    SurveyId DECIMAL(20,0),
+    CONSTRAINT Quest_PK PRIMARY KEY (QuestId)
+);

@@ -153,3 +153,14 @@ CREATE TABLE tblQuestionnaire (
     SmokingCessationProgram TINYINT, Comments TEXT, DateAdded DATETIME, DateLastModified DATETIME,
     CONSTRAINT tblQuestionnaire_PK PRIMARY KEY (QuestionnaireId)
 );
+CREATE TABLE IntervPlanQuestSession (
+    SessionId DECIMAL(20,0) NOT NULL,
+    SessionRequestsType INTEGER,
+    Description TEXT,
+    WorksiteId DECIMAL(20,0),
+    IntervPlanQuestDateRangeStart DATETIME,
+    IntervPlanQuestDateRangeEnd DATETIME,
+    DateCreated DATETIME,
+    Status INTEGER,
+    CONSTRAINT IntervPlanQuestSession_PK PRIMARY KEY (SessionId)
+);

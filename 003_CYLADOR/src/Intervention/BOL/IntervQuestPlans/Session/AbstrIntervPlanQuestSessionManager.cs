@@ -1,3 +1,4 @@
+using System.Data;
 using SpirolaDataProviderBase.DB;
 using SPIROLA_Lib.Printing;
 using SPIROLA_Lib.Participant.BOL;
@@ -59,5 +60,10 @@ namespace SPIROLA_Lib.Intervention.BOL.Session
             get { return _sessionInfo; }
             set { _sessionInfo = value; }
         }
+
+        /// <summary>
+        /// The session's plans or questionnaires, as IntervPlanQuestSessionDao loads them.
+        /// </summary>
+        public DataTable IntervPlansQuestGridViewDataSource { get; set; }
     }
 }

@@ -86,6 +86,9 @@ namespace SPIROLA_Lib.Intervention.BOL.Session
         public bool IsDirty { get { return _isDirty; } }
 
         [Browsable(false)]
+        public AbstrIntervPlanQuestSessionManager SessionManager { get { return _sessionManager; } }
+
+        [Browsable(false)]
         public bool IsIntervPlansSessionInfo { get { return _sessionManager.IsIntervPlansSessionManager; } }
 
         /// <summary>

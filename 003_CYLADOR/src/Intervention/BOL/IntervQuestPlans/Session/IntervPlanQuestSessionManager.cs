@@ -1,22 +1,17 @@
 using System.Data.Common;
 
 using SpirolaDataProviderBase.DB;
-using SpirolaDataProviderBase.BaseDB;
 using SpirolaDataProviderBase;
 
 using SPIROLA_Lib;
-using SPIROLA_Lib.Intervention.BOL.IntervPlans;
-using SPIROLA_Lib.Intervention.BOL.IntervQuests;
 
 using SPIROLA_Lib.Printing;
 using SPIROLA_Lib.Participant;
 using SPIROLA_Lib.Participant.BOL;
 using SPIROLA_Lib.Participant.DAL;
-using SPIROLA_Lib.Intervention.BOL.IntervQuestPlans;
 using SPIROLA_Lib.Intervention.BOL.Session;
 
 using CYLADOR.SpirometryData;
-using Attribs = SpirolaDataProviderBase.Attribs;
 
 namespace CYLADOR.Intervention.BOL.IntervQuestPlans.Session
 {

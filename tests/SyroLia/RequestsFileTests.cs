@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using CYLADOR.Intervention;
+using CYLADOR.Intervention.BOL.IntervQuestPlans.Session;
+using CYLADOR.Intervention.DAL;
+using CYLADOR.Intervention.InterventionPlans;
+using SPIROLA_Lib.Intervention.BOL.Session;
+using SPIROLA_Lib.Intervention.DAL.Session;
+using SpirolaDataProviderBase.DB;
+using SyroLia.DAL;
+using Xunit;
+using PlanQuestSessionStatus = SPIROLA_Lib.DB.AdminDBTables.PlanQuestSessionStatus;
+using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
+
+/// <summary>
+/// A safety assessment request made by the main program, opened and answered by SyroLia, and
+/// received back into the administrative database.
+/// </summary>
+[Collection("Program settings")]
+public class RequestsFileTests : IDisposable
+{
+    readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
+    readonly string _requestsFilePath = Path.Combine(Path.GetTempPath(), "i12_" + Guid.NewGuid().ToString("N") + ".spreq");
+    readonly string _connStr = SpirolaSettings.ConnectionStrForAdminDb;
+    bool _templateSaved;
+
+    public void Dispose()
+    {
+        File.Delete(_adminDbFilePath);
+        File.Delete(_requestsFilePath);
+    }
+
+    /// <summary>A saved plan (under a new default template with one yes/no category) of an intervention.</summary>
+    IntervPlan SavePlan(long intervId, DateTime? dateCompleted)
+    {
+        if (!_templateSaved)
+        {
+            _templateSaved = true;
+            IntervPlanSchema schema = IntervPlanDao.CreateIntervPlanSchema(_connStr);
+            var root = (IntervPlanCategorySchema)schema.RootCategorySchema;
+            root.AddSubcategory(new IntervPlanCategorySchema(root, "Wear a mask", CustomDataTypes.YES_NO_COMBO_DATATYPE));
+            Assert.True(IntervPlanDao.SaveIntervPlanSchema(_connStr, schema, new List<List<long>>(), true));
+        }
+        IntervPlan plan = IntervPlanDao.CreateIntervPlan(_connStr, null, intervId);
+        plan.DateCompleted = dateCompleted;
+        Assert.True(IntervPlanDao.SaveIntervPlan(_connStr, plan));
+        return plan;
+    }
+
+    /// <summary>A safety assessment session over the last days, saved as the list of sessions saves it.</summary>
+    IntervPlanQuestSessionManager SaveSession(DateTime rangeEnd)
+    {
+        var sessionManager = new IntervPlanQuestSessionManager(SessionRequestsType.IntervPlans_WorkplaceSafety, SpirolaSettings.CurrSettings.AdminDBConnectionOptions);
+        sessionManager.SessionInfo = new IntervPlanQuestSessionInfo(sessionManager);
+        sessionManager.SessionInfo.Description = "Paint shop";
+        sessionManager.SessionInfo.IntervPlanQuestDateRangeStart = rangeEnd.AddDays(-7);
+        sessionManager.SessionInfo.IntervPlanQuestDateRangeEnd = rangeEnd;
+        Assert.True(IntervPlanQuestSessionDao.SaveIntervPlansQuestSessionInfoState(sessionManager));
+        return sessionManager;
+    }
+
+    static List<long> PlanIds(DataTable plans)
+    {
+        var ids = new List<long>();
+        foreach (DataRow row in plans.Rows)
+            ids.Add(Convert.ToInt64(row["Id"]));
+        return ids;
+    }
+
+    [Fact]
+    public void ARequestFileMadeByTheMainProgramIsOpenedAndAnsweredBySyroLiaAndReceivedBack()
+    {
+        IntervPlan plan = SavePlan(7, null);
+        IntervPlanQuestSessionManager sessionManager = SaveSession(DateTime.Today);
+
+        // Request Safety Assessment: the request goes into a copy of the blank file, then where the user saves it.
+        string tempFilePath = Path.Combine(Path.GetTempPath(), "i12_" + Guid.NewGuid().ToString("N") + ".spreq");
+        File.Copy(SpirolaSettings.ACCESS_TEMPLATE_FILE_PATH, tempFilePath, true);
+        Assert.True(IntervPlanQuestSessionDao.TransferSessionIntervPlansQuestFromMainDBForSending(sessionManager, tempFilePath));
+        File.Copy(tempFilePath, _requestsFilePath, true);
+        File.Delete(tempFilePath);
+
+        // SyroLia opens the file: its session and the requested plan.
+        AbstrIntervPlanQuestSessionManager syroLiaManager;
+        IntervPlanQuestSessionInfo sessionInfo = SyroLia_DAL.LoadSpirolaRequestsSessionInfo(DBConnectionOptions.CreateMSAccessDBConnOptions(_requestsFilePath), out syroLiaManager);
+        Assert.IsType<SyroLia.BOL.SessionManager>(syroLiaManager);
+        Assert.Equal(SessionRequestsType.IntervPlans_WorkplaceSafety, syroLiaManager.SessionRequestsType);
+        Assert.Equal(sessionManager.SessionInfo.SessionId, sessionInfo.SessionId);
+        Assert.Equal("Paint shop", sessionInfo.Description);
+        Assert.Equal(PlanQuestSessionStatus.Sent, sessionInfo.Status);
+        Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(syroLiaManager, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.AllIntervPlansQuest));
+        Assert.Equal(new List<long> { plan.Id }, PlanIds(syroLiaManager.IntervPlansQuestGridViewDataSource));
+
+        // The assessor answers the plan in the file.
+        string requestsConnStr = syroLiaManager.SessionDBConnectionOptions.ConnectionString;
+        IntervPlan answered = IntervPlanDao.LoadIntervPlan(requestsConnStr, null, plan.Id);
+        ((IntervPlanCategorySchema)answered.IntervPlanQuestSchema.RootCategorySchema[0]).IntervPlanCategoryValue.ListItemValue = CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(1);
+        answered.Comments = "Masks worn";
+        Assert.True(IntervPlanDao.SaveIntervPlan(requestsConnStr, answered));
+
+        // Receive Assessment: the session in the administrative database takes the answered plan.
+        var adminManager = new IntervPlanQuestSessionManager(syroLiaManager.SessionRequestsType, SpirolaSettings.CurrSettings.AdminDBConnectionOptions);
+        IntervPlansQuestSessionsGridViewDataSource sessions = IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionInfo.SessionId);
+        adminManager.SessionInfo = Assert.Single(sessions);
+        int received;
+        Assert.True(IntervPlanQuestSessionDao.TransferAllIntervPlansQuestToMainAdminDB(adminManager, syroLiaManager.IntervPlansQuestGridViewDataSource, _requestsFilePath, out received));
+
+        Assert.Equal(1, received);
+        IntervPlan loaded = IntervPlanDao.LoadIntervPlan(_connStr, null, plan.Id);
+        Assert.Equal("Masks worn", loaded.Comments);
+        Assert.True(((IntervPlanCategorySchema)loaded.IntervPlanQuestSchema.RootCategorySchema[0]).IntervPlanCategoryValue.IsYesValue);
+        Assert.Equal(PlanQuestSessionStatus.Received, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionInfo.SessionId)[0].Status);
+    }
+
+    [Fact]
+    public void ASessionTakesThePlansCreatedInItsDateRangeAndWhenSentOnlyThoseNotCompleted()
+    {
+        IntervPlan open = SavePlan(7, null);
+        IntervPlan completed = SavePlan(8, new DateTime(2011, 5, 20));
+
+        IntervPlanQuestSessionManager current = SaveSession(DateTime.Today);
+        Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(current, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.AllIntervPlansQuest));
+        Assert.Equal(new HashSet<long> { open.Id, completed.Id }, new HashSet<long>(PlanIds(current.IntervPlansQuestGridViewDataSource)));
+        Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(current, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.ActivePlanQuestsOnly));
+        Assert.Equal(new List<long> { open.Id }, PlanIds(current.IntervPlansQuestGridViewDataSource));
+
+        IntervPlanQuestSessionManager past = SaveSession(DateTime.Today.AddDays(-1));
+        Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(past, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.AllIntervPlansQuest));
+        Assert.Empty(PlanIds(past.IntervPlansQuestGridViewDataSource));
+
+        // The list of sessions holds both; a deleted one is gone.
+        Assert.Equal(2, IntervPlanQuestSessionDao.LoadSessionsInfos(true, current, null).Count);
+        Assert.True(IntervPlanQuestSessionDao.DeleteIntervPlansQuestSession(past.SessionInfo));
+        Assert.Equal(current.SessionInfo.SessionId, Assert.Single(IntervPlanQuestSessionDao.LoadSessionsInfos(true, current, null)).SessionId);
+    }
+}

@@ -6,6 +6,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using SpirolaDataProviderBase.DB;
 using Xunit;
+using SpirolaDataProviders = CYLADOR.SpirolaSettings.SpirolaDataProviders;
 using TestResultsColumn = CYLADOR.SpirometryData.SpirometryDBInfo.TestResultsColumn;
 
 namespace Spirola.Tests.Core
@@ -37,9 +38,9 @@ namespace Spirola.Tests.Core
 
         /// <summary>
         /// Participant 7 loses 50 ml of FEV1 and 40 ml of FVC a year over eight years; 8 loses 150 ml
-        /// of FEV1 a year over eight years; 9 has a race the input format does not know.
+        /// of FEV1 a year over eight years; 9 has a race the input format does not know; 10 has none.
         /// </summary>
-        private SpirometryDBInfo LoadSpirometryTable()
+        private SpirometryDBInfo LoadSpirometryTable(ParticipantsSelectorOnDataLoad participantsSelector = null)
         {
             DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
             using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
@@ -57,7 +58,8 @@ namespace Spirola.Tests.Core
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 3600, 4200, new DateTime(1999, 6, 1) },
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 3000, 4150, new DateTime(2003, 6, 1) },
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 2400, 4100, new DateTime(2007, 6, 1) },
-                    new object[] { "9", "Cy", "Roe", "M", "Martian", new DateTime(1965, 2, 1), 68f, 3500, 4300, new DateTime(2006, 5, 1) } })
+                    new object[] { "9", "Cy", "Roe", "M", "Martian", new DateTime(1965, 2, 1), 68f, 3500, 4300, new DateTime(2006, 5, 1) },
+                    new object[] { "10", "Di", "Fox", "F", DBNull.Value, new DateTime(1970, 3, 1), 62f, 2800, 3300, new DateTime(2005, 1, 1) } })
                 {
                     insert.Parameters.Clear();
                     foreach (object value in row)
@@ -70,7 +72,7 @@ namespace Spirola.Tests.Core
             SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
             try
             {
-                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, null, null, null, null,
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, participantsSelector, null, null, null,
                     new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, "Spirometry", null)));
             }
             finally
@@ -87,7 +89,7 @@ namespace Spirola.Tests.Core
 
             Assert.Equal(SpirometryDBInfo.DataLoadStatus.DataLoaded, spirometryDBInfo.SpirometryDataLoadStatus);
             ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
-            Assert.Equal(3, all.Count);
+            Assert.Equal(4, all.Count);
 
             ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
             Assert.Equal("Al Carter", al.GenerateParticipantName());
@@ -102,6 +104,23 @@ namespace Spirola.Tests.Core
             Assert.Equal(Race.Black, bea.ParticipantRace);
             Assert.Equal(3, bea.NumOfTests);
             Assert.False(bea.HasInvalidColumnValues);
+        }
+
+        [Fact]
+        public void TheDatasetFilterKeepsTheParticipantsWhoseFirstAndLastTestsAreInItsRanges()
+        {
+            Settings.DatasetFilter filter = new Settings.DatasetFilter();
+            filter.SetUseFirstLastTestRange(true, false);
+            filter.FirstTestRange_Start = new DateTime(2000, 1, 1);
+            filter.LastTestRange_Start = new DateTime(2007, 1, 1);
+
+            // 8's first test (1999) and 9's and 10's last tests (2006, 2005) are out of the ranges.
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable(new ParticipantsSelector_FirstLastTestDateRange(filter));
+
+            ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
+            Assert.Single(all);
+            Assert.Equal("7", all[0].Id);
+            Assert.Equal(5, all[0].NumOfTests);
         }
 
         [Fact]
@@ -122,6 +141,25 @@ namespace Spirola.Tests.Core
             Assert.Equal(4680f, statistics.MinValidFVC);
             // The relative regression divides by the base FEV1: the first test's, as the second is lower.
             Assert.Equal(-50f / 4000f, statistics.LinearRegressionEngine_FEV1_Age_Rel.RegrFunctionSlope, 4);
+        }
+
+        [Fact]
+        public void GroupStatisticsGiveTheYearlyMeansAndTheMeanSlope()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            spirometryDBInfo.ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown.AllParticipants);
+            SpirometryDBInfo.SpirometryDataStatistics statistics = spirometryDBInfo.DataStatistics;
+
+            // The mean of 7's and 8's regression slopes (9 has one test).
+            Assert.Equal(2, statistics.NumOfMeanGroupSlopeElements);
+            Assert.Equal(-100f, statistics.MeanGroupSlope, 1);
+            Assert.Equal((-40f - 12.5f) / 2, statistics.MeanGroupSlope_FVC, 1);
+            // 9's test (invalid race) stays out of the group analysis.
+            Assert.Equal(9, statistics.NumOfTestsInAnalysis);
+            Assert.Equal(1, statistics.GetStatisticsForSpecificYear(2006).NumOfTests);
+            Assert.Equal(3700f, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
+            // The overall mean is the mean of the yearly means.
+            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 2800 + 3700 + 2400 + 3600) / 9, statistics.MeanFEV1, 0);
         }
 
         [Fact]
@@ -152,6 +190,106 @@ namespace Spirola.Tests.Core
             ParticipantsList invalid = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.CurrentParticipantsList);
             Assert.Single(invalid);
             Assert.Same(cy, invalid[0]);
+
+            // With no race in the data at all, the input format's default race is taken.
+            ParticipantInfo di = spirometryDBInfo.FindParticipantInfo(false, "10");
+            Assert.Equal(Race.White, di.ParticipantRace);
+            Assert.True(di.IsColumnValueValid(TestResultsColumn.Race));
+        }
+
+        [Fact]
+        public void TheDemoPlugInFoundInTheProvidersFolderLoadsTheDataset()
+        {
+            // The program's providers folder, holding the demo plug-in (004).
+            string providersDir = Path.Combine(_dataHome, "Spirola Data Providers");
+            Directory.CreateDirectory(providersDir);
+            File.Copy(typeof(SpirolaDataProviderDemo.SpirolaDataProvider.Provider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderDemo.dll"));
+            File.Copy(typeof(SpirolaDataProviderBase.ISpirolaDataProvider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderBase.dll"));
+            Settings.SpirolaDatabaseSettings dbSettings = Settings.CurrSettings.DbSettings;
+            dbSettings.SpirolaDataProviders.ProvidersHomeDirectory = providersDir;
+            dbSettings.SpirolaDataProviders.RefreshRegisteredProviders();
+            dbSettings.SpirolaDataProviders.SetSelectedDataProvider("SpirolaDataProviderDemo.dll");
+            dbSettings.InputDataFormat.LungFunctionUnits = Base_Lib.LungFunctionFormat.Liters;
+
+            Assert.Equal(new[] { "SpirolaDataProviderDemo.dll" }, SpirolaDataProviders.RegisteredProviders.Keys);
+            DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
+            using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
+            {
+                setup.Open();
+                foreach (string sql in new[] {
+                    "CREATE TABLE Participants (Id LONG, First_Name TEXT(50), Middle_Initial TEXT(1), Last_Name TEXT(50), Sex TEXT(1), Race TEXT(20), BirthDate DATETIME, Height SHORT)",
+                    "CREATE TABLE TestResults (Id LONG, TestDate DATETIME, FEV1 SINGLE, FVC SINGLE, FEV12 SINGLE, FVC2 SINGLE, QFEV1 TEXT(1), QFVC TEXT(1), Oper TEXT(20))",
+                    "INSERT INTO Participants VALUES (1, 'Ann', 'B', 'Carter', 'F', 'White', #5/17/1960#, 65)",
+                    "INSERT INTO Participants VALUES (2, 'Ben', 'C', 'Doe', 'M', 'Black', #1/2/1955#, 70)",
+                    "INSERT INTO TestResults VALUES (1, #3/4/2000#, 3.1, 4.2, 3.0, 4.1, 'A', 'A', 'op')",
+                    "INSERT INTO TestResults VALUES (1, #3/4/2003#, 3.0, 4.1, 2.9, 4.0, 'A', 'A', 'op')",
+                    "INSERT INTO TestResults VALUES (2, #3/4/2000#, 3.5, 4.6, 3.4, 4.5, 'A', 'B', 'op')" })
+                    new OleDbCommand(sql, setup).ExecuteNonQuery();
+            }
+
+            // As the open-dataset screen does: the connection first, then the plug-in is loaded
+            // for its options.
+            SpirometryDBInfo spirometryDBInfo = new SpirometryDBInfo();
+            SpirolaDataProvider demo = dbSettings.SpirolaDataProviders.SelectedDataProvider;
+            SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
+            try
+            {
+                Assert.True(demo.LoadSpirolaDataProviderInfoFromAssembly(options), demo.AssemblyLoadErrors);
+                Assert.True(demo.ConnTypeIsSupportedByProvider);
+                SpirometryDBInfo.DataProviderArgs providerArgs = new SpirometryDBInfo.DataProviderArgs(demo.LoadedDataProvider);
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, false, null, null, null, null, providerArgs));
+            }
+            finally
+            {
+                demo.LoadedDataProvider.OnLoadingCompleted();
+                SpirolaDBConnection.CloseConnection(connection);
+            }
+
+            Assert.Equal(SpirometryDBInfo.DataLoadStatus.DataLoaded, spirometryDBInfo.SpirometryDataLoadStatus);
+            Assert.Equal(2, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
+            ParticipantInfo ann = spirometryDBInfo.FindParticipantInfo(false, "1");
+            Assert.Equal("Ann B Carter", ann.GenerateParticipantName());
+            Assert.Equal(Sex.Female, ann.ParticipantSex);
+            Assert.Equal(2, ann.NumOfTests);
+            // Liters in the dataset, milliliters in the program.
+            Assert.Equal(3000f, ann.GetTestResult(1).FEV1, 0);
+        }
+
+        [Fact]
+        public void ReloadingNewTestResultsAddsTodaysTestsToTheLoadedParticipants()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            // As the program does after each load: tests up to now are valid.
+            Settings.RefreshSpirolaDBLoadedDate();
+            DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
+            using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
+            {
+                setup.Open();
+                OleDbCommand insert = new OleDbCommand("INSERT INTO Spirometry VALUES ('7', 'Al', 'Carter', 'M', 'White', @BirthDate, 70, 3550, 4640, @TestDate)", setup);
+                insert.Parameters.AddWithValue("@BirthDate", new DateTime(1960, 1, 1));
+                insert.Parameters.AddWithValue("@TestDate", DateTime.Today);
+                insert.ExecuteNonQuery();
+            }
+
+            SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
+            try
+            {
+                // The program reloads through the data set's own connection options.
+                Settings.CurrSettings.DbSettings.DBConnectionOptions = connection.DatabaseInfo.DBConnectionOptions;
+                Assert.True(spirometryDBInfo.AllowsReloadNewTestResuls);
+                spirometryDBInfo.LoadData(false, new SpirometryDBInfo.LoadSpirometryDataArgs(connection, true, null, null, null, null,
+                    new DatabaseTableInfo(DatabaseTableInfo.TableType.Table, "Spirometry", null)));
+            }
+            finally
+            {
+                SpirolaDBConnection.CloseConnection(connection);
+            }
+
+            // Only the tests from the reload mark (today) on are read again and added.
+            ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
+            Assert.Equal(6, al.NumOfTests);
+            Assert.Equal(DateTime.Today, al.GetTestResult(5).TestDate);
+            Assert.Equal(4, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
         }
     }
 }

@@ -93,12 +93,14 @@ namespace SPIROLA_Lib.Participant.BOL
         public bool ExistsInSpirometryDB { get; set; }
 
         /// <summary>
-        /// Copies who the participant is (IDs of the company, names, sex, race, birth date); the
-        /// administrative-database key and the flags stay.
+        /// Copies who the participant is (IDs of the company and of the administrative database,
+        /// names, sex, race, birth date), so a saved copy hands on the key it was stored under; the
+        /// flag ExistsInSpirometryDB stays.
         /// </summary>
         public void CopyParticipantInfoFrom(ParticipantInfoBasic participantInfo)
         {
             _id_Company = participantInfo._id_Company;
+            Id_Spirola = participantInfo.Id_Spirola;
             _id_Company_Numeric = participantInfo._id_Company_Numeric;
             FirstName = participantInfo.FirstName;
             MiddleName = participantInfo.MiddleName;
@@ -386,6 +388,21 @@ namespace SPIROLA_Lib.Participant.BOL
             }
 
             return _participants[ind];
+        }
+
+        /// <summary>
+        /// The participant with the given administrative-database key (Id_Spirola); null when none
+        /// has it. The list is sorted by company ID, so this searches it through.
+        /// </summary>
+        public T FindParticipantBySpirolaId(long id_Spirola)
+        {
+            foreach (T participantInfo in _participants)
+            {
+                if (participantInfo.Id_Spirola == id_Spirola)
+                    return participantInfo;
+            }
+
+            return null;
         }
 
         ParticipantInfoBasic IParticipantInfosCollection.FindFirstParticipantInfoWithId(string id, out int ind)

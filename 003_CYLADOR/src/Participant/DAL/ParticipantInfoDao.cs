@@ -153,7 +153,7 @@ namespace SPIROLA_Lib.Participant.DAL
                     if (!ParticipantShouldBeSelected(filter, adminParticipant))
                         continue;
 
-                    ParticipantInfoBasic spirometryParticipant = FindUnsynchronizedSpirometryParticipant(foundParticipants, adminParticipant);
+                    ParticipantInfoBasic spirometryParticipant = FindSpirometryParticipantOf(foundParticipants, adminParticipant);
                     if (spirometryParticipant != null)
                         spirometryParticipant.Id_Spirola = adminParticipant.Id_Spirola;
                     else
@@ -174,14 +174,18 @@ namespace SPIROLA_Lib.Participant.DAL
             }
         }
 
-        protected static ParticipantInfoBasic FindUnsynchronizedSpirometryParticipant(ParticipantInfosList<ParticipantInfoBasic> participants, ParticipantInfoBasic adminParticipant)
+        /// <summary>
+        /// The listed spirometry participant that already holds the administrative record's key, or
+        /// else an unsynchronized one with its company ID that relates to the same person.
+        /// </summary>
+        protected static ParticipantInfoBasic FindSpirometryParticipantOf(ParticipantInfosList<ParticipantInfoBasic> participants, ParticipantInfoBasic adminParticipant)
         {
             int indOfFirst;
             bool allDetailsEqual, companyIdsDiffer;
             foreach (ParticipantInfoBasic participantInfo in participants.FindParticipantInfosWithId(adminParticipant.Id_Company, out indOfFirst))
             {
-                if (participantInfo.ExistsInSpirometryDB && !participantInfo.IsSynchronizedWithAdminDB
-                    && ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(participantInfo, adminParticipant, false, out allDetailsEqual, out companyIdsDiffer))
+                if (participantInfo.ExistsInSpirometryDB && (participantInfo.Id_Spirola == adminParticipant.Id_Spirola || (!participantInfo.IsSynchronizedWithAdminDB
+                    && ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(participantInfo, adminParticipant, false, out allDetailsEqual, out companyIdsDiffer))))
                     return participantInfo;
             }
             return null;
@@ -267,7 +271,8 @@ namespace SPIROLA_Lib.Participant.DAL
         }
 
         /// <summary>
-        /// Inserts the participant and gives it the new ParticipantId_Spirola.
+        /// Inserts the participant under a new ParticipantId_Spirola (generated, as the other keys of
+        /// the administrative database) and gives it that key.
         /// </summary>
         public static bool InsertParticipant(DBConnectionOptions adminDBConnectionOptions, SpirolaDBConnection.DatabaseType adminDBType,
             ParticipantInfoBasic participantInfo)
@@ -280,8 +285,12 @@ namespace SPIROLA_Lib.Participant.DAL
 
         protected static void InsertParticipant(SpirolaDBConnection conn, ParticipantInfoBasic participantInfo)
         {
+            long id_Spirola = HelperFunctions.GenerateID();
             DbCommand command = conn.Connection.CreateCommand();
             List<string> columnNames = new List<string>(), parameterNames = new List<string>();
+            columnNames.Add("ParticipantId_Spirola");
+            parameterNames.Add("@ParticipantId_Spirola");
+            AddParameter(command, "@ParticipantId_Spirola", id_Spirola);
             foreach (ParticipantsTableColumns column in AllColumns)
             {
                 columnNames.Add(ColumnName(column));
@@ -291,10 +300,7 @@ namespace SPIROLA_Lib.Participant.DAL
             command.CommandText = "INSERT INTO " + PARTICIPANTS_TABLE + " (" + String.Join(", ", columnNames.ToArray())
                 + ") VALUES (" + String.Join(", ", parameterNames.ToArray()) + ")";
             command.ExecuteNonQuery();
-
-            command = conn.Connection.CreateCommand();
-            command.CommandText = "SELECT MAX(ParticipantId_Spirola) FROM " + PARTICIPANTS_TABLE;
-            participantInfo.Id_Spirola = Convert.ToInt64(command.ExecuteScalar());
+            participantInfo.Id_Spirola = id_Spirola;
         }
 
         /// <summary>

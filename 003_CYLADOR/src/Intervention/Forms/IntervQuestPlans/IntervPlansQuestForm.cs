@@ -33,6 +33,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
         private SpirolaButton button_Exit;
         private SpirolaButton button_PrintPreviewPlansQuest;
         private SpirolaButton button_PrintPlansQuest;
+        private static SPIROLA_Lib.Printing.PrintManager _intervPlansQuestPrintManager;
     
 
         #region Initialization Code
@@ -105,6 +106,28 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
         }
 
         /// <summary>
+        /// Creates, without showing it, the list of a session's plans or questionnaires (with
+        /// editing), for a program that runs it as its main window. The list reads the current
+        /// settings' administrative database.
+        /// </summary>
+        public static IntervPlansQuestForm CreateIntervPlansQuestForm(SPIROLA_Lib.Intervention.BOL.Session.AbstrIntervPlanQuestSessionManager sessionManager)
+        {
+            IntervPlansQuestFilterControl.FilterControlOptions filterControlOptions = new IntervPlansQuestFilterControl.FilterControlOptions();
+            filterControlOptions.IsIntervPlansControl = sessionManager.IsIntervPlansSessionManager;
+            return new IntervPlansQuestForm(filterControlOptions, true);
+        }
+
+        /// <summary>
+        /// The print manager the list prints with: the one a program other than the main one sets
+        /// (SyroLia), else the main window's.
+        /// </summary>
+        public static SPIROLA_Lib.Printing.PrintManager IntervPlansQuestPrintManager
+        {
+            get { return _intervPlansQuestPrintManager ?? SpirolaForm.GetInstance().PrintManager; }
+            set { _intervPlansQuestPrintManager = value; }
+        }
+
+        /// <summary>
         /// Returns if the opening form should be hidden
         /// </summary>
         protected override bool ShouldHideOpeningForm { get { return false; } }
@@ -137,9 +160,8 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
 
             List<long> IPQIds = new List<long>(this.intervPlansQuestControl.IntervPlansQuestDataSource.Count);
 
-            // The print manager comes from the application-wide SpirolaForm instance, not from
-            // this dialog.
-            SpirolaPrintManager myPrintManager = SpirolaForm.GetInstance().PrintManager;
+            // The print manager is the list's (IntervPlansQuestPrintManager), not this dialog's.
+            SPIROLA_Lib.Printing.PrintManager myPrintManager = IntervPlansQuestPrintManager;
 
             // Only the rows currently in the control's data source are sent, so the printout
             // covers exactly the listed items.

@@ -62,6 +62,9 @@ namespace SyroLia
             Settings.CurrSettings.MostRecentlyLoadedRequestsFilePath = requestsFilePath;
             Settings.CurrSettings.SaveSettingsToAppConfig();
 
+            // The list and the plan forms read and save through the administrative database of
+            // the settings: here the requests file, where "Receive Assessment" reads the answers.
+            Settings.CurrSettings.SetAdminDbFilePath(requestsFilePath, false);
             IntervPlansQuestForm.IntervPlansQuestPrintManager = new Printing.IntervPlansQuestPrintManager();
             IntervPlansQuestForm intervPlansQuestForm = IntervPlansQuestForm.CreateIntervPlansQuestForm(sessionManager);
             ((SessionManager)sessionManager).InitSessionManager(intervPlansQuestForm, false, sessionInfo);

@@ -39,7 +39,8 @@ namespace SyroLia
             // offered to be saved there first.
             requestsFilePath = Path.GetFullPath(requestsFilePath);
             string defaultFolder = Path.GetFullPath(Settings.CurrSettings.RequestsDatabaseFolderPath);
-            if (string.Compare(Path.GetDirectoryName(requestsFilePath), defaultFolder.TrimEnd(Path.DirectorySeparatorChar), true) != 0)
+            bool isFileInDefaultFolder = string.Compare(Path.GetDirectoryName(requestsFilePath), defaultFolder.TrimEnd(Path.DirectorySeparatorChar), true) == 0;
+            if (!isFileInDefaultFolder)
             {
                 bool isFileInTempFolder = requestsFilePath.StartsWith(Path.GetFullPath(Path.GetTempPath()), StringComparison.OrdinalIgnoreCase);
                 SaveAssessmentRequestsToDefaultFolderMessageBox.Buttons button = SaveAssessmentRequestsToDefaultFolderMessageBox.ShowSaveRequestsToDefaultFolderMessageBox(
@@ -49,6 +50,7 @@ namespace SyroLia
                     string savedFilePath = Path.Combine(defaultFolder, Path.GetFileName(requestsFilePath));
                     File.Copy(requestsFilePath, savedFilePath, true);
                     requestsFilePath = savedFilePath;
+                    isFileInDefaultFolder = true;
                 }
                 else if (button != SaveAssessmentRequestsToDefaultFolderMessageBox.Buttons.LeaveFileInCurrentFolder)
                     return;
@@ -69,6 +71,12 @@ namespace SyroLia
             IntervPlansQuestForm intervPlansQuestForm = IntervPlansQuestForm.CreateIntervPlansQuestForm(sessionManager);
             ((SessionManager)sessionManager).InitSessionManager(intervPlansQuestForm, false, sessionInfo);
             Application.Run(intervPlansQuestForm);
+
+            // The answered file, left outside the default folder, is offered to be saved there on closing.
+            if (!isFileInDefaultFolder && SaveAssessmentRequestsToDefaultFolderMessageBox.ShowSaveRequestsToDefaultFolderMessageBox(
+                                                        SaveAssessmentRequestsToDefaultFolderMessageBox.Mode.ApplicationCloses, false, false, requestsFilePath) ==
+                                                    SaveAssessmentRequestsToDefaultFolderMessageBox.Buttons.SaveToSpriolaRequestsDefaultFolder)
+                File.Copy(requestsFilePath, Path.Combine(defaultFolder, Path.GetFileName(requestsFilePath)), true);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace CYLADOR.Printing
     public abstract class SpirolaPrintDocument : PrintDocument
     {
         #region Members
-        protected SpirolaPrintManager _spirolaPrintManager;
+        protected SPIROLA_Lib.Printing.PrintManager _spirolaPrintManager;
         protected int _numOfPages;
 
         protected SpirolaPrintPageEventArgs _printPageEventArgs_CurrPage;
@@ -39,7 +39,7 @@ namespace CYLADOR.Printing
 
 
         #region Constructor & Destructor
-        public SpirolaPrintDocument(SpirolaPrintManager spirolaPrintManager)
+        public SpirolaPrintDocument(SPIROLA_Lib.Printing.PrintManager spirolaPrintManager)
         {
             _spirolaPrintManager = spirolaPrintManager;
 

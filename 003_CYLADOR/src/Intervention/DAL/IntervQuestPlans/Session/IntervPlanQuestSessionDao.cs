@@ -184,6 +184,7 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
             SpirolaDBConnection conn = null;
             SpirolaDBConnection adminDBConn = null;
             SpirolaDBConnection requestsDBConn = null;
+            PlanQuestSessionStatus status = sessionManager.SessionInfo.Status;
             try
             {
                 conn = adminDBConn = OpenSessionDB(sessionManager.SessionDBConnectionOptions);
@@ -233,6 +234,7 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
             }
             catch (Exception e)
             {
+                sessionManager.SessionInfo.Status = status;
                 ExceptionProcessor.ProcessDBOperationError(conn, DatabaseOperationType.ModifyingDBGeneral, e, false);
                 return false;
             }
@@ -245,8 +247,8 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
 
         /// <summary>
         /// Replaces the listed plans or questionnaires (and a plan's categories) in the manager's
-        /// database with their answered copies in the received request file, and marks the session
-        /// Received.
+        /// database with their answered copies in the received request file (those the file holds),
+        /// and marks the session Received.
         /// </summary>
         public static bool TransferAllIntervPlansQuestToMainAdminDB(AbstrIntervPlanQuestSessionManager sessionManager, DataTable intervPlansQuest,
             string receivedRequestsFilePath, out int numOfIntervPlansQuestReceived)
@@ -264,6 +266,8 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
                 foreach (DataRow row in intervPlansQuest.Rows)
                 {
                     object id = row[IdColumn(sessionManager)];
+                    if (Select(requestsDBConn, "SELECT " + IdColumn(sessionManager) + " FROM " + ItemsTable(sessionManager) + " WHERE " + IdColumn(sessionManager) + "=?", id).Rows.Count == 0)
+                        continue;
                     if (sessionManager.IsIntervPlansSessionManager)
                     {
                         foreach (string table in IntervPlanCategoryTables)

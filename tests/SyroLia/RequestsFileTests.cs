@@ -100,14 +100,20 @@ public class RequestsFileTests : IDisposable
         answered.Comments = "Masks worn";
         Assert.True(IntervPlanDao.SaveIntervPlan(requestsConnStr, answered));
 
-        // Receive Assessment: the session in the administrative database takes the answered plan.
+        // Receive Assessment: the session in the administrative database takes the answered plan;
+        // a plan made after the request was sent is not in the file and stays as it is.
+        IntervPlan later = SavePlan(9, null);
+        later.Comments = "Kept";
+        Assert.True(IntervPlanDao.SaveIntervPlan(_connStr, later));
         var adminManager = new IntervPlanQuestSessionManager(syroLiaManager.SessionRequestsType, SpirolaSettings.CurrSettings.AdminDBConnectionOptions);
         IntervPlansQuestSessionsGridViewDataSource sessions = IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionInfo.SessionId);
         adminManager.SessionInfo = Assert.Single(sessions);
+        Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(adminManager, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.AllIntervPlansQuest));
         int received;
-        Assert.True(IntervPlanQuestSessionDao.TransferAllIntervPlansQuestToMainAdminDB(adminManager, syroLiaManager.IntervPlansQuestGridViewDataSource, _requestsFilePath, out received));
+        Assert.True(IntervPlanQuestSessionDao.TransferAllIntervPlansQuestToMainAdminDB(adminManager, adminManager.IntervPlansQuestGridViewDataSource, _requestsFilePath, out received));
 
         Assert.Equal(1, received);
+        Assert.Equal("Kept", IntervPlanDao.LoadIntervPlan(_connStr, null, later.Id).Comments);
         IntervPlan loaded = IntervPlanDao.LoadIntervPlan(_connStr, null, plan.Id);
         Assert.Equal("Masks worn", loaded.Comments);
         Assert.True(((IntervPlanCategorySchema)loaded.IntervPlanQuestSchema.RootCategorySchema[0]).IntervPlanCategoryValue.IsYesValue);

@@ -39,7 +39,8 @@ namespace SyroLia
             // offered to be saved there first.
             requestsFilePath = Path.GetFullPath(requestsFilePath);
             string defaultFolder = Path.GetFullPath(Settings.CurrSettings.RequestsDatabaseFolderPath);
-            if (string.Compare(Path.GetDirectoryName(requestsFilePath), defaultFolder.TrimEnd(Path.DirectorySeparatorChar), true) != 0)
+            bool isFileInDefaultFolder = string.Compare(Path.GetDirectoryName(requestsFilePath), defaultFolder.TrimEnd(Path.DirectorySeparatorChar), true) == 0;
+            if (!isFileInDefaultFolder)
             {
                 bool isFileInTempFolder = requestsFilePath.StartsWith(Path.GetFullPath(Path.GetTempPath()), StringComparison.OrdinalIgnoreCase);
                 SaveAssessmentRequestsToDefaultFolderMessageBox.Buttons button = SaveAssessmentRequestsToDefaultFolderMessageBox.ShowSaveRequestsToDefaultFolderMessageBox(
@@ -49,6 +50,7 @@ namespace SyroLia
                     string savedFilePath = Path.Combine(defaultFolder, Path.GetFileName(requestsFilePath));
                     File.Copy(requestsFilePath, savedFilePath, true);
                     requestsFilePath = savedFilePath;
+                    isFileInDefaultFolder = true;
                 }
                 else if (button != SaveAssessmentRequestsToDefaultFolderMessageBox.Buttons.LeaveFileInCurrentFolder)
                     return;
@@ -62,10 +64,19 @@ namespace SyroLia
             Settings.CurrSettings.MostRecentlyLoadedRequestsFilePath = requestsFilePath;
             Settings.CurrSettings.SaveSettingsToAppConfig();
 
+            // The list and the plan forms read and save through the administrative database of
+            // the settings: here the requests file, where "Receive Assessment" reads the answers.
+            Settings.CurrSettings.SetAdminDbFilePath(requestsFilePath, false);
             IntervPlansQuestForm.IntervPlansQuestPrintManager = new Printing.IntervPlansQuestPrintManager();
             IntervPlansQuestForm intervPlansQuestForm = IntervPlansQuestForm.CreateIntervPlansQuestForm(sessionManager);
             ((SessionManager)sessionManager).InitSessionManager(intervPlansQuestForm, false, sessionInfo);
             Application.Run(intervPlansQuestForm);
+
+            // The answered file, left outside the default folder, is offered to be saved there on closing.
+            if (!isFileInDefaultFolder && SaveAssessmentRequestsToDefaultFolderMessageBox.ShowSaveRequestsToDefaultFolderMessageBox(
+                                                        SaveAssessmentRequestsToDefaultFolderMessageBox.Mode.ApplicationCloses, false, false, requestsFilePath) ==
+                                                    SaveAssessmentRequestsToDefaultFolderMessageBox.Buttons.SaveToSpriolaRequestsDefaultFolder)
+                File.Copy(requestsFilePath, Path.Combine(defaultFolder, Path.GetFileName(requestsFilePath)), true);
         }
     }
 }

@@ -262,13 +262,18 @@ namespace Spirola.Tests.Core
             Directory.CreateDirectory(providersDir);
             File.Copy(typeof(SpirolaDataProviderDemo.SpirolaDataProvider.Provider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderDemo.dll"));
             File.Copy(typeof(SpirolaDataProviderBase.ISpirolaDataProvider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderBase.dll"));
+            // An assembly that names no provider class.
+            File.Copy(typeof(AssmReferencedInSpirolaDataProviderDemo.Test).Assembly.Location, Path.Combine(providersDir, "NoProvider.dll"));
             Settings.SpirolaDatabaseSettings dbSettings = Settings.CurrSettings.DbSettings;
             dbSettings.SpirolaDataProviders.ProvidersHomeDirectory = providersDir;
             dbSettings.SpirolaDataProviders.RefreshRegisteredProviders();
             dbSettings.SpirolaDataProviders.SetSelectedDataProvider("SpirolaDataProviderDemo.dll");
             dbSettings.InputDataFormat.LungFunctionUnits = Base_Lib.LungFunctionFormat.Liters;
 
-            Assert.Equal(new[] { "SpirolaDataProviderDemo.dll" }, SpirolaDataProviders.RegisteredProviders.Keys);
+            Assert.Equal(new[] { "NoProvider.dll", "SpirolaDataProviderDemo.dll" }, SpirolaDataProviders.RegisteredProviders.Keys);
+            SpirolaDataProvider noProvider = SpirolaDataProviders.RegisteredProviders["NoProvider.dll"];
+            Assert.False(noProvider.LoadSpirolaDataProviderInfoFromAssembly(null));
+            Assert.Contains("SpirolaProviderClassAttribute' is missing", noProvider.AssemblyLoadErrors);
             DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
             using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
             {

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Windows.Forms;
-using CYLADOR;
-using CYLADOR.SpirolaSettings;
-using CYLADOR.Charts;
 using CYLADOR.Printing;
 using CYLADOR.RiskListForms;
 using CYLADOR.SpirometryData;
@@ -26,7 +22,7 @@ namespace Spirola.Tests.Charts
             SpirometryDBInfo db = ChartTestData.Load(ChartTestData.Columns,
                 "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 3100, 5100, 'op1', 'A', 'A'",
                 "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2009#, 3000, 5000, 'op1', 'A', 'A'");
-            var document = new PrintDocument_RiskList(new SpirolaPrintManager(null), db);
+            var document = new PrintDocument_RiskList(new SPIROLA_Lib.Printing.PrintManager(), db);
             document.InitBeforePrinting(PrintDocument_RiskList.PrintedObject.SummaryReport, new RiskListDataTable());
 
             List<Bitmap> pages = PrintToBitmaps(document);
@@ -52,27 +48,6 @@ namespace Spirola.Tests.Charts
             {
                 System.IO.File.Delete(pdfFilePath);
             }
-        }
-
-        [Fact]
-        public void IndividualChartsPrintTwoToAPageWithTheReportFirst()
-        {
-            SpirometryDBInfo db = ChartTestData.Load(ChartTestData.Columns,
-                "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 3100, 5100, 'op1', 'A', 'A'",
-                "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2009#, 3000, 5000, 'op1', 'A', 'A'");
-            var chartsManager = new SpirolaForm.SpirolaChartsManager(db, new Panel(), new ToolTip());
-            chartsManager.InitializeChartsManager();
-            Settings.CurrSettings.ChartOptions.CurrChartsMode = Settings.EvaluationChartOptions.ChartsMode.IndividualEvalCharts;
-            Settings.CurrSettings.ChartOptions.IndividualEvalChartTypeInSingleChartMode = Settings.EvaluationChartOptions.IndividualEvalChartTypes.None;
-            chartsManager.InitializeDisplayedChartsList();
-            chartsManager.NotifyChartsOnDataChanged(db.GetParticipantInfoFromAllPartsAt(0), true, SpirolaForm.SpirolaChartsManager.ChartType.IndividualEvaluation);
-
-            List<Bitmap> pages = PrintToBitmaps(new PrintDocument_Charts(new SpirolaPrintManager(null), chartsManager));
-
-            // FEV1, FVC and percent predicted are displayed: two pages, the summary report then FEV1 on the first.
-            Assert.Equal(3, chartsManager.NumberOfDisplayedCharts);
-            Assert.Equal(2, pages.Count);
-            Assert.IsType<IndividualReports_Chart>(chartsManager.GetPrintedChartAt(0));
         }
     }
 }

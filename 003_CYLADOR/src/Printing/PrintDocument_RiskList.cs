@@ -62,7 +62,7 @@ namespace CYLADOR.Printing
 		/// Builds the fixed summary layout: four categories, each with three subcategories, printed
 		/// in the order they are added.
 		/// </summary>
-		public PrintDocument_RiskList(SpirolaPrintManager spirolaPrintManager, SpirometryDBInfo spirometryDBInfo)
+		public PrintDocument_RiskList(PrintManager spirolaPrintManager, SpirometryDBInfo spirometryDBInfo)
 			: base(spirolaPrintManager)
 		{
 			_spirometryDBInfo = spirometryDBInfo;

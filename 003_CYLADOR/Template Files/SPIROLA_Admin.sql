@@ -91,6 +91,12 @@ CREATE TABLE tblIntervPlanCategory1_Schema (
     HideSubcategoriesIfNo BIT,
     CONSTRAINT tblIntervPlanCategory1_Schema_PK PRIMARY KEY (Id)
 );
+-- The plan's top-level sections, shared by every plan template (the template designer adds the
+-- categories under them); the referrals and interventions the intervention print-out has columns for.
+INSERT INTO tblIntervPlanCategory1_Schema (Id, Title, OrderInList, HasAdherenceToPlan, HasPlanWasSuccessful, ValueRequired) VALUES (1, 'Smoking referral', 0, 0, 0, 0);
+INSERT INTO tblIntervPlanCategory1_Schema (Id, Title, OrderInList, HasAdherenceToPlan, HasPlanWasSuccessful, ValueRequired) VALUES (2, 'Weight loss referral', 1, 0, 0, 0);
+INSERT INTO tblIntervPlanCategory1_Schema (Id, Title, OrderInList, HasAdherenceToPlan, HasPlanWasSuccessful, ValueRequired) VALUES (3, 'Disease management', 2, 0, 0, 0);
+INSERT INTO tblIntervPlanCategory1_Schema (Id, Title, OrderInList, HasAdherenceToPlan, HasPlanWasSuccessful, ValueRequired) VALUES (4, 'Clinical intervention', 3, 0, 0, 0);
 CREATE TABLE tblIntervPlanCategory2_Schema (
     Id DECIMAL(20,0) NOT NULL,
     Title CHAR(250),

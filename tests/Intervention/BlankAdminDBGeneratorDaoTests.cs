@@ -50,7 +50,8 @@ public class BlankAdminDBGeneratorDaoTests : IDisposable
         Assert.Equal(0, Select(_blankDbFilePath, "SELECT * FROM tblIntervPlanCategory1").Rows.Count);
         DataTable templates = Select(_blankDbFilePath, "SELECT * FROM tblIntervPlanSchema");
         Assert.Equal("Lifestyle", Assert.Single(templates.Rows.Cast<DataRow>())["Name"]);
-        Assert.Equal("Diet", Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema").Rows[0]["Title"]);
+        Assert.Equal(5, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema").Rows.Count);
+        Assert.Equal(1, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema WHERE Title='Diet'").Rows.Count);
         DataRow dbInfo = Assert.Single(Select(_blankDbFilePath, "SELECT * FROM DatabaseInfo").Rows.Cast<DataRow>());
         Assert.Equal((long)SpirolaDBConnection.DatabaseType.SpirolaAdminDB, Convert.ToInt64(dbInfo["DB_TYPE_ID"]));
     }

@@ -40,7 +40,8 @@ public class IntervPlanDaoTests : IDisposable
         IntervPlanSchema template = SaveDefaultPlanTemplate(connStr);
 
         IntervPlan plan = IntervPlanDao.CreateIntervPlan(connStr, null, 7);
-        var workplace = (IntervPlanCategorySchema)plan.IntervPlanQuestSchema.RootCategorySchema[0];
+        IntervPlanQuestCategorySchema root = plan.IntervPlanQuestSchema.RootCategorySchema;
+        var workplace = (IntervPlanCategorySchema)root[root.NumOfSubcategories - 1];
         var mask = (IntervPlanCategorySchema)workplace[0];
         workplace.IntervPlanCategoryValue.Value = "Paint shop";
         mask.IntervPlanCategoryValue.ListItemValue = CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(1);
@@ -56,7 +57,9 @@ public class IntervPlanDaoTests : IDisposable
         Assert.Equal("Follow up in May", loaded.Comments);
         Assert.Equal(new DateTime(2011, 5, 20), loaded.DateCompleted);
         Assert.Equal(plan.DateCreated.Value.ToString(), loaded.DateCreated.Value.ToString());
-        var loadedWorkplace = (IntervPlanCategorySchema)loaded.IntervPlanQuestSchema.RootCategorySchema[0];
+        IntervPlanQuestCategorySchema loadedRoot = loaded.IntervPlanQuestSchema.RootCategorySchema;
+        Assert.Equal("Smoking referral", loadedRoot[0].Title);
+        var loadedWorkplace = (IntervPlanCategorySchema)loadedRoot[loadedRoot.NumOfSubcategories - 1];
         var loadedMask = (IntervPlanCategorySchema)loadedWorkplace[0];
         Assert.Equal("Workplace", loadedWorkplace.Title);
         Assert.Equal("Wear a mask", loadedMask.Title);

@@ -183,3 +183,14 @@ CREATE TABLE Quest (
     SurveyId DECIMAL(20,0),
     CONSTRAINT Quest_PK PRIMARY KEY (QuestId)
 );
+CREATE TABLE IntervPlanQuestSession (
+    SessionId DECIMAL(20,0) NOT NULL,
+    SessionRequestsType INTEGER,
+    Description TEXT,
+    WorksiteId DECIMAL(20,0),
+    IntervPlanQuestDateRangeStart DATETIME,
+    IntervPlanQuestDateRangeEnd DATETIME,
+    DateCreated DATETIME,
+    Status INTEGER,
+    CONSTRAINT IntervPlanQuestSession_PK PRIMARY KEY (SessionId)
+);

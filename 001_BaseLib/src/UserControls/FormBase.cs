@@ -284,6 +284,17 @@ public class FormBase : Form
         }
     }
 
+    protected override void OnShown(EventArgs e)
+    {
+        // Mono counts a form as open once Form.OnLoad has run, and ShowDialog above runs it before the
+        // dialog opens, so the dialog's modal loop disables the dialog with the other open forms.
+        if (_isModal && !Enabled)
+        {
+            Enabled = true;
+        }
+        base.OnShown(e);
+    }
+
     protected override void OnClosed(EventArgs e)
     {
         base.OnClosed(e);

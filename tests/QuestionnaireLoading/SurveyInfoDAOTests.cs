@@ -1,8 +1,6 @@
 using System;
 using System.Data.OleDb;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Serialization;
 using CYLADOR.QuestionnaireLoading.BOL;
 using CYLADOR.QuestionnaireLoading.DAL;
 using SpirolaDataProviderBase.DB;
@@ -13,6 +11,8 @@ using Xunit;
 public class SurveyInfoDAOTests : IDisposable
 {
     readonly string _dbFilePath = Path.GetTempFileName();
+    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "i9-settings-" + Guid.NewGuid().ToString("N"));
+    readonly string _oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
     readonly DBConnectionOptions _options;
 
     /// <summary>
@@ -33,19 +33,16 @@ public class SurveyInfoDAOTests : IDisposable
             new OleDbCommand("CREATE TABLE Quest (QuestId DECIMAL(20,0), SurveyId DECIMAL(20,0))", setup).ExecuteNonQuery();
         }
         Worksite.Worksites.Clear();
-        // The program's settings as its start makes them, less the entry assembly's folder that
-        // the constructor reads and a test host has not got: the admin DB is an MS Access file.
-        const BindingFlags fields = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-        if (Base_Lib.Settings.Settings.CurrSettings == null)
-            typeof(Base_Lib.Settings.Settings).GetField("_currSettings", fields).SetValue(null,
-                FormatterServices.GetUninitializedObject(typeof(CYLADOR.SpirolaSettings.Settings)));
-        if (Base_Lib.Settings.Settings.CurrSettings.AdminDBQueryHandler == null)
-            typeof(Base_Lib.Settings.Settings).GetField("_adminDBQueryHandler", fields).SetValue(Base_Lib.Settings.Settings.CurrSettings,
-                Base_Lib.DB.DBMSQueryHandlersFactory.GetDBMSInfo(Base_Lib.DB.DBMSType.MS_Access));
+        // The program's settings as its start makes them (their user folder under a temp folder).
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
+        Base_Lib.Settings.Settings.SetAndLoadCurrSettings(new CYLADOR.SpirolaSettings.Settings(), false);
     }
 
     public void Dispose()
     {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _oldDataHome);
+        if (Directory.Exists(_dataHome))
+            Directory.Delete(_dataHome, true);
         Worksite.Worksites.Clear();
         File.Delete(_dbFilePath);
     }
@@ -98,7 +95,7 @@ public class SurveyInfoDAOTests : IDisposable
             closer.Tick += delegate
             {
                 foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-                    if (form is Base_Lib.UserControls.CustomMessageBox) { messageShown = true; form.DialogResult = System.Windows.Forms.DialogResult.OK; return; }
+                    if (form is Base_Lib.UserControls.CustomMessageBox && !form.InvokeRequired) { messageShown = true; form.DialogResult = System.Windows.Forms.DialogResult.OK; return; }
             };
             closer.Start();
             Assert.False(SurveyInfo_DAO.InsertModifyDeleteSurvey(_options, survey, SurveyInfo_DAO.OperationType.Delete));

@@ -1,5 +1,10 @@
+using System.Collections.Generic;
+using System.Drawing;
 using System.Drawing.Printing;
+using System.IO;
 using System.Windows.Forms;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
 
 using CYLADOR.Printing;
 
@@ -27,11 +32,20 @@ namespace SPIROLA_Lib.Printing
             PrintQuest
         }
 
-        protected PrinterSettings _printerSettings = new PrinterSettings();
+        protected PrinterSettings _printerSettings;
         protected PageSettings _pageSettings;
 
         public PrintManager()
         {
+            InitPrintManeger();
+        }
+
+        /// <summary>
+        /// Starts the settings the documents share again from the default printer and its page settings.
+        /// </summary>
+        public void InitPrintManeger()
+        {
+            _printerSettings = new PrinterSettings();
             _pageSettings = new PageSettings(_printerSettings);
         }
 
@@ -51,6 +65,67 @@ namespace SPIROLA_Lib.Printing
         public virtual SpirolaPrintDocument CreatePrintDocument(PrintedDocumentTypes printedDocumentType)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Testing menu: asks for image files and a PDF file, and writes each image on a page of its size.
+        /// </summary>
+        public static void CreatePDFFromImageFilesForTesting()
+        {
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            using (SaveFileDialog saveFileDialog = new SaveFileDialog())
+            {
+                openFileDialog.Multiselect = true;
+                openFileDialog.Filter = "Image files|*.bmp;*.jpg;*.jpeg;*.png;*.gif;*.tif;*.tiff";
+                saveFileDialog.Filter = "PDF files|*.pdf";
+                if (openFileDialog.ShowDialog() != DialogResult.OK || saveFileDialog.ShowDialog() != DialogResult.OK)
+                    return;
+
+                using (PdfDocument pdfDocument = new PdfDocument())
+                {
+                    foreach (string imageFilePath in openFileDialog.FileNames)
+                    {
+                        PdfPage page = pdfDocument.AddPage();
+                        using (XImage image = XImage.FromFile(imageFilePath))
+                        {
+                            page.Width = XUnit.FromPoint(image.PointWidth);
+                            page.Height = XUnit.FromPoint(image.PointHeight);
+                            using (XGraphics graphics = XGraphics.FromPdfPage(page))
+                                graphics.DrawImage(image, 0, 0);
+                        }
+                    }
+                    pdfDocument.Save(saveFileDialog.FileName);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Saves the document as a PDF file: its pages printed onto images of a letter page, one PDF page each.
+        /// </summary>
+        public static void SaveDocumentAsPDF(SpirolaPrintDocument printDocument, string pdfFilePath)
+        {
+            Rectangle pageBounds = new Rectangle(0, 0, 850, 1100);
+            Rectangle marginBounds = new Rectangle(100, 100, 650, 900);
+            using (PdfDocument pdfDocument = new PdfDocument())
+            {
+                foreach (Bitmap pageImage in printDocument.PrintToImages(pageBounds, marginBounds))
+                {
+                    using (pageImage)
+                    using (MemoryStream imageStream = new MemoryStream())
+                    {
+                        pageImage.Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
+                        imageStream.Position = 0;
+                        PdfPage page = pdfDocument.AddPage();
+                        // print units are hundredths of an inch, PDF points 72ths
+                        page.Width = XUnit.FromPoint(pageBounds.Width * 0.72);
+                        page.Height = XUnit.FromPoint(pageBounds.Height * 0.72);
+                        using (XImage image = XImage.FromStream(imageStream))
+                        using (XGraphics graphics = XGraphics.FromPdfPage(page))
+                            graphics.DrawImage(image, 0, 0, page.Width.Point, page.Height.Point);
+                    }
+                }
+                pdfDocument.Save(pdfFilePath);
+            }
         }
 
         public void PrintPreviewDocument(System.Drawing.Printing.PrintDocument printDocument, IWin32Window owner)

@@ -1,8 +1,10 @@
 using System;
 using System.Data.OleDb;
 using System.IO;
+using System.Windows.Forms;
 using CYLADOR.QuestionnaireLoading.BOL;
 using CYLADOR.QuestionnaireLoading.DAL;
+using CYLADOR.QuestionnaireLoading.Forms;
 using SpirolaDataProviderBase.DB;
 using SPIROLA_Lib.Worksite;
 using Xunit;
@@ -10,41 +12,20 @@ using Xunit;
 [Collection("Program settings")]
 public class SurveyInfoDAOTests : IDisposable
 {
-    readonly string _dbFilePath = Path.GetTempFileName();
-    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "i9-settings-" + Guid.NewGuid().ToString("N"));
-    readonly string _oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-    readonly DBConnectionOptions _options;
+    /// <summary>The program's blank administrative database, made current, with one worksite.</summary>
+    readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
+    readonly DBConnectionOptions _options = CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions;
 
-    /// <summary>
-    /// An administrative database with the tables the survey code reads: its DatabaseInfo row,
-    /// Worksites, QuestionnaireSurveys and Quest (with the survey a questionnaire belongs to).
-    /// </summary>
     public SurveyInfoDAOTests()
     {
-        _options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
-        using (var setup = new OleDbConnection(_options.ConnectionString))
-        {
-            setup.Open();
-            new OleDbCommand("CREATE TABLE DatabaseInfo (DB_TYPE_ID DECIMAL(20,0), DB_VERSION_ID LONG)", setup).ExecuteNonQuery();
-            new OleDbCommand("INSERT INTO DatabaseInfo VALUES (633832505370726405, 1)", setup).ExecuteNonQuery();
-            new OleDbCommand("CREATE TABLE Worksites (WorksiteId DECIMAL(20,0), Name TEXT(100), Description TEXT(255))", setup).ExecuteNonQuery();
-            new OleDbCommand("INSERT INTO Worksites VALUES (77, 'North plant', '')", setup).ExecuteNonQuery();
-            new OleDbCommand("CREATE TABLE QuestionnaireSurveys (SurveyId DECIMAL(20,0), Name TEXT(255), Description TEXT(255), DateCreated DATETIME, WorksiteId DECIMAL(20,0))", setup).ExecuteNonQuery();
-            new OleDbCommand("CREATE TABLE Quest (QuestId DECIMAL(20,0), SurveyId DECIMAL(20,0))", setup).ExecuteNonQuery();
-        }
+        Assert.True(WorksitesDAO.InsertModifyDeleteWorksite(_options, new Worksite(77, "North plant", ""), WorksitesDAO.OperationType.Insert));
         Worksite.Worksites.Clear();
-        // The program's settings as its start makes them (their user folder under a temp folder).
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
-        Base_Lib.Settings.Settings.SetAndLoadCurrSettings(new CYLADOR.SpirolaSettings.Settings(), false);
     }
 
     public void Dispose()
     {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _oldDataHome);
-        if (Directory.Exists(_dataHome))
-            Directory.Delete(_dataHome, true);
         Worksite.Worksites.Clear();
-        File.Delete(_dbFilePath);
+        File.Delete(_adminDbFilePath);
     }
 
     SurveyInfo ReadBack(long id)
@@ -85,22 +66,62 @@ public class SurveyInfoDAOTests : IDisposable
         using (var conn = new OleDbConnection(_options.ConnectionString))
         {
             conn.Open();
-            new OleDbCommand("INSERT INTO Quest VALUES (1, " + survey.Id + ")", conn).ExecuteNonQuery();
+            new OleDbCommand("INSERT INTO Quest (QuestId, SurveyId) VALUES (1, " + survey.Id + ")", conn).ExecuteNonQuery();
         }
 
         // The refusal is told in a message box: the timer closes it from inside its modal loop.
         bool messageShown = false;
-        using (var closer = new System.Windows.Forms.Timer { Interval = 100 })
+        using (var closer = new Timer { Interval = 100 })
         {
             closer.Tick += delegate
             {
-                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-                    if (form is Base_Lib.UserControls.CustomMessageBox && !form.InvokeRequired) { messageShown = true; form.DialogResult = System.Windows.Forms.DialogResult.OK; return; }
+                foreach (Form form in Application.OpenForms)
+                    if (form is Base_Lib.UserControls.CustomMessageBox && !form.InvokeRequired) { messageShown = true; form.DialogResult = DialogResult.OK; return; }
             };
             closer.Start();
             Assert.False(SurveyInfo_DAO.InsertModifyDeleteSurvey(_options, survey, SurveyInfo_DAO.OperationType.Delete));
         }
         Assert.True(messageShown);
         Assert.NotNull(ReadBack(survey.Id));
+    }
+
+    [Fact]
+    public void ASurveyTypedInTheNewSurveyFormIsCreated()
+    {
+        SurveyInfo created;
+        // The user types a name, picks the worksite and clicks Create.
+        using (var user = new Timer { Interval = 100 })
+        {
+            bool typed = false;
+            int ticks = 0;
+            user.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.InvokeRequired) continue; // another test's
+                    // A form that takes no clicks is given up after 5 s, so the test fails, not hangs.
+                    if (++ticks > 50)
+                    {
+                        form.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                    if (form is CreateModifySurveyForm && !typed)
+                    {
+                        typed = true;
+                        form.Controls.Find("textBox_Name", true)[0].Text = " Winter ";
+                        ((ComboBox)form.Controls.Find("combobox_Worksite", true)[0]).SelectedIndex = 1;
+                        form.BeginInvoke((MethodInvoker)((Button)form.Controls.Find("button_Ok", true)[0]).PerformClick);
+                        return;
+                    }
+                }
+            };
+            user.Start();
+            CreateModifySurveyForm.OpenCreateSurveyForm(out created);
+        }
+
+        Assert.NotNull(created);
+        SurveyInfo read = ReadBack(created.Id);
+        Assert.Equal("Winter", read.Name);
+        Assert.Equal("North plant", read.WorksiteName);
     }
 }

@@ -308,6 +308,10 @@ namespace CYLADOR
             // The bounds are saved when the form is first shown, so they can be restored when a
             // later launch brings this window back.
             _formPositionOnLoad = Bounds;
+
+            // Where the window system activates no window (an X display without a window
+            // manager), OnActivated never comes; the setup runs once either way.
+            OnSprioaFormReady();
         }
 
         protected override void OnActivated(EventArgs e)

@@ -6,6 +6,7 @@ using Xunit;
 using Options = SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls.IntervPlansQuestFilterControl.FilterControlOptions;
 using PlansToSelect = SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls.IntervPlansQuestFilterControl.TypesOfPlansQuestionnairesToSelect;
 
+[Collection("Program settings")]
 public class IntervPlansQuestFilterControlTests
 {
     /// <summary>The list the filter sits on, with two participants.</summary>

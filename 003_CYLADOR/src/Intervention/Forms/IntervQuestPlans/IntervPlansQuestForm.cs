@@ -4,10 +4,8 @@ using System.ComponentModel;
 
 using Base_Lib.DB;
 using Base_Lib.ExceptionHandling;
-using Base_Lib.Logging;
 using CYLADOR.Printing;
 using CYLADOR.SpirometryData;
-using SpirolaDataProvider;
 using Base_Lib;
 using Base_Lib.UserControls;
 using System.Drawing;
@@ -193,7 +191,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
                     intervPlansQuestControl.IntervPlanQuestFormsOptions.DBConnectionOptions,
                     intervPlansQuestControl.IntervPlanQuestFormsOptions.DatabaseType,
                     intervPlansQuestControl.IntervPlansQuestFilterControlOptions.IsIntervPlansControl ?
-                                                Session.SessionRequestsType.INTERV_PLAN : Session.SessionRequestsType.INTERV_QUEST,
+                                                SPIROLA_Lib.Intervention.BOL.Session.SessionRequestsType.INTERV_PLAN : SPIROLA_Lib.Intervention.BOL.Session.SessionRequestsType.INTERV_QUEST,
                     intervPlansQuestControl.IntervPlansQuestFilterControlOptions.IsIntervPlansControl,
                     false,
                     columnsToPrint,

@@ -338,7 +338,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
             
             
             IntervPlanQuestSessionInfo sessionInfo = _intervPlanQuestSessionManager.SessionInfo;
-            Worksite sessionWorksite = sessionInfo.FindSessionWorksiteInWorksitesList();
+            SPIROLA_Lib.Worksite.Worksite sessionWorksite = sessionInfo.FindSessionWorksiteInWorksitesList();
 
             labelValue_SessionStatus.Text = HelperFunctions.EnumToString(sessionInfo.Status);
             labelValue_SessionWorksite.Text = (sessionWorksite == null || sessionWorksite.IsNullWorksie) ? "N/A" : sessionWorksite.WorksiteName;
@@ -423,7 +423,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
                 // appear in a Windows file name.
                 StringBuilder fileName = new StringBuilder(1000);
 
-                Worksite sessionWorksite = _confSessPlansQuestForm._intervPlanQuestSessionManager.SessionInfo.FindSessionWorksiteInWorksitesList();
+                SPIROLA_Lib.Worksite.Worksite sessionWorksite = _confSessPlansQuestForm._intervPlanQuestSessionManager.SessionInfo.FindSessionWorksiteInWorksitesList();
 
                 if (sessionWorksite != null && !sessionWorksite.IsNullWorksie)
                 {

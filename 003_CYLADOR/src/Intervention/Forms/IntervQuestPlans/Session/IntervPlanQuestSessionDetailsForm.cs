@@ -4,9 +4,9 @@ using System.Windows.Forms;
 using SPIROLA_Lib.Intervention.BOL.Session;
 using SPIROLA_Lib.DB;
 using SPIROLA_Lib.Worksite;
-using Base_Lib.HelperFunctions;
 using Base_Lib.UserControls;
 using SPIROLA_Lib.Intervention.DAL.Session;
+using SPIROLA_Lib.Intervention.Forms.Session;
 using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
 using SpirolaDateTimePicker = Base_Lib.UserControls.NorvovikDateTimePicker;
 using SpirolaGroupBox = Base_Lib.UserControls.NorvovikGroupBox;
@@ -147,7 +147,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
         {
             IntervPlanQuestSessionInfo sessionInfo = _intervPlansQuestSessionManager.SessionInfo;
 
-            Worksite worksite = sessionInfo.FindSessionWorksiteInWorksitesList();
+            SPIROLA_Lib.Worksite.Worksite worksite = sessionInfo.FindSessionWorksiteInWorksitesList();
             if (worksite != null)
             {
                 comboBox_SessionWorksite.SelectedIndex = _worksitesComboboxDataSource.IndexOf(worksite);

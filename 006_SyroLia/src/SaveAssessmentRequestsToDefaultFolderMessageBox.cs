@@ -173,9 +173,12 @@ namespace SyroLia
             // the label plus the bottom-anchored button panel, and the size is locked.
             this.MinimumSize = new Size(this.Width, 0);
             this.MaximumSize = new Size(this.Width, 3000);
-            this.label_MessageBoxText.AutoSize = true;
+            this.label_MessageBoxText.AutoSize = false;
             this.label_MessageBoxText.MaximumSize = new Size(this.Width-this.label_MessageBoxText.Left-50, 3000);
             this.label_MessageBoxText.Text = message.ToString();
+            // The label takes the height of its wrapped text (an auto-sized label under Mono keeps one line a paragraph).
+            this.label_MessageBoxText.Size = TextRenderer.MeasureText(message.ToString(), this.label_MessageBoxText.Font,
+                                                     new Size(this.label_MessageBoxText.MaximumSize.Width, 0), TextFormatFlags.WordBreak);
             this.SetClientSizeCore(this.ClientSize.Width, this.label_MessageBoxText.Bottom+10+this.panel_Buttons.Height);
             this.MaximumSize = this.Size;
             this.MinimumSize = this.Size;

@@ -70,10 +70,12 @@ public class RequestsFileTests : IDisposable
     }
 
     [Fact]
-    public void ARequestFileMadeByTheMainProgramIsOpenedAndAnsweredBySyroLiaAndReceivedBack()
+    public void ARequestFileMadeByTheMainProgramIsOpenedAndAnsweredBySyroLiaAndReceivedBackAsTheSessionGoesActiveSentReceivedClosed()
     {
         IntervPlan plan = SavePlan(7, null);
         IntervPlanQuestSessionManager sessionManager = SaveSession(DateTime.Today);
+        long sessionId = sessionManager.SessionInfo.SessionId;
+        Assert.Equal(PlanQuestSessionStatus.Active, IntervPlanQuestSessionDao.LoadSessionsInfos(true, sessionManager, sessionId)[0].Status);
 
         // Request Safety Assessment: the request goes into a copy of the blank file, then where the user saves it.
         string tempFilePath = Path.Combine(Path.GetTempPath(), "i12_" + Guid.NewGuid().ToString("N") + ".spreq");
@@ -81,6 +83,7 @@ public class RequestsFileTests : IDisposable
         Assert.True(IntervPlanQuestSessionDao.TransferSessionIntervPlansQuestFromMainDBForSending(sessionManager, tempFilePath));
         File.Copy(tempFilePath, _requestsFilePath, true);
         File.Delete(tempFilePath);
+        Assert.Equal(PlanQuestSessionStatus.Sent, IntervPlanQuestSessionDao.LoadSessionsInfos(true, sessionManager, sessionId)[0].Status);
 
         // SyroLia opens the file: its session and the requested plan.
         AbstrIntervPlanQuestSessionManager syroLiaManager;
@@ -117,7 +120,12 @@ public class RequestsFileTests : IDisposable
         IntervPlan loaded = IntervPlanDao.LoadIntervPlan(_connStr, null, plan.Id);
         Assert.Equal("Masks worn", loaded.Comments);
         Assert.True(((IntervPlanCategorySchema)loaded.IntervPlanQuestSchema.RootCategorySchema[0]).IntervPlanCategoryValue.IsYesValue);
-        Assert.Equal(PlanQuestSessionStatus.Received, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionInfo.SessionId)[0].Status);
+        Assert.Equal(PlanQuestSessionStatus.Received, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionId)[0].Status);
+
+        // The user ends the session (the session details dialog saves its status).
+        adminManager.SessionInfo.Status = PlanQuestSessionStatus.Closed;
+        Assert.True(IntervPlanQuestSessionDao.SaveIntervPlansQuestSessionInfoState(adminManager));
+        Assert.Equal(PlanQuestSessionStatus.Closed, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionId)[0].Status);
     }
 
     [Fact]

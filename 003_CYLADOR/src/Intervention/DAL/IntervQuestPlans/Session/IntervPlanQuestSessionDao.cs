@@ -176,8 +176,9 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
         }
 
         /// <summary>
-        /// Writes the manager's session with its plans or questionnaires into the request file (a
-        /// copy of the blank MS Access file) and marks the session Sent.
+        /// Writes the manager's session with its plans or questionnaires (those loaded in its
+        /// IntervPlansQuestGridViewDataSource) into the request file (a copy of the blank MS Access
+        /// file) and marks the session Sent.
         /// </summary>
         public static bool TransferSessionIntervPlansQuestFromMainDBForSending(AbstrIntervPlanQuestSessionManager sessionManager, string requestsFilePath)
         {
@@ -209,7 +210,7 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
                 }
 
                 conn = adminDBConn;
-                DataTable intervPlansQuest = SelectSessionIntervPlansQuest(adminDBConn, sessionManager, IntervPlansQuestToLoad.AllIntervPlansQuest);
+                DataTable intervPlansQuest = sessionManager.IntervPlansQuestGridViewDataSource;
                 List<object> interventionIds = new List<object>();
                 foreach (DataRow row in intervPlansQuest.Rows)
                 {

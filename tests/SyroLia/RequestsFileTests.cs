@@ -73,11 +73,14 @@ public class RequestsFileTests : IDisposable
     public void ARequestFileMadeByTheMainProgramIsOpenedAndAnsweredBySyroLiaAndReceivedBackAsTheSessionGoesActiveSentReceivedClosed()
     {
         IntervPlan plan = SavePlan(7, null);
+        SavePlan(8, new DateTime(2011, 5, 20));
         IntervPlanQuestSessionManager sessionManager = SaveSession(DateTime.Today);
         long sessionId = sessionManager.SessionInfo.SessionId;
         Assert.Equal(PlanQuestSessionStatus.Active, IntervPlanQuestSessionDao.LoadSessionsInfos(true, sessionManager, sessionId)[0].Status);
 
-        // Request Safety Assessment: the request goes into a copy of the blank file, then where the user saves it.
+        // Request Safety Assessment: the session's open plans are loaded (as the list of sessions does), the request
+        // goes into a copy of the blank file, then where the user saves it.
+        Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(sessionManager, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.ActivePlanQuestsOnly));
         string tempFilePath = Path.Combine(Path.GetTempPath(), "i12_" + Guid.NewGuid().ToString("N") + ".spreq");
         File.Copy(SpirolaSettings.ACCESS_TEMPLATE_FILE_PATH, tempFilePath, true);
         Assert.True(IntervPlanQuestSessionDao.TransferSessionIntervPlansQuestFromMainDBForSending(sessionManager, tempFilePath));
@@ -129,7 +132,7 @@ public class RequestsFileTests : IDisposable
     }
 
     [Fact]
-    public void ASessionTakesThePlansCreatedInItsDateRangeAndWhenSentOnlyThoseNotCompleted()
+    public void ASessionTakesThePlansCreatedInItsDateRangeOrOnlyThoseNotCompleted()
     {
         IntervPlan open = SavePlan(7, null);
         IntervPlan completed = SavePlan(8, new DateTime(2011, 5, 20));

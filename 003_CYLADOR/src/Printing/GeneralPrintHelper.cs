@@ -34,7 +34,7 @@ namespace SPIROLA_Lib.Printing
         /// Prints (with the print dialog) or previews the blank plan or questionnaire. Returns the
         /// document, or null when the plan schema could not be loaded.
         /// </summary>
-        public static SpirolaPrintDocument PrintOrPrintPreviewPlanQuestTemplate(SpirolaPrintManager printManager,
+        public static SpirolaPrintDocument PrintOrPrintPreviewPlanQuestTemplate(PrintManager printManager,
             DocumentType documentType, PrintOperType printOperType, DateTime? questToBeCompletedDate,
             DBConnectionOptions adminDBConnectionOptions, SpirolaDBConnection.DatabaseType adminDBType,
             ParticipantInfo participantInfo, IWin32Window owner)
@@ -54,7 +54,7 @@ namespace SPIROLA_Lib.Printing
         /// Prints the blank plan or questionnaire to the device: with a file path, a PDF file there; else
         /// the printer. Returns the document, or null when the plan schema could not be loaded.
         /// </summary>
-        public static SpirolaPrintDocument PrintPlanQuestTemplateToDevice(SpirolaPrintManager printManager,
+        public static SpirolaPrintDocument PrintPlanQuestTemplateToDevice(PrintManager printManager,
             DocumentType documentType, PrintManager.PrintToDeviceOperationType printToDeviceOperationType,
             string filePath, string printerName, DateTime? questToBeCompletedDate,
             DBConnectionOptions adminDBConnectionOptions, SpirolaDBConnection.DatabaseType adminDBType,
@@ -81,7 +81,7 @@ namespace SPIROLA_Lib.Printing
         /// The plan is printed from the default plan schema of the administrative database, the
         /// questionnaire from the questionnaire schema.
         /// </summary>
-        private static SpirolaPrintDocument CreatePlanQuestTemplateDocument(SpirolaPrintManager printManager, DocumentType documentType)
+        private static SpirolaPrintDocument CreatePlanQuestTemplateDocument(PrintManager printManager, DocumentType documentType)
         {
             if (documentType == DocumentType.IntervPlan)
             {

@@ -12,7 +12,7 @@ namespace CYLADOR.RiskListForms
 
         #region Elementary Members
 
-        protected RiskListReportForm _riskListReportForm;
+        protected System.Windows.Forms.Form _riskListReportForm;
         #endregion Elementary Members
 
 

@@ -13,7 +13,7 @@ using Base_Lib.Printing;
 using CYLADOR.Printing.BOL;
 using CYLADOR.Printing.DAL;
 using NorvovikPrintDocument = CYLADOR.Printing.SpirolaPrintDocument;
-using NorvovikPrintManager = CYLADOR.Printing.SpirolaPrintManager;
+using NorvovikPrintManager = SPIROLA_Lib.Printing.PrintManager;
 using NorvovikPrintPageEventArgs = CYLADOR.Printing.SpirolaPrintPageEventArgs;
 
 namespace CYLADOR.Printing

@@ -29,7 +29,7 @@ namespace CYLADOR.Printing.Intervention
         private int[] _summaryTableCols_X;
         private int[] _summaryTableColWidths;
 
-        public PrintDocument_IntervPlan(SpirolaPrintManager spirolaPrintManager)
+        public PrintDocument_IntervPlan(SPIROLA_Lib.Printing.PrintManager spirolaPrintManager)
             : base(spirolaPrintManager)
         {
             // One slot per enum member, so the arrays stay aligned with SummaryTableColumns when

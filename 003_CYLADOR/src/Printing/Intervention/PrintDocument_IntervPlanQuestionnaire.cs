@@ -53,7 +53,7 @@ namespace CYLADOR.Printing.Intervention
 
 		#region Constructors
 
-		public PrintDocument_IntervPlanQuestionnaire(SpirolaPrintManager spirolaPrintManager) : base(spirolaPrintManager)
+		public PrintDocument_IntervPlanQuestionnaire(SPIROLA_Lib.Printing.PrintManager spirolaPrintManager) : base(spirolaPrintManager)
 		{
 			_printedObjects = PrintedObjects.PrintCategories;
 		}
@@ -783,7 +783,7 @@ namespace CYLADOR.Printing.Intervention
 
 	public class PrintDocument_IntervQuestionnaire : PrintDocument_IntervPlanQuestionnaire
 	{	
-		public PrintDocument_IntervQuestionnaire(SpirolaPrintManager spirolaPrintManager) : base(spirolaPrintManager)
+		public PrintDocument_IntervQuestionnaire(SPIROLA_Lib.Printing.PrintManager spirolaPrintManager) : base(spirolaPrintManager)
 		{
 		}
 

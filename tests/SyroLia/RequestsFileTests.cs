@@ -70,17 +70,23 @@ public class RequestsFileTests : IDisposable
     }
 
     [Fact]
-    public void ARequestFileMadeByTheMainProgramIsOpenedAndAnsweredBySyroLiaAndReceivedBack()
+    public void ARequestFileMadeByTheMainProgramIsOpenedAndAnsweredBySyroLiaAndReceivedBackAsTheSessionGoesActiveSentReceivedClosed()
     {
         IntervPlan plan = SavePlan(7, null);
+        SavePlan(8, new DateTime(2011, 5, 20));
         IntervPlanQuestSessionManager sessionManager = SaveSession(DateTime.Today);
+        long sessionId = sessionManager.SessionInfo.SessionId;
+        Assert.Equal(PlanQuestSessionStatus.Active, IntervPlanQuestSessionDao.LoadSessionsInfos(true, sessionManager, sessionId)[0].Status);
 
-        // Request Safety Assessment: the request goes into a copy of the blank file, then where the user saves it.
+        // Request Safety Assessment: the session's open plans are loaded (as the list of sessions does), the request
+        // goes into a copy of the blank file, then where the user saves it.
+        Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(sessionManager, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.ActivePlanQuestsOnly));
         string tempFilePath = Path.Combine(Path.GetTempPath(), "i12_" + Guid.NewGuid().ToString("N") + ".spreq");
         File.Copy(SpirolaSettings.ACCESS_TEMPLATE_FILE_PATH, tempFilePath, true);
         Assert.True(IntervPlanQuestSessionDao.TransferSessionIntervPlansQuestFromMainDBForSending(sessionManager, tempFilePath));
         File.Copy(tempFilePath, _requestsFilePath, true);
         File.Delete(tempFilePath);
+        Assert.Equal(PlanQuestSessionStatus.Sent, IntervPlanQuestSessionDao.LoadSessionsInfos(true, sessionManager, sessionId)[0].Status);
 
         // SyroLia opens the file: its session and the requested plan.
         AbstrIntervPlanQuestSessionManager syroLiaManager;
@@ -117,11 +123,16 @@ public class RequestsFileTests : IDisposable
         IntervPlan loaded = IntervPlanDao.LoadIntervPlan(_connStr, null, plan.Id);
         Assert.Equal("Masks worn", loaded.Comments);
         Assert.True(((IntervPlanCategorySchema)loaded.IntervPlanQuestSchema.RootCategorySchema[0]).IntervPlanCategoryValue.IsYesValue);
-        Assert.Equal(PlanQuestSessionStatus.Received, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionInfo.SessionId)[0].Status);
+        Assert.Equal(PlanQuestSessionStatus.Received, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionId)[0].Status);
+
+        // The user ends the session (the session details dialog saves its status).
+        adminManager.SessionInfo.Status = PlanQuestSessionStatus.Closed;
+        Assert.True(IntervPlanQuestSessionDao.SaveIntervPlansQuestSessionInfoState(adminManager));
+        Assert.Equal(PlanQuestSessionStatus.Closed, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionId)[0].Status);
     }
 
     [Fact]
-    public void ASessionTakesThePlansCreatedInItsDateRangeAndWhenSentOnlyThoseNotCompleted()
+    public void ASessionTakesThePlansCreatedInItsDateRangeOrOnlyThoseNotCompleted()
     {
         IntervPlan open = SavePlan(7, null);
         IntervPlan completed = SavePlan(8, new DateTime(2011, 5, 20));

@@ -68,4 +68,26 @@ public class IntervPlanDaoTests : IDisposable
         Assert.True(loadedMask.IntervPlanCategoryValue.IsYesValue);
         Assert.Equal("Partial adherence", loadedMask.IntervPlanCategoryValue.AdherenceToPlanItemValue.ToString());
     }
+    [Fact]
+    public void ACategoryDeletedFromATemplateIsGoneWhenTheTemplateIsLoadedAgain()
+    {
+        string connStr = SpirolaSettings.ConnectionStrForAdminDb;
+        IntervPlanSchema template = SaveDefaultPlanTemplate(connStr);
+        IntervPlanQuestCategorySchema root = template.RootCategorySchema;
+        var workplace = (IntervPlanCategorySchema)root[root.NumOfSubcategories - 1];
+        var mask = (IntervPlanCategorySchema)workplace[0];
+        workplace.AddSubcategory(new IntervPlanCategorySchema(workplace, "Ventilation", CustomDataTypes.TEXT_SINGLE_LINE_DATATYPE));
+        Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, new List<List<long>>(), true));
+
+        workplace.RemoveSubcategory(mask);
+        var idsOfDeletedCategoriesAtLevel = new List<List<long>> { new List<long>(), new List<long> { mask.CategorySchemaID } };
+        Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, idsOfDeletedCategoriesAtLevel, true));
+        Assert.Empty(idsOfDeletedCategoriesAtLevel);
+
+        IntervPlanSchema loaded = IntervPlanDao.LoadIntervPlanSchema(connStr, template.SchemaID, true);
+        IntervPlanQuestCategorySchema loadedRoot = loaded.RootCategorySchema;
+        IntervPlanQuestCategorySchema loadedWorkplace = loadedRoot[loadedRoot.NumOfSubcategories - 1];
+        Assert.Equal(1, loadedWorkplace.NumOfSubcategories);
+        Assert.Equal("Ventilation", loadedWorkplace[0].Title);
+    }
 }

@@ -52,6 +52,17 @@ public class BlankAdminDBGeneratorDaoTests : IDisposable
         Assert.Equal("Lifestyle", Assert.Single(templates.Rows.Cast<DataRow>())["Name"]);
         Assert.Equal(5, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema").Rows.Count);
         Assert.Equal(1, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema WHERE Title='Diet'").Rows.Count);
+        List<SPIROLA_Lib.DB.AdminDBTables.TablesList> adminTables;
+        SPIROLA_Lib.DB.AdminDBTables.FillAdminDBSchema(TypeOfAdminDB.TEMPLATE, Base_Lib.DB.DatabaseObjectType.Table, out adminTables);
+        Assert.Equal(18, adminTables.Count);
+        using (var connection = new System.Data.OleDb.OleDbConnection(DBConnectionOptions.CreateMSAccessDBConnOptions(_blankDbFilePath).ConnectionString))
+        {
+            connection.Open();
+            var blankDbTables = connection.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" })
+                .Rows.Cast<DataRow>().Select(row => (string)row["TABLE_NAME"]).ToList();
+            foreach (var table in adminTables)
+                Assert.Contains(SPIROLA_Lib.DB.AdminDBTables.GetTableName(table), blankDbTables);
+        }
         DataRow dbInfo = Assert.Single(Select(_blankDbFilePath, "SELECT * FROM DatabaseInfo").Rows.Cast<DataRow>());
         Assert.Equal((long)SpirolaDBConnection.DatabaseType.SpirolaAdminDB, Convert.ToInt64(dbInfo["DB_TYPE_ID"]));
     }

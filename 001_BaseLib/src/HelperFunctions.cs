@@ -1117,7 +1117,13 @@ namespace Base_Lib
             LowerCase = 1,
             UpperCase = 2,
             TitleCase = 3, //Capitalizes first letter of each word
-            OnlyFirstLetterUppercase = 4
+            OnlyFirstLetterUppercase = 4,
+            // Wordings of a name (as SessionRequestsTexts words the kinds of requests):
+            Normal = 5, // plural, lower case
+            Singular = 6,
+            LongPlural = 7, // "sets of" the plural
+            LongSingleLow = 8, // "a set of" the plural, lower case
+            NameOfPluralItems = 9
         }
         public static string FormatText(string text, TextFormat textFormat)
         {

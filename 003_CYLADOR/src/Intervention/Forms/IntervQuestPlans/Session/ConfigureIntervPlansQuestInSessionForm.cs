@@ -161,7 +161,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
             // The designer texts of the title, the group boxes and the criteria label contain this
             // marker. It is swapped here for the wording that matches the session's request type.
             string requestsTypeInCaps = "[Replaced_Text]";
-            string requestsTypeInTitle = SessionRequestsTexts.GetText(_intervPlanQuestSessionManager.SessionRequestsType, HelperFunctions.TextFormat.InTitle, true, false);
+            string requestsTypeInTitle = SessionRequestsTexts.GetText(_intervPlanQuestSessionManager.SessionRequestsType, HelperFunctions.TextFormat.TitleCase, true, false);
 
             Text = Text.Replace(requestsTypeInCaps, requestsTypeInTitle);
             groupBox_SessionDetails.Text = groupBox_SessionDetails.Text.Replace(requestsTypeInCaps, requestsTypeInTitle);

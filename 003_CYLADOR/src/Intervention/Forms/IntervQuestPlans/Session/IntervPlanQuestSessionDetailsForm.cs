@@ -101,7 +101,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
             const string textToReplace = "[Replaced_Text]";
             // The title placeholder is replaced in every mode. The group-box text is replaced only
             // at runtime.
-            this.Text = this.Text.Replace(textToReplace, SessionRequestsTexts.GetText(_intervPlansQuestSessionManager.SessionRequestsType, TextFormat.FirstYWordletterToLowerCase, true, true));
+            this.Text = this.Text.Replace(textToReplace, SessionRequestsTexts.GetText(_intervPlansQuestSessionManager.SessionRequestsType, TextFormat.OnlyFirstLetterUppercase, true, true));
             // Combobox data and session values are only loaded at runtime, not in the designer.
             if (!this.DesignMode)
             {

@@ -1,4 +1,3 @@
-using Base_Lib.HelperFunctions;
 using System.IO;
 using TextFormat = Base_Lib.HelperFunctions.TextFormat;
 

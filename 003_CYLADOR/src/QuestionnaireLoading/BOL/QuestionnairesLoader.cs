@@ -454,7 +454,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         /// Reads the questionnaires of a PDF file of scanned pages; with a loader whose pages are read
         /// already, reads them again from its pages. Null when no file is chosen or it can't be read.
         /// </summary>
-        public static QuestionnairesLoader LoadQuestionnairesFromPDF(IQuestionnairesLoaderUser questsLoaderUser,
+        public static QuestionnairesLoader LoadQuestionnairesFromPDF(IQuestionnairesLoaderUser questsLoaderUser, SPIROLA_Lib.Printing.PrintManager printManager,
             ParticipantInfosList<ParticipantInfoBasic> allLoadedParticipants, QuestionnairesLoader questsLoaderWithCachedData)
         {
             if (questsLoaderWithCachedData != null)

@@ -390,12 +390,17 @@ namespace Base_Lib.UserControls.GridViews
             MultiSelect=false;
 
             this.Columns.Clear();
+            // Mono sizes the columns to their cells as each column is added, before the row for new
+            // records has a cell for it: that row is left out until all columns are in.
+            bool allowUserToAddRows = AllowUserToAddRows;
+            AllowUserToAddRows = false;
             for (int i = 0, cnt = NumOfColumns; i < cnt; i++)
             {
                 DataGridViewColumn c=CreateDataGridViewColumn(i);
                 c.HeaderCell.Style.WrapMode = wrapColTitles ? DataGridViewTriState.True : DataGridViewTriState.False;
                 Columns.Add(c);
             }
+            AllowUserToAddRows = allowUserToAddRows;
         }
 
         public abstract IBindingList CreateBindingListDataSource();

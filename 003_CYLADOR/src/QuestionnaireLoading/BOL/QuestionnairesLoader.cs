@@ -425,7 +425,6 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         }
 
         protected IQuestionnairesLoaderUser _questsLoaderUser;
-        protected ParticipantInfosList<ParticipantInfoBasic> _allLoadedParticipants;
         protected ScannedPageInfoDataSource _scannedPageInfos = new ScannedPageInfoDataSource();
         protected ScannedQuestInfoDataSource _scanedQuestionnaires = new ScannedQuestInfoDataSource();
 
@@ -433,7 +432,6 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             string pdfFilePath, IList<LoadedPageInfo> pages)
         {
             _questsLoaderUser = questsLoaderUser;
-            _allLoadedParticipants = allLoadedParticipants;
             PdfFilePath = pdfFilePath;
             foreach (LoadedPageInfo page in pages)
             {
@@ -453,6 +451,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         /// <summary>
         /// Reads the questionnaires of a PDF file of scanned pages; with a loader whose pages are read
         /// already, reads them again from its pages. Null when no file is chosen or it can't be read.
+        /// (The loading form hands its print manager too; reading prints nothing.)
         /// </summary>
         public static QuestionnairesLoader LoadQuestionnairesFromPDF(IQuestionnairesLoaderUser questsLoaderUser, SPIROLA_Lib.Printing.PrintManager printManager,
             ParticipantInfosList<ParticipantInfoBasic> allLoadedParticipants, QuestionnairesLoader questsLoaderWithCachedData)

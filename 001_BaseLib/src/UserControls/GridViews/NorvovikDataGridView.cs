@@ -463,6 +463,15 @@ namespace Base_Lib.UserControls.GridViews
             return c;
         }
 
+        /// <summary>
+        /// Mono does not size the auto-sized columns to the rows it binds, so they are sized here.
+        /// </summary>
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            base.OnDataBindingComplete(e);
+            AutoResizeColumns();
+        }
+
         protected override void OnDataSourceChanged(EventArgs e)
         {
             base.OnDataSourceChanged(e);

@@ -162,8 +162,10 @@ namespace Base_Lib.AsyncTasks
                 // This flag also ends the status thread's polling loop.
                 _taskIsOver = true;
             }
-            // close the form progress
-            this.Invoke(new CloseForm(this.Close));
+            // close the form progress; the modal dialog is ended through DialogResult, which
+            // also works where the window system has left the dialog disabled (Mono ignores
+            // Close on a disabled form, and the dialog stayed open for good)
+            this.Invoke(new CloseForm(delegate { this.DialogResult = DialogResult.Cancel; }));
         }
 
         protected void ProgressStatusThreadMethod()
@@ -429,7 +431,7 @@ namespace Base_Lib.AsyncTasks
         void IAsynchOperProgressForm.StartTask()
         {
             // ShowDialog blocks the caller. Creating the handle here starts the task thread, and
-            // the dialog ends when that thread calls Close.
+            // the dialog ends when that thread sets its DialogResult.
             this.ShowDialog();
         }
         #endregion IAsynchOperProgressForm members

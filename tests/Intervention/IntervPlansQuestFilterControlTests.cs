@@ -65,4 +65,15 @@ public class IntervPlansQuestFilterControlTests
         Assert.Null(handedOn.PlansQuestCompletedDateFrom);
         Assert.Null(handedOn.PlansQuestDateCreatedTo);
     }
+
+    [Fact]
+    public void WithOnlyTheCurrentParticipantAllowedTheFilterShowsHimAndOffersNoOther()
+    {
+        var filter = new IntervPlansQuestFilterControl();
+        filter.InitIntervPlansQuesionnairesControl(new PlansList(), new Options { IsIntervPlansControl = true, CurrFilteredParticipantId = 2, AllowSelectOnlyCurrParticipant = true });
+
+        var participants = (ComboBox)filter.Controls["comboBox_Participant"];
+        Assert.Equal("B-42 Bob", participants.SelectedItem.ToString());
+        Assert.False(participants.Enabled);
+    }
 }

@@ -60,10 +60,15 @@ namespace SPIROLA_Lib.Printing
         }
 
         /// <summary>
-        /// The base manager creates no document; the derived managers create the ones they print.
+        /// The base manager creates the documents that need nothing but a print manager (the program
+        /// without the main window, SyroLia, prints through it); the derived managers create the others.
         /// </summary>
         public virtual SpirolaPrintDocument CreatePrintDocument(PrintedDocumentTypes printedDocumentType)
         {
+            if (printedDocumentType == PrintedDocumentTypes.Interventions)
+                return new PrintDocument_Interventions(this);
+            if (printedDocumentType == PrintedDocumentTypes.IntervQuestionnaire)
+                return new CYLADOR.Printing.Intervention.PrintDocument_IntervQuestionnaire(this);
             return null;
         }
 

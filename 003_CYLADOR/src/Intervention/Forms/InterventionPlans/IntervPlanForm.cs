@@ -99,7 +99,9 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             for (int i = 0; i < rootCategorySchema.NumOfSubcategories; i++)
             {
                 IntervPlanQuestCategorySchema categorySchema = rootCategorySchema[i];
-                string value = categorySchema.IntervPlanQuestCategoryValue == null ? null : categorySchema.IntervPlanQuestCategoryValue.ValueToStr();
+                // Headings (categories without a value type) have no answer of their own.
+                string value = categorySchema.IntervPlanQuestCategoryValue == null || categorySchema.ValueDataType == null ? null :
+                    categorySchema.IntervPlanQuestCategoryValue.ValueToStr();
                 listBoxCategories.Items.Add(string.IsNullOrEmpty(value) ? categorySchema.Title : string.Format("{0}: {1}", categorySchema.Title, value));
             }
             if (listBoxCategories.Items.Count > 0)
@@ -149,8 +151,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
         private void InitControls()
         {
-            Text = string.Format("Intervention plan - {0} {1}", _intervPlan.ParticipantInfo == null ? "" : _intervPlan.ParticipantInfo.Id_Company,
-                Settings.GenerateParticipantNameForInterForms(_intervPlan.ParticipantInfo));
+            Text = _intervPlan.ParticipantInfo == null ? "Intervention plan" : string.Format("Intervention plan - {0} {1}",
+                _intervPlan.ParticipantInfo.Id_Company, Settings.GenerateParticipantNameForInterForms(_intervPlan.ParticipantInfo));
             ClientSize = new Size(560, 420);
             MinimumSize = new Size(420, 320);
             BackColor = Base_Lib.Styles.ControlStyles.DefaultBackroundColor;

@@ -17,8 +17,14 @@ CREATE TABLE Images_Admin (
     CONSTRAINT Images_Admin_PK PRIMARY KEY (Id)
 );
 CREATE TABLE Participants (
-    ParticipantId_Spirola DECIMAL(20,0) NOT NULL,
-    ParticipantId_Company CHAR(50),
+    ParticipantId_Spirola INTEGER NOT NULL,
+    ParticipantId_Company CHAR(50) NOT NULL,
+    FirstName CHAR(50),
+    MiddleName CHAR(50),
+    LastName CHAR(50),
+    DateOfBirth DATETIME,
+    Sex CHAR(10),
+    Race CHAR(10),
     CONSTRAINT Participants_PK PRIMARY KEY (ParticipantId_Spirola)
 );
 CREATE TABLE Worksites (
@@ -27,9 +33,17 @@ CREATE TABLE Worksites (
     Description TEXT,
     CONSTRAINT Worksites_PK PRIMARY KEY (WorksiteId)
 );
+CREATE TABLE QuestionnaireSurveys (
+    SurveyId DECIMAL(20,0) NOT NULL,
+    Name CHAR(250),
+    Description TEXT,
+    DateCreated DATETIME,
+    WorksiteId DECIMAL(20,0),
+    CONSTRAINT QuestionnaireSurveys_PK PRIMARY KEY (SurveyId)
+);
 CREATE TABLE Intervention (
     InterventionId INTEGER NOT NULL,
-    ParticipantId DECIMAL(20,0),
+    ParticipantId INTEGER,
     TagTypeId INTEGER,
     Comments TEXT,
     DatabaseName CHAR(250),
@@ -77,6 +91,12 @@ CREATE TABLE tblIntervPlanCategory1_Schema (
     HideSubcategoriesIfNo BIT,
     CONSTRAINT tblIntervPlanCategory1_Schema_PK PRIMARY KEY (Id)
 );
+-- The plan's top-level sections, shared by every plan template (the template designer adds the
+-- categories under them); the referrals and interventions the intervention print-out has columns for.
+INSERT INTO tblIntervPlanCategory1_Schema (Id, Title, OrderInList, HasAdherenceToPlan, HasPlanWasSuccessful, ValueRequired) VALUES (1, 'Smoking referral', 0, 0, 0, 0);
+INSERT INTO tblIntervPlanCategory1_Schema (Id, Title, OrderInList, HasAdherenceToPlan, HasPlanWasSuccessful, ValueRequired) VALUES (2, 'Weight loss referral', 1, 0, 0, 0);
+INSERT INTO tblIntervPlanCategory1_Schema (Id, Title, OrderInList, HasAdherenceToPlan, HasPlanWasSuccessful, ValueRequired) VALUES (3, 'Disease management', 2, 0, 0, 0);
+INSERT INTO tblIntervPlanCategory1_Schema (Id, Title, OrderInList, HasAdherenceToPlan, HasPlanWasSuccessful, ValueRequired) VALUES (4, 'Clinical intervention', 3, 0, 0, 0);
 CREATE TABLE tblIntervPlanCategory2_Schema (
     Id DECIMAL(20,0) NOT NULL,
     Title CHAR(250),
@@ -152,4 +172,25 @@ CREATE TABLE tblQuestionnaire (
     CurrentlySmokeCigarettes TINYINT, AgeQuitSmokingCigarettes INTEGER, YearsSmoked INTEGER, CigarettesPerDay INTEGER,
     SmokingCessationProgram TINYINT, Comments TEXT, DateAdded DATETIME, DateLastModified DATETIME,
     CONSTRAINT tblQuestionnaire_PK PRIMARY KEY (QuestionnaireId)
+);
+CREATE TABLE Quest (
+    QuestId DECIMAL(20,0) NOT NULL,
+    QuestSchemaId DECIMAL(20,0),
+    ParticipantId INTEGER,
+    DateCreated DATETIME,
+    DateLastModified DATETIME,
+    DateToBeCompleted DATETIME,
+    SurveyId DECIMAL(20,0),
+    CONSTRAINT Quest_PK PRIMARY KEY (QuestId)
+);
+CREATE TABLE IntervPlanQuestSession (
+    SessionId DECIMAL(20,0) NOT NULL,
+    SessionRequestsType INTEGER,
+    Description TEXT,
+    WorksiteId DECIMAL(20,0),
+    IntervPlanQuestDateRangeStart DATETIME,
+    IntervPlanQuestDateRangeEnd DATETIME,
+    DateCreated DATETIME,
+    Status INTEGER,
+    CONSTRAINT IntervPlanQuestSession_PK PRIMARY KEY (SessionId)
 );

@@ -2,6 +2,7 @@ using System;
 using System.Data.OleDb;
 using System.IO;
 using Base_Lib.DB;
+using CYLADOR.ReferenceEq;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using SpirolaDataProviderBase.DB;
@@ -38,7 +39,7 @@ namespace Spirola.Tests.Core
 
         /// <summary>
         /// Participant 7 loses 50 ml of FEV1 and 40 ml of FVC a year over eight years; 8 loses 150 ml
-        /// of FEV1 a year over eight years; 9 has a race the input format does not know.
+        /// of FEV1 a year over eight years; 9 has a race the input format does not know; 10 has none, and loses 600 ml of FEV1 in two years.
         /// </summary>
         private SpirometryDBInfo LoadSpirometryTable(ParticipantsSelectorOnDataLoad participantsSelector = null)
         {
@@ -58,7 +59,9 @@ namespace Spirola.Tests.Core
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 3600, 4200, new DateTime(1999, 6, 1) },
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 3000, 4150, new DateTime(2003, 6, 1) },
                     new object[] { "8", "Bea", "Doe", "F", "Black", new DateTime(1960, 6, 1), 64f, 2400, 4100, new DateTime(2007, 6, 1) },
-                    new object[] { "9", "Cy", "Roe", "M", "Martian", new DateTime(1965, 2, 1), 68f, 3500, 4300, new DateTime(2006, 5, 1) } })
+                    new object[] { "9", "Cy", "Roe", "M", "Martian", new DateTime(1965, 2, 1), 68f, 3500, 4300, new DateTime(2006, 5, 1) },
+                    new object[] { "10", "Di", "Fox", "F", DBNull.Value, new DateTime(1970, 3, 1), 62f, 2800, 3300, new DateTime(2005, 1, 1) },
+                    new object[] { "10", "Di", "Fox", "F", DBNull.Value, new DateTime(1970, 3, 1), 62f, 2200, 3250, new DateTime(2006, 12, 1) } })
                 {
                     insert.Parameters.Clear();
                     foreach (object value in row)
@@ -88,7 +91,7 @@ namespace Spirola.Tests.Core
 
             Assert.Equal(SpirometryDBInfo.DataLoadStatus.DataLoaded, spirometryDBInfo.SpirometryDataLoadStatus);
             ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
-            Assert.Equal(3, all.Count);
+            Assert.Equal(4, all.Count);
 
             ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
             Assert.Equal("Al Carter", al.GenerateParticipantName());
@@ -113,7 +116,7 @@ namespace Spirola.Tests.Core
             filter.FirstTestRange_Start = new DateTime(2000, 1, 1);
             filter.LastTestRange_Start = new DateTime(2007, 1, 1);
 
-            // 8's first test (1999) and 9's last test (2006) are out of the ranges.
+            // 8's first test (1999) and 9's and 10's last tests (2006) are out of the ranges.
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable(new ParticipantsSelector_FirstLastTestDateRange(filter));
 
             ParticipantsList all = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
@@ -149,16 +152,57 @@ namespace Spirola.Tests.Core
             spirometryDBInfo.ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown.AllParticipants);
             SpirometryDBInfo.SpirometryDataStatistics statistics = spirometryDBInfo.DataStatistics;
 
-            // The mean of 7's and 8's regression slopes (9 has one test).
+            // The mean of 7's and 8's regression slopes (9 has one test, 10 two years of tests).
             Assert.Equal(2, statistics.NumOfMeanGroupSlopeElements);
             Assert.Equal(-100f, statistics.MeanGroupSlope, 1);
             Assert.Equal((-40f - 12.5f) / 2, statistics.MeanGroupSlope_FVC, 1);
             // 9's test (invalid race) stays out of the group analysis.
-            Assert.Equal(8, statistics.NumOfTestsInAnalysis);
-            Assert.Equal(1, statistics.GetStatisticsForSpecificYear(2006).NumOfTests);
-            Assert.Equal(3700f, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
+            Assert.Equal(10, statistics.NumOfTestsInAnalysis);
+            Assert.Equal(2, statistics.GetStatisticsForSpecificYear(2006).NumOfTests);
+            Assert.Equal((3700f + 2200) / 2, statistics.GetStatisticsForSpecificYear(2006).MeanFEV1, 0);
             // The overall mean is the mean of the yearly means.
-            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 3700 + 2400 + 3600) / 8, statistics.MeanFEV1, 0);
+            Assert.Equal((3600f + 4000 + 3900 + 3000 + 3800 + 2800 + 2950 + 2400 + 3600) / 9, statistics.MeanFEV1, 0);
+        }
+
+        [Fact]
+        public void TheLowerLimitsOfNormalComeFromTheSelectedReferenceEquations()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
+            ReferenceEquations_All referenceEquations = Settings.CurrSettings.ReferenceEquations;
+            ParticipantInfo.ParticipantInfoStatistics statistics = new ParticipantInfo.ParticipantInfoStatistics(false);
+
+            foreach (ReferenceEquationsType selected in new[] { ReferenceEquationsType.USPopulation, ReferenceEquationsType.EuropeanPopulation })
+            {
+                referenceEquations.SelectedReferenceEquationType = selected;
+                statistics.SetParticipantInfo(al, true);
+
+                // At the last test (age 48, 70 in = 177.8 cm).
+                Assert.Equal(referenceEquations.CurrReferenceEquations.CalculateValue(ReferenceEquations.PredictedValueTypes.LLN, TestType.FEV1, Race.White, Sex.Male, 48, 177.8f),
+                    statistics.LowerConfLimit_LLN_FEV1, 0);
+            }
+            Assert.NotEqual(referenceEquations.ReferenceEqs_Hankinson.CalculateValue(ReferenceEquations.PredictedValueTypes.LLN, TestType.FEV1, Race.White, Sex.Male, 48, 177.8f),
+                statistics.LowerConfLimit_LLN_FEV1, 0);
+        }
+
+        [Fact]
+        public void TheLongitudinalLimitFollowsTheWithinPersonVariationSetting()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
+            ParticipantInfo.ParticipantInfoStatistics statistics = new ParticipantInfo.ParticipantInfoStatistics(false);
+            float sqrt2 = (float)Math.Sqrt(2);
+
+            // Eight years of tests: the FVC regression line (5000 ml at 40, -40 ml a year) is the
+            // centre, SIGMAwr_FVC (0.03 by default) of the base value times 1.645 * sqrt(2) the
+            // half-width. The FVC pass runs last and leaves its limits in these properties.
+            statistics.SetParticipantInfo(al, true);
+            Assert.Equal(4680f - 0.03f * 5000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
+
+            Settings.CurrSettings.CYLADOR_LLN_Params.SIGMAwr_FVC = 0.05;
+            statistics.SetParticipantInfo(al, true);
+            Assert.Equal(4680f - 0.05f * 5000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
+            Assert.Equal(4680f + 0.05f * 5000 * 1.645f * sqrt2, statistics.Upper95PercConfLimitAtLastTestAge, 0);
         }
 
         [Fact]
@@ -176,6 +220,20 @@ namespace Spirola.Tests.Core
         }
 
         [Fact]
+        public void TheRiskListHoldsTheParticipantBelowTheLongitudinalLimit()
+        {
+            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
+            spirometryDBInfo.ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown.ParticipantsWithObstrtuctions,
+                SpirometryDBInfo.RiskListAnalysis.RiskListFilters.FEV1_BELOW_CYLADOR_FILTER);
+            ParticipantsList inRiskList = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.CurrentParticipantsList);
+
+            // Under eight years of tests the settings' reference rate (40 ml a year) draws the
+            // limit from the first test: 2800 - 2 * 40 - 0.04 * 2800 * 1.645 * sqrt(2) > 2200.
+            Assert.Single(inRiskList);
+            Assert.Equal("10", inRiskList[0].Id);
+        }
+
+        [Fact]
         public void AParticipantWithAnUnknownRaceIsListedWithTheInvalidData()
         {
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
@@ -189,6 +247,11 @@ namespace Spirola.Tests.Core
             ParticipantsList invalid = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.CurrentParticipantsList);
             Assert.Single(invalid);
             Assert.Same(cy, invalid[0]);
+
+            // With no race in the data at all, the input format's default race is taken.
+            ParticipantInfo di = spirometryDBInfo.FindParticipantInfo(false, "10");
+            Assert.Equal(Race.White, di.ParticipantRace);
+            Assert.True(di.IsColumnValueValid(TestResultsColumn.Race));
         }
 
         [Fact]
@@ -199,13 +262,18 @@ namespace Spirola.Tests.Core
             Directory.CreateDirectory(providersDir);
             File.Copy(typeof(SpirolaDataProviderDemo.SpirolaDataProvider.Provider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderDemo.dll"));
             File.Copy(typeof(SpirolaDataProviderBase.ISpirolaDataProvider).Assembly.Location, Path.Combine(providersDir, "SpirolaDataProviderBase.dll"));
+            // An assembly that names no provider class.
+            File.Copy(typeof(AssmReferencedInSpirolaDataProviderDemo.Test).Assembly.Location, Path.Combine(providersDir, "NoProvider.dll"));
             Settings.SpirolaDatabaseSettings dbSettings = Settings.CurrSettings.DbSettings;
             dbSettings.SpirolaDataProviders.ProvidersHomeDirectory = providersDir;
             dbSettings.SpirolaDataProviders.RefreshRegisteredProviders();
             dbSettings.SpirolaDataProviders.SetSelectedDataProvider("SpirolaDataProviderDemo.dll");
             dbSettings.InputDataFormat.LungFunctionUnits = Base_Lib.LungFunctionFormat.Liters;
 
-            Assert.Equal(new[] { "SpirolaDataProviderDemo.dll" }, SpirolaDataProviders.RegisteredProviders.Keys);
+            Assert.Equal(new[] { "NoProvider.dll", "SpirolaDataProviderDemo.dll" }, SpirolaDataProviders.RegisteredProviders.Keys);
+            SpirolaDataProvider noProvider = SpirolaDataProviders.RegisteredProviders["NoProvider.dll"];
+            Assert.False(noProvider.LoadSpirolaDataProviderInfoFromAssembly(null));
+            Assert.Contains("SpirolaProviderClassAttribute' is missing", noProvider.AssemblyLoadErrors);
             DBConnectionOptions options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
             using (OleDbConnection setup = new OleDbConnection(options.ConnectionString))
             {
@@ -283,7 +351,7 @@ namespace Spirola.Tests.Core
             ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
             Assert.Equal(6, al.NumOfTests);
             Assert.Equal(DateTime.Today, al.GetTestResult(5).TestDate);
-            Assert.Equal(3, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
+            Assert.Equal(4, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
         }
     }
 }

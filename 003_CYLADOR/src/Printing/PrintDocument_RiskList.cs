@@ -14,7 +14,7 @@ using CYLADOR.SpirometryData;
 using CYLADOR.RiskListForms;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.Printing;
-using SpirolaGraphics = System.Drawing.Graphics;
+using SpirolaGraphics = Base_Lib.Drawing.NorvovikGraphics;
 
 namespace CYLADOR.Printing
 {
@@ -62,7 +62,7 @@ namespace CYLADOR.Printing
 		/// Builds the fixed summary layout: four categories, each with three subcategories, printed
 		/// in the order they are added.
 		/// </summary>
-		public PrintDocument_RiskList(SpirolaPrintManager spirolaPrintManager, SpirometryDBInfo spirometryDBInfo)
+		public PrintDocument_RiskList(PrintManager spirolaPrintManager, SpirometryDBInfo spirometryDBInfo)
 			: base(spirolaPrintManager)
 		{
 			_spirometryDBInfo = spirometryDBInfo;
@@ -177,12 +177,12 @@ namespace CYLADOR.Printing
 		/// The summary is always a single page. The risk list is drawn page by page from the page
 		/// index.
 		/// </summary>
-		protected override void DrawPage(int pageInd)
+		protected override void DrawPage(SpirolaPrintPageEventArgs e)
 		{
 			if (_printedObject == PrintedObject.SummaryReport)
 				DrawSummaryPage();
 			else
-				DrawRiskListPage(pageInd);
+				DrawRiskListPage(e.PageInd);
 		}
 
 		protected override void DrawSummaryPage()

@@ -260,17 +260,6 @@ public class FormBase : Form
         }
     }
 
-    protected override void OnShown(EventArgs e)
-    {
-        // Under Mono a modal dialog whose window was made before ShowDialog (by the OnLoad call in
-        // ShowDialog) is left disabled: it would take no input and ignore Close.
-        if (_isModal && !Enabled)
-        {
-            Enabled = true;
-        }
-        base.OnShown(e);
-    }
-
     protected virtual void NorvovikForm_OnLoad(EventArgs e)
     { 
     }

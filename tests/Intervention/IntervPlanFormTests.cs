@@ -20,7 +20,7 @@ public class IntervPlanFormTests : IDisposable
     }
 
     [Fact]
-    public void ANewPlanOpensWithTheTemplatesSections()
+    public void ANewPlanOpensWithTheTemplatesSectionsAndIsSavedWithItsCommentsAndCompletion()
     {
         string connStr = SpirolaSettings.ConnectionStrForAdminDb;
         IntervPlanSchema template = IntervPlanDao.CreateIntervPlanSchema(connStr);
@@ -28,20 +28,36 @@ public class IntervPlanFormTests : IDisposable
         Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, new List<List<long>>(), true));
 
         var listedSections = new List<string>();
+        int tick = 0;
         var timer = new Timer { Interval = 200 };
         timer.Tick += delegate
         {
-            foreach (IntervPlanForm form in Application.OpenForms.OfType<IntervPlanForm>().ToList())
+            tick++;
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                listedSections.AddRange(form.Controls.OfType<ListBox>().Single().Items.Cast<string>());
-                form.Close();
+                var planForm = form as IntervPlanForm;
+                if (planForm == null)
+                    form.Close(); // the "plan was saved" message
+                else if (tick == 1)
+                {
+                    listedSections.AddRange(form.Controls.OfType<ListBox>().Single().Items.Cast<string>());
+                    form.Controls.OfType<TextBox>().Single(textBox => textBox.Multiline).Text = "Referred to the quit line";
+                    form.Controls.OfType<CheckBox>().Single().Checked = true;
+                    Button save = form.Controls.OfType<Button>().Single(button => button.Text == "Save");
+                    form.BeginInvoke((Action)(() => save.PerformClick()));
+                }
+                else if (tick > 3)
+                    form.Close();
             }
         };
         timer.Start();
         IntervPlanForm planForm = IntervPlanForm.OpenCreateIntervPlanForm(null, null, 5);
         timer.Stop();
 
-        Assert.Equal(5, planForm.IntervPlan.IntervId);
         Assert.Equal(new[] { "Smoking referral", "Weight loss referral", "Disease management", "Clinical intervention" }, listedSections);
+        IntervPlan saved = IntervPlanDao.LoadIntervPlan(connStr, null, planForm.IntervPlan.Id);
+        Assert.Equal(5, saved.IntervId);
+        Assert.Equal("Referred to the quit line", saved.Comments);
+        Assert.Equal(DateTime.Today, saved.DateCompleted);
     }
 }

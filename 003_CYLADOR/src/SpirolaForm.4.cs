@@ -750,7 +750,6 @@ namespace CYLADOR
             else if ((CurrSpirolaMode & SpirolaMode.IsAnalyseDataOperation_MASK) ==
                      SpirolaMode.IsAnalyseDataOperation_MASK)
             {
-                _spirolaFormLabelsAndPictures.HideAllControls();
                 // Read before any changes so the code can tell whether the operator selection
                 // really moved.
                 int selectedIndex = comboBox_Participants.SelectedIndex;
@@ -803,6 +802,9 @@ namespace CYLADOR
                 {
                     indexToSelect = 0;
                 }
+                // Hidden only after the charts have their participant or operator: hiding the
+                // labels can repaint the panel at once (Mono does), which draws the charts.
+                _spirolaFormLabelsAndPictures.HideAllControls();
             }
             else if (CurrSpirolaMode == SpirolaMode.UnselectParticipant)
             {

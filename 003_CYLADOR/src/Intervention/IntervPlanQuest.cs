@@ -17,6 +17,7 @@ namespace CYLADOR.Intervention {
     protected string _comments = "";
     protected DateTime? _dateCreated;
     protected DateTime? _dateCompleted;
+    protected DateTime? _dateToBeCompleted;
     protected DateTime? _dateLastModified;
     protected bool _recordExistsInDB;
     protected ParticipantInfo _participantInfo;
@@ -108,6 +109,13 @@ namespace CYLADOR.Intervention {
       set { _dateCompleted = value; }
     }
     #endregion property _dateCompleted
+
+    #region property _dateToBeCompleted
+    public DateTime? DateToBeCompleted {
+      get { return _dateToBeCompleted; }
+      set { _dateToBeCompleted = value; }
+    }
+    #endregion property _dateToBeCompleted
     #region property _dateLastModified
     public DateTime? DateLastModified {
       get { return _dateLastModified; }

@@ -1,25 +1,19 @@
 using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
 using SPIROLA_Lib.Intervention.BOL;
-using SPIROLA_Lib.Intervention.BOL.IntervPlans;
-using SPIROLA_Lib.Intervention.BOL.Questionnaires;
 using SPIROLA_Lib.Intervention.DAL;
 using SPIROLA_Lib.Participant.BOL;
-using SPIROLA_Lib.Participant.BOL.ParticipantInfoDBLoad;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Base_Lib;
 using Base_Lib.DB;
-using Base_Lib.HelperFuncCustomTypes;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.Settings;
-using CYLADOR.SpirometryData.SpirometryDAO;
 using System.Data;
 using System.Windows.Forms;
-using SPIROLA_Lib.Intervention.DAL.Enums;
-using SPIROLA_Lib.Participant.BOL.DataLinks;
 using CYLADOR.Intervention.Questionnaires;
+using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.Intervention.DAL.IntervQuestPlans
@@ -40,7 +34,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                 CYLADOR.SpirometryData.SpirometryDBInfo spirDBInfo = SpirolaForm.GetInstance().SpirometryDBInfo;
                 spirometryParticipInfosList = spirDBInfo.GetParticipantsList(CYLADOR.SpirometryData.SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
 
-                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.Access);
+                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true, false);
 
                 if (participantInfos == null)
                 {
@@ -140,7 +134,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             }
             catch (Exception exc)
             {
-                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.Select, exc);
+                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 return false;
             }
             finally
@@ -177,7 +171,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                 IntervQuestionnaire
                 quest = null;
 
-                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(dbConnOptions, databaseType);
+                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(dbConnOptions, databaseType, true, false);
 
                 // Synch ParticipantInfo with data in DB (also update PersonIdSpirola, if null, with record in DB)
                 participantInfo.SynchParticipantInfoWithAdminDB(DBConnection, true);
@@ -217,7 +211,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                 // modified timestamps use false.
                 sb.Append(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBQueryHandler.ConvertDateTimeValueToDBValue(quest.DateToBeCompleted, true));
                 sb.Append(",");
-                sb.Append(HelperDBFunctions.ToDBValue(questSurveyId));
+                sb.Append(HelperDBFunctions.ToDBValue(questSurveyId, DBDataType.Numeric));
                 sb.Append(")");
 
                 HelperDBFunctions.ExecSQLUpdateStatements(DBConnection, new string[] { sb.ToString() });
@@ -249,7 +243,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             }
             catch (Exception exc)
             {
-                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.Select, exc);
+                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 return null;
             }
             finally
@@ -281,7 +275,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             SpirolaDBConnection DBConnection = null;
             try
             {
-                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.Access);
+                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true, false);
 
                 // This must run before any PlanQuestTable name is read below, because the table
                 // and column names depend on whether plans or questionnaires are being loaded.
@@ -340,12 +334,12 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                             if (String.IsNullOrEmpty(participantCompanyId))
                             {
                                 filterCriteriaPart.Append("Participants.ParticipantId_Spirola=");
-                                filterCriteriaPart.Append(HelperDBFunctions.ToDBValue(filterControlOptions.CurrFilteredParticipantId));
+                                filterCriteriaPart.Append(HelperDBFunctions.ToDBValue(filterControlOptions.CurrFilteredParticipantId, DBDataType.Numeric));
                             }
                             else
                             {
                                 filterCriteriaPart.Append("Participants.ParticipantId_Company=");
-                                filterCriteriaPart.Append(HelperDBFunctions.ToDBValue(participantCompanyId, DBDataType.String));
+                                filterCriteriaPart.Append(HelperDBFunctions.ToDBValue(participantCompanyId, DBDataType.Text));
                             }
                         }
                     }
@@ -543,7 +537,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             }
             catch (Exception exc)
             {
-                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.Select, exc);
+                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 return false;
             }
             finally
@@ -565,7 +559,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             SpirolaDBConnection DBConnection = null;
             try
             {
-                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.Access);
+                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true, false);
 
                 PlansQuestTablesInfo.SetTableAndColumnNames(filterControlOptions.IsIntervPlansControl);
 
@@ -602,7 +596,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                         {
                             filterCriteriaPart = new StringBuilder(2000);
                             filterCriteriaPart.Append("Participants.ParticipantId_Spirola=");
-                            filterCriteriaPart.Append(HelperDBFunctions.ToDBValue(filterControlOptions.CurrFilteredParticipantId));
+                            filterCriteriaPart.Append(HelperDBFunctions.ToDBValue(filterControlOptions.CurrFilteredParticipantId, DBDataType.Numeric));
                         }
                     }
                     else if (i == 1)
@@ -777,7 +771,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             }
             catch (Exception exc)
             {
-                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.Select, exc);
+                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 return false;
             }
             finally
@@ -792,7 +786,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             SpirolaDBConnection DBConnection = null;
             try
             {
-                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.Access);
+                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true, false);
 
                 //Select last intervention for a participan
 
@@ -818,7 +812,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             }
             catch(Exception exc)
             {
-                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.Select, exc);
+                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 return String.Empty;
             }
             finally
@@ -834,7 +828,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             SpirolaDBConnection DBConnection = null;
             try
             {
-                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, SpirolaDBConnection.DatabaseType.Access);
+                DBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true, false);
 
                 //Select last intervention for a participan
 
@@ -850,7 +844,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             }
             catch (Exception exc)
             {
-                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.Select, exc);
+                ExceptionProcessor.ProcessDBOperationError(DBConnection, DatabaseOperationType.QueryingDB, exc, false);
                 return null;
             }
             finally

@@ -180,6 +180,7 @@ CREATE TABLE Quest (
     DateCreated DATETIME,
     DateLastModified DATETIME,
     DateToBeCompleted DATETIME,
+    DateCompleted DATETIME,
     SurveyId DECIMAL(20,0),
     CONSTRAINT Quest_PK PRIMARY KEY (QuestId)
 );

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CYLADOR.Intervention;
+using CYLADOR.Intervention.InterventionPlans;
+using CYLADOR.SpirometryData;
+using SPIROLA_Lib.Intervention.BOL;
+using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
+using SPIROLA_Lib.Participant;
+using System.Windows.Forms;
+using Spirola.Tests.Charts;
+using Xunit;
+
+[Collection("Program settings")]
+public class IntervPlansQuestListTests
+{
+    static IntervPlan Plan(long id, ParticipantInfo participant, int dayCreated)
+    {
+        return new IntervPlan(id, null, 0, participant) { DateCreated = new DateTime(2020, 1, dayCreated) };
+    }
+
+    [Fact]
+    public void PlansAreListedByParticipantThenDateCreated_AndAPlanAddedLaterGoesToItsPlace()
+    {
+        SpirometryDBInfo db = ChartTestData.Load(ChartTestData.Columns,
+            "'B7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 4300, 5300, 'op1', 'A', 'A'",
+            "'A3', 'F', 'White', #1/2/1970#, 60, #3/4/2000#, 3300, 4300, 'op1', 'A', 'A'");
+        ParticipantInfo b7 = Enumerable.Range(0, 2).Select(db.GetParticipantInfoFromAllPartsAt).Single(p => p.Id_Company == "B7");
+        ParticipantInfo a3 = Enumerable.Range(0, 2).Select(db.GetParticipantInfoFromAllPartsAt).Single(p => p.Id_Company == "A3");
+
+        var source = new IntervPlanQuestDataSourceSorted(true, new PlanQuestComparer());
+        source.PopulateFrom(new List<IntervPlanQuest> { Plan(1, b7, 9), Plan(2, a3, 5), Plan(3, b7, 2) });
+        source.Add(Plan(4, a3, 1));
+
+        Assert.Equal(new long[] { 4, 2, 3, 1 }, source.Select(p => p.Id).ToArray());
+        Assert.Equal(new long[] { 3, 1 }, source.FindPlansQuestForParticipant("b7").Select(p => p.Id).ToArray());
+    }
+
+    [Fact]
+    public void TheListShowsTheRefilledSourceOneRowAPlanWithItsParticipant()
+    {
+        SpirometryDBInfo db = ChartTestData.Load(ChartTestData.Columns,
+            "'B7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 4300, 5300, 'op1', 'A', 'A'",
+            "'A3', 'F', 'White', #1/2/1970#, 60, #3/4/2000#, 3300, 4300, 'op1', 'A', 'A'");
+        using (var form = new Form())
+        {
+            var list = new IntervPlansQuestPagedGridView();
+            form.Controls.Add(list);
+            list.InitPlansQuestPagedGridView(true, new[] { IntervPlansQuestPagedGridView.ColumnNames.ParticipantId,
+                IntervPlansQuestPagedGridView.ColumnNames.PlanQuestId, IntervPlansQuestPagedGridView.ColumnNames.Delete },
+                false, 200, null, true, ViewModifyParticipantOptions.View, null);
+            form.Show();
+
+            list.DataSource.PopulateFrom(new List<IntervPlanQuest> { Plan(11, db.GetParticipantInfoFromAllPartsAt(0), 3), Plan(12, db.GetParticipantInfoFromAllPartsAt(1), 4) });
+
+            DataGridView grid = list.GridView;
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal("A3", grid.Rows[0].Cells["ParticipantId"].FormattedValue);
+            Assert.Equal(list.DataSource[0].Id.ToString(), grid.Rows[0].Cells["PlanQuestId"].FormattedValue);
+            Assert.Equal("B7", grid.Rows[1].Cells["ParticipantId"].FormattedValue);
+        }
+    }
+}

@@ -9,11 +9,11 @@ using CYLADOR.Intervention.DAL.IntervQuestPlans;
 using CYLADOR.Properties;
 using CYLADOR.SpirolaSettings;
 using SPIROLA_Lib.Intervention.BOL;
-using SPIROLA_Lib.Intervention.BOL.IntervPlans;
-using SPIROLA_Lib.Intervention.BOL.Questionnaires;
+using CYLADOR.Intervention.InterventionPlans;
+using CYLADOR.Intervention.Questionnaires;
+using SPIROLA_Lib.Intervention.BOL.Session;
 using SPIROLA_Lib.Intervention.DAL;
 using SPIROLA_Lib.Intervention.Forms;
-using SPIROLA_Lib.Intervention.Forms.IntervPlans;
 using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
 using SPIROLA_Lib.Intervention.Forms.Questionnaires;
 using SPIROLA_Lib.Participant;
@@ -189,7 +189,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
             // This replaces the "[Replaced_Text]" placeholder from the designer text. A second
             // call to this method finds no placeholder and leaves the earlier title in place, so
             // the texts are set only on the first call.
-            this.groupBox_PlansQuestionnaires.Text = this.groupBox_PlansQuestionnaires.Text.Replace(textReplacementStr, HelperFunctions.FormatText(this._intervPlansQuestTextPlural, HelperFunctions.TextFormat.Title));
+            this.groupBox_PlansQuestionnaires.Text = this.groupBox_PlansQuestionnaires.Text.Replace(textReplacementStr, HelperFunctions.FormatText(this._intervPlansQuestTextPlural, HelperFunctions.TextFormat.TitleCase));
 
 
             // This is set only for a questionnaire control that was given an initial participant.
@@ -211,7 +211,7 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans
 
                     // For example, this produces "New Questionnaire for ID: " followed by the
                     // participant's company id.
-                    string buttonText = String.Format("{0} for ID: {1}", this.button_NewPlanQuest.Text.Replace(textReplacementStr, HelperFunctions.FormatText(this._intervPlansQuestText, HelperFunctions.TextFormat.Title)), intervPlansQuestFilterControlOptions.InitialFilteredParticipant.Id_Company);
+                    string buttonText = String.Format("{0} for ID: {1}", this.button_NewPlanQuest.Text.Replace(textReplacementStr, HelperFunctions.FormatText(this._intervPlansQuestText, HelperFunctions.TextFormat.TitleCase)), intervPlansQuestFilterControlOptions.InitialFilteredParticipant.Id_Company);
                     // For example, a 120-character text keeps its first 100 characters plus "...",
                     // giving 103 characters. The test is >= 100, so a text of exactly 100
                     // characters also gets "..." appended.

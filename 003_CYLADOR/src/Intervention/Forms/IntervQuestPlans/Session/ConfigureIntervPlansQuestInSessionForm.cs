@@ -10,7 +10,6 @@ using CYLADOR.SpirolaSettings;
 
 using Base_Lib;
 using Base_Lib.ExceptionHandling;
-using Base_Lib.Data_Importing;
 using Base_Lib.AsyncTasks;
 using Base_Lib.UserControls;
 
@@ -27,7 +26,6 @@ using SPIROLA_Lib.Intervention.Forms.Session;
 
 using CYLADOR.Intervention.BOL.IntervQuestPlans;
 using CYLADOR.Intervention.BOL.IntervQuestPlans.Session;
-using CYLADOR.Intervention.Forms.IntervQuestPlans.Conf;
 
 
 using SPIROLA_Lib.Worksite;
@@ -432,10 +430,10 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
                 } 
 
                 fileName.Append(HelperFunctions.ConvertDateToStr(_confSessPlansQuestForm._intervPlanQuestSessionManager.SessionInfo.IntervPlanQuestDateRangeStart.Value,
-                                                                 US_European_DateFormat.European,null));
+                                                                 US_European_DateFormat.EUROPEAN_DD_MM_YYYY,null));
                 fileName.Append("_");
                 fileName.Append(HelperFunctions.ConvertDateToStr(_confSessPlansQuestForm._intervPlanQuestSessionManager.SessionInfo.IntervPlanQuestDateRangeEnd.Value,
-                                    US_European_DateFormat.European, null));
+                                    US_European_DateFormat.EUROPEAN_DD_MM_YYYY, null));
                 fileName.Append("_");
 
                 // S is used for workplace safety, H for healthy work environment, and Q for any

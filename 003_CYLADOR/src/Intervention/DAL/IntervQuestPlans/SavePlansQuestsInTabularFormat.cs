@@ -12,11 +12,9 @@ using Base_Lib.AsyncTasks;
 using Base_Lib.DB;
 using Base_Lib.ExceptionHandling;
 using Base_Lib.UserControls;
-using NorvovikDataProviderBase.DB;
-using NORVOVIK_Lib.Intervention.BOL;
-using NORVOVIK_Lib.Intervention.BOL.IntervPlans;
-using NORVOVIK_Lib.Intervention.BOL.Session;
-using NORVOVIK_Lib.Intervention.DAL;
+using SPIROLA_Lib.Intervention.BOL;
+using SPIROLA_Lib.Intervention.BOL.Session;
+using SPIROLA_Lib.Intervention.DAL;
 using SpirolaDataProviderBase.DB;
 using CYLADOR.Intervention.InterventionPlans;
 using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
@@ -106,8 +104,8 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             
             try
             {
-                sqlConn = NorvovikDBConnection.OpenNorvovikDBConnection(_adminDBdbConnectionOptions,
-                    NorvovikDBConnection.DatabaseType.MsSqlSvr, true, false);
+                sqlConn = NorvovikDBConnection.OpenSpirolaDBConnection(_adminDBdbConnectionOptions,
+                    CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true, false);
 
                 string query = null;
                 IntervPlanSchema planSchema = null;
@@ -975,7 +973,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             catch (Exception ex)
             {
                 ExceptionProcessor.ProcessDBOperationError(sqlConn,
-                    DatabaseOperationType.ExecuteSelect, ex, false);
+                    DatabaseOperationType.QueryingDB, ex, false);
             }
             finally
             {

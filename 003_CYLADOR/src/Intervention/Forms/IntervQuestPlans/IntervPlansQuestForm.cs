@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 using SPIROLA_Lib.Intervention.BOL;
 using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
-using SPIROLA_Lib.Printing.Intervention;
+using CYLADOR.Printing.Intervention;
 using SpirolaButton = Base_Lib.UserControls.NorvovikButton;
 using CYLADOR.SpirolaSettings;
 

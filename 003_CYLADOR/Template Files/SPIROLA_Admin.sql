@@ -123,6 +123,11 @@ CREATE TABLE tblIntervPlan (
     DateCompleted DATETIME,
     CONSTRAINT tblIntervPlan_PK PRIMARY KEY (Id)
 );
+-- The plans as the plans/questionnaires list and the risk list read them: each plan with its participant (through its Intervention row).
+CREATE VIEW IntervPlan AS SELECT tblIntervPlan.Id AS Id, tblIntervPlan.InterventionId AS InterventionId, Intervention.ParticipantId AS ParticipantId,
+    tblIntervPlan.DateCreated AS DateCreated, tblIntervPlan.DateLastModified AS DateLastModified, tblIntervPlan.DateCompleted AS DateCompleted,
+    NULL AS DateToBeCompleted, tblIntervPlan.Comments AS Comments
+    FROM tblIntervPlan INNER JOIN Intervention ON tblIntervPlan.InterventionId = Intervention.InterventionId;
 CREATE TABLE tblIntervPlanCategory1 (
     Id DECIMAL(20,0) NOT NULL,
     InterventionPlanId DECIMAL(20,0),

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using CYLADOR.Intervention.DAL;
+using CYLADOR.Intervention.Forms.InterventionPlans;
 using CYLADOR.Intervention;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.SpirometryData;
@@ -12,8 +16,15 @@ using Spirola.Tests.Charts;
 using Xunit;
 
 [Collection("Program settings")]
-public class IntervPlansQuestListTests
+public class IntervPlansQuestListTests : IDisposable
 {
+    readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
+
+    public void Dispose()
+    {
+        File.Delete(_adminDbFilePath);
+    }
+
     static IntervPlan Plan(long id, ParticipantInfo participant, int dayCreated)
     {
         return new IntervPlan(id, null, 0, participant) { DateCreated = new DateTime(2020, 1, dayCreated) };
@@ -59,5 +70,55 @@ public class IntervPlansQuestListTests
             Assert.Equal(list.DataSource[0].Id.ToString(), grid.Rows[0].Cells["PlanQuestId"].FormattedValue);
             Assert.Equal("B7", grid.Rows[1].Cells["ParticipantId"].FormattedValue);
         }
+    }
+
+    [Fact]
+    public void EditOnAListedPlanOpensItInThePlanForm_AndWhatIsSavedThereShowsInTheList()
+    {
+        string connStr = CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb;
+        IntervPlanSchema template = IntervPlanDao.CreateIntervPlanSchema(connStr);
+        Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, new List<List<long>>(), true));
+        IntervPlan stored = IntervPlanDao.CreateIntervPlan(connStr, null, 5);
+        Assert.True(IntervPlanDao.SaveIntervPlan(connStr, stored));
+        IntervPlan listed = new IntervPlan(stored.Id, null, 5, null);
+
+        Form form0 = null;
+        int tick = 0;
+        var timer = new Timer { Interval = 200 };
+        timer.Tick += delegate
+        {
+            tick++;
+            foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f != form0).ToList())
+            {
+                if (!(open is IntervPlanForm))
+                    open.Close(); // the "plan was saved" message
+                else if (tick == 1)
+                {
+                    open.Controls.OfType<CheckBox>().Single().Checked = true;
+                    Button save = open.Controls.OfType<Button>().Single(button => button.Text == "Save");
+                    open.BeginInvoke((Action)(() => save.PerformClick()));
+                }
+                else if (tick > 3)
+                    open.Close();
+            }
+        };
+        using (var form = new Form())
+        {
+            var list = new IntervPlansQuestPagedGridView();
+            form0 = form;
+            form.Controls.Add(list);
+            list.InitPlansQuestPagedGridView(true, new[] { IntervPlansQuestPagedGridView.ColumnNames.PlanQuestId, IntervPlansQuestPagedGridView.ColumnNames.PlanQuestEdit },
+                false, 200, null, true, ViewModifyParticipantOptions.View, null);
+            form.Show();
+            list.DataSource.PopulateFrom(new List<IntervPlanQuest> { listed });
+
+            timer.Start();
+            typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(list.GridView, new object[] { new DataGridViewCellEventArgs(1, 0) });
+            timer.Stop();
+        }
+
+        Assert.Equal(DateTime.Today, listed.DateCompleted);
+        Assert.Equal(DateTime.Today, IntervPlanDao.LoadIntervPlan(connStr, null, stored.Id).DateCompleted);
     }
 }

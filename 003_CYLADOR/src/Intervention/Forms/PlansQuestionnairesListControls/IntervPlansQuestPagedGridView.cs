@@ -6,6 +6,9 @@ using Base_Lib;
 using Base_Lib.Styles;
 using Base_Lib.UserControls.GridViews;
 using CYLADOR.Intervention;
+using CYLADOR.Intervention.Forms.InterventionPlans;
+using CYLADOR.Intervention.InterventionPlans;
+using CYLADOR.SpirometryData;
 using SPIROLA_Lib.Intervention.BOL;
 using SPIROLA_Lib.Participant;
 using ControlStyles = Base_Lib.Styles.ControlStyles;
@@ -101,11 +104,27 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
 
         void GridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || PlanQuestDataGridViewCellClick == null)
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
             IntervPlanQuest planQuest = (IntervPlanQuest)DataSource_CurrPageRecords[e.RowIndex];
-            PlanQuestDataGridViewCellClick(this, new PlanQuestPagedGridViewArgs(_gridView.GetColumnAt(e.ColumnIndex), e.RowIndex,
+            if (_gridView.GetColumnAt(e.ColumnIndex) == ColumnNames.PlanQuestEdit && planQuest is IntervPlan)
+                EditIntervPlan(planQuest);
+            if (PlanQuestDataGridViewCellClick != null)
+                PlanQuestDataGridViewCellClick(this, new PlanQuestPagedGridViewArgs(_gridView.GetColumnAt(e.ColumnIndex), e.RowIndex,
                                                                                GetAbsoluteRecornNum(e.RowIndex), planQuest));
+        }
+
+        /// <summary>
+        /// Opens the plan in the plan form; what is saved there shows in the list.
+        /// </summary>
+        void EditIntervPlan(IntervPlanQuest planQuest)
+        {
+            IntervPlanForm form = IntervPlanForm.OpenLoadIntervPlanForm(FindForm(), planQuest.ParticipantInfo as ParticipantInfo, planQuest.Id);
+            if (form == null || form.IntervPlan == null)
+                return;
+            planQuest.DateLastModified = form.IntervPlan.DateLastModified;
+            planQuest.DateCompleted = form.IntervPlan.DateCompleted;
+            _gridView.Refresh();
         }
 
         void GridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

@@ -632,9 +632,7 @@ namespace CYLADOR
         {
             // Opens the designer form for designing an intervention plan/quest.
              if (sender == menuItem_DesignInterventionPlan)
-                IntervPlanQuestSchemaDesignerForm.OpenLoadIntervPlanQuestSchemaDesignerForm(
-                    true, Settings.CurrSettings.AdminDBConnectionOptions,
-                    this.PrintManager);
+                new Intervention.Forms.InterventionPlans.ConfigureIntervPlanTemplatesForm().ShowDialog(this);
             else if (sender == menuItem_DesignQuestionnaire)
                 IntervPlanQuestSchemaDesignerForm.OpenLoadIntervPlanQuestSchemaDesignerForm(
                     false, Settings.CurrSettings.AdminDBConnectionOptions, this.PrintManager);
@@ -673,25 +671,10 @@ namespace CYLADOR
 
         private void menuItem_CreateInterventionPlan_Click(object sender, EventArgs e)
         {
-           IntervPlan intervPlanInfo = null;
-
-            // The request type is left at its default value because a plan is created here, not
-            // answered for a request.
-            IntervPlanFormsOptions intervPlanFormOptions = new IntervPlanFormsOptions(this,
-                CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, PrintManager, true, true,
-                default(SessionRequestsType));
-
-            // intervPlanInfo starts null and is passed by ref, so the form may hand back a created
-            // plan.
-            IntervPlanForm.OpenCreateIntervPlanForm(this._currParticipantInfo, ref intervPlanInfo,
-                 intervPlanFormOptions,
-                delegate(ParticipantInfoBasic paricipantInfo) 
-                { 
-                    // The callback reads the _currParticipantInfo field, not its parameter, so it
-                    // lists plans for whichever participant is current when it runs.
-                    ShowPlansQuestList(true, _currParticipantInfo, true, false);
-                }
-                );
+            // A plan made from the main window hangs on no tag record (intervention id -1). The
+            // plans list for the current participant is shown once a plan form came back.
+            if (Intervention.Forms.InterventionPlans.IntervPlanForm.OpenCreateIntervPlanForm(this, this._currParticipantInfo, -1) != null)
+                ShowPlansQuestList(true, _currParticipantInfo, true, false);
         }
 
         /// <summary>

@@ -671,9 +671,23 @@ namespace CYLADOR
 
         private void menuItem_CreateInterventionPlan_Click(object sender, EventArgs e)
         {
-            // A plan made from the main window hangs on no tag record (intervention id -1). The
-            // plans list for the current participant is shown once a plan form came back.
-            if (Intervention.Forms.InterventionPlans.IntervPlanForm.OpenCreateIntervPlanForm(this, this._currParticipantInfo, -1) != null)
+            // A plan hangs on one of the participant's interventions (tags), the newest, through
+            // which the plans lists find it. The plans list for the participant is shown once a
+            // plan form came back.
+            this._currParticipantInfo.SynchParticipantInfoWithAdminDB(
+                    Settings.CurrSettings.AdminDBConnectionOptions,
+                    CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true);
+            if (this._currParticipantInfo.IsSynchronizedWithAdminDB == false)
+                return;
+            System.Data.DataTable interventions = Intervention.DAL.InterventionDao.FilterRecords(null, null,
+                this._currParticipantInfo.Id_Company, 0, "Intervention.DateCreated", "DESC");
+            if (interventions == null || interventions.Rows.Count == 0)
+            {
+                MessageBox.Show("An intervention plan belongs to a tag of the participant: please tag the participant first (Intervention > Tag for Quality Control/Retesting).");
+                return;
+            }
+            if (Intervention.Forms.InterventionPlans.IntervPlanForm.OpenCreateIntervPlanForm(this, this._currParticipantInfo,
+                    Convert.ToInt32(interventions.Rows[0]["InterventionId"])) != null)
                 ShowPlansQuestList(true, _currParticipantInfo, true, false);
         }
 

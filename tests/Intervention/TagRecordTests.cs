@@ -14,10 +14,20 @@ using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
 [Collection("Program settings")]
 public class TagRecordTests : IDisposable
 {
+    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "i8b-tag-" + Guid.NewGuid().ToString("N"));
+    readonly string _oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
     string _adminDbFilePath;
+
+    public TagRecordTests()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
+    }
 
     public void Dispose()
     {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _oldDataHome);
+        if (Directory.Exists(_dataHome))
+            Directory.Delete(_dataHome, true);
         File.Delete(_adminDbFilePath);
     }
 

@@ -3,6 +3,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using CYLADOR.Library;
 using Base_Lib;
+using SPIROLA_Lib.Participant.BOL;
 
 namespace CYLADOR.Intervention {
   /// <summary>
@@ -18,8 +19,9 @@ namespace CYLADOR.Intervention {
     protected DateTime? _dateCreated;
     protected DateTime? _dateCompleted;
     protected DateTime? _dateLastModified;
+    protected DateTime? _dateToBeCompleted;
     protected bool _recordExistsInDB;
-    protected ParticipantInfo _participantInfo;
+    protected ParticipantInfoBasic _participantInfo;
 
 
     #region constructor
@@ -27,7 +29,7 @@ namespace CYLADOR.Intervention {
     /// Creates a new quest that has no stored record; the -1 id makes the main constructor generate
     /// an ID.
     /// </summary>
-    public IntervPlanQuest(IntervPlanQuestSchema intervPlanQuestSchema, long intervId, ParticipantInfo participantInfo) : this(-1, intervPlanQuestSchema, intervId, participantInfo) { }
+    public IntervPlanQuest(IntervPlanQuestSchema intervPlanQuestSchema, long intervId, ParticipantInfoBasic participantInfo) : this(-1, intervPlanQuestSchema, intervId, participantInfo) { }
 
 
     /// <summary>
@@ -35,7 +37,7 @@ namespace CYLADOR.Intervention {
     /// database, and DateCreated stays null. An id of zero or more is treated as an existing
     /// record.
     /// </summary>
-    public IntervPlanQuest(long id, IntervPlanQuestSchema intervPlanQuestSchema, long intervId, ParticipantInfo participantInfo) {
+    public IntervPlanQuest(long id, IntervPlanQuestSchema intervPlanQuestSchema, long intervId, ParticipantInfoBasic participantInfo) {
       if (id < 0) {
         _id = HelperFunctions.GenerateID();
         _recordExistsInDB = false;
@@ -108,6 +110,16 @@ namespace CYLADOR.Intervention {
       set { _dateCompleted = value; }
     }
     #endregion property _dateCompleted
+    #region property _dateToBeCompleted
+    /// <summary>
+    /// The date by which the participant is to complete it (a questionnaire handed out or a plan
+    /// scheduled); null when none is set.
+    /// </summary>
+    public DateTime? DateToBeCompleted {
+      get { return _dateToBeCompleted; }
+      set { _dateToBeCompleted = value; }
+    }
+    #endregion property _dateToBeCompleted
     #region property _dateLastModified
     public DateTime? DateLastModified {
       get { return _dateLastModified; }
@@ -115,7 +127,7 @@ namespace CYLADOR.Intervention {
     }
     #endregion property _dateLastModified
     #region property _participantInfo
-    public ParticipantInfo ParticipantInfo {
+    public ParticipantInfoBasic ParticipantInfo {
       get { return _participantInfo; }
     }
     #endregion property _participantInfo

@@ -16,6 +16,15 @@ namespace CYLADOR.Intervention.InterventionPlans
             : base(id, intervPlanSchema, intervId, participantInfo)
         {
         }
+
+        /// <summary>
+        /// A plan of the plans lists, which hang plans on the participant and on no intervention;
+        /// a negative id makes a new one. Its schema is loaded with it.
+        /// </summary>
+        public IntervPlan(long id, SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo)
+            : base(id, null, -1, participantInfo)
+        {
+        }
         #endregion
 
         #region Virtual method overrides

@@ -17,6 +17,15 @@ namespace CYLADOR.Intervention.Questionnaires
             : base(id, intervQuestionnaireSchema, intervId, participantInfo)
         {
         }
+
+        /// <summary>
+        /// A questionnaire of the questionnaire lists, which hang questionnaires on the participant
+        /// and on no intervention; a negative id makes a new one. Its schema is loaded with it.
+        /// </summary>
+        public IntervQuestionnaire(long id, SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo)
+            : base(id, null, -1, participantInfo)
+        {
+        }
         #endregion
 
         #region Virtual method overrides

@@ -232,7 +232,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             // plan's schema is not an IntervPlanSchema.
             _currIntervPlan = this._intervPlanForm.IntervPlan;
             _currIntervPlanSchema = (IntervPlanSchema)_currIntervPlan.IntervPlanQuestSchema;
-            this.labelParticipantIdValue.Text = _currIntervPlan.ParticipantInfo.Id.ToString();
+            this.labelParticipantIdValue.Text = _currIntervPlan.ParticipantInfo.Id_Company.ToString();
             this.labelParticipantNameValue.Text = Settings.GenerateParticipantNameForInterForms(_currIntervPlan.ParticipantInfo);
 
             // load the plan categories panel with the plan

@@ -18,8 +18,8 @@ namespace CYLADOR.Intervention {
     protected string _comments = "";
     protected DateTime? _dateCreated;
     protected DateTime? _dateCompleted;
-    protected DateTime? _dateLastModified;
     protected DateTime? _dateToBeCompleted;
+    protected DateTime? _dateLastModified;
     protected bool _recordExistsInDB;
     protected ParticipantInfoBasic _participantInfo;
 
@@ -110,11 +110,8 @@ namespace CYLADOR.Intervention {
       set { _dateCompleted = value; }
     }
     #endregion property _dateCompleted
+
     #region property _dateToBeCompleted
-    /// <summary>
-    /// The date by which the participant is to complete it (a questionnaire handed out or a plan
-    /// scheduled); null when none is set.
-    /// </summary>
     public DateTime? DateToBeCompleted {
       get { return _dateToBeCompleted; }
       set { _dateToBeCompleted = value; }

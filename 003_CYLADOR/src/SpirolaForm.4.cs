@@ -878,6 +878,11 @@ namespace CYLADOR
                 if (comboBox_Participants.DataSource != comboBoxDataSource)
                 {
                     comboBox_Participants.DataSource = comboBoxDataSource;
+                    // The binding of a list is kept per list object (Mono keeps its old position
+                    // when the same list comes back with fewer items), so it is brought up to date
+                    // before an index is selected.
+                    if (comboBoxDataSource != null)
+                        ((CurrencyManager)comboBox_Participants.BindingContext[comboBoxDataSource]).Refresh();
                 }
                 if (indexToSelect >= 0)
                 {

@@ -17,16 +17,10 @@ using Base_Lib.UserControls;
 using Base_Lib.Charts;
 
 using SPIROLA_Lib.Printing;
-using SPIROLA_Lib.Printing.Charts;
-using SPIROLA_Lib.Intervention.BOL.IntervPlans;
-using SPIROLA_Lib.Intervention.BOL.Quest;
 using SPIROLA_Lib.Intervention.BOL;
 using SPIROLA_Lib.Intervention.BOL.Session;
-using SPIROLA_Lib.Intervention.DataAccessComponents;
 using SPIROLA_Lib.Intervention.Forms;
-using SPIROLA_Lib.Intervention.Forms.IntervPlans;
 using SPIROLA_Lib.Intervention.Forms.Questionnaires;
-using SPIROLA_Lib.Intervention.Forms.InterventionSessions;
 using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
 using SPIROLA_Lib.Participant.BOL;
 

@@ -221,6 +221,8 @@ namespace SPIROLA_Lib.Participant.BOL
 
         ParticipantInfoBasic FindFirstParticipantInfoWithId(string id, out int ind);
 
+        ParticipantInfoBasic FindParticipantBySpirolaId(long id_Spirola);
+
         void CopyTo(IParticipantInfosCollection target);
     }
 
@@ -408,6 +410,11 @@ namespace SPIROLA_Lib.Participant.BOL
         ParticipantInfoBasic IParticipantInfosCollection.FindFirstParticipantInfoWithId(string id, out int ind)
         {
             return FindFirstParticipantInfoWithId(id, out ind);
+        }
+
+        ParticipantInfoBasic IParticipantInfosCollection.FindParticipantBySpirolaId(long id_Spirola)
+        {
+            return FindParticipantBySpirolaId(id_Spirola);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using CYLADOR.Library;
 using Base_Lib;
+using SPIROLA_Lib.Participant.BOL;
 
 namespace CYLADOR.Intervention {
   /// <summary>
@@ -20,7 +21,7 @@ namespace CYLADOR.Intervention {
     protected DateTime? _dateToBeCompleted;
     protected DateTime? _dateLastModified;
     protected bool _recordExistsInDB;
-    protected ParticipantInfo _participantInfo;
+    protected ParticipantInfoBasic _participantInfo;
 
 
     #region constructor
@@ -28,7 +29,7 @@ namespace CYLADOR.Intervention {
     /// Creates a new quest that has no stored record; the -1 id makes the main constructor generate
     /// an ID.
     /// </summary>
-    public IntervPlanQuest(IntervPlanQuestSchema intervPlanQuestSchema, long intervId, ParticipantInfo participantInfo) : this(-1, intervPlanQuestSchema, intervId, participantInfo) { }
+    public IntervPlanQuest(IntervPlanQuestSchema intervPlanQuestSchema, long intervId, ParticipantInfoBasic participantInfo) : this(-1, intervPlanQuestSchema, intervId, participantInfo) { }
 
 
     /// <summary>
@@ -36,7 +37,7 @@ namespace CYLADOR.Intervention {
     /// database, and DateCreated stays null. An id of zero or more is treated as an existing
     /// record.
     /// </summary>
-    public IntervPlanQuest(long id, IntervPlanQuestSchema intervPlanQuestSchema, long intervId, ParticipantInfo participantInfo) {
+    public IntervPlanQuest(long id, IntervPlanQuestSchema intervPlanQuestSchema, long intervId, ParticipantInfoBasic participantInfo) {
       if (id < 0) {
         _id = HelperFunctions.GenerateID();
         _recordExistsInDB = false;
@@ -123,7 +124,7 @@ namespace CYLADOR.Intervention {
     }
     #endregion property _dateLastModified
     #region property _participantInfo
-    public ParticipantInfo ParticipantInfo {
+    public ParticipantInfoBasic ParticipantInfo {
       get { return _participantInfo; }
     }
     #endregion property _participantInfo

@@ -9,6 +9,7 @@ using CYLADOR.Intervention;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.SpirometryData;
 using SPIROLA_Lib.Intervention.BOL;
+using SPIROLA_Lib.Intervention.DAL;
 using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
 using SPIROLA_Lib.Participant;
 using System.Windows.Forms;
@@ -120,5 +121,23 @@ public class IntervPlansQuestListTests : IDisposable
 
         Assert.Equal(DateTime.Today, listed.DateCompleted);
         Assert.Equal(DateTime.Today, IntervPlanDao.LoadIntervPlan(connStr, null, stored.Id).DateCompleted);
+    }
+
+    [Fact]
+    public void DeletingAListedPlanOrQuestionnaireDeletesOnlyItsRecord()
+    {
+        var admin = CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions;
+        var adminType = CYLADOR.SpirolaSettings.Settings.CurrAdminDBType;
+        Assert.True(Base_Lib.DB.HelperDBFunctions.ExecSQLUpdateStatements(admin, adminType, new[] {
+            "INSERT INTO tblIntervPlan (Id, InterventionId) VALUES (700, 70)", "INSERT INTO tblIntervPlan (Id, InterventionId) VALUES (701, 70)",
+            "INSERT INTO Quest (QuestId, ParticipantId) VALUES (900, 7)", "INSERT INTO Quest (QuestId, ParticipantId) VALUES (901, 7)" }));
+
+        Assert.True(IntervPlanQuestDao.DeleteIntervPlanQuest(admin, 700, true));
+        Assert.True(IntervPlanQuestDao.DeleteIntervPlanQuest(admin, 901, false));
+
+        Func<string, string> ids = sql => string.Join(",", Base_Lib.DB.HelperDBFunctions.GetDataTable(admin, adminType, System.Data.CommandType.Text, sql)
+            .Rows.Cast<System.Data.DataRow>().Select(row => Convert.ToInt64(row[0]).ToString()));
+        Assert.Equal("701", ids("SELECT Id FROM tblIntervPlan"));
+        Assert.Equal("900", ids("SELECT QuestId FROM Quest"));
     }
 }

@@ -10,7 +10,7 @@ namespace SPIROLA_Lib.Intervention.DAL
     /// <summary>
     /// The plans and questionnaires the plans/questionnaires lists show, as stored records.
     /// </summary>
-    public static class IntervPlanQuestDao
+    public static partial class IntervPlanQuestDao
     {
         /// <summary>
         /// Deletes the plan (a tblIntervPlan row) or the questionnaire (a Quest row); false, after the

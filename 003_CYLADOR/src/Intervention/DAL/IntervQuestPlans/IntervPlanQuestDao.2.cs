@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using System.Data.Common;
+using Base_Lib.DB;
+using Base_Lib.ExceptionHandling;
+using CYLADOR.Intervention;
+using CYLADOR.Intervention.DAL;
+using CYLADOR.Intervention.InterventionPlans;
+using CYLADOR.Intervention.Questionnaires;
+using CYLADOR.SpirometryData;
+using SPIROLA_Lib.Intervention.BOL.Session;
+using CYLADOR.Intervention.DAL.IntervQuestPlans;
+using SPIROLA_Lib.Participant.BOL;
+using SpirolaDataProviderBase.DB;
+
+namespace SPIROLA_Lib.Intervention.DAL
+{
+    /// <summary>
+    /// The schema and single records of a plan or questionnaire, as the main window's Testing menu
+    /// loads and creates them.
+    /// </summary>
+    public static partial class IntervPlanQuestDao
+    {
+        /// <summary>
+        /// A plan uses the default plan template of the admin database; this version's questionnaire
+        /// has one fixed schema, built in code.
+        /// </summary>
+        public static IntervPlanQuestSchema LoadIntervPlanQuestSchema(DBConnectionOptions dbConnOptions, SpirolaDBConnection.DatabaseType databaseType,
+            SessionRequestsType sessionRequestsType, bool isIntervPlan)
+        {
+            if (isIntervPlan)
+                return IntervPlanDao.LoadDefaultIntervPlanSchema(false);
+            return IntervQuestionnaireSchema.DefaultIntervQuestSchema;
+        }
+
+        /// <summary>
+        /// Reads the dates of the plan (IntervPlan) or questionnaire (Quest) whose Id the given object
+        /// holds; false when there is no such record or the database fails (the error is shown).
+        /// </summary>
+        public static bool LoadIntervPlanQuest(IntervPlanQuest planQuest, DBConnectionOptions dbConnOptions, SpirolaDBConnection.DatabaseType databaseType,
+            SessionRequestsType sessionRequestsType)
+        {
+            SpirolaDBConnection dbConn = null;
+            try
+            {
+                dbConn = SpirolaDBConnection.OpenSpirolaDBConnection(dbConnOptions, databaseType, true, false);
+                DbCommand command = dbConn.Connection.CreateCommand();
+                command.CommandText = planQuest is IntervPlan
+                    ? "SELECT DateCreated, DateLastModified, DateCompleted, DateToBeCompleted FROM IntervPlan WHERE Id = ?"
+                    : "SELECT DateCreated, DateLastModified, DateCompleted, DateToBeCompleted FROM Quest WHERE QuestId = ?";
+                DbParameter parameter = dbConn.CreateDBParameter();
+                parameter.Value = planQuest.Id;
+                command.Parameters.Add(parameter);
+                using (DbDataReader reader = command.ExecuteReader())
+                {
+                    if (!reader.Read())
+                        return false;
+                    planQuest.DateCreated = ReadDate(reader, 0);
+                    planQuest.DateLastModified = ReadDate(reader, 1);
+                    planQuest.DateCompleted = ReadDate(reader, 2);
+                    planQuest.DateToBeCompleted = ReadDate(reader, 3);
+                }
+                return true;
+            }
+            catch (Exception exc)
+            {
+                ExceptionProcessor.ProcessDBOperationError(dbConn, DatabaseOperationType.QueryingDB, exc, false);
+                return false;
+            }
+            finally
+            {
+                SpirolaDBConnection.CloseConnection(dbConn);
+            }
+        }
+
+        private static DateTime? ReadDate(DbDataReader reader, int ind)
+        {
+            return reader.IsDBNull(ind) ? (DateTime?)null : Convert.ToDateTime(reader.GetValue(ind));
+        }
+
+        /// <summary>
+        /// A new plan from the default template, under the participant's newest tag (a plan belongs to
+        /// an intervention in this version); null when the participant has no tag. It is stored when
+        /// the plan form saves it.
+        /// </summary>
+        public static IntervPlan CreateIntervPlan(ParticipantInfoBasic participantInfo, DBConnectionOptions dbConnOptions, SpirolaDBConnection.DatabaseType databaseType)
+        {
+            participantInfo.SynchParticipantInfoWithAdminDB(dbConnOptions, databaseType, true);
+            DataTable interventions = InterventionDao.FilterRecords(null, null, participantInfo.Id_Company, 0, "Intervention.DateCreated", "DESC");
+            if (interventions == null || interventions.Rows.Count == 0)
+                return null;
+            return IntervPlanDao.CreateIntervPlan(dbConnOptions.ConnectionString, participantInfo as ParticipantInfo,
+                Convert.ToInt64(interventions.Rows[0]["InterventionId"]));
+        }
+
+        /// <summary>
+        /// A new questionnaire record of the participant, to be completed today.
+        /// </summary>
+        public static IntervQuestionnaire CreateQuestionnaire(ParticipantInfoBasic participantInfo, DBConnectionOptions dbConnOptions, SpirolaDBConnection.DatabaseType databaseType)
+        {
+            string successConfirmMessage;
+            return IntervPlansQuestListDAO.CreateQuestionnaireRecordInDB(participantInfo, databaseType, dbConnOptions, DateTime.Today, null, out successConfirmMessage);
+        }
+    }
+}

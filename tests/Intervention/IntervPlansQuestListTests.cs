@@ -140,4 +140,26 @@ public class IntervPlansQuestListTests : IDisposable
         Assert.Equal("701", ids("SELECT Id FROM tblIntervPlan"));
         Assert.Equal("900", ids("SELECT QuestId FROM Quest"));
     }
+
+    [Fact]
+    public void TheListPrintsItsPlansOneRowEach_ParticipantsFoundThroughTheirInterventions()
+    {
+        var admin = CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions;
+        var adminType = CYLADOR.SpirolaSettings.Settings.CurrAdminDBType;
+        Assert.True(Base_Lib.DB.HelperDBFunctions.ExecSQLUpdateStatements(admin, adminType, new[] {
+            "INSERT INTO Participants (ParticipantId_Spirola, ParticipantId_Company, FirstName) VALUES (7, 'P-7', 'Ann')",
+            "INSERT INTO Intervention (InterventionId, ParticipantId) VALUES (70, 7)",
+            "INSERT INTO tblIntervPlan (Id, InterventionId) VALUES (700, 70)", "INSERT INTO tblIntervPlan (Id, InterventionId) VALUES (701, 70)" }));
+        var printManager = new SPIROLA_Lib.Printing.PrintManager();
+        var document = (CYLADOR.Printing.Intervention.PrintDocument_IntervPlansQuestionnnaires)printManager.CreatePrintDocument(
+            SPIROLA_Lib.Printing.PrintManager.PrintedDocumentTypes.IntervPlansQuest);
+
+        document.InitBeforePrinting(admin, adminType, SPIROLA_Lib.Intervention.BOL.Session.SessionRequestsType.INTERV_PLAN, true, false,
+            new List<CYLADOR.Printing.Intervention.PrintDocument_IntervPlansQuestionnnaires.ColumnsToPrint> {
+                CYLADOR.Printing.Intervention.PrintDocument_IntervPlansQuestionnnaires.ColumnsToPrint.FirstName },
+            new List<long> { 701, 700, 999 });
+
+        Assert.Equal(2, document.NumOfPrintedRows);
+        Assert.Single(document.PrintToImages(new System.Drawing.Rectangle(0, 0, 850, 1100), new System.Drawing.Rectangle(100, 100, 650, 900)));
+    }
 }

@@ -69,6 +69,8 @@ namespace SPIROLA_Lib.Printing
                 return new PrintDocument_Interventions(this);
             if (printedDocumentType == PrintedDocumentTypes.IntervQuestionnaire)
                 return new CYLADOR.Printing.Intervention.PrintDocument_IntervQuestionnaire(this);
+            if (printedDocumentType == PrintedDocumentTypes.IntervPlansQuest)
+                return new CYLADOR.Printing.Intervention.PrintDocument_IntervPlansQuestionnnaires(this);
             return null;
         }
 

@@ -178,6 +178,13 @@ CREATE TABLE tblQuestionnaire (
     SmokingCessationProgram TINYINT, Comments TEXT, DateAdded DATETIME, DateLastModified DATETIME,
     CONSTRAINT tblQuestionnaire_PK PRIMARY KEY (QuestionnaireId)
 );
+-- The questionnaire schema every new questionnaire of the lists is linked to (IntervPlansQuestListDAO takes the lowest Id).
+CREATE TABLE QuestSchema (
+    Id DECIMAL(20,0) NOT NULL,
+    Name CHAR(250),
+    CONSTRAINT QuestSchema_PK PRIMARY KEY (Id)
+);
+INSERT INTO QuestSchema (Id, Name) VALUES (1, 'Questionnaire');
 CREATE TABLE Quest (
     QuestId DECIMAL(20,0) NOT NULL,
     QuestSchemaId DECIMAL(20,0),

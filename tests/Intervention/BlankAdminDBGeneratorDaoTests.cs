@@ -54,7 +54,7 @@ public class BlankAdminDBGeneratorDaoTests : IDisposable
         Assert.Equal(1, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema WHERE Title='Diet'").Rows.Count);
         List<SPIROLA_Lib.DB.AdminDBTables.TablesList> adminTables;
         SPIROLA_Lib.DB.AdminDBTables.FillAdminDBSchema(TypeOfAdminDB.TEMPLATE, Base_Lib.DB.DatabaseObjectType.Table, out adminTables);
-        Assert.Equal(18, adminTables.Count);
+        Assert.Equal(19, adminTables.Count);
         using (var connection = new System.Data.OleDb.OleDbConnection(DBConnectionOptions.CreateMSAccessDBConnOptions(_blankDbFilePath).ConnectionString))
         {
             connection.Open();

@@ -69,6 +69,7 @@ namespace SPIROLA_Lib.DB
             tblIntervPlanCategory1,
             tblIntervPlanCategory2,
             Questionnaire,
+            QuestSchema,
             Quest,
             IntervPlanQuestSession,
             ParticipantsRoomsPlaces,

@@ -15,7 +15,6 @@ using Base_Lib.UserControls.GridViews;
 using CYLADOR.Intervention.Forms.IntervQuestPlans;
 using CYLADOR.Intervention.DAL.IntervQuestPlans;
 using SPIROLA_Lib.Intervention.BOL;
-using SPIROLA_Lib.Intervention.BOL.Questionnaires;
 using SPIROLA_Lib.Intervention.DAL;
 using SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls;
 using CYLADOR.QuestionnaireLoading.BOL;

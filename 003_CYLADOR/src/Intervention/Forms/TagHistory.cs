@@ -101,10 +101,8 @@ namespace CYLADOR.Intervention.Forms
             // Columns are not generated from the table; only the designer columns show, each bound
             // to a DataTable column through its DataPropertyName.
             datagridTagList.AutoGenerateColumns = false;
-            // Column lookup by name is case-insensitive, so "ColumnInterventionId" finds the
-            // designer column named "ColumnInterventionID".
-            datagridTagList.Columns["ColumnInterventionId"].DataPropertyName = "InterventionId";
-            datagridTagList.Columns["ColumnInterventionId"].Visible = false;
+            datagridTagList.Columns["ColumnInterventionID"].DataPropertyName = "InterventionId";
+            datagridTagList.Columns["ColumnInterventionID"].Visible = false;
             datagridTagList.Columns["ColumnParticipantId"].DataPropertyName = "ParticipantId_Company";
             datagridTagList.Columns["ColumnTagType"].DataPropertyName = "TagTypeDescr";
             datagridTagList.Columns["ColumnFirstName"].DataPropertyName = "ParticipantFirstName";
@@ -127,12 +125,13 @@ namespace CYLADOR.Intervention.Forms
             {
                 DataGridViewLinkColumn linkColumn = new DataGridViewLinkColumn();
                 linkColumn.Name = "Delete";
-                linkColumn.Text = "Delete";
-                // The column is unbound, so every row shows the column text "Delete" as its link.
-                linkColumn.UseColumnTextForLinkValue = true;
                 linkColumn.HeaderText = "";
                 linkColumn.Width = 70;
                 datagridTagList.Columns.Insert(datagridTagList.Columns.Count, linkColumn);
+                // Set once the column is in the grid (Mono's setters of these two need the grid).
+                linkColumn.Text = "Delete";
+                // The column is unbound, so every row shows the column text "Delete" as its link.
+                linkColumn.UseColumnTextForLinkValue = true;
             }
         }
 
@@ -293,7 +292,7 @@ namespace CYLADOR.Intervention.Forms
                 DataTable dt = (DataTable)datagridTagList.DataSource;
                 DataRow dr = dt.Rows[e.RowIndex];
 
-                int interventionId = Convert.ToInt32(datagridTagList.Rows[e.RowIndex].Cells["ColumnInterventionId"].Value);
+                int interventionId = Convert.ToInt32(datagridTagList.Rows[e.RowIndex].Cells["ColumnInterventionID"].Value);
                 int iTagTypeId = 0;
                 TagType tagType = (TagType)(-1);
                 if (int.TryParse(dt.Rows[e.RowIndex]["TagTypeId"].ToString(), out iTagTypeId))

@@ -49,6 +49,9 @@ namespace Tests.Startup
             first.Start();
             Func<CYLADOR.SpirolaManager> manager = () => (CYLADOR.SpirolaManager)program.GetProperty("SpirolaManager", BindingFlags.Public | BindingFlags.Static).GetValue(null);
             Assert.True(SpinWait.SpinUntil(() => manager() != null && manager().StartedState == CYLADOR.SpirolaManager.SpirolaManagerStartedState.ManagerStarted, 60000));
+            // The running program answers a second start through its main window: wait until it is shown.
+            FieldInfo shownForm = typeof(CYLADOR.SpirolaForm).GetField("_spirolaForm", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.True(SpinWait.SpinUntil(() => { var f = (Form)shownForm.GetValue(null); return f != null && f.IsHandleCreated && f.Visible; }, 60000));
 
             StartAgain("ParticipantId=42");
             Assert.Equal("42", Settings.StartParameters.ParticipantId);

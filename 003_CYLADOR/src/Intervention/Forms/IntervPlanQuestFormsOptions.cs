@@ -22,16 +22,17 @@ namespace SPIROLA_Lib.Intervention.Forms
     {
         protected IntervPlanQuestFormsOptionsOwner _owner;
         protected SpirolaDBConnection.DatabaseType _databaseType;
+        protected PrintManager _printManager;
 
         /// <summary>
-        /// The callers also hand in their print manager and two flags (always true); no reader of
-        /// the options uses them.
+        /// The callers also hand in two flags (always true); no reader of the options uses them.
         /// </summary>
         protected IntervPlanQuestFormsOptions(IntervPlanQuestFormsOptionsOwner owner, SpirolaDBConnection.DatabaseType databaseType,
             PrintManager printManager, bool flag1, bool flag2)
         {
             _owner = owner;
             _databaseType = databaseType;
+            _printManager = printManager;
         }
 
         /// <summary>
@@ -40,6 +41,11 @@ namespace SPIROLA_Lib.Intervention.Forms
         public DBConnectionOptions DBConnectionOptions { get { return _owner.DbConnectionOptions; } }
 
         public SpirolaDBConnection.DatabaseType DatabaseType { get { return _databaseType; } }
+
+        /// <summary>
+        /// What the lists print a plan or questionnaire with.
+        /// </summary>
+        public PrintManager PrintManager { get { return _printManager; } }
     }
 
     public class QuestFormsOptions : IntervPlanQuestFormsOptions

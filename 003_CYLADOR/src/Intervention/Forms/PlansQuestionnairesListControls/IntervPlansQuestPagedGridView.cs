@@ -6,7 +6,9 @@ using Base_Lib;
 using Base_Lib.Styles;
 using Base_Lib.UserControls.GridViews;
 using CYLADOR.Intervention;
+using CYLADOR.Intervention.DAL;
 using CYLADOR.Intervention.Forms.InterventionPlans;
+using CYLADOR.Printing.Intervention;
 using CYLADOR.Intervention.InterventionPlans;
 using CYLADOR.SpirometryData;
 using SPIROLA_Lib.Intervention.BOL;
@@ -109,6 +111,8 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
             IntervPlanQuest planQuest = (IntervPlanQuest)DataSource_CurrPageRecords[e.RowIndex];
             if (_gridView.GetColumnAt(e.ColumnIndex) == ColumnNames.PlanQuestEdit && planQuest is IntervPlan)
                 EditIntervPlan(planQuest);
+            else if (_gridView.GetColumnAt(e.ColumnIndex) == ColumnNames.PlanQuestPrint && planQuest is IntervPlan)
+                PrintIntervPlan(planQuest);
             if (PlanQuestDataGridViewCellClick != null)
                 PlanQuestDataGridViewCellClick(this, new PlanQuestPagedGridViewArgs(_gridView.GetColumnAt(e.ColumnIndex), e.RowIndex,
                                                                                GetAbsoluteRecornNum(e.RowIndex), planQuest));
@@ -125,6 +129,26 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
             planQuest.DateLastModified = form.IntervPlan.DateLastModified;
             planQuest.DateCompleted = form.IntervPlan.DateCompleted;
             _gridView.Refresh();
+        }
+
+        /// <summary>
+        /// Prints the plan with its answers (the plan document over the plan's mapped schema).
+        /// </summary>
+        void PrintIntervPlan(IntervPlanQuest planQuest)
+        {
+            IntervPlan intervPlan;
+            try
+            {
+                intervPlan = IntervPlanDao.LoadIntervPlan(CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb, planQuest.ParticipantInfo as ParticipantInfo, planQuest.Id);
+            }
+            catch (Exception)
+            {
+                IntervPlanDao.ShowErrorMessageOnAdminDBError();
+                return;
+            }
+            PrintDocument_IntervPlan printDocument = new PrintDocument_IntervPlan(_intervPlanQuestFormsOptions.PrintManager);
+            printDocument.InitBeforePrinting(intervPlan.IntervPlanQuestSchema);
+            _intervPlanQuestFormsOptions.PrintManager.PrintDocument(printDocument, true, FindForm());
         }
 
         void GridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

@@ -61,6 +61,15 @@ public class RequestsFileTests : IDisposable
         return sessionManager;
     }
 
+    static IntervPlanCategorySchema Category(IntervPlan plan, string title)
+    {
+        var root = (IntervPlanCategorySchema)plan.IntervPlanQuestSchema.RootCategorySchema;
+        for (int i = 0; i < root.NumOfSubcategories; i++)
+            if (((IntervPlanCategorySchema)root[i]).Title == title)
+                return (IntervPlanCategorySchema)root[i];
+        return null;
+    }
+
     static List<long> PlanIds(DataTable plans)
     {
         var ids = new List<long>();
@@ -102,7 +111,7 @@ public class RequestsFileTests : IDisposable
         // The assessor answers the plan in the file.
         string requestsConnStr = syroLiaManager.SessionDBConnectionOptions.ConnectionString;
         IntervPlan answered = IntervPlanDao.LoadIntervPlan(requestsConnStr, null, plan.Id);
-        ((IntervPlanCategorySchema)answered.IntervPlanQuestSchema.RootCategorySchema[0]).IntervPlanCategoryValue.ListItemValue = CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(1);
+        Category(answered, "Wear a mask").IntervPlanCategoryValue.ListItemValue = CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(1);
         answered.Comments = "Masks worn";
         Assert.True(IntervPlanDao.SaveIntervPlan(requestsConnStr, answered));
 
@@ -122,7 +131,7 @@ public class RequestsFileTests : IDisposable
         Assert.Equal("Kept", IntervPlanDao.LoadIntervPlan(_connStr, null, later.Id).Comments);
         IntervPlan loaded = IntervPlanDao.LoadIntervPlan(_connStr, null, plan.Id);
         Assert.Equal("Masks worn", loaded.Comments);
-        Assert.True(((IntervPlanCategorySchema)loaded.IntervPlanQuestSchema.RootCategorySchema[0]).IntervPlanCategoryValue.IsYesValue);
+        Assert.True(Category(loaded, "Wear a mask").IntervPlanCategoryValue.IsYesValue);
         Assert.Equal(PlanQuestSessionStatus.Received, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionId)[0].Status);
 
         // The user ends the session (the session details dialog saves its status).

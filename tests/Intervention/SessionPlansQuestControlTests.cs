@@ -50,8 +50,13 @@ public class SessionPlansQuestControlTests : IDisposable
             Assert.Equal(2, control.GetNumOfSelectedPlansQuest());
             Assert.Equal("P-7", grid.Rows[0].Cells["ParticipantId_Company"].Value);
 
-            typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Remove"].Index, 0) });
+            string clickedParticipant = null;
+            control.SessionIntervPlansQuestGridView.ParticipantIdClickedEvent += (sender, e) => clickedParticipant = e.ParticipantId_Company;
+            MethodInfo click = typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic);
+            click.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["ParticipantId_Company"].Index, 1) });
+            Assert.Equal("P-7", clickedParticipant);
+
+            click.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["Remove"].Index, 0) });
 
             Assert.Equal(1, control.GetNumOfSelectedPlansQuest());
             Assert.Equal(701L, Convert.ToInt64(session.IntervPlansQuestGridViewDataSource.Rows[0]["Id"]));

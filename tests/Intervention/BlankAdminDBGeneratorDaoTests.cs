@@ -51,6 +51,8 @@ public class BlankAdminDBGeneratorDaoTests : IDisposable
         DataTable templates = Select(_blankDbFilePath, "SELECT * FROM tblIntervPlanSchema");
         Assert.Equal("Lifestyle", Assert.Single(templates.Rows.Cast<DataRow>())["Name"]);
         Assert.Equal(5, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema").Rows.Count);
+        Assert.Equal(1, Select(_blankDbFilePath, "SELECT Id FROM QuestSchema").Rows.Count);
+        Assert.Equal(0, Select(_blankDbFilePath, "SELECT Id, ParticipantId, DateToBeCompleted FROM IntervPlan").Rows.Count);
         Assert.Equal(1, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema WHERE Title='Diet'").Rows.Count);
         List<SPIROLA_Lib.DB.AdminDBTables.TablesList> adminTables;
         SPIROLA_Lib.DB.AdminDBTables.FillAdminDBSchema(TypeOfAdminDB.TEMPLATE, Base_Lib.DB.DatabaseObjectType.Table, out adminTables);

@@ -90,6 +90,15 @@ namespace SPIROLA_Lib.DB
         }
 
         /// <summary>
+        /// The view IntervPlan: each plan of tblIntervPlan with its participant (through its Intervention
+        /// row), as the plans/questionnaires list and the risk list read plans.
+        /// </summary>
+        public const string INTERV_PLAN_VIEW_SQL = "CREATE VIEW IntervPlan AS SELECT tblIntervPlan.Id AS Id, tblIntervPlan.InterventionId AS InterventionId, " +
+            "Intervention.ParticipantId AS ParticipantId, tblIntervPlan.DateCreated AS DateCreated, tblIntervPlan.DateLastModified AS DateLastModified, " +
+            "tblIntervPlan.DateCompleted AS DateCompleted, NULL AS DateToBeCompleted, tblIntervPlan.Comments AS Comments " +
+            "FROM tblIntervPlan INNER JOIN Intervention ON tblIntervPlan.InterventionId = Intervention.InterventionId";
+
+        /// <summary>
         /// The name the table has in the database: the database's type and version live in
         /// "DatabaseInfo", the interventions in "Intervention" and the questionnaires in
         /// "tblQuestionnaire"; the other tables keep their list name.

@@ -198,7 +198,8 @@ namespace CYLADOR.Intervention.DAL
                     }
                     else if (ol == TablesList.tblDataTypes || ol == TablesList.tblListItems ||
                              ol == TablesList.tblIntervPlanPreferences || ol == TablesList.tblIntervPlanSchema ||
-                             ol == TablesList.tblIntervPlanCategory1_Schema || ol == TablesList.tblIntervPlanCategory2_Schema) // plan templates
+                             ol == TablesList.tblIntervPlanCategory1_Schema || ol == TablesList.tblIntervPlanCategory2_Schema ||
+                             ol == TablesList.QuestSchema) // plan templates, the questionnaire schema
                     {
                         flags[i] = true;
                     }
@@ -286,6 +287,8 @@ namespace CYLADOR.Intervention.DAL
                 spirolaDBConnection = spirolaDBConnection_Dest;
                 // Constraints are created last, once all kept rows are in place.
                 HelperDBFunctions.CreateDBObjectsInDBIfNeeded(spirolaDBConnection, adminDBSchema, false, DatabaseObjectType.ForeignKey);
+                // The plans as the plans/questionnaires list reads them (as in the template script).
+                HelperDBFunctions.ExecSQLUpdateStatements(spirolaDBConnection, new string[] { AdminDBTables.INTERV_PLAN_VIEW_SQL });
             }
             catch (Exception eToBeHandled)
             {

@@ -113,18 +113,10 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                 SessionRequestsType reqData = _isSavePlansOperation ? SessionRequestsType.LoadIntervPlans :
                     SessionRequestsType.LoadQuestionnaires;
                 IntervPlanQuestSchema intervPlanQuestSchema =
-                    IntervPlanQuestDao.LoadIntervPlanQuestSchema(sqlConn, true,
-                    reqData, false);
+                    IntervPlanQuestDao.LoadIntervPlanQuestSchema(_adminDBdbConnectionOptions,
+                    CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, reqData, _isSavePlansOperation);
                 if (_isSavePlansOperation)
                     planSchema = intervPlanQuestSchema as IntervPlanSchema;
-                CustomDataTypes customDataTypes = intervPlanQuestSchema.CustomDataTypes;
-
-                // Fix the ordering values of the custom list items 
-                foreach (CustomDataType dt in customDataTypes.DataTypes)
-                {
-                    if (dt.UsesCustomListItems)
-                        dt.CustomListItems.RecalculateAndUpdateOrderingValues();
-                }
                 
                 List<string> selColNames = new List<string>(50);
                 List<string> faceColNames = new List<string>(50);
@@ -382,9 +374,9 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                     categorySchemas_All_HashedById.Add(ck, csInfo);
 
                     // Only if they can have values, do we save their names in the file
-                    if (processedCategorySchema.CanHaveValues &&
-                        !processedCategorySchema.IsMainCategorySchemaOfCheckboxTable &&
-                        !string.IsNullOrEmpty(processedCategorySchema.VariableName))
+                    if (processedCategorySchema.ValueDataType != null &&
+                        processedCategorySchema.ValueDataType != CustomDataTypes.NO_VALUE_DATA_TYPE &&
+                        !string.IsNullOrEmpty(processedCategorySchema.Title))
                     {
                         // Columns are given out in processing order. The header loop writes names
                         // in the same list order, so the two stay lined up.
@@ -444,7 +436,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                 foreach (CategorySchemaColumnInfo csInfo in categorySchemasWithVarNames)
                 {
                     outFileStreamWriter.Write(_COLUMN_VALUES_SPEPARATOR_IN_CSV);
-                    outFileStreamWriter.Write(csInfo.CategorySchema.VariableName);
+                    outFileStreamWriter.Write(csInfo.CategorySchema.Title);
                     if (csInfo.HasAdherenceToPlanVariable)
                     {
                         outFileStreamWriter.Write(_COLUMN_VALUES_SPEPARATOR_IN_CSV);
@@ -637,23 +629,16 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                                     if (long.TryParse(dbReader[listItemIdIndex].ToString(),
                                         out listItemId))
                                     {
-                                        // Yes is written as 1, No as 0, and unknown as -1. Unknown
-                                        // is not used for checkboxes, so an unknown checkbox stays
-                                        // empty and later turns into "0".
-                                        if (listItemId == CustomDataTypes.YES_LIST_ITEM.Id)
+                                        // Yes is written as 1, No as 0 (the Yes/No list items'
+                                        // ids); an empty checkbox later turns into "0".
+                                        if (listItemId == CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(1).Id)
                                         {
                                             strValue = "1";
                                         }
                                         else if (listItemId ==
-                                            CustomDataTypes.NO_LIST_ITEM.Id)
+                                            CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(0).Id)
                                         {
                                             strValue = "0";
-                                        }
-                                        else if (listItemId ==
-                                            CustomDataTypes.LIST_ITEM_FOR_UNKNOWN.Id &&
-                                            valueDataType != CustomDataTypes.YES_NO_CHECKBOX_DATATYPE)
-                                        {
-                                            strValue = _CODED_VALUE_FOR_UNKNOWN;
                                         }
                                     }
                                 }
@@ -661,7 +646,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                             else if (valueDataType.IsListType)
                             {
                                 // Custom lists: we save only positional values of selected custom list items
-                                if (valueDataType.UsesCustomListItems)
+                                if (valueDataType.IsListType)
                                 {
                                     if (!dbReader.IsDBNull(listItemIdIndex))
                                     {
@@ -669,45 +654,12 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                                         if (long.TryParse(dbReader[listItemIdIndex].ToString(),
                                             out selListItemId))
                                         {
-                                            if (selListItemId == CustomDataTypes.LIST_ITEM_FOR_UNKNOWN.Id)
-                                            {
-                                                strValue = _CODED_VALUE_FOR_UNKNOWN;
-                                            }
-                                            else
                                             {
                                                 CustomDataType.CustomListItem selCustList =
-                                                    valueDataType.CustomListItems.TryGetValue(selListItemId);
+                                                    valueDataType.CustomListItems.GetValue(selListItemId) as CustomDataType.CustomListItem;
                                                 if (selCustList != null)
                                                     strValue = (selCustList.OrderingValue + 1).ToString();
                                             }
-                                        }
-                                    }
-                                }
-                                else if (!dbReader.IsDBNull(numericValueIndex))
-                                {
-                                    double selNumericValue;
-                                    if (double.TryParse(dbReader[numericValueIndex].ToString(),
-                                        out selNumericValue))
-                                    {
-                                        // Negative numbers stand for unknown. Values that do not
-                                        // match any list item are left empty.
-                                        if (selNumericValue >= 0)
-                                        {
-                                            CustomDataType.CustomListItem selCustList =
-                                                valueDataType.GetCustomListItemByNumericValue(
-                                                selNumericValue);
-                                            if (selCustList != null)
-                                            {
-                                                strValue = selCustList.NumericValue.ToString();
-                                                currRowColValues[
-                                                    csInfo.FirstColumnIndex] =
-                                                    selCustList.NumericValue.ToString();
-                                            }
-                                        }
-                                        else // Unknown codes are saved by this negative code: -1
-                                        {
-                                            currRowColValues[csInfo.FirstColumnIndex] =
-                                                _CODED_VALUE_FOR_UNKNOWN;
                                         }
                                     }
                                 }
@@ -761,8 +713,8 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                                         out selListItemId))
                                     {
                                         CustomDataType.CustomListItem selCustList =
-                                            CustomDataTypes.ADHERENCE_LEVEL_DATATYPE.CustomListItems.TryGetValue(
-                                            selListItemId);
+                                            CustomDataTypes.ADHERENCE_LEVEL_DATATYPE.CustomListItems.GetValue(
+                                            selListItemId) as CustomDataType.CustomListItem;
                                         if (selCustList != null)
                                             currRowColValues[currIndex] = (selCustList.
                                                 OrderingValue + 1).ToString();
@@ -783,8 +735,8 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                                     {
                                         CustomDataType.CustomListItem selCustList =
                                             CustomDataTypes.PLAN_SUCCESSFUL_STATUS_DATATYPE.
-                                            CustomListItems.TryGetValue(
-                                            selListItemId);
+                                            CustomListItems.GetValue(
+                                            selListItemId) as CustomDataType.CustomListItem;
                                         if (selCustList != null)
                                             currRowColValues[currIndex] = (selCustList.
                                                 OrderingValue + 1).ToString();
@@ -838,7 +790,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
 
                         if (i == 0)
                         {
-                            varName = catSchema.VariableName;
+                            varName = catSchema.Title;
                             valueDataType = catSchema.ValueDataType;
                         }
                         else
@@ -885,7 +837,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                             valueDataType == CustomDataTypes.YES_NO_CHECKBOX_DATATYPE ||
                             valueDataType == CustomDataTypes.YES_NO_RADIO_DATATYPE)
                         {
-                            bool saveCodedValues = valueDataType.UsesCustomListItems ||
+                            bool saveCodedValues = valueDataType.IsListType ||
                                 valueDataType == CustomDataTypes.YES_NO_CHECKBOX_DATATYPE ||
                                 valueDataType == CustomDataTypes.YES_NO_RADIO_DATATYPE;
                             StringBuilder sbValues = new StringBuilder(1000);
@@ -901,18 +853,6 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                                 xElem5.Attributes.Append(xAttrValues2);
                                 xEntryNode.AppendChild(xElem5);
                             }
-                            // The item for unknown values goes first
-                            if (i == 0 &&
-                                valueDataType != CustomDataTypes.YES_NO_CHECKBOX_DATATYPE &&
-                                valueDataType != CustomDataTypes.YES_NO_RADIO_DATATYPE &&
-                                catSchema.HasListItemForUnknown)
-                            {
-                                sbValues.Append(CustomDataTypes.LIST_ITEM_FOR_UNKNOWN.
-                                    ListItemName);
-                                if (saveCodedValues)
-                                    sbCodedValues.Append(_CODED_VALUE_FOR_UNKNOWN);
-                                alreadySavedValues++;
-                            }
                             if (valueDataType.IsYesNoType ||
                                 valueDataType == CustomDataTypes.YES_NO_CHECKBOX_DATATYPE ||
                                 valueDataType == CustomDataTypes.YES_NO_RADIO_DATATYPE)
@@ -923,9 +863,9 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                                     sbCodedValues.Append(_CATEGORY_VALUES_SPEPARATOR_IN_XML);
                                 }
                                 sbValues.Append(string.Format("{0}{1}{2}",
-                                    CustomDataTypes.YES_LIST_ITEM.ListItemName,
+                                    CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(1).ListItemName,
                                     _CATEGORY_VALUES_SPEPARATOR_IN_XML,
-                                    CustomDataTypes.NO_LIST_ITEM.ListItemName));
+                                    CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(0).ListItemName));
                                 // The codes 1 and 0 match what the row loop writes for Yes and No.
                                 sbCodedValues.Append(string.Format("1{0}0",
                                     _CATEGORY_VALUES_SPEPARATOR_IN_XML));
@@ -942,7 +882,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                                             sbCodedValues.Append(_CATEGORY_VALUES_SPEPARATOR_IN_XML);
                                     }
                                     CustomDataType.CustomListItem listItem =
-                                        valueDataType.CustomListItems.GetItemAt(j);
+                                        (CustomDataType.CustomListItem)valueDataType.CustomListItems[j];
 
                                     sbValues.Append(listItem.ListItemName.Replace(
                                         _CATEGORY_VALUES_SPEPARATOR_IN_XML,
@@ -1044,7 +984,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
             public CategorySchemaColumnInfo(IntervPlanQuestCategorySchema categorySchema)
             {
                 _categorySchema = categorySchema;
-                if (_categorySchema.IsIntervPlanCategorySchema)
+                if (_categorySchema is IntervPlanCategorySchema)
                 {
                     // The level is checked only for plan schemas, so this flag is never true for
                     // questionnaire schemas.
@@ -1117,7 +1057,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                     if (!HasAdherenceToPlanVariable)
                         return null;
                     return string.Format("{0}_AdherenceLevel",
-                        _planCategorySchema.VariableName);
+                        _planCategorySchema.Title);
                 }
             }
 
@@ -1128,7 +1068,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                     if (!HasPlanWasSuccessfulVariable)
                         return null;
                     return string.Format("{0}_SuccessStatus",
-                        _planCategorySchema.VariableName);
+                        _planCategorySchema.Title);
                 }
             }
 

@@ -449,6 +449,23 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         public LoadedQuestInfo CurrLoadedQuestInfo { get; set; }
 
         /// <summary>
+        /// Previews the printed questionnaire of a read questionnaire: this version's questionnaire
+        /// document prints the fixed questionnaire schema.
+        /// </summary>
+        public void PrintPreviewQuestionnaireFromTempAdminDB(SPIROLA_Lib.Printing.PrintManager printManager,
+            LoadedQuestInfo loadedQuestInfo, System.Windows.Forms.IWin32Window owner)
+        {
+            if (printManager == null || loadedQuestInfo == null)
+            {
+                return;
+            }
+            CYLADOR.Printing.Intervention.PrintDocument_IntervQuestionnaire questDocument =
+                new CYLADOR.Printing.Intervention.PrintDocument_IntervQuestionnaire(printManager);
+            questDocument.InitBeforePrinting(CYLADOR.Intervention.Questionnaires.IntervQuestionnaireSchema.DefaultIntervQuestSchema);
+            printManager.PrintPreviewDocument(questDocument, owner);
+        }
+
+        /// <summary>
         /// Reads the questionnaires of a PDF file of scanned pages; with a loader whose pages are read
         /// already, reads them again from its pages. Null when no file is chosen or it can't be read.
         /// (The loading form hands its print manager too; reading prints nothing.)

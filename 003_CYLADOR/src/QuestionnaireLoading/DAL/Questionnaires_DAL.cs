@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Data.Common;
 
 using Base_Lib.DB;
 using Base_Lib.ExceptionHandling;
+
+using CYLADOR.QuestionnaireLoading.BOL;
+using CYLADOR.Intervention.DAL.IntervQuestPlans;
+using LoadedQuestInfo = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader.LoadedQuestInfo;
 
 namespace CYLADOR.QuestionnaireLoading.DAL
 {
@@ -31,9 +36,42 @@ namespace CYLADOR.QuestionnaireLoading.DAL
         }
 
         /// <summary>
+        /// Transfers the read questionnaires into the survey: a new Quest row of the participant in the
+        /// survey, or the survey's questionnaire it replaces (QuestIdUsedWhenTransferring), completed now.
+        /// Each questionnaire gets its transfer status; returns the number transferred.
+        /// </summary>
+        public static int TransferQuestionnairesToSurvey(SurveyInfo survey, List<LoadedQuestInfo> questionnaires)
+        {
+            int countTransferred = 0;
+            foreach (LoadedQuestInfo loadedQuestInfo in questionnaires)
+            {
+                long questId = loadedQuestInfo.QuestIdUsedWhenTransferring;
+                if (questId < 0)
+                {
+                    string createdMessage;
+                    CYLADOR.Intervention.Questionnaires.IntervQuestionnaire createdQuest = IntervPlansQuestListDAO.CreateQuestionnaireRecordInDB(
+                        loadedQuestInfo.LoadedParticipantInfo.ParticipantInfo, SpirolaDBConnection.DatabaseType.SpirolaAdminDB,
+                        SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, DateTime.Today, survey.Id, out createdMessage);
+                    questId = createdQuest == null ? -1 : createdQuest.Id;
+                }
+                DateTime now = DateTime.Now;
+                bool transferred = questId >= 0 && ExecuteOnAdminDB(
+                    "UPDATE Quest SET DateCompleted = ?, DateLastModified = ?, SurveyId = ? WHERE QuestId = ?",
+                    now, now, survey.Id, questId);
+                loadedQuestInfo.QuestTransferedToMainDB = transferred ?
+                    LoadedQuestInfo.QuestTransferedToMainDB_Status.Transferred : LoadedQuestInfo.QuestTransferedToMainDB_Status.FailedToTransfer;
+                if (transferred)
+                {
+                    countTransferred++;
+                }
+            }
+            return countTransferred;
+        }
+
+        /// <summary>
         /// False, after the error is shown, when the statement fails.
         /// </summary>
-        protected static bool ExecuteOnAdminDB(string sql, long id)
+        protected static bool ExecuteOnAdminDB(string sql, params object[] values)
         {
             SpirolaDBConnection adminDbConn = null;
             try
@@ -42,9 +80,12 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                     SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
                 DbCommand command = adminDbConn.Connection.CreateCommand();
                 command.CommandText = sql;
-                DbParameter parameter = adminDbConn.CreateDBParameter();
-                parameter.Value = id;
-                command.Parameters.Add(parameter);
+                foreach (object value in values)
+                {
+                    DbParameter parameter = adminDbConn.CreateDBParameter();
+                    parameter.Value = value;
+                    command.Parameters.Add(parameter);
+                }
                 command.ExecuteNonQuery();
                 return true;
             }

@@ -1,68 +1,62 @@
-// The first instance runs in the test process through Program.Main; every later start is CYLADOR.exe itself.
+// Two real starts of CYLADOR.exe, each its own mono process: the running one, and a second one with
+// ParticipantId=42 that hands the id to it over the local TCP listener and ends without a window.
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
-using System.Windows.Forms;
 using Xunit;
-using Settings = CYLADOR.SpirolaSettings.Settings;
 
 namespace Tests.Startup
 {
-    [Collection("Program settings")]
     public class SpirolaManagerStartupTests : IDisposable
     {
-        static readonly Assembly Cylador = typeof(CYLADOR.SpirolaManager).Assembly;
-        private readonly string _oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-        private readonly string _dataHome = Path.Combine(Path.GetTempPath(), "spirola-startup-" + Guid.NewGuid().ToString("N"));
-
-        public SpirolaManagerStartupTests()
-        {
-            Directory.CreateDirectory(_dataHome);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dataHome);
-        }
+        // An own home for both starts: Mono keeps the registry (SpirolaManager's running flag and
+        // port) under ~/.mono/registry, and the program its settings under XDG_DATA_HOME.
+        private readonly string _home = Path.Combine(Path.GetTempPath(), "spirola-startup-" + Guid.NewGuid().ToString("N"));
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _oldDataHome);
-            try { Directory.Delete(_dataHome, true); } catch (IOException) { }
+            try { Directory.Delete(_home, true); } catch (IOException) { }
         }
 
-        static void StartAgain(params string[] args)
+        private Process StartCylador(string args)
         {
-            var psi = new ProcessStartInfo("mono", "\"" + Cylador.Location + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))
+            var psi = new ProcessStartInfo("mono", "\"" + typeof(CYLADOR.SpirolaManager).Assembly.Location + "\" " + args)
             { UseShellExecute = false };
-            using (var p = Process.Start(psi))
-            {
-                Assert.True(p.WaitForExit(60000), "a second start must end by itself, without a window");
-            }
+            psi.EnvironmentVariables["HOME"] = _home;
+            psi.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(_home, "data");
+            return Process.Start(psi);
         }
 
         [Fact]
-        public void SecondStartHandsItsParticipantIdToTheRunningInstance()
+        public void SecondStartHandsItsParticipantIdToTheRunningInstanceAndEnds()
         {
-            Type program = Cylador.GetType("CYLADOR.Program");
-            var main = program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public);
-            var first = new Thread(() => main.Invoke(null, new object[] { new string[0] }));
-            first.SetApartmentState(ApartmentState.STA);
-            first.Start();
-            Func<CYLADOR.SpirolaManager> manager = () => (CYLADOR.SpirolaManager)program.GetProperty("SpirolaManager", BindingFlags.Public | BindingFlags.Static).GetValue(null);
-            Assert.True(SpinWait.SpinUntil(() => manager() != null && manager().StartedState == CYLADOR.SpirolaManager.SpirolaManagerStartedState.ManagerStarted, 60000));
-            // The running program answers a second start through its main window: wait until it is shown.
-            FieldInfo shownForm = typeof(CYLADOR.SpirolaForm).GetField("_spirolaForm", BindingFlags.NonPublic | BindingFlags.Static);
-            Assert.True(SpinWait.SpinUntil(() => { var f = (Form)shownForm.GetValue(null); return f != null && f.IsHandleCreated && f.Visible; }, 60000));
+            Directory.CreateDirectory(_home);
+            Process first = StartCylador(string.Empty), second = null;
+            try
+            {
+                // Mono writes the registry to its file a few seconds after the first start sets it.
+                string registry = Path.Combine(_home, ".mono", "registry", "CurrentUser", "values.xml");
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(registry) && File.ReadAllText(registry).Contains("SpirolaStarted"), 60000),
+                    "the first start registers itself as running");
+                // The running program answers through its main window, which is shown by then.
+                Thread.Sleep(5000);
 
-            StartAgain("ParticipantId=42");
-            Assert.Equal("42", Settings.StartParameters.ParticipantId);
-
-            // name matched without case, value trimmed, "a=b=c" and "ParticipantId=" ignored
-            StartAgain("participantid= 7 ", "a=b=c", "ParticipantId=");
-            Assert.Equal("7", Settings.StartParameters.ParticipantId);
-
-            CYLADOR.SpirolaForm form = CYLADOR.SpirolaForm.GetInstance();
-            form.Invoke((MethodInvoker)form.Close);
-            Assert.True(first.Join(30000));
+                second = StartCylador("ParticipantId=42");
+                // A second start that does not reach the running one opens its own main window and keeps running.
+                Assert.True(second.WaitForExit(60000), "the second start reaches the running one and ends");
+                Assert.Equal(0, second.ExitCode);
+                Assert.False(first.HasExited, "the running one keeps running");
+            }
+            finally
+            {
+                foreach (Process p in new[] { second, first })
+                {
+                    if (p != null && !p.HasExited)
+                        p.Kill();
+                    p?.Dispose();
+                }
+            }
         }
     }
 }

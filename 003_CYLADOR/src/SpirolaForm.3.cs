@@ -361,7 +361,9 @@ namespace CYLADOR
 
             #endregion
             #region Init MenuStrip Items
-
+            // The window's width fits the top menu items in Windows' 9 pt menu font; Mono's menu font
+            // is 11 pt, in which Options and Help fall off the right end.
+            menuStrip_Main.Font = new Font(menuStrip_Main.Font.FontFamily, 9F);
             #endregion
             #region Init statusBar
 

@@ -123,10 +123,10 @@ CREATE TABLE tblIntervPlan (
     DateCompleted DATETIME,
     CONSTRAINT tblIntervPlan_PK PRIMARY KEY (Id)
 );
--- The plans as the plans/questionnaires list and the risk list read them: each plan with its participant (through its Intervention row).
+-- The plans as the plans/questionnaires list, the risk list and Export Intervention Data read them: each plan with its participant (through its Intervention row).
 CREATE VIEW IntervPlan AS SELECT tblIntervPlan.Id AS Id, tblIntervPlan.InterventionId AS InterventionId, Intervention.ParticipantId AS ParticipantId,
     tblIntervPlan.DateCreated AS DateCreated, tblIntervPlan.DateLastModified AS DateLastModified, tblIntervPlan.DateCompleted AS DateCompleted,
-    NULL AS DateToBeCompleted, tblIntervPlan.Comments AS Comments
+    NULL AS DateToBeCompleted, tblIntervPlan.Comments AS Comments, NULL AS DateCompleted_Safety, NULL AS DateCompleted_Lifestyle
     FROM tblIntervPlan INNER JOIN Intervention ON tblIntervPlan.InterventionId = Intervention.InterventionId;
 CREATE TABLE tblIntervPlanCategory1 (
     Id DECIMAL(20,0) NOT NULL,
@@ -158,6 +158,15 @@ CREATE TABLE tblIntervPlanCategory2 (
     Comment TEXT,
     CONSTRAINT tblIntervPlanCategory2_PK PRIMARY KEY (Id)
 );
+-- A plan's categories and their values as Export Intervention Data reads them.
+CREATE VIEW IntervPlanCategory1 AS SELECT Id, InterventionPlanId, CategorySchemaId, ListItemId, SelectedSubcategorySchemaId, AdherenceToPlanItemId, PlanWasSuccessfulItemId FROM tblIntervPlanCategory1;
+CREATE VIEW IntervPlanCategory2 AS SELECT Id, InterventionPlanId, CategorySchemaId, ListItemId FROM tblIntervPlanCategory2;
+CREATE VIEW IntervPlanCatValue_Numeric AS SELECT Id AS CategoryId, NULL AS NumericValue FROM tblIntervPlanCategory2 WHERE 1=0;
+CREATE VIEW IntervPlanCatValue_Text AS SELECT Id AS CategoryId, TextValueSingleLine AS TextValue FROM tblIntervPlanCategory2 WHERE TextValueSingleLine IS NOT NULL
+    UNION ALL SELECT Id AS CategoryId, TextValueMultiLine AS TextValue FROM tblIntervPlanCategory2 WHERE TextValueMultiLine IS NOT NULL;
+CREATE VIEW IntervPlanCatValue_SubcatId AS SELECT Id AS CategoryId, SelectedSubcategorySchemaId FROM tblIntervPlanCategory2;
+CREATE VIEW IntervPlanCatValue_AdherenceLevel AS SELECT Id AS CategoryId, AdherenceToPlanItemId FROM tblIntervPlanCategory2;
+CREATE VIEW IntervPlanCatValue_SucessStatus AS SELECT Id AS CategoryId, PlanWasSuccessfulItemId FROM tblIntervPlanCategory2;
 CREATE TABLE tblQuestionnaire (
     QuestionnaireId INTEGER NOT NULL,
     InterventionId INTEGER,
@@ -195,6 +204,30 @@ CREATE TABLE Quest (
     DateCompleted DATETIME,
     SurveyId DECIMAL(20,0),
     CONSTRAINT Quest_PK PRIMARY KEY (QuestId)
+);
+-- A questionnaire's answers (one row a category, its value in one of the value tables), as loading
+-- completed questionnaires writes them and Export Questionnaire Data reads them.
+CREATE TABLE QuestCategory (
+    Id DECIMAL(20,0) NOT NULL,
+    QuestId DECIMAL(20,0),
+    CategorySchemaId DECIMAL(20,0),
+    ListItemId DECIMAL(20,0),
+    CONSTRAINT QuestCategory_PK PRIMARY KEY (Id)
+);
+CREATE TABLE QuestCatValue_Numeric (
+    CategoryId DECIMAL(20,0) NOT NULL,
+    NumericValue DOUBLE,
+    CONSTRAINT QuestCatValue_Numeric_PK PRIMARY KEY (CategoryId)
+);
+CREATE TABLE QuestCatValue_Text (
+    CategoryId DECIMAL(20,0) NOT NULL,
+    TextValue TEXT,
+    CONSTRAINT QuestCatValue_Text_PK PRIMARY KEY (CategoryId)
+);
+CREATE TABLE QuestCatValue_SubcatId (
+    CategoryId DECIMAL(20,0) NOT NULL,
+    SelectedSubcategorySchemaId DECIMAL(20,0),
+    CONSTRAINT QuestCatValue_SubcatId_PK PRIMARY KEY (CategoryId)
 );
 CREATE TABLE IntervPlanQuestSession (
     SessionId DECIMAL(20,0) NOT NULL,

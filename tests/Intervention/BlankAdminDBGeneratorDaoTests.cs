@@ -53,10 +53,11 @@ public class BlankAdminDBGeneratorDaoTests : IDisposable
         Assert.Equal(5, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema").Rows.Count);
         Assert.Equal(1, Select(_blankDbFilePath, "SELECT Id FROM QuestSchema").Rows.Count);
         Assert.Equal(0, Select(_blankDbFilePath, "SELECT Id, ParticipantId, DateToBeCompleted FROM IntervPlan").Rows.Count);
+        Assert.Equal(0, Select(_blankDbFilePath, "SELECT CategoryId, TextValue FROM IntervPlanCatValue_Text").Rows.Count);
         Assert.Equal(1, Select(_blankDbFilePath, "SELECT Title FROM tblIntervPlanCategory1_Schema WHERE Title='Diet'").Rows.Count);
         List<SPIROLA_Lib.DB.AdminDBTables.TablesList> adminTables;
         SPIROLA_Lib.DB.AdminDBTables.FillAdminDBSchema(TypeOfAdminDB.TEMPLATE, Base_Lib.DB.DatabaseObjectType.Table, out adminTables);
-        Assert.Equal(19, adminTables.Count);
+        Assert.Equal(23, adminTables.Count);
         using (var connection = new System.Data.OleDb.OleDbConnection(DBConnectionOptions.CreateMSAccessDBConnOptions(_blankDbFilePath).ConnectionString))
         {
             connection.Open();

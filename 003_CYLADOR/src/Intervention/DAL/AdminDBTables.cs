@@ -71,6 +71,10 @@ namespace SPIROLA_Lib.DB
             Questionnaire,
             QuestSchema,
             Quest,
+            QuestCategory,
+            QuestCatValue_Numeric,
+            QuestCatValue_Text,
+            QuestCatValue_SubcatId,
             IntervPlanQuestSession,
             ParticipantsRoomsPlaces,
             Rooms,
@@ -95,8 +99,26 @@ namespace SPIROLA_Lib.DB
         /// </summary>
         public const string INTERV_PLAN_VIEW_SQL = "CREATE VIEW IntervPlan AS SELECT tblIntervPlan.Id AS Id, tblIntervPlan.InterventionId AS InterventionId, " +
             "Intervention.ParticipantId AS ParticipantId, tblIntervPlan.DateCreated AS DateCreated, tblIntervPlan.DateLastModified AS DateLastModified, " +
-            "tblIntervPlan.DateCompleted AS DateCompleted, NULL AS DateToBeCompleted, tblIntervPlan.Comments AS Comments " +
+            "tblIntervPlan.DateCompleted AS DateCompleted, NULL AS DateToBeCompleted, tblIntervPlan.Comments AS Comments, " +
+            "NULL AS DateCompleted_Safety, NULL AS DateCompleted_Lifestyle " +
             "FROM tblIntervPlan INNER JOIN Intervention ON tblIntervPlan.InterventionId = Intervention.InterventionId";
+
+        /// <summary>
+        /// The views of the administrative database (as in the template script): IntervPlan, and a
+        /// plan's categories and values as Export Intervention Data reads them.
+        /// </summary>
+        public static readonly string[] VIEWS_SQL = {
+            INTERV_PLAN_VIEW_SQL,
+            "CREATE VIEW IntervPlanCategory1 AS SELECT Id, InterventionPlanId, CategorySchemaId, ListItemId, SelectedSubcategorySchemaId, " +
+            "AdherenceToPlanItemId, PlanWasSuccessfulItemId FROM tblIntervPlanCategory1",
+            "CREATE VIEW IntervPlanCategory2 AS SELECT Id, InterventionPlanId, CategorySchemaId, ListItemId FROM tblIntervPlanCategory2",
+            "CREATE VIEW IntervPlanCatValue_Numeric AS SELECT Id AS CategoryId, NULL AS NumericValue FROM tblIntervPlanCategory2 WHERE 1=0",
+            "CREATE VIEW IntervPlanCatValue_Text AS SELECT Id AS CategoryId, TextValueSingleLine AS TextValue FROM tblIntervPlanCategory2 WHERE TextValueSingleLine IS NOT NULL " +
+            "UNION ALL SELECT Id AS CategoryId, TextValueMultiLine AS TextValue FROM tblIntervPlanCategory2 WHERE TextValueMultiLine IS NOT NULL",
+            "CREATE VIEW IntervPlanCatValue_SubcatId AS SELECT Id AS CategoryId, SelectedSubcategorySchemaId FROM tblIntervPlanCategory2",
+            "CREATE VIEW IntervPlanCatValue_AdherenceLevel AS SELECT Id AS CategoryId, AdherenceToPlanItemId FROM tblIntervPlanCategory2",
+            "CREATE VIEW IntervPlanCatValue_SucessStatus AS SELECT Id AS CategoryId, PlanWasSuccessfulItemId FROM tblIntervPlanCategory2"
+        };
 
         /// <summary>
         /// The name the table has in the database: the database's type and version live in

@@ -287,8 +287,8 @@ namespace CYLADOR.Intervention.DAL
                 spirolaDBConnection = spirolaDBConnection_Dest;
                 // Constraints are created last, once all kept rows are in place.
                 HelperDBFunctions.CreateDBObjectsInDBIfNeeded(spirolaDBConnection, adminDBSchema, false, DatabaseObjectType.ForeignKey);
-                // The plans as the plans/questionnaires list reads them (as in the template script).
-                HelperDBFunctions.ExecSQLUpdateStatements(spirolaDBConnection, new string[] { AdminDBTables.INTERV_PLAN_VIEW_SQL });
+                // The views the plans/questionnaires list and the export read (as in the template script).
+                HelperDBFunctions.ExecSQLUpdateStatements(spirolaDBConnection, AdminDBTables.VIEWS_SQL);
             }
             catch (Exception eToBeHandled)
             {

@@ -449,8 +449,8 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         public LoadedQuestInfo CurrLoadedQuestInfo { get; set; }
 
         /// <summary>
-        /// Previews the printed questionnaire of a read questionnaire: this version's questionnaire
-        /// document prints the fixed questionnaire schema.
+        /// Previews the printed questionnaire of a read questionnaire: the questionnaire schema with
+        /// the read answers.
         /// </summary>
         public void PrintPreviewQuestionnaireFromTempAdminDB(SPIROLA_Lib.Printing.PrintManager printManager,
             LoadedQuestInfo loadedQuestInfo, System.Windows.Forms.IWin32Window owner)
@@ -461,8 +461,10 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             }
             CYLADOR.Printing.Intervention.PrintDocument_IntervQuestionnaire questDocument =
                 new CYLADOR.Printing.Intervention.PrintDocument_IntervQuestionnaire(printManager);
+            loadedQuestInfo.CreateIntervQuestionnaire(-1);
             questDocument.InitBeforePrinting(CYLADOR.Intervention.Questionnaires.IntervQuestionnaireSchema.DefaultIntervQuestSchema);
             printManager.PrintPreviewDocument(questDocument, owner);
+            CYLADOR.Intervention.Questionnaires.IntervQuestionnaireSchema.DefaultIntervQuestSchema.ReleaseIntervPlanQuest();
         }
 
         /// <summary>
@@ -798,6 +800,35 @@ namespace CYLADOR.QuestionnaireLoading.BOL
                     if (page.Answers != null) answers.AddRange(page.Answers);
                 }
                 return answers;
+            }
+
+            /// <summary>
+            /// The read questionnaire on the questionnaire schema, which it stays mapped to: the answer
+            /// rows, page after page, answer the schema's yes/no questions in order (the first circle
+            /// Yes, the second No); the other questions stay empty.
+            /// </summary>
+            public CYLADOR.Intervention.Questionnaires.IntervQuestionnaire CreateIntervQuestionnaire(long questId)
+            {
+                CYLADOR.Intervention.Questionnaires.IntervQuestionnaireSchema schema =
+                    CYLADOR.Intervention.Questionnaires.IntervQuestionnaireSchema.DefaultIntervQuestSchema;
+                CYLADOR.Intervention.Questionnaires.IntervQuestionnaire quest =
+                    new CYLADOR.Intervention.Questionnaires.IntervQuestionnaire(questId, LoadedParticipantInfo.ParticipantInfo);
+                schema.MapToIntervPlanQuest(quest, true);
+                List<int> answers = GetAnswers();
+                int row = 0;
+                schema.ProcessCategorySchemas_All((CYLADOR.Intervention.IntervPlanQuestCategorySchema categorySchema, ref bool stopProcessing, object[] parameters) =>
+                {
+                    if (categorySchema.ValueDataType == CYLADOR.Intervention.CustomDataTypes.YES_NO_COMBO_DATATYPE && row < answers.Count)
+                    {
+                        int answer = answers[row++];
+                        if (answer == 0 || answer == 1)
+                        {
+                            categorySchema.IntervPlanQuestCategoryValue.ListItemValue =
+                                CYLADOR.Intervention.CustomDataTypes.YES_NO_COMBO_DATATYPE.GetCustomListItemById(answer == 0 ? 1 : 0);
+                        }
+                    }
+                }, true, null);
+                return quest;
             }
 
             /// <summary>The participant's data changed: look the participant up again.</summary>

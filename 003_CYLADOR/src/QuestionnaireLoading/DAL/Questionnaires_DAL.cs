@@ -37,8 +37,9 @@ namespace CYLADOR.QuestionnaireLoading.DAL
 
         /// <summary>
         /// Transfers the read questionnaires into the survey: a new Quest row of the participant in the
-        /// survey, or the survey's questionnaire it replaces (QuestIdUsedWhenTransferring), completed now.
-        /// Each questionnaire gets its transfer status; returns the number transferred.
+        /// survey, or the survey's questionnaire it replaces (QuestIdUsedWhenTransferring), completed now,
+        /// with its read answers (QuestCategory rows). Each questionnaire gets its transfer status;
+        /// returns the number transferred.
         /// </summary>
         public static int TransferQuestionnairesToSurvey(SurveyInfo survey, List<LoadedQuestInfo> questionnaires)
         {
@@ -57,7 +58,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                 DateTime now = DateTime.Now;
                 bool transferred = questId >= 0 && ExecuteOnAdminDB(
                     "UPDATE Quest SET DateCompleted = ?, DateLastModified = ?, SurveyId = ? WHERE QuestId = ?",
-                    now, now, survey.Id, questId);
+                    now, now, survey.Id, questId) && SaveQuestAnswers(loadedQuestInfo.CreateIntervQuestionnaire(questId));
                 loadedQuestInfo.QuestTransferedToMainDB = transferred ?
                     LoadedQuestInfo.QuestTransferedToMainDB_Status.Transferred : LoadedQuestInfo.QuestTransferedToMainDB_Status.FailedToTransfer;
                 if (transferred)
@@ -66,6 +67,33 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                 }
             }
             return countTransferred;
+        }
+
+        /// <summary>
+        /// Replaces the questionnaire's answers: a QuestCategory row for every question of its
+        /// schema (which it is mapped to) that has an answer. False, after the error is shown, when the database fails.
+        /// </summary>
+        protected static bool SaveQuestAnswers(CYLADOR.Intervention.Questionnaires.IntervQuestionnaire quest)
+        {
+            CYLADOR.Intervention.Questionnaires.IntervQuestionnaireSchema schema =
+                CYLADOR.Intervention.Questionnaires.IntervQuestionnaireSchema.DefaultIntervQuestSchema;
+            List<object[]> answers = new List<object[]>();
+            schema.ProcessCategorySchemas_All((CYLADOR.Intervention.IntervPlanQuestCategorySchema categorySchema, ref bool stopProcessing, object[] parameters) =>
+            {
+                CYLADOR.Intervention.IntervPlanQuestCategory answer = categorySchema.IntervPlanQuestCategoryValue;
+                if (answer != null && answer.ListItemValue != null && !answer.ListItemValue.IsNull)
+                {
+                    answers.Add(new object[] { answer.CategoryID, quest.Id, categorySchema.CategorySchemaID, answer.ListItemValue.Id });
+                }
+            }, true, null);
+            schema.ReleaseIntervPlanQuest();
+
+            bool saved = ExecuteOnAdminDB("DELETE FROM QuestCategory WHERE QuestId = ?", quest.Id);
+            foreach (object[] answer in answers)
+            {
+                saved = saved && ExecuteOnAdminDB("INSERT INTO QuestCategory (Id, QuestId, CategorySchemaId, ListItemId) VALUES (?, ?, ?, ?)", answer);
+            }
+            return saved;
         }
 
         /// <summary>

@@ -184,7 +184,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                     if (i == 0) // Query for completed quests or plans without draft plans 
                     {
                         sqlQuerySB.Append("SELECT Participants.ParticipantId_Company, " +
-                            "Participants.ParticipantId_Norvovik, " +
+                            "Participants.ParticipantId_Spirola AS ParticipantId_Norvovik, " +
                             "FirstName, LastName, ");
                         sqlQuerySB.Append(planQuest_TableName);
                         sqlQuerySB.Append(".");
@@ -283,7 +283,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                         // The number must change whenever a join is added or removed.
                         sqlQuerySB.Append(new string('(', _isSavePlansOperation ? 6 : 4));
                         sqlQuerySB.Append(string.Format(
-                            "(Participants INNER JOIN {0} ON Participants.ParticipantId_Norvovik={0}.ParticipantId)  ",
+                            "(Participants INNER JOIN {0} ON Participants.ParticipantId_Spirola={0}.ParticipantId)  ",
                             planQuest_TableName));
                         sqlQuerySB.Append(string.Format(
                             " LEFT OUTER JOIN {0} ON {1}.{2}={0}.{3})", planQuestCatTableName,

@@ -1,59 +1,36 @@
-using System;
-using System.Windows.Forms;
-
-using Base_Lib.UserControls;
-
 namespace CYLADOR
 {
     /// <summary>
     /// Group Evaluation > Chart Options: which group evaluation charts the multiple-charts view
     /// shows (Settings.ChartOptions.IsGroup..._Selected).
     /// </summary>
-    public partial class GroupEvalChartsToShowForm : FormBase
+    public class GroupEvalChartsToShowForm : IndivEvalChartsToShowForm
     {
         public GroupEvalChartsToShowForm()
         {
-            InitializeComponent();
-
-            SpirolaSettings.Settings.EvaluationChartOptions chartOptions = SpirolaSettings.Settings.CurrSettings.ChartOptions;
-
-            // The items are in the order of GroupEvalChartTypes.
-            checkedListBoxCharts.Items.Add("Means for FEV1", chartOptions.IsGroupFEV1Means_Selected);
-            checkedListBoxCharts.Items.Add("Means for FVC", chartOptions.IsGroupFVCMeans_Selected);
-            checkedListBoxCharts.Items.Add("Within-person Variation for FEV1", chartOptions.IsGroupWithinPersonVariation_Selected);
-            checkedListBoxCharts.Items.Add("Within-person Variation for FVC", chartOptions.IsGroupWithinPersonVariationFVC_Selected);
-
-            buttonApply.Enabled = checkedListBoxCharts.CheckedItems.Count > 0;
+            this.Text = "Group Evaluation - Charts to Show";
         }
 
-        private void checkedListBoxCharts_ItemCheck(object sender, ItemCheckEventArgs e)
+        protected override string[] ChartNames
         {
-            // ItemCheck comes before the item changes, so the count is corrected by the new value.
-            int numOfChecked = checkedListBoxCharts.CheckedItems.Count +
-                (e.NewValue == CheckState.Checked ? 1 : 0) - (e.CurrentValue == CheckState.Checked ? 1 : 0);
-
-            // At least one chart is shown.
-            buttonApply.Enabled = numOfChecked > 0;
+            get { return new string[] { "Means for FEV1", "Means for FVC", "Within-person Variation for FEV1", "Within-person Variation for FVC" }; }
         }
 
-        private void buttonApply_Click(object sender, EventArgs e)
+        protected override bool[] GetSelectedCharts(SpirolaSettings.Settings.EvaluationChartOptions chartOptions)
         {
-            SpirolaSettings.Settings.EvaluationChartOptions chartOptions = SpirolaSettings.Settings.CurrSettings.ChartOptions;
+            return new bool[] { chartOptions.IsGroupFEV1Means_Selected, chartOptions.IsGroupFVCMeans_Selected,
+                chartOptions.IsGroupWithinPersonVariation_Selected, chartOptions.IsGroupWithinPersonVariationFVC_Selected };
+        }
 
-            chartOptions.IsGroupFEV1Means_Selected = checkedListBoxCharts.GetItemChecked(0);
-            chartOptions.IsGroupFVCMeans_Selected = checkedListBoxCharts.GetItemChecked(1);
-            chartOptions.IsGroupWithinPersonVariation_Selected = checkedListBoxCharts.GetItemChecked(2);
-            chartOptions.IsGroupWithinPersonVariationFVC_Selected = checkedListBoxCharts.GetItemChecked(3);
+        protected override void ApplySelectedCharts(SpirolaSettings.Settings.EvaluationChartOptions chartOptions, bool[] selectedCharts)
+        {
+            chartOptions.IsGroupFEV1Means_Selected = selectedCharts[0];
+            chartOptions.IsGroupFVCMeans_Selected = selectedCharts[1];
+            chartOptions.IsGroupWithinPersonVariation_Selected = selectedCharts[2];
+            chartOptions.IsGroupWithinPersonVariationFVC_Selected = selectedCharts[3];
 
             // Drawing the charts panel builds the list of displayed charts again.
             SpirolaForm.GetInstance().RefreshSpirolaChartsPanel(true);
-
-            this.Close();
-        }
-
-        private void buttonExit_Click(object sender, EventArgs e)
-        {
-            this.Close();
         }
     }
 }

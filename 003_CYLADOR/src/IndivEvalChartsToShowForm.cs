@@ -8,7 +8,8 @@ namespace CYLADOR
     /// <summary>
     /// Individual Evaluation > Chart Options (and the charts' "select charts to show" menu): which
     /// individual evaluation charts the multiple-charts view shows
-    /// (Settings.ChartOptions.IsIndividual..._Selected).
+    /// (Settings.ChartOptions.IsIndividual..._Selected). GroupEvalChartsToShowForm does the same for
+    /// the group evaluation charts.
     /// </summary>
     public partial class IndivEvalChartsToShowForm : FormBase
     {
@@ -16,15 +17,37 @@ namespace CYLADOR
         {
             InitializeComponent();
 
-            SpirolaSettings.Settings.EvaluationChartOptions chartOptions = SpirolaSettings.Settings.CurrSettings.ChartOptions;
-
-            // The items are in the order of IndividualEvalChartTypes.
-            checkedListBoxCharts.Items.Add("FEV1 Evaluation", chartOptions.IsIndividualFEV1_Selected);
-            checkedListBoxCharts.Items.Add("FVC Evaluation", chartOptions.IsIndividualFVC_Selected);
-            checkedListBoxCharts.Items.Add("Percent Predicted", chartOptions.IsIndividualPercentPredicted_Selected);
-            checkedListBoxCharts.Items.Add("Summary Report", chartOptions.IsIndividualReports_Selected);
+            // The items are in the order of the chart types (IndividualEvalChartTypes, GroupEvalChartTypes).
+            string[] chartNames = ChartNames;
+            bool[] selectedCharts = GetSelectedCharts(SpirolaSettings.Settings.CurrSettings.ChartOptions);
+            for (int i = 0; i < chartNames.Length; i++)
+                checkedListBoxCharts.Items.Add(chartNames[i], selectedCharts[i]);
 
             buttonApply.Enabled = checkedListBoxCharts.CheckedItems.Count > 0;
+        }
+
+        protected virtual string[] ChartNames
+        {
+            get { return new string[] { "FEV1 Evaluation", "FVC Evaluation", "Percent Predicted", "Summary Report" }; }
+        }
+
+        protected virtual bool[] GetSelectedCharts(SpirolaSettings.Settings.EvaluationChartOptions chartOptions)
+        {
+            return new bool[] { chartOptions.IsIndividualFEV1_Selected, chartOptions.IsIndividualFVC_Selected,
+                chartOptions.IsIndividualPercentPredicted_Selected, chartOptions.IsIndividualReports_Selected };
+        }
+
+        /// <summary>
+        /// Keeps the checked charts in the settings and shows them.
+        /// </summary>
+        protected virtual void ApplySelectedCharts(SpirolaSettings.Settings.EvaluationChartOptions chartOptions, bool[] selectedCharts)
+        {
+            chartOptions.IsIndividualFEV1_Selected = selectedCharts[0];
+            chartOptions.IsIndividualFVC_Selected = selectedCharts[1];
+            chartOptions.IsIndividualPercentPredicted_Selected = selectedCharts[2];
+            chartOptions.IsIndividualReports_Selected = selectedCharts[3];
+
+            SpirolaForm.GetInstance().OnShownChartsListChanged();
         }
 
         private void checkedListBoxCharts_ItemCheck(object sender, ItemCheckEventArgs e)
@@ -39,14 +62,10 @@ namespace CYLADOR
 
         private void buttonApply_Click(object sender, EventArgs e)
         {
-            SpirolaSettings.Settings.EvaluationChartOptions chartOptions = SpirolaSettings.Settings.CurrSettings.ChartOptions;
-
-            chartOptions.IsIndividualFEV1_Selected = checkedListBoxCharts.GetItemChecked(0);
-            chartOptions.IsIndividualFVC_Selected = checkedListBoxCharts.GetItemChecked(1);
-            chartOptions.IsIndividualPercentPredicted_Selected = checkedListBoxCharts.GetItemChecked(2);
-            chartOptions.IsIndividualReports_Selected = checkedListBoxCharts.GetItemChecked(3);
-
-            SpirolaForm.GetInstance().OnShownChartsListChanged();
+            bool[] selectedCharts = new bool[checkedListBoxCharts.Items.Count];
+            for (int i = 0; i < selectedCharts.Length; i++)
+                selectedCharts[i] = checkedListBoxCharts.GetItemChecked(i);
+            ApplySelectedCharts(SpirolaSettings.Settings.CurrSettings.ChartOptions, selectedCharts);
 
             this.Close();
         }

@@ -32,13 +32,21 @@ namespace Tests.Startup
         public void SecondStartHandsItsParticipantIdToTheRunningInstanceAndEnds()
         {
             Directory.CreateDirectory(_home);
-            Process first = StartCylador(string.Empty), second = null;
+            Process first = null, second = null;
             try
             {
                 // Mono writes the registry to its file a few seconds after the first start sets it.
                 string registry = Path.Combine(_home, ".mono", "registry", "CurrentUser", "values.xml");
-                Assert.True(SpinWait.SpinUntil(() => File.Exists(registry) && File.ReadAllText(registry).Contains("SpirolaStarted"), 60000),
-                    "the first start registers itself as running");
+                Func<bool> registered = () => File.Exists(registry) && File.ReadAllText(registry).Contains("SpirolaStarted");
+                // Two programs started at the same moment (parallel test runs) can choose the same free port;
+                // the one that cannot listen on it ends without a window, so it is started again.
+                for (int attempt = 0; attempt < 3 && !registered(); attempt++)
+                {
+                    first?.Dispose();
+                    first = StartCylador(string.Empty);
+                    SpinWait.SpinUntil(() => first.HasExited || registered(), 60000);
+                }
+                Assert.True(registered(), "the first start registers itself as running");
                 // The running program answers through its main window, which is shown by then.
                 Thread.Sleep(5000);
 

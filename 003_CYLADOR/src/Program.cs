@@ -21,6 +21,16 @@ namespace CYLADOR
         static void Main(string[] Args)
         {
             Application.EnableVisualStyles();
+            // An exception that a window's event handler lets through is shown in the
+            // ThreadExceptionDialog and the program goes on, as .NET does by default; Mono, whose
+            // Environment.UserInteractive is false, would print it and end the program.
+            Application.ThreadException += delegate (object sender, System.Threading.ThreadExceptionEventArgs e)
+            {
+                if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort)
+                {
+                    Application.Exit();
+                }
+            };
 
             SpirolaManager.SpirolaStartMode spirolaStartMode = SpirolaManager.SpirolaStartMode.SingleSpirolaInstance;
 

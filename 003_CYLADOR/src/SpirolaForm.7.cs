@@ -337,7 +337,7 @@ namespace CYLADOR
             // The dialog starts in the parent folder of the configured received-requests folder.
             // The path must contain a directory separator, or Substring gets -1 and throws.
             string requiredFilePath = SpirolaSettings.Settings.CurrSettings.ReceivedWorkplaceSafetyRequestsFolder.Substring(0, SpirolaSettings.Settings.CurrSettings.ReceivedWorkplaceSafetyRequestsFolder.LastIndexOf(Path.DirectorySeparatorChar));
-            OpenFileDialog openFileDlg = HelperFunctions.ShowOpenFileDialog("Select Received SyroLia File", requiredFilePath, null, HelperFunctions.FileDialogFilter.dat, false, out dlgRes);
+            OpenFileDialog openFileDlg = HelperFunctions.ShowOpenFileDialog("Select Received SyroLia File", requiredFilePath, null, HelperFunctions.FileDialogFilter.SPIROLARequestFiles, false, out dlgRes);
 
             if (dlgRes != DialogResult.OK)
                 return;

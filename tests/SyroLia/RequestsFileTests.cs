@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.OleDb;
 using System.IO;
 using CYLADOR.Intervention;
 using CYLADOR.Intervention.BOL.IntervQuestPlans.Session;
@@ -83,6 +84,11 @@ public class RequestsFileTests : IDisposable
     {
         IntervPlan plan = SavePlan(7, null);
         SavePlan(8, new DateTime(2011, 5, 20));
+        using (var conn = new OleDbConnection(_connStr))
+        {
+            conn.Open();
+            new OleDbCommand("INSERT INTO Intervention (InterventionId, ParticipantId) VALUES (7, 42)", conn).ExecuteNonQuery();
+        }
         IntervPlanQuestSessionManager sessionManager = SaveSession(DateTime.Today);
         long sessionId = sessionManager.SessionInfo.SessionId;
         Assert.Equal(PlanQuestSessionStatus.Active, IntervPlanQuestSessionDao.LoadSessionsInfos(true, sessionManager, sessionId)[0].Status);
@@ -107,6 +113,13 @@ public class RequestsFileTests : IDisposable
         Assert.Equal(PlanQuestSessionStatus.Sent, sessionInfo.Status);
         Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(syroLiaManager, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.AllIntervPlansQuest));
         Assert.Equal(new List<long> { plan.Id }, PlanIds(syroLiaManager.IntervPlansQuestGridViewDataSource));
+        // SyroLia's plans list reads the plans (with their participants) from the file as from an administrative database.
+        using (var conn = new OleDbConnection(syroLiaManager.SessionDBConnectionOptions.ConnectionString))
+        {
+            conn.Open();
+            var command = new OleDbCommand("SELECT ParticipantId FROM IntervPlan WHERE Id=" + plan.Id, conn);
+            Assert.Equal(42, Convert.ToInt64(command.ExecuteScalar()));
+        }
 
         // The assessor answers the plan in the file.
         string requestsConnStr = syroLiaManager.SessionDBConnectionOptions.ConnectionString;

@@ -194,6 +194,8 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
                 List<AdminDBTables.TablesList> tables;
                 DataSet adminDBSchema = AdminDBTables.FillAdminDBSchema(AdminDBTables.TypeOfAdminDB.TEMPLATE, DatabaseObjectType.Table, out tables);
                 HelperDBFunctions.CreateDBObjectsInDBIfNeeded(requestsDBConn, adminDBSchema, false, DatabaseObjectType.Table);
+                // The plans as the plans list reads them where the file is answered.
+                HelperDBFunctions.ExecSQLUpdateStatements(requestsDBConn, new string[] { AdminDBTables.INTERV_PLAN_VIEW_SQL });
                 Execute(requestsDBConn, "INSERT INTO DatabaseInfo (Id, DB_TYPE_ID, DB_VERSION_ID, DB_SUBVERSION) VALUES (1, ?, ?, ?)",
                         (long)SpirolaDBConnection.DatabaseType.IntervPlanQuestSessionDB, SpirolaDBConnection.DatabaseValidator.GetNorvovikDBVersionId(),
                         SpirolaDBConnection.DatabaseValidator.GetLastSubversionForCurVersionOfDB(SpirolaDBConnection.DatabaseType.IntervPlanQuestSessionDB));

@@ -97,16 +97,60 @@ namespace SPIROLA_Lib.Worksite
 
     /// <summary>
     /// The worksites list as a list box, combobox or grid column shows it; with a "no worksite"
-    /// entry first when asked.
+    /// entry first when asked. It is a view of the shared Worksites list, so a list box that is
+    /// bound again, or a grid's combobox as it opens, shows the worksites added since.
     /// </summary>
     public class WorksitesDataSource : BindingList<Worksite>
     {
         public WorksitesDataSource(bool addNullWorksite)
+            : base(new WorksitesView(addNullWorksite ? Worksite.CreateNullWorksite() : null))
         {
-            if (addNullWorksite)
-                Add(Worksite.CreateNullWorksite());
-            foreach (Worksite worksite in Worksite.Worksites)
-                Add(worksite);
+        }
+
+        protected class WorksitesView : IList<Worksite>
+        {
+            protected Worksite _nullWorksite;
+
+            public WorksitesView(Worksite nullWorksite) { _nullWorksite = nullWorksite; }
+
+            protected int Offset { get { return _nullWorksite == null ? 0 : 1; } }
+            public int Count { get { return Worksite.Worksites.Count + Offset; } }
+            public bool IsReadOnly { get { return true; } }
+
+            public Worksite this[int index]
+            {
+                get { return index < Offset ? _nullWorksite : Worksite.Worksites.GetItemAt(index - Offset); }
+                set { throw new NotSupportedException(); }
+            }
+
+            public int IndexOf(Worksite item)
+            {
+                for (int i = 0; i < Count; i++)
+                    if (this[i] == item)
+                        return i;
+                return -1;
+            }
+
+            public bool Contains(Worksite item) { return IndexOf(item) >= 0; }
+
+            public void CopyTo(Worksite[] array, int arrayIndex)
+            {
+                for (int i = 0; i < Count; i++)
+                    array[arrayIndex + i] = this[i];
+            }
+
+            public IEnumerator<Worksite> GetEnumerator()
+            {
+                for (int i = 0; i < Count; i++)
+                    yield return this[i];
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+            public void Add(Worksite item) { throw new NotSupportedException(); }
+            public void Insert(int index, Worksite item) { throw new NotSupportedException(); }
+            public bool Remove(Worksite item) { throw new NotSupportedException(); }
+            public void RemoveAt(int index) { throw new NotSupportedException(); }
+            public void Clear() { throw new NotSupportedException(); }
         }
     }
 

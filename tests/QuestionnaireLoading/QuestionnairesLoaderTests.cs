@@ -76,12 +76,14 @@ public class QuestionnairesLoaderTests : IDisposable
         Assert.Equal(0, selected);
 
         // Ignoring the first questionnaire's first page leaves its other pages to no questionnaire;
-        // the others keep their Ids.
+        // the others keep their Ids, and the current one stays current (the transfer reports its status there).
         long secondId = second.Id;
+        loader.CurrLoadedQuestInfo = second;
         _pages[0].SetPageData(L.LoadedPageInfo.QuestPageSelectionsMode.PageDataIsIgnored, 1);
         loader.RecreateQuestionnairesOnPageDataChanged();
         Assert.Equal(2, loader.ScanedQuestionnaires.Count);
         Assert.Equal(secondId, loader.ScanedQuestionnaires.FindLoadedQuestInfo(secondId).Id);
+        Assert.Same(loader.ScanedQuestionnaires.FindLoadedQuestInfo(secondId), loader.CurrLoadedQuestInfo);
         Assert.True(loader.ScanedQuestionnaires[0].ShouldBeTransferredToDB);
 
         // A participant deleted from the loaded participants no longer belongs to the questionnaire.

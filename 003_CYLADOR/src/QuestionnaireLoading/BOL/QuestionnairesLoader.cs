@@ -511,7 +511,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         /// Makes the questionnaires again from the pages as they stand: a page used as page 1 starts a
         /// questionnaire, the pages after it belong to it; pages before the first page 1 and ignored
         /// pages belong to none. A questionnaire made from the same first page keeps its Id, its
-        /// transfer mark and status.
+        /// transfer mark and status, and stays the current questionnaire.
         /// </summary>
         public void RecreateQuestionnairesOnPageDataChanged()
         {
@@ -546,6 +546,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             {
                 _scanedQuestionnaires.Add(quest);
             }
+            CurrLoadedQuestInfo = CurrLoadedQuestInfo == null ? null : _scanedQuestionnaires.FindLoadedQuestInfo(CurrLoadedQuestInfo.Id);
             SetStatusesForQuestWithSimilarIdMarkedForTransfer();
         }
 

@@ -92,4 +92,16 @@ public class QuestionnairesLoaderTests : IDisposable
         Assert.True(loader.ScanedQuestionnaires[0].LoadedParticipantInfo.ParticipantDoesNotExistInDB);
         Assert.False(loader.ScanedQuestionnaires[0].ShouldBeTransferredToDB);
     }
+
+    [Fact]
+    public void APageWhoseSelectionsTheUserMakesLeavesTheNextPagesAnswersInTheirRows()
+    {
+        Scan("204518", 1, 0, 3, 4);
+        _pages[1].SetPageData(L.LoadedPageInfo.QuestPageSelectionsMode.SelectionAreMadeByUser, 2);
+
+        List<int> answers = new L(null, null, "scanned.pdf", _pages).ScanedQuestionnaires[0].GetAnswers();
+
+        Assert.Equal(-1, answers[L.NumOfAnswerRowsOnPage(1)]);
+        Assert.Equal(3, answers[L.NumOfAnswerRowsOnPage(1) + L.NumOfAnswerRowsOnPage(2)]);
+    }
 }

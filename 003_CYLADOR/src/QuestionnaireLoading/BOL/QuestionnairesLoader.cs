@@ -792,13 +792,16 @@ namespace CYLADOR.QuestionnaireLoading.BOL
                 get { return QuestCanBeTransferredToDB ? LoadedPageInfo._imageStatusOk : LoadedPageInfo._imageStatusError; }
             }
 
-            /// <summary>The answers of all pages, page after page.</summary>
+            /// <summary>
+            /// The answers of all pages, page after page; a page whose rows were not read (one whose
+            /// selections the user makes) answers none of its rows, so the next pages keep their rows.
+            /// </summary>
             public List<int> GetAnswers()
             {
                 List<int> answers = new List<int>();
                 foreach (LoadedPageInfo page in _questPageInfos)
                 {
-                    if (page.Answers != null) answers.AddRange(page.Answers);
+                    answers.AddRange(page.Answers ?? System.Linq.Enumerable.Repeat(-1, NumOfAnswerRowsOnPage(page.AssignedPageNum)));
                 }
                 return answers;
             }

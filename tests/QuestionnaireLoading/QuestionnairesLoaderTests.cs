@@ -104,4 +104,20 @@ public class QuestionnairesLoaderTests : IDisposable
         Assert.Equal(-1, answers[L.NumOfAnswerRowsOnPage(1)]);
         Assert.Equal(3, answers[L.NumOfAnswerRowsOnPage(1) + L.NumOfAnswerRowsOnPage(2)]);
     }
+
+    [Fact]
+    public void AnIdNotFoundOffersTheParticipantsWithSimilarIdsAndAssignsNoneOfThem()
+    {
+        var participants = new ParticipantInfosList<ParticipantInfoBasic>(false, 10, false);
+        participants.AddSorted(new ParticipantInfoBasic("204518"));
+        participants.AddSorted(new ParticipantInfoBasic("204519"));
+        Scan("2045?8", 1, 2, 3, 4);
+
+        L.LoadedParticipantInfo participant = new L(null, participants, "scanned.pdf", _pages).ScanedQuestionnaires[0].LoadedParticipantInfo;
+        int selected;
+
+        Assert.Equal(2, participant.FindParticipantsWithSimilarId(out selected).Count);
+        Assert.Equal(-1, selected);
+        Assert.True(participant.ParticipantDoesNotExistInDB);
+    }
 }

@@ -659,7 +659,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             /// <summary>
             /// The loaded participants whose ID matches the read one in every digit read, or in all but
             /// one (a mark may be misread); a participant the user chose comes first. selectedIndex is the
-            /// assigned participant's place in the list (0 when it is not in it, -1 for an empty list).
+            /// assigned participant's place in the list, -1 while none is assigned (the user picks one).
             /// </summary>
             public IList<ParticipantInfoBasic> FindParticipantsWithSimilarId(out int selectedIndex)
             {
@@ -678,7 +678,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
                         }
                     }
                 }
-                selectedIndex = similar.Count == 0 ? -1 : Math.Max(0, similar.IndexOf(_participantInfo));
+                selectedIndex = similar.IndexOf(_participantInfo);
                 return similar;
             }
 

@@ -120,4 +120,14 @@ public class QuestionnairesLoaderTests : IDisposable
         Assert.Equal(-1, selected);
         Assert.True(participant.ParticipantDoesNotExistInDB);
     }
+
+    [Fact]
+    public void AnUnknownIdIsCarriedAsParticipantsKeepIt_SoTheParticipantCreatedWithItIsMatched()
+    {
+        Scan("000099", 1, 2, 3, 4);
+
+        L.LoadedQuestInfo quest = new L(null, new ParticipantInfosList<ParticipantInfoBasic>(false, 10, false), "scanned.pdf", _pages).ScanedQuestionnaires[0];
+
+        Assert.Equal("99", quest.ParticipantID);
+    }
 }

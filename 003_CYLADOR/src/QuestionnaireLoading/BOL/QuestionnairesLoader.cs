@@ -588,7 +588,8 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         /// <summary>
         /// The participant of a loaded questionnaire: found among the loaded participants by the ID
         /// read from the first page, or chosen by the user. When none is, a participant that exists
-        /// only here carries the read ID.
+        /// only here carries the read ID as participants' IDs are kept (without leading zeros), so a
+        /// participant created with that ID is found for it.
         /// </summary>
         public class LoadedParticipantInfo
         {
@@ -645,7 +646,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
                 }
                 else
                 {
-                    _participantInfo = new ParticipantInfoBasic(_idFromGrid);
+                    _participantInfo = new ParticipantInfoBasic(_idFromGrid.TrimStart('0'));
                     ParticipantDoesNotExistInDB = true;
                 }
             }

@@ -511,7 +511,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         /// Makes the questionnaires again from the pages as they stand: a page used as page 1 starts a
         /// questionnaire, the pages after it belong to it; pages before the first page 1 and ignored
         /// pages belong to none. A questionnaire made from the same first page keeps its Id, its
-        /// transfer mark and status.
+        /// transfer mark and status, and stays the current questionnaire.
         /// </summary>
         public void RecreateQuestionnairesOnPageDataChanged()
         {
@@ -546,6 +546,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             {
                 _scanedQuestionnaires.Add(quest);
             }
+            CurrLoadedQuestInfo = CurrLoadedQuestInfo == null ? null : _scanedQuestionnaires.FindLoadedQuestInfo(CurrLoadedQuestInfo.Id);
             SetStatusesForQuestWithSimilarIdMarkedForTransfer();
         }
 
@@ -587,7 +588,8 @@ namespace CYLADOR.QuestionnaireLoading.BOL
         /// <summary>
         /// The participant of a loaded questionnaire: found among the loaded participants by the ID
         /// read from the first page, or chosen by the user. When none is, a participant that exists
-        /// only here carries the read ID.
+        /// only here carries the read ID as participants' IDs are kept (without leading zeros), so a
+        /// participant created with that ID is found for it.
         /// </summary>
         public class LoadedParticipantInfo
         {
@@ -644,7 +646,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
                 }
                 else
                 {
-                    _participantInfo = new ParticipantInfoBasic(_idFromGrid);
+                    _participantInfo = new ParticipantInfoBasic(_idFromGrid.TrimStart('0'));
                     ParticipantDoesNotExistInDB = true;
                 }
             }
@@ -658,7 +660,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
             /// <summary>
             /// The loaded participants whose ID matches the read one in every digit read, or in all but
             /// one (a mark may be misread); a participant the user chose comes first. selectedIndex is the
-            /// assigned participant's place in the list (0 when it is not in it, -1 for an empty list).
+            /// assigned participant's place in the list, -1 while none is assigned (the user picks one).
             /// </summary>
             public IList<ParticipantInfoBasic> FindParticipantsWithSimilarId(out int selectedIndex)
             {
@@ -677,7 +679,7 @@ namespace CYLADOR.QuestionnaireLoading.BOL
                         }
                     }
                 }
-                selectedIndex = similar.Count == 0 ? -1 : Math.Max(0, similar.IndexOf(_participantInfo));
+                selectedIndex = similar.IndexOf(_participantInfo);
                 return similar;
             }
 
@@ -791,13 +793,16 @@ namespace CYLADOR.QuestionnaireLoading.BOL
                 get { return QuestCanBeTransferredToDB ? LoadedPageInfo._imageStatusOk : LoadedPageInfo._imageStatusError; }
             }
 
-            /// <summary>The answers of all pages, page after page.</summary>
+            /// <summary>
+            /// The answers of all pages, page after page; a page whose rows were not read (one whose
+            /// selections the user makes) answers none of its rows, so the next pages keep their rows.
+            /// </summary>
             public List<int> GetAnswers()
             {
                 List<int> answers = new List<int>();
                 foreach (LoadedPageInfo page in _questPageInfos)
                 {
-                    if (page.Answers != null) answers.AddRange(page.Answers);
+                    answers.AddRange(page.Answers ?? System.Linq.Enumerable.Repeat(-1, NumOfAnswerRowsOnPage(page.AssignedPageNum)));
                 }
                 return answers;
             }

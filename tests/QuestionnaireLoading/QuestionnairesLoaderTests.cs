@@ -76,12 +76,14 @@ public class QuestionnairesLoaderTests : IDisposable
         Assert.Equal(0, selected);
 
         // Ignoring the first questionnaire's first page leaves its other pages to no questionnaire;
-        // the others keep their Ids.
+        // the others keep their Ids, and the current one stays current (the transfer reports its status there).
         long secondId = second.Id;
+        loader.CurrLoadedQuestInfo = second;
         _pages[0].SetPageData(L.LoadedPageInfo.QuestPageSelectionsMode.PageDataIsIgnored, 1);
         loader.RecreateQuestionnairesOnPageDataChanged();
         Assert.Equal(2, loader.ScanedQuestionnaires.Count);
         Assert.Equal(secondId, loader.ScanedQuestionnaires.FindLoadedQuestInfo(secondId).Id);
+        Assert.Same(loader.ScanedQuestionnaires.FindLoadedQuestInfo(secondId), loader.CurrLoadedQuestInfo);
         Assert.True(loader.ScanedQuestionnaires[0].ShouldBeTransferredToDB);
 
         // A participant deleted from the loaded participants no longer belongs to the questionnaire.
@@ -89,5 +91,43 @@ public class QuestionnairesLoaderTests : IDisposable
         loader.ScanedQuestionnaires[0].OnParticipantDataChanged();
         Assert.True(loader.ScanedQuestionnaires[0].LoadedParticipantInfo.ParticipantDoesNotExistInDB);
         Assert.False(loader.ScanedQuestionnaires[0].ShouldBeTransferredToDB);
+    }
+
+    [Fact]
+    public void APageWhoseSelectionsTheUserMakesLeavesTheNextPagesAnswersInTheirRows()
+    {
+        Scan("204518", 1, 0, 3, 4);
+        _pages[1].SetPageData(L.LoadedPageInfo.QuestPageSelectionsMode.SelectionAreMadeByUser, 2);
+
+        List<int> answers = new L(null, null, "scanned.pdf", _pages).ScanedQuestionnaires[0].GetAnswers();
+
+        Assert.Equal(-1, answers[L.NumOfAnswerRowsOnPage(1)]);
+        Assert.Equal(3, answers[L.NumOfAnswerRowsOnPage(1) + L.NumOfAnswerRowsOnPage(2)]);
+    }
+
+    [Fact]
+    public void AnIdNotFoundOffersTheParticipantsWithSimilarIdsAndAssignsNoneOfThem()
+    {
+        var participants = new ParticipantInfosList<ParticipantInfoBasic>(false, 10, false);
+        participants.AddSorted(new ParticipantInfoBasic("204518"));
+        participants.AddSorted(new ParticipantInfoBasic("204519"));
+        Scan("2045?8", 1, 2, 3, 4);
+
+        L.LoadedParticipantInfo participant = new L(null, participants, "scanned.pdf", _pages).ScanedQuestionnaires[0].LoadedParticipantInfo;
+        int selected;
+
+        Assert.Equal(2, participant.FindParticipantsWithSimilarId(out selected).Count);
+        Assert.Equal(-1, selected);
+        Assert.True(participant.ParticipantDoesNotExistInDB);
+    }
+
+    [Fact]
+    public void AnUnknownIdIsCarriedAsParticipantsKeepIt_SoTheParticipantCreatedWithItIsMatched()
+    {
+        Scan("000099", 1, 2, 3, 4);
+
+        L.LoadedQuestInfo quest = new L(null, new ParticipantInfosList<ParticipantInfoBasic>(false, 10, false), "scanned.pdf", _pages).ScanedQuestionnaires[0];
+
+        Assert.Equal("99", quest.ParticipantID);
     }
 }

@@ -40,7 +40,7 @@ namespace Tests.Startup
                 Func<bool> registered = () => File.Exists(registry) && File.ReadAllText(registry).Contains("SpirolaStarted");
                 // Two programs started at the same moment (parallel test runs) can choose the same free port;
                 // the one that cannot listen on it ends without a window, so it is started again.
-                for (int attempt = 0; attempt < 3 && !registered(); attempt++)
+                for (int attempt = 0; attempt < 3 && !registered() && (first == null || first.HasExited); attempt++)
                 {
                     first?.Dispose();
                     first = StartCylador(string.Empty);

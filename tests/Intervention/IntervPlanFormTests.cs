@@ -43,6 +43,7 @@ public class IntervPlanFormTests : IDisposable
                     listedSections.AddRange(form.Controls.OfType<ListBox>().Single().Items.Cast<string>());
                     form.Controls.OfType<TextBox>().Single(textBox => textBox.Multiline).Text = "Referred to the quit line";
                     form.Controls.OfType<CheckBox>().Single().Checked = true;
+                    planForm.LoadCategoriesToControls(); // as a closing category form does: what was typed stays
                     Button save = form.Controls.OfType<Button>().Single(button => button.Text == "Save");
                     form.BeginInvoke((Action)(() => save.PerformClick()));
                 }

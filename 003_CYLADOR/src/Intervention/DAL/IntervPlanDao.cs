@@ -169,7 +169,7 @@ namespace CYLADOR.Intervention.DAL
        #endregion
 
         #region Create/Load Methods for Quest Objects
-        public static IntervPlan LoadIntervPlan(string connectionStr, ParticipantInfo participantInfo, long intervPlanId)
+        public static IntervPlan LoadIntervPlan(string connectionStr, SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo, long intervPlanId)
         {
             return LoadCreateIntervPlan(connectionStr, participantInfo, intervPlanId, -1);
         }
@@ -194,7 +194,7 @@ namespace CYLADOR.Intervention.DAL
         /// Otherwise the stored plan is loaded, and intervId is overwritten by the stored
         /// InterventionId.
         /// </summary>
-        private static IntervPlan LoadCreateIntervPlan(string connectionStr, ParticipantInfo participantInfo, long intervPlanId, long intervId)
+        private static IntervPlan LoadCreateIntervPlan(string connectionStr, SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo, long intervPlanId, long intervId)
         {
 
             IntervPlan intervPlan = null;

@@ -7,12 +7,12 @@ namespace CYLADOR.Intervention.InterventionPlans
     public class IntervPlan : IntervPlanQuest
     {
         #region Constructors
-        public IntervPlan(IntervPlanSchema intervPlanSchema, long intervId, CYLADOR.SpirometryData.ParticipantInfo participantInfo)
+        public IntervPlan(IntervPlanSchema intervPlanSchema, long intervId, SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo)
             : base(intervPlanSchema, intervId, participantInfo)
         {
         }
 
-        public IntervPlan(long id, IntervPlanSchema intervPlanSchema, long intervId, CYLADOR.SpirometryData.ParticipantInfo participantInfo)
+        public IntervPlan(long id, IntervPlanSchema intervPlanSchema, long intervId, SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo)
             : base(id, intervPlanSchema, intervId, participantInfo)
         {
         }

@@ -33,6 +33,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             _intervPlan = intervPlan;
             InitControls();
             LoadCategoriesToControls();
+            textBoxComments.Text = _intervPlan.Comments;
+            checkBoxCompleted.Checked = _intervPlan.DateCompleted != null;
         }
 
         /// <summary>
@@ -61,7 +63,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         /// <summary>
         /// Loads the stored plan and shows it; null when it cannot be loaded.
         /// </summary>
-        public static IntervPlanForm OpenLoadIntervPlanForm(Form openingForm, ParticipantInfo participantInfo, long intervPlanId)
+        public static IntervPlanForm OpenLoadIntervPlanForm(Form openingForm, SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo, long intervPlanId)
         {
             IntervPlan intervPlan;
             try
@@ -106,8 +108,6 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             }
             if (listBoxCategories.Items.Count > 0)
                 listBoxCategories.SelectedIndex = Math.Max(0, Math.Min(selectedIndex, listBoxCategories.Items.Count - 1));
-            textBoxComments.Text = _intervPlan.Comments;
-            checkBoxCompleted.Checked = _intervPlan.DateCompleted != null;
         }
 
         public override Base_Lib.UserControls.FormBase OpeningForm

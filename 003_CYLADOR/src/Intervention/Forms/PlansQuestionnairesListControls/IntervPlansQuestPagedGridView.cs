@@ -123,7 +123,7 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
         /// </summary>
         void EditIntervPlan(IntervPlanQuest planQuest)
         {
-            IntervPlanForm form = IntervPlanForm.OpenLoadIntervPlanForm(FindForm(), planQuest.ParticipantInfo as ParticipantInfo, planQuest.Id);
+            IntervPlanForm form = IntervPlanForm.OpenLoadIntervPlanForm(FindForm(), planQuest.ParticipantInfo, planQuest.Id);
             if (form == null || form.IntervPlan == null)
                 return;
             planQuest.DateLastModified = form.IntervPlan.DateLastModified;

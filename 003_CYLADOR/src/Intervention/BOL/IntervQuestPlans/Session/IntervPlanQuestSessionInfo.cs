@@ -85,6 +85,14 @@ namespace SPIROLA_Lib.Intervention.BOL.Session
         [Browsable(false)]
         public bool IsDirty { get { return _isDirty; } }
 
+        /// <summary>
+        /// The captions of the list of sessions' buttons on this session's row: Send saves a new
+        /// session and sends a saved one; only a saved one can be deleted.
+        /// </summary>
+        public string DataGridViewSendRequestsButtonText { get { return _sessionExistsInDB ? "Send" : "Save"; } }
+
+        public string DataGridViewDeleteButtonText { get { return _sessionExistsInDB ? "Delete" : ""; } }
+
         [Browsable(false)]
         public AbstrIntervPlanQuestSessionManager SessionManager { get { return _sessionManager; } }
 

@@ -144,6 +144,7 @@ public class RequestsFileTests : IDisposable
         Assert.Equal("Kept", IntervPlanDao.LoadIntervPlan(_connStr, null, later.Id).Comments);
         IntervPlan loaded = IntervPlanDao.LoadIntervPlan(_connStr, null, plan.Id);
         Assert.Equal("Masks worn", loaded.Comments);
+        Assert.Equal(IntervPlanDao.LoadIntervPlan(requestsConnStr, null, plan.Id).DateLastModified, loaded.DateLastModified);
         Assert.True(Category(loaded, "Wear a mask").IntervPlanCategoryValue.IsYesValue);
         Assert.Equal(PlanQuestSessionStatus.Received, IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionId)[0].Status);
 

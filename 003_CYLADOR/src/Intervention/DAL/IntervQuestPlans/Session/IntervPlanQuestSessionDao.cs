@@ -353,11 +353,18 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
             }
         }
 
+        /// <summary>
+        /// Copies the rows as they are, with parameters, so dates keep their time of day.
+        /// </summary>
         protected static DataTable CopyRows(SpirolaDBConnection src, SpirolaDBConnection dest, string table, string filter, params object[] values)
         {
             DataTable rows = Select(src, "SELECT * FROM " + table + (filter != null ? " WHERE " + filter : ""), values);
-            if (rows.Rows.Count > 0)
-                HelperDBFunctions.SaveTableRecordsToDB(dest, rows, table, false);
+            string[] columns = new string[rows.Columns.Count];
+            for (int i = 0; i < columns.Length; i++)
+                columns[i] = rows.Columns[i].ColumnName;
+            string insert = "INSERT INTO " + table + " (" + string.Join(", ", columns) + ") VALUES (" + string.Join(", ", Array.ConvertAll(columns, column => "?")) + ")";
+            foreach (DataRow row in rows.Rows)
+                Execute(dest, insert, row.ItemArray);
             return rows;
         }
 

@@ -9,6 +9,7 @@ using CYLADOR.Intervention.DAL;
 using CYLADOR.Intervention.InterventionPlans;
 using SPIROLA_Lib.Intervention.BOL.Session;
 using SPIROLA_Lib.Intervention.DAL.Session;
+using SPIROLA_Lib.Worksite;
 using SpirolaDataProviderBase.DB;
 using SyroLia.DAL;
 using Xunit;
@@ -31,6 +32,7 @@ public class RequestsFileTests : IDisposable
     {
         File.Delete(_adminDbFilePath);
         File.Delete(_requestsFilePath);
+        Worksite.Worksites.Clear();
     }
 
     /// <summary>A saved plan (under a new default template with one yes/no category) of an intervention.</summary>
@@ -90,6 +92,9 @@ public class RequestsFileTests : IDisposable
             new OleDbCommand("INSERT INTO Intervention (InterventionId, ParticipantId) VALUES (7, 42)", conn).ExecuteNonQuery();
         }
         IntervPlanQuestSessionManager sessionManager = SaveSession(DateTime.Today);
+        Assert.True(WorksitesDAO.InsertModifyDeleteWorksite(sessionManager.SessionDBConnectionOptions, new Worksite(77, "Paint shop", ""), WorksitesDAO.OperationType.Insert));
+        sessionManager.SessionInfo.WorksiteId = 77;
+        Assert.True(IntervPlanQuestSessionDao.SaveIntervPlansQuestSessionInfoState(sessionManager));
         long sessionId = sessionManager.SessionInfo.SessionId;
         Assert.Equal(PlanQuestSessionStatus.Active, IntervPlanQuestSessionDao.LoadSessionsInfos(true, sessionManager, sessionId)[0].Status);
 
@@ -134,8 +139,10 @@ public class RequestsFileTests : IDisposable
         later.Comments = "Kept";
         Assert.True(IntervPlanDao.SaveIntervPlan(_connStr, later));
         var adminManager = new IntervPlanQuestSessionManager(syroLiaManager.SessionRequestsType, SpirolaSettings.CurrSettings.AdminDBConnectionOptions);
+        Worksite.Worksites.Clear();
         IntervPlansQuestSessionsGridViewDataSource sessions = IntervPlanQuestSessionDao.LoadSessionsInfos(true, adminManager, sessionInfo.SessionId);
         adminManager.SessionInfo = Assert.Single(sessions);
+        Assert.Equal("Paint shop", adminManager.SessionInfo.FindSessionWorksiteInWorksitesList().WorksiteName); // the receiving window names it
         Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(adminManager, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.AllIntervPlansQuest));
         int received;
         Assert.True(IntervPlanQuestSessionDao.TransferAllIntervPlansQuestToMainAdminDB(adminManager, adminManager.IntervPlansQuestGridViewDataSource, _requestsFilePath, out received));

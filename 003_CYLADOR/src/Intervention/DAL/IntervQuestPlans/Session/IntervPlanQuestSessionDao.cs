@@ -76,6 +76,9 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
             try
             {
                 conn = OpenSessionDB(sessionManager.SessionDBConnectionOptions);
+                // The session forms show the session's worksite from the loaded worksites (loaded as for surveys).
+                if (SPIROLA_Lib.Worksite.Worksite.Worksites.Count == 0)
+                    SPIROLA_Lib.Worksite.WorksitesDAO.LoadWorksites(conn);
                 string sql = "SELECT * FROM " + SESSIONS_TABLE + " WHERE SessionRequestsType=?" + (sessionId != null ? " AND SessionId=?" : "") + " ORDER BY DateCreated";
                 DataTable sessions = sessionId != null ? Select(conn, sql, (int)sessionManager.SessionRequestsType, sessionId.Value)
                                                        : Select(conn, sql, (int)sessionManager.SessionRequestsType);

@@ -139,7 +139,7 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
             IntervPlan intervPlan;
             try
             {
-                intervPlan = IntervPlanDao.LoadIntervPlan(CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb, planQuest.ParticipantInfo as ParticipantInfo, planQuest.Id);
+                intervPlan = IntervPlanDao.LoadIntervPlan(CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb, planQuest.ParticipantInfo, planQuest.Id);
             }
             catch (Exception)
             {

@@ -123,7 +123,7 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
         /// </summary>
         void EditIntervPlan(IntervPlanQuest planQuest)
         {
-            IntervPlanForm form = IntervPlanForm.OpenLoadIntervPlanForm(FindForm(), planQuest.ParticipantInfo as ParticipantInfo, planQuest.Id);
+            IntervPlanForm form = IntervPlanForm.OpenLoadIntervPlanForm(FindForm(), planQuest.ParticipantInfo, planQuest.Id);
             if (form == null || form.IntervPlan == null)
                 return;
             planQuest.DateLastModified = form.IntervPlan.DateLastModified;
@@ -139,7 +139,7 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
             IntervPlan intervPlan;
             try
             {
-                intervPlan = IntervPlanDao.LoadIntervPlan(CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb, planQuest.ParticipantInfo as ParticipantInfo, planQuest.Id);
+                intervPlan = IntervPlanDao.LoadIntervPlan(CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb, planQuest.ParticipantInfo, planQuest.Id);
             }
             catch (Exception)
             {

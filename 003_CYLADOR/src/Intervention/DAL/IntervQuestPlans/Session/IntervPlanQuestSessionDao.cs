@@ -76,6 +76,9 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
             try
             {
                 conn = OpenSessionDB(sessionManager.SessionDBConnectionOptions);
+                // The session forms show the session's worksite from the loaded worksites (loaded as for surveys).
+                if (SPIROLA_Lib.Worksite.Worksite.Worksites.Count == 0)
+                    SPIROLA_Lib.Worksite.WorksitesDAO.LoadWorksites(conn);
                 string sql = "SELECT * FROM " + SESSIONS_TABLE + " WHERE SessionRequestsType=?" + (sessionId != null ? " AND SessionId=?" : "") + " ORDER BY DateCreated";
                 DataTable sessions = sessionId != null ? Select(conn, sql, (int)sessionManager.SessionRequestsType, sessionId.Value)
                                                        : Select(conn, sql, (int)sessionManager.SessionRequestsType);
@@ -353,11 +356,18 @@ namespace SPIROLA_Lib.Intervention.DAL.Session
             }
         }
 
+        /// <summary>
+        /// Copies the rows as they are, with parameters, so dates keep their time of day.
+        /// </summary>
         protected static DataTable CopyRows(SpirolaDBConnection src, SpirolaDBConnection dest, string table, string filter, params object[] values)
         {
             DataTable rows = Select(src, "SELECT * FROM " + table + (filter != null ? " WHERE " + filter : ""), values);
-            if (rows.Rows.Count > 0)
-                HelperDBFunctions.SaveTableRecordsToDB(dest, rows, table, false);
+            string[] columns = new string[rows.Columns.Count];
+            for (int i = 0; i < columns.Length; i++)
+                columns[i] = rows.Columns[i].ColumnName;
+            string insert = "INSERT INTO " + table + " (" + string.Join(", ", columns) + ") VALUES (" + string.Join(", ", Array.ConvertAll(columns, column => "?")) + ")";
+            foreach (DataRow row in rows.Rows)
+                Execute(dest, insert, row.ItemArray);
             return rows;
         }
 

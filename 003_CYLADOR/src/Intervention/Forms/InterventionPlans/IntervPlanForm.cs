@@ -123,12 +123,21 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         {
             if (_intervPlan.IntervPlanQuestSchema.RootCategorySchema.NumOfSubcategories == 0)
                 return;
+            // The categories keep the controls a details form made for them; a new form makes its own.
+            ResetCategoryControls(_intervPlan.IntervPlanQuestSchema.RootCategorySchema);
             IntervPlanDetailsForm detailsForm = new IntervPlanDetailsForm(this);
             if (filteredCategoryInd < 0)
                 detailsForm.InitForm();
             else
                 detailsForm.InitForm(filteredCategoryInd);
             detailsForm.ShowDialog(this);
+        }
+
+        protected static void ResetCategoryControls(IntervPlanQuestCategorySchema categorySchema)
+        {
+            categorySchema.CategoryControls = new CategoryControls(categorySchema);
+            for (int i = 0; i < categorySchema.NumOfSubcategories; i++)
+                ResetCategoryControls(categorySchema[i]);
         }
 
         private void buttonSave_Click(object sender, EventArgs e)

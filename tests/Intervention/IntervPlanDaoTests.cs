@@ -90,4 +90,18 @@ public class IntervPlanDaoTests : IDisposable
         Assert.Equal(1, loadedWorkplace.NumOfSubcategories);
         Assert.Equal("Ventilation", loadedWorkplace[0].Title);
     }
+
+    [Fact]
+    public void ASavedPlanPrintsAsThePlansListPrintsIt_ItsSectionsWithoutYesNoValuesLeftUnchecked()
+    {
+        string connStr = SpirolaSettings.ConnectionStrForAdminDb;
+        SaveDefaultPlanTemplate(connStr);
+        IntervPlan plan = IntervPlanDao.CreateIntervPlan(connStr, null, 7);
+        Assert.True(IntervPlanDao.SaveIntervPlan(connStr, plan));
+
+        var document = new CYLADOR.Printing.Intervention.PrintDocument_IntervPlan(new SPIROLA_Lib.Printing.PrintManager());
+        document.InitBeforePrinting(IntervPlanDao.LoadIntervPlan(connStr, new SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic("P-7"), plan.Id).IntervPlanQuestSchema);
+
+        Assert.NotEmpty(document.PrintToImages(new System.Drawing.Rectangle(0, 0, 850, 1100), new System.Drawing.Rectangle(100, 100, 650, 900)));
+    }
 }

@@ -211,9 +211,11 @@ namespace CYLADOR.Printing.Intervention
                                 case SummaryTableColumns.Checked:
                                     if (!IsIntervPlanQuestTemplate)
                                     {
-                                        // An unset list item leaves the cell null, so it is
-                                        // neither measured nor drawn.
-                                        if (!intervPlanQuestCategorySchema.IntervPlanQuestCategoryValue.ListItemValue.IsNull)
+                                        // A section without a list value (no value type, or a
+                                        // text) or with an unset list item leaves the cell null,
+                                        // so it is neither measured nor drawn.
+                                        if (intervPlanQuestCategorySchema.IntervPlanQuestCategoryValue.ListItemValue != null &&
+                                            !intervPlanQuestCategorySchema.IntervPlanQuestCategoryValue.ListItemValue.IsNull)
                                         {
                                             cellValue = intervPlanQuestCategorySchema.IntervPlanQuestCategoryValue.ListItemValue.ListItemName;
                                         }

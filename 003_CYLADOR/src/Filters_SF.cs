@@ -10,7 +10,7 @@ using CYLADOR.UserControl_Intervention;
 
 namespace CYLADOR
 {
-    public partial class Filters_SF : Base_Lib.UserControls.FormBase
+    public partial class Filters_SF : CYLADOR.FormBase
     {
         /// <summary>
         /// Keys are signed. Positive IDs are default variables and go to lstNative. Negative IDs

@@ -1,4 +1,3 @@
-using CYLADOR.ReferenceEq;
 namespace CYLADOR
 {
     using System;

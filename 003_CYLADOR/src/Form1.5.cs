@@ -5,7 +5,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using CYLADOR.ReferenceEq;
 
 namespace CYLADOR
 {

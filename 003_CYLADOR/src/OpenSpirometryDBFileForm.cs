@@ -24,20 +24,20 @@ namespace CYLADOR
 		protected string _selectedSpirometryDBTable;
 
 		private System.ComponentModel.IContainer components;
-        private Base_Lib.UserControls.NorvovikGroupBox groupBox_Main;
+        private CYLADOR.UserControls.SpirolaGroupBox groupBox_Main;
         private CYLADOR.UserControls.SpirolaLabel_M labelStartDate;
         private CYLADOR.UserControls.SpirolaDateTimePicker dateTimePicker_StartDate;
-        private Base_Lib.UserControls.NorvovikRadioButton_LabelStylText radioButton_WholeDataSet;
+        private CYLADOR.UserControls.SpirolaRadioButton_LabelStylText radioButton_WholeDataSet;
         private CYLADOR.UserControls.SpirolaSingleLineTextBox textBoxselectedSpirometryDBFilePath;
         private CYLADOR.UserControls.SpirolaLabel_M labelSelectDBSectionTitle;
-        private Base_Lib.UserControls.NorvovikButton buttonSelectSpirometryDBFilePath;
+        private CYLADOR.UserControls.SpirolaButton buttonSelectSpirometryDBFilePath;
         public CYLADOR.UserControls.SpirolaListBox listBoxTables;
         private CYLADOR.UserControls.SpirolaLabel_M labelSelectTableTitle;
-        private Base_Lib.UserControls.NorvovikRadioButton_LabelStylText radioButtonSubDataSet;
+        private CYLADOR.UserControls.SpirolaRadioButton_LabelStylText radioButtonSubDataSet;
         private CYLADOR.UserControls.SpirolaDateTimePicker dateTimePicker_EndDate;
         private CYLADOR.UserControls.SpirolaLabel_M labelEndDate;
-        private Base_Lib.UserControls.NorvovikButton buttonApply;
-        private Base_Lib.UserControls.NorvovikButton buttonExit;
+        private CYLADOR.UserControls.SpirolaButton buttonApply;
+        private CYLADOR.UserControls.SpirolaButton buttonExit;
         private CYLADOR.UserControls.SpirolaCheckBox checkBoxSaveSettings;
         private CYLADOR.UserControls.SpirolaLabel_M labelSaveSettings;
 		#endregion 
@@ -333,22 +333,22 @@ namespace CYLADOR
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpenSpirometryDBFileForm));
-            this.groupBox_Main = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.groupBox_Main = new CYLADOR.UserControls.SpirolaGroupBox();
             this.checkBoxSaveSettings = new CYLADOR.UserControls.SpirolaCheckBox();
             this.labelSaveSettings = new CYLADOR.UserControls.SpirolaLabel_M();
             this.labelStartDate = new CYLADOR.UserControls.SpirolaLabel_M();
             this.dateTimePicker_StartDate = new CYLADOR.UserControls.SpirolaDateTimePicker();
-            this.radioButton_WholeDataSet = new Base_Lib.UserControls.NorvovikRadioButton_LabelStylText();
+            this.radioButton_WholeDataSet = new CYLADOR.UserControls.SpirolaRadioButton_LabelStylText();
             this.textBoxselectedSpirometryDBFilePath = new CYLADOR.UserControls.SpirolaSingleLineTextBox();
             this.labelSelectDBSectionTitle = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.buttonSelectSpirometryDBFilePath = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonSelectSpirometryDBFilePath = new CYLADOR.UserControls.SpirolaButton();
             this.listBoxTables = new CYLADOR.UserControls.SpirolaListBox();
             this.labelSelectTableTitle = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.radioButtonSubDataSet = new Base_Lib.UserControls.NorvovikRadioButton_LabelStylText();
+            this.radioButtonSubDataSet = new CYLADOR.UserControls.SpirolaRadioButton_LabelStylText();
             this.dateTimePicker_EndDate = new CYLADOR.UserControls.SpirolaDateTimePicker();
             this.labelEndDate = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.buttonApply = new Base_Lib.UserControls.NorvovikButton();
-            this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonApply = new CYLADOR.UserControls.SpirolaButton();
+            this.buttonExit = new CYLADOR.UserControls.SpirolaButton();
             this.groupBox_Main.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -29,18 +29,18 @@ namespace CYLADOR
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SearchForParticipantForm));
-            this.groupBoxSearchCriteria = new Base_Lib.UserControls.NorvovikGroupBox();
+            this.groupBoxSearchCriteria = new CYLADOR.UserControls.SpirolaGroupBox();
             this.textBoxID = new CYLADOR.UserControls.SpirolaSingleLineTextBox();
             this.labelID = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.buttonFindParticipant = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonFindParticipant = new CYLADOR.UserControls.SpirolaButton();
             this.labelMiddleName = new CYLADOR.UserControls.SpirolaLabel_M();
             this.textBoxFirstName = new CYLADOR.UserControls.SpirolaSingleLineTextBox();
             this.textBoxMiddleName = new CYLADOR.UserControls.SpirolaSingleLineTextBox();
             this.textBoxLastName = new CYLADOR.UserControls.SpirolaSingleLineTextBox();
             this.labelLastName = new CYLADOR.UserControls.SpirolaLabel_M();
             this.labelFirstName = new CYLADOR.UserControls.SpirolaLabel_M();
-            this.buttonApply = new Base_Lib.UserControls.NorvovikButton();
-            this.buttonExit = new Base_Lib.UserControls.NorvovikButton();
+            this.buttonApply = new CYLADOR.UserControls.SpirolaButton();
+            this.buttonExit = new CYLADOR.UserControls.SpirolaButton();
             this.dataGridViewParticipants = new CYLADOR.UserControls.SpirolaDataGridView();
             this.groupBoxSearchCriteria.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewParticipants)).BeginInit();
@@ -202,16 +202,16 @@ namespace CYLADOR
 
         #endregion
 
-        private Base_Lib.UserControls.NorvovikGroupBox groupBoxSearchCriteria;
+        private CYLADOR.UserControls.SpirolaGroupBox groupBoxSearchCriteria;
         private CYLADOR.UserControls.SpirolaLabel_M labelMiddleName;
         private CYLADOR.UserControls.SpirolaSingleLineTextBox textBoxFirstName;
         private CYLADOR.UserControls.SpirolaSingleLineTextBox textBoxMiddleName;
         private CYLADOR.UserControls.SpirolaSingleLineTextBox textBoxLastName;
         private CYLADOR.UserControls.SpirolaLabel_M labelLastName;
         private CYLADOR.UserControls.SpirolaLabel_M labelFirstName;
-        private Base_Lib.UserControls.NorvovikButton buttonFindParticipant;
-        private Base_Lib.UserControls.NorvovikButton buttonApply;
-        private Base_Lib.UserControls.NorvovikButton buttonExit;
+        private CYLADOR.UserControls.SpirolaButton buttonFindParticipant;
+        private CYLADOR.UserControls.SpirolaButton buttonApply;
+        private CYLADOR.UserControls.SpirolaButton buttonExit;
         private CYLADOR.UserControls.SpirolaDataGridView dataGridViewParticipants;
         private CYLADOR.UserControls.SpirolaSingleLineTextBox textBoxID;
         private CYLADOR.UserControls.SpirolaLabel_M labelID;

@@ -5,7 +5,6 @@ using CYLADOR.Library;
 using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
 using System.ComponentModel;
-using Base_Lib;
 
 namespace CYLADOR
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CYLADOR.Styles;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Base_Lib.Charts;
 
 namespace CYLADOR.Charts
 {

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using CYLADOR;
-using Base_Lib.Charts;
 
 namespace CYLADOR.Charts
 {

@@ -7,7 +7,6 @@ using CYLADOR.SpirometryData;
 using CYLADOR.Styles;
 
 using MathUtilities;
-using Base_Lib.Charts;
 
 
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using CYLADOR.Library;
 using CYLADOR.SpirolaSettings;
-using Base_Lib;
 
 namespace CYLADOR.UserControls
 {

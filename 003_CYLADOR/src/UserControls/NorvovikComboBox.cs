@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CYLADOR;
 using CYLADOR.NorvovikSettings;
-using CYLADOR.SpirolaSettings;
 
 namespace CYLADOR.UserControls
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using CYLADOR;
-using NorvovikSettings = CYLADOR.SpirolaSettings.Settings;
 
 namespace CYLADOR.UserControls
 {

@@ -10,7 +10,6 @@ using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
 using CYLADOR.UserControls;
 using CYLADOR.Intervention.Forms.Questionnaires;
-using Base_Lib;
 namespace CYLADOR.Intervention.Forms {
     /// <summary>
     ///      Presents summary of intervention plans
@@ -285,9 +284,9 @@ namespace CYLADOR.Intervention.Forms {
 
         private void InitControlsAtRuntime() {
             datagridQuesionnaireList.InitializeDataGridView(true, true, true,
-                Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles);
+                SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles);
             datagridPlanList.InitializeDataGridView(true, true, true,
-                Base_Lib.Styles.ControlStyles.DefaultDataGridViewStyles);
+                SpirolaSettings.Settings.ControlStyles.DefaultDataGridViewStyles);
 
             //1. Load Interv Plan preferences/schema
             IntervPlanDao.LoadIntervPlanPreferences(SpirolaSettings.Settings.ConnectionStrForAdminDb);

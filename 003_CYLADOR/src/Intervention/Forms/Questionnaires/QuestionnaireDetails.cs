@@ -27,16 +27,16 @@ namespace CYLADOR.Intervention.Forms.Questionnaires
 		#region Windows Form Designer generated code
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.GroupBox groupBoxQuestionnaireDetails;
-		private Base_Lib.UserControls.NorvovikLabelValue_M lblLastUpdated;
-		private Base_Lib.UserControls.NorvovikLabel_M label11;
-		private Base_Lib.UserControls.NorvovikLabelValue_M lblDateCreated;
-		private Base_Lib.UserControls.NorvovikLabel_M label7;
-		private Base_Lib.UserControls.NorvovikLabelValue_M lblParticipantId;
-		private Base_Lib.UserControls.NorvovikLabel_M label5;
-		private Base_Lib.UserControls.NorvovikLabelValue_M lblPatientName;
-		private Base_Lib.UserControls.NorvovikLabel_M label1;
+		private CYLADOR.UserControls.SpirolaLabelValue_M lblLastUpdated;
+		private CYLADOR.UserControls.SpirolaLabel_M label11;
+		private CYLADOR.UserControls.SpirolaLabelValue_M lblDateCreated;
+		private CYLADOR.UserControls.SpirolaLabel_M label7;
+		private CYLADOR.UserControls.SpirolaLabelValue_M lblParticipantId;
+		private CYLADOR.UserControls.SpirolaLabel_M label5;
+		private CYLADOR.UserControls.SpirolaLabelValue_M lblPatientName;
+		private CYLADOR.UserControls.SpirolaLabel_M label1;
 		private System.Windows.Forms.TabPage tabPage1;
-		private Base_Lib.UserControls.TabControl tabControl1;
+		private CYLADOR.UserControls.TabControl tabControl1;
 		private System.Windows.Forms.Panel panelAsthmaSub;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.Label label2;
@@ -208,7 +208,7 @@ namespace CYLADOR.Intervention.Forms.Questionnaires
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(QuestionnaireDetails));
 			this.groupBoxQuestionnaireDetails = new System.Windows.Forms.GroupBox();
-			this.tabControl1 = new Base_Lib.UserControls.TabControl();
+			this.tabControl1 = new CYLADOR.UserControls.TabControl();
 			this.tabPage1 = new System.Windows.Forms.TabPage();
 			this.numText_NumSmokedPerDay = new CYLADOR.UserControls.SpirolaNumericTextbox();
 			this.numText_NumYearsSmoked = new CYLADOR.UserControls.SpirolaNumericTextbox();
@@ -350,14 +350,14 @@ namespace CYLADOR.Intervention.Forms.Questionnaires
 			this.label8 = new System.Windows.Forms.Label();
 			this.lblHadAsthma = new System.Windows.Forms.Label();
 			this.lblAsthma = new System.Windows.Forms.Label();
-			this.lblLastUpdated = new Base_Lib.UserControls.NorvovikLabelValue_M();
-			this.label11 = new Base_Lib.UserControls.NorvovikLabel_M();
-			this.lblDateCreated = new Base_Lib.UserControls.NorvovikLabelValue_M();
-			this.label7 = new Base_Lib.UserControls.NorvovikLabel_M();
-			this.lblParticipantId = new Base_Lib.UserControls.NorvovikLabelValue_M();
-			this.label5 = new Base_Lib.UserControls.NorvovikLabel_M();
-			this.lblPatientName = new Base_Lib.UserControls.NorvovikLabelValue_M();
-			this.label1 = new Base_Lib.UserControls.NorvovikLabel_M();
+			this.lblLastUpdated = new CYLADOR.UserControls.SpirolaLabelValue_M();
+			this.label11 = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.lblDateCreated = new CYLADOR.UserControls.SpirolaLabelValue_M();
+			this.label7 = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.lblParticipantId = new CYLADOR.UserControls.SpirolaLabelValue_M();
+			this.label5 = new CYLADOR.UserControls.SpirolaLabel_M();
+			this.lblPatientName = new CYLADOR.UserControls.SpirolaLabelValue_M();
+			this.label1 = new CYLADOR.UserControls.SpirolaLabel_M();
 			this.btnExit = new System.Windows.Forms.Button();
 			this.btnSave = new System.Windows.Forms.Button();
 			this.btnPrint = new System.Windows.Forms.Button();

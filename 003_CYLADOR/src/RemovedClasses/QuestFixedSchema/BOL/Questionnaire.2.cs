@@ -10,18 +10,18 @@ namespace CYLADOR.RemovedClasses.QuestFixedSchema.BOL
     {
         #region Private Attributes
 
-        private CYLADOR.Intervention.Questionnaires.IntervQuestionnaire _intervQuestionnaire;
+        private SPIROLA_Lib.Intervention.BOL.Questionnaires.IntervQuestionnaire _intervQuestionnaire;
         #endregion
 
         #region Constructors
 
-        public Questionnaire(CYLADOR.Intervention.Questionnaires.IntervQuestionnaire intervQuestionnaire)
+        public Questionnaire(SPIROLA_Lib.Intervention.BOL.Questionnaires.IntervQuestionnaire intervQuestionnaire)
         {
             _intervQuestionnaire = intervQuestionnaire;
         }
         #endregion
 
-        public CYLADOR.Intervention.Questionnaires.IntervQuestionnaire IntervQuestionnaire
+        public SPIROLA_Lib.Intervention.BOL.Questionnaires.IntervQuestionnaire IntervQuestionnaire
         {
             get { return _intervQuestionnaire; }
             set { _intervQuestionnaire = value; }

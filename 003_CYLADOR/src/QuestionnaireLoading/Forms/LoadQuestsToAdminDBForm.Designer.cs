@@ -344,6 +344,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             this.button_ShowQuestionnaire.Size = new System.Drawing.Size(173, 25);
             this.button_ShowQuestionnaire.TabIndex = 9;
             this.button_ShowQuestionnaire.Text = "Show Questionnaire";
+            this.button_ShowQuestionnaire.Visible = false;
             this.button_ShowQuestionnaire.Click += new System.EventHandler(this.button_ShowQuestionnaire_Click);
             // 
             // groupBox_ParticipantDataInAdminDB

@@ -106,9 +106,6 @@ namespace CYLADOR
         private void buttonOk_Click(object sender, EventArgs e)
         {
             bool customLLN = tabControlRefEquations.SelectedIndex == 1;
-            // Custom equations that are to be used must be valid; the form stays open otherwise.
-            if (customLLN && !dataGridViewCustomRefEquations.ValidateEquations())
-                return;
             Settings.CurrSettings.CYLADOR_LLN_Params.CustomLLN = customLLN;
             Settings.CurrSettings.ReferenceEquations.SelectedReferenceEquationType = customLLN ? ReferenceEquationsType.Custom : ReferenceEquationsType.USPopulation;
             // The edited values are copied into the settings before they are saved and the main

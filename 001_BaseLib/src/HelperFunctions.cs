@@ -682,9 +682,7 @@ namespace Base_Lib
             [Description(@"XML Files (*.xml)|*.xml")]
             XMLFiles,
             [Description(@"SAS Files (*.sas)|*.sas")]
-            SASFiles,
-            [Description(@"SyroLia Files (*.dat)|*.dat")]
-            dat
+            SASFiles
         }
 
         public static string EnumToString(Enum enumValue)

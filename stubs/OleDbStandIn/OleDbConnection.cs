@@ -9,7 +9,7 @@ using System.Text;
 
 namespace System.Data.OleDb
 {
-    public sealed class OleDbConnection : DbConnection, ICloneable
+    public sealed class OleDbConnection : DbConnection
     {
         // The name under which unixodbc knows Debian's SQLite3 ODBC driver (libsqliteodbc).
         internal const string OdbcDriverName = "SQLite3";
@@ -54,17 +54,6 @@ namespace System.Data.OleDb
         public override string ServerVersion { get { return OdbcConnection.ServerVersion; } }
 
         public override ConnectionState State { get { return OdbcConnection.State; } }
-
-        public string Provider
-        {
-            get
-            {
-                DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
-                builder.ConnectionString = _connectionString;
-                object provider;
-                return builder.TryGetValue("Provider", out provider) ? provider.ToString() : string.Empty;
-            }
-        }
 
         public override void Open()
         {
@@ -134,11 +123,6 @@ namespace System.Data.OleDb
         protected override DbCommand CreateDbCommand()
         {
             return CreateCommand();
-        }
-
-        public object Clone()
-        {
-            return new OleDbConnection(_connectionString);
         }
 
         protected override void Dispose(bool disposing)

@@ -55,18 +55,11 @@ namespace SPIROLA_Lib.Intervention.BOL
     /// </summary>
     public class IntervPlanQuestDataSourceSorted : BindingList<IntervPlanQuest>
     {
-        bool _isIntervPlansDataSource;
         PlanQuestComparer _comparer;
 
         public IntervPlanQuestDataSourceSorted(bool isIntervPlansDataSource, PlanQuestComparer comparer)
         {
-            _isIntervPlansDataSource = isIntervPlansDataSource;
             _comparer = comparer;
-        }
-
-        public bool IsIntervPlansDataSource
-        {
-            get { return _isIntervPlansDataSource; }
         }
 
         /// <summary>

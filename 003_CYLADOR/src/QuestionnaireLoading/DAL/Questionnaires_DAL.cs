@@ -101,10 +101,15 @@ namespace CYLADOR.QuestionnaireLoading.DAL
         /// </summary>
         protected static bool ExecuteOnAdminDB(string sql, params object[] values)
         {
+            return ExecuteOnAdminDB(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, sql, values);
+        }
+
+        internal static bool ExecuteOnAdminDB(SpirolaDataProviderBase.DB.DBConnectionOptions adminDBConnOptions, string sql, params object[] values)
+        {
             SpirolaDBConnection adminDbConn = null;
             try
             {
-                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions,
+                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions,
                     SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
                 DbCommand command = adminDbConn.Connection.CreateCommand();
                 command.CommandText = sql;

@@ -1,7 +1,3 @@
-using System;
-using System.Data.Common;
-using Base_Lib.DB;
-using Base_Lib.ExceptionHandling;
 using CYLADOR.Intervention.DAL;
 using SpirolaDataProviderBase.DB;
 
@@ -21,27 +17,7 @@ namespace SPIROLA_Lib.Intervention.DAL
             if (isIntervPlan)
                 return IntervPlanDao.DeleteIntervPlan(adminDBConnOptions.ConnectionString, planQuestId);
 
-            SpirolaDBConnection adminDbConn = null;
-            try
-            {
-                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions, CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true, false);
-                DbCommand command = adminDbConn.Connection.CreateCommand();
-                command.CommandText = "DELETE FROM Quest WHERE QuestId = ?";
-                DbParameter parameter = adminDbConn.CreateDBParameter();
-                parameter.Value = planQuestId;
-                command.Parameters.Add(parameter);
-                command.ExecuteNonQuery();
-                return true;
-            }
-            catch (Exception exc)
-            {
-                ExceptionProcessor.ProcessDBOperationError(adminDbConn, DatabaseOperationType.ModifyingDBGeneral, exc, false);
-                return false;
-            }
-            finally
-            {
-                SpirolaDBConnection.CloseConnection(adminDbConn);
-            }
+            return CYLADOR.QuestionnaireLoading.DAL.Questionnaires_DAL.ExecuteOnAdminDB(adminDBConnOptions, "DELETE FROM Quest WHERE QuestId = ?", planQuestId);
         }
     }
 }

@@ -7,7 +7,7 @@ using Xunit;
 public class DataProviderBaseTests
 {
     [Fact]
-    public void DemoProviderFiltersAccessTestResultsByIdsAndDate()
+    public void TheDemoProviderTakesAnAccessConnectionWithItsQueryHandler_WhoseTestResultsFilterQuotesIdsAndDates()
     {
         var options = DBConnectionOptions.CreateMSAccessDBConnOptions("demo.mdb");
         var provider = new Provider();

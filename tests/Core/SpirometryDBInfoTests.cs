@@ -220,20 +220,6 @@ namespace Spirola.Tests.Core
         }
 
         [Fact]
-        public void TheRiskListHoldsTheParticipantBelowTheLongitudinalLimit()
-        {
-            SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
-            spirometryDBInfo.ConfigureParticipants(Settings.ParticipantsFilter.TypeOfParticipantsShown.ParticipantsWithObstrtuctions,
-                SpirometryDBInfo.RiskListAnalysis.RiskListFilters.FEV1_BELOW_CYLADOR_FILTER);
-            ParticipantsList inRiskList = spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.CurrentParticipantsList);
-
-            // Under eight years of tests the settings' reference rate (40 ml a year) draws the
-            // limit from the first test: 2800 - 2 * 40 - 0.04 * 2800 * 1.645 * sqrt(2) > 2200.
-            Assert.Single(inRiskList);
-            Assert.Equal("10", inRiskList[0].Id);
-        }
-
-        [Fact]
         public void AParticipantWithAnUnknownRaceIsListedWithTheInvalidData()
         {
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();

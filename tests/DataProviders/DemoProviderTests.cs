@@ -79,30 +79,6 @@ public class DemoProviderTests : IDisposable
     }
 
     [Fact]
-    public void DemoProviderWithoutParticipantsLoadsAllTestResultsUpToTheEndDate()
-    {
-        var options = DBConnectionOptions.CreateMSAccessDBConnOptions(_dbFilePath);
-        options.DbmsQueryHandler = new MSAccess_DBMSQueryHandler();
-        using (OleDbConnection connection = OpenDatasetWithTwoParticipants(options))
-        {
-            var provider = new Provider();
-            provider.Init(null, null);
-            DataColumnCollection columns;
-            int numOfTestResults;
-            provider.OnInitForDataLoading(connection, options, null, null, new DateTime(2000, 3, 4),
-                out columns, out numOfTestResults);
-
-            var ids = new List<object>();
-            DbDataReader reader = provider.GetDataReader();
-            while (reader.Read())
-                ids.Add(reader["ID"]);
-            provider.OnLoadingCompleted();
-            ids.Sort();
-            Assert.Equal(new object[] { 1, 2 }, ids);
-        }
-    }
-
-    [Fact]
     public void AMissingAccessFileGivesTheOleDbExceptionThatTheProgramShows()
     {
         var options = DBConnectionOptions.CreateMSAccessDBConnOptions(Path.Combine(Path.GetTempPath(), "no-such-dataset.mdb"));

@@ -5,7 +5,7 @@ using Xunit;
 
 public class CreateDatabaseFileTests : IDisposable
 {
-    readonly string _folder = Path.Combine(Path.GetTempPath(), "i7-" + Guid.NewGuid().ToString("N"));
+    readonly string _folder = Path.Combine(Path.GetTempPath(), "created-databases-" + Guid.NewGuid().ToString("N"));
     readonly string _template = Path.Combine(Path.GetDirectoryName(typeof(CreateDatabaseFileTests).Assembly.Location), "Template Files", "SPIROLA_Full.xls");
 
     public CreateDatabaseFileTests()

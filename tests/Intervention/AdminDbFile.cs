@@ -22,7 +22,7 @@ static class AdminDbFile
 
     public static string MakeFromScript(string scriptRelativePath)
     {
-        string filePath = Path.Combine(Path.GetTempPath(), "i8_" + Guid.NewGuid().ToString("N") + ".mdb");
+        string filePath = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(scriptRelativePath) + "-" + Guid.NewGuid().ToString("N") + ".mdb");
         var sqlite = Process.Start(new ProcessStartInfo("sqlite3", "\"" + filePath + "\" \".read '" + RepoFilePath(scriptRelativePath) + "'\" VACUUM") { UseShellExecute = false });
         sqlite.WaitForExit();
         return filePath;
@@ -35,7 +35,7 @@ static class AdminDbFile
         {
             // The settings' user folder goes to a temporary folder, as in the settings tests.
             string oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "i8_settings"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "program-settings"));
             Base_Lib.Settings.Settings.SetAndLoadCurrSettings(new SpirolaSettings(), false);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
         }
@@ -46,7 +46,7 @@ static class AdminDbFile
         }
         SpirolaSettings.ADMIN_DB_TEMPLATE_FILE_PATH = _templateFilePath;
         SpirolaSettings.ACCESS_TEMPLATE_FILE_PATH = _accessTemplateFilePath;
-        string adminDbFilePath = Path.Combine(Path.GetTempPath(), "i8_" + Guid.NewGuid().ToString("N") + ".mdb");
+        string adminDbFilePath = Path.Combine(Path.GetTempPath(), "admin-db-" + Guid.NewGuid().ToString("N") + ".mdb");
         File.Copy(_templateFilePath, adminDbFilePath);
         SpirolaSettings.CurrSettings.SetAdminDbFilePath(adminDbFilePath, false);
         return adminDbFilePath;

@@ -16,8 +16,8 @@ using TypeOfAdminDB = SPIROLA_Lib.DB.AdminDBTables.TypeOfAdminDB;
 public class BlankAdminDBGeneratorDaoTests : IDisposable
 {
     readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
-    readonly string _blankDbFilePath = Path.Combine(Path.GetTempPath(), "i8_blank_" + Guid.NewGuid().ToString("N") + ".mdb");
-    readonly string _tempFilePath = Path.Combine(Path.GetTempPath(), "i8_temp_" + Guid.NewGuid().ToString("N") + ".mdb");
+    readonly string _blankDbFilePath = Path.Combine(Path.GetTempPath(), "blank-admin-db-" + Guid.NewGuid().ToString("N") + ".mdb");
+    readonly string _tempFilePath = Path.Combine(Path.GetTempPath(), "admin-db-work-copy-" + Guid.NewGuid().ToString("N") + ".mdb");
 
     public void Dispose()
     {

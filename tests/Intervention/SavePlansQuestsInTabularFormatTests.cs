@@ -15,7 +15,7 @@ using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
 public class SavePlansQuestsInTabularFormatTests : IDisposable
 {
     readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
-    readonly string _outFilePath = Path.Combine(Path.GetTempPath(), "i8_" + Guid.NewGuid().ToString("N") + ".csv");
+    readonly string _outFilePath = Path.Combine(Path.GetTempPath(), "plans-table-" + Guid.NewGuid().ToString("N") + ".csv");
 
     public void Dispose()
     {

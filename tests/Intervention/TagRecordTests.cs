@@ -14,7 +14,7 @@ using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
 [Collection("Program settings")]
 public class TagRecordTests : IDisposable
 {
-    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "i8b-tag-" + Guid.NewGuid().ToString("N"));
+    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "program-settings-" + Guid.NewGuid().ToString("N"));
     readonly string _oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
     string _adminDbFilePath;
 

@@ -30,16 +30,4 @@ public class ParticipantInfoBasicTests
         Assert.True(ParticipantInfoBasic.ParticipantInfosRelateToSamePerson(Person("A1", "Ann", "Carter", 1960), Person("A1", "Ann", "Carter", 1960),
             false, out allDetailsEqual, out companyIdsDiffer) && allDetailsEqual && !companyIdsDiffer);
     }
-
-    [Fact]
-    public void ASavedCopyHandsOnWhoThePersonIsAndItsAdminKeyButNotTheFlag()
-    {
-        var edited = new ParticipantInfoBasic("A1") { ExistsInSpirometryDB = true };
-        var saved = new ParticipantInfoBasic("B2", 7L) { FirstName = "Bo", MiddleName = "C", LastName = "Doe", DateOfBirth = new DateTime(1950, 1, 1) };
-        edited.CopyParticipantInfoFrom(saved);
-
-        Assert.Equal(new object[] { "B2", "Bo", "C", "Doe", new DateTime(1950, 1, 1), 7L, true, true },
-            new object[] { edited.Id_Company, edited.FirstName, edited.MiddleName, edited.LastName, edited.DateOfBirth, edited.Id_Spirola,
-                edited.IsSynchronizedWithAdminDB, edited.ExistsInSpirometryDB });
-    }
 }

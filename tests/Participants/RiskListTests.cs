@@ -18,7 +18,7 @@ using RiskListFilters = CYLADOR.SpirometryData.SpirometryDBInfo.RiskListAnalysis
 [Collection("Program settings")]
 public class RiskListTests : IDisposable, RiskListAnalysisFilterUser
 {
-    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "i7-risk-" + Guid.NewGuid().ToString("N"));
+    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "program-settings-" + Guid.NewGuid().ToString("N"));
     readonly string _oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
     readonly string _dbFilePath = Path.GetTempFileName();
     readonly List<string> _reportRecords = new List<string>();

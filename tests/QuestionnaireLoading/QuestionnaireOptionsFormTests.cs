@@ -8,7 +8,7 @@ using CirclesCheckModeEnum = CYLADOR.SpirolaSettings.Settings.QuestionnaireOptio
 [Collection("Program settings")]
 public class QuestionnaireOptionsFormTests : IDisposable
 {
-    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "i9-settings-" + Guid.NewGuid().ToString("N"));
+    readonly string _dataHome = Path.Combine(Path.GetTempPath(), "program-settings-" + Guid.NewGuid().ToString("N"));
     readonly string _oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
 
     public QuestionnaireOptionsFormTests()

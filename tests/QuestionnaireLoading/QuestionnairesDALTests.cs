@@ -66,7 +66,7 @@ public class QuestionnairesDALTests : IDisposable
     [Fact]
     public void ATransferredQuestionnaireKeepsItsReadAnswers_AsExportQuestionnaireDataWritesThem()
     {
-        string pagesFolder = Path.Combine(Path.GetTempPath(), "i9_" + Guid.NewGuid().ToString("N"));
+        string pagesFolder = Path.Combine(Path.GetTempPath(), "questionnaire-pages-" + Guid.NewGuid().ToString("N"));
         string outFilePath = pagesFolder + ".csv";
         Directory.CreateDirectory(pagesFolder);
         var numberAnalyzer = new Base_Lib.TextRecognition.ImageNumberAnalyzer(L.PageBitmapDPI, L.DrawOrMeasurePageNumText);

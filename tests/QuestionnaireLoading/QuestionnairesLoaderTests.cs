@@ -8,7 +8,7 @@ using L = CYLADOR.QuestionnaireLoading.BOL.QuestionnairesLoader;
 
 public class QuestionnairesLoaderTests : IDisposable
 {
-    readonly string _pagesFolder = Path.Combine(Path.GetTempPath(), "i9_" + Guid.NewGuid().ToString("N"));
+    readonly string _pagesFolder = Path.Combine(Path.GetTempPath(), "questionnaire-pages-" + Guid.NewGuid().ToString("N"));
     readonly ImageNumberAnalyzer _numberAnalyzer = new ImageNumberAnalyzer(L.PageBitmapDPI, L.DrawOrMeasurePageNumText);
     readonly List<L.LoadedPageInfo> _pages = new List<L.LoadedPageInfo>();
 

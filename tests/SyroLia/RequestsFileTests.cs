@@ -24,7 +24,7 @@ using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
 public class RequestsFileTests : IDisposable
 {
     readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
-    readonly string _requestsFilePath = Path.Combine(Path.GetTempPath(), "i12_" + Guid.NewGuid().ToString("N") + ".spreq");
+    readonly string _requestsFilePath = Path.Combine(Path.GetTempPath(), "assessment-request-" + Guid.NewGuid().ToString("N") + ".spreq");
     readonly string _connStr = SpirolaSettings.ConnectionStrForAdminDb;
     bool _templateSaved;
 
@@ -101,7 +101,7 @@ public class RequestsFileTests : IDisposable
         // Request Safety Assessment: the session's open plans are loaded (as the list of sessions does), the request
         // goes into a copy of the blank file, then where the user saves it.
         Assert.True(IntervPlanQuestSessionDao.LoadSessionIntervPlansQuest(sessionManager, true, IntervPlanQuestSessionDao.IntervPlansQuestToLoad.ActivePlanQuestsOnly));
-        string tempFilePath = Path.Combine(Path.GetTempPath(), "i12_" + Guid.NewGuid().ToString("N") + ".spreq");
+        string tempFilePath = Path.Combine(Path.GetTempPath(), "assessment-request-" + Guid.NewGuid().ToString("N") + ".spreq");
         File.Copy(SpirolaSettings.ACCESS_TEMPLATE_FILE_PATH, tempFilePath, true);
         Assert.True(IntervPlanQuestSessionDao.TransferSessionIntervPlansQuestFromMainDBForSending(sessionManager, tempFilePath));
         File.Copy(tempFilePath, _requestsFilePath, true);

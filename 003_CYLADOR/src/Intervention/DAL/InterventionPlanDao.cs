@@ -26,14 +26,14 @@ namespace CYLADOR.Intervention.DAL
             //---Build SQL string.
             System.Text.StringBuilder query = new System.Text.StringBuilder();
 
-            query.Append("SELECT  tblIntervPlan.[Id] As IntervPlanId, tblIntervPlan.[DateCreated],tblIntervPlan.[DateLastModified], Intervention.[InterventionId],Intervention.[ParticipantId],Intervention.[TagTypeId],Intervention.[Comments],Intervention.[DatabaseName],Intervention.[TableName] ");
+            query.Append("SELECT  tblIntervPlan.[Id] As IntervPlanId, tblIntervPlan.[DateCreated],tblIntervPlan.[DateLastModified], tblIntervention.[InterventionId],tblIntervention.[ParticipantId],tblIntervention.[TagTypeId],tblIntervention.[Comments],tblIntervention.[DatabaseName],tblIntervention.[TableName] ");
             query.Append(" FROM tblIntervPlan ");
-            query.Append(" INNER JOIN Intervention ");
-            query.Append("  ON  tblIntervPlan.InterventionId = Intervention.InterventionId  ");
+            query.Append(" INNER JOIN tblIntervention ");
+            query.Append("  ON  tblIntervPlan.InterventionId = tblIntervention.InterventionId  ");
 
             // The participant id is inserted as a literal through ToDBValue instead of as a
             // command parameter.
-            query.Append(" WHERE Intervention.ParticipantId=" +
+            query.Append(" WHERE tblIntervention.ParticipantId=" +
                                         HelperDBFunctions.ToDBValue(participantId));
 
             // Sorting is applied only when the column text passes the whitelist check; otherwise
@@ -59,10 +59,10 @@ namespace CYLADOR.Intervention.DAL
             //---Build SQL string.
             System.Text.StringBuilder query = new System.Text.StringBuilder();
 
-            query.Append("SELECT  tblIntervPlan.[Id] As IntervPlanId, tblIntervPlan.[DateCreated],tblIntervPlan.[DateLastModified], Intervention.[InterventionId],Intervention.[ParticipantId],Intervention.[TagTypeId],Intervention.[Comments],Intervention.[DatabaseName],Intervention.[TableName] ");
+            query.Append("SELECT  tblIntervPlan.[Id] As IntervPlanId, tblIntervPlan.[DateCreated],tblIntervPlan.[DateLastModified], tblIntervention.[InterventionId],tblIntervention.[ParticipantId],tblIntervention.[TagTypeId],tblIntervention.[Comments],tblIntervention.[DatabaseName],tblIntervention.[TableName] ");
             query.Append(" FROM tblIntervPlan ");
-            query.Append(" INNER JOIN Intervention ");
-            query.Append("  ON  tblIntervPlan.InterventionId = Intervention.InterventionId  ");
+            query.Append(" INNER JOIN tblIntervention ");
+            query.Append("  ON  tblIntervPlan.InterventionId = tblIntervention.InterventionId  ");
 
             query.Append(" WHERE tblIntervPlan.InterventionId=");
             // An int cannot carry SQL text, so it is appended directly.

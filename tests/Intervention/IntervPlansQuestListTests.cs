@@ -74,6 +74,23 @@ public class IntervPlansQuestListTests : IDisposable
     }
 
     [Fact]
+    public void TheListLoadsEachPlanWithItsInterventionId()
+    {
+        var admin = CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions;
+        Assert.True(Base_Lib.DB.HelperDBFunctions.ExecSQLUpdateStatements(admin, CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, new[] {
+            "INSERT INTO Participants (ParticipantId_Spirola, ParticipantId_Company) VALUES (7, 'P-7')",
+            "INSERT INTO Intervention (InterventionId, ParticipantId) VALUES (70, 7)", "INSERT INTO tblIntervPlan (Id, InterventionId) VALUES (700, 70)" }));
+        IntervPlanQuestDataSourceSorted source = null;
+
+        Assert.True(CYLADOR.Intervention.DAL.IntervQuestPlans.IntervPlansQuestListDAO.LoadIntervPlansQuest(
+            new IntervPlansQuestFilterControl.FilterControlOptions { IsIntervPlansControl = true },
+            new SPIROLA_Lib.Participant.BOL.ParticipantInfosList<SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic>(true, 10, false), false,
+            CYLADOR.Intervention.DAL.IntervQuestPlans.IntervPlansQuestListDAO.ParticipantsPlansQuestLoadMode.PlansQuestWithParticipantsCompanyId, ref source));
+
+        Assert.Equal(70, source.Single().IntervId);
+    }
+
+    [Fact]
     public void EditOnAListedPlanOpensItInThePlanForm_AndWhatIsSavedThereShowsInTheList()
     {
         string connStr = CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb;

@@ -80,6 +80,7 @@ namespace CYLADOR.Intervention {
     #region property _intervId
     public long IntervId {
       get { return _intervId; }
+      set { _intervId = value; }
     }
     #endregion property _intervId
 

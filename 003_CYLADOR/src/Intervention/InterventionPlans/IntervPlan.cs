@@ -18,7 +18,7 @@ namespace CYLADOR.Intervention.InterventionPlans
         }
 
         /// <summary>
-        /// A plan of the plans lists, which hang plans on the participant and on no intervention;
+        /// A plan of the plans lists, which hand on its intervention through IntervId;
         /// a negative id makes a new one. Its schema is loaded with it.
         /// </summary>
         public IntervPlan(long id, SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo)

@@ -297,6 +297,8 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                 sb.Append(PlansQuestTablesInfo.PlanQuestTable.DateLastModified_ColName);
                 if (filterControlOptions.IsIntervPlansControl == false)
                     sb.Append(", SurveyId");
+                else
+                    sb.Append(", InterventionId");
                 sb.Append("  FROM ((");
                 sb.Append(PlansQuestTablesInfo.PlanQuestTable.TableName);
                 sb.Append(" INNER JOIN Participants ON Participants.ParticipantId_Spirola=");
@@ -508,6 +510,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                             if (filterControlOptions.IsIntervPlansControl)
                             {
                                 intervPlanQuest = new IntervPlan(intervPlanId, loadedParticipantInfo);
+                                intervPlanQuest.IntervId = Int64.Parse(row["InterventionId"].ToString());
                             }
                             else
                             {
@@ -580,6 +583,8 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                 sb.Append(PlansQuestTablesInfo.PlanQuestTable.DateLastModified_ColName);
                 if (filterControlOptions.IsIntervPlansControl == false)
                     sb.Append(", SurveyId");
+                else
+                    sb.Append(", InterventionId");
                 sb.Append("  FROM ((");
                 sb.Append(PlansQuestTablesInfo.PlanQuestTable.TableName);
                 sb.Append(" INNER JOIN Participants ON Participants.ParticipantId_Spirola=");
@@ -752,6 +757,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                             if (filterControlOptions.IsIntervPlansControl)
                             {
                                 intervPlanQuest = new IntervPlan(intervPlanId, loadedParticipantInfo);
+                                intervPlanQuest.IntervId = Int64.Parse(row["InterventionId"].ToString());
                             }
                             else
                             {

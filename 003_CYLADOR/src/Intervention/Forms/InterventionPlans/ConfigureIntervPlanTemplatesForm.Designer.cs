@@ -91,6 +91,7 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             dataGridViewIntervPlanSchemas.Name = "dataGridViewIntervPlanSchemas";
             dataGridViewIntervPlanSchemas.Size = new Size(1000, 238);
             dataGridViewIntervPlanSchemas.TabIndex = 1;
+            dataGridViewIntervPlanSchemas.CellContentClick += new DataGridViewCellEventHandler(dataGridViewIntervPlanSchemas_CellContentClick);
             // 
             // groupBoxTop
             // 

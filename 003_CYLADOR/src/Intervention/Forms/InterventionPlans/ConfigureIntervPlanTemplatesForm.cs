@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
@@ -128,6 +129,28 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         private void modifyCreateIntervPlanSchema(long intervPlanSchemaId)
         {
             IntervPlanTemplateDesignerForm.OpenLoadIntervPlanTemplateDesignerForm(this, intervPlanSchemaId);
+            _intervPlanSchemasDataTable.Rows.Clear();
+            LoadIntervPlanSchemas();
+        }
+
+        /// <summary>
+        /// The row's View/Modify opens its template, Set makes it the default template. Delete has
+        /// nothing to call: IntervPlanDao deletes no template.
+        /// </summary>
+        private void dataGridViewIntervPlanSchemas_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0)
+                return;
+            long intervPlanSchemaId = (long)((DataRowView)dataGridViewIntervPlanSchemas.Rows[e.RowIndex].DataBoundItem)[(int)ColumnNames.InterPlanTemplateId];
+            if (e.ColumnIndex == (int)ColumnNames.ModifyPlanTemplate)
+                modifyCreateIntervPlanSchema(intervPlanSchemaId);
+            else if (e.ColumnIndex == (int)ColumnNames.SetAsDefaultPlanTemplate)
+            {
+                IntervPlanDao.SaveIntervPlanSchema(SpirolaSettings.Settings.ConnectionStrForAdminDb, IntervPlanDao.LoadIntervPlanSchema(SpirolaSettings.Settings.ConnectionStrForAdminDb, intervPlanSchemaId, true),
+                                                   new List<List<long>>(), true);
+                _intervPlanSchemasDataTable.Rows.Clear();
+                LoadIntervPlanSchemas();
+            }
         }
         #endregion
 

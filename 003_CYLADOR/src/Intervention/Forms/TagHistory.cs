@@ -127,6 +127,8 @@ namespace CYLADOR.Intervention.Forms
                 linkColumn.Name = "Delete";
                 linkColumn.HeaderText = "";
                 linkColumn.Width = 70;
+                // Kept at that width: the grid's AllCells sizing would size it before it has its text (about 5 px under Mono).
+                linkColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
                 datagridTagList.Columns.Insert(datagridTagList.Columns.Count, linkColumn);
                 // Set once the column is in the grid (Mono's setters of these two need the grid).
                 linkColumn.Text = "Delete";
@@ -202,6 +204,9 @@ namespace CYLADOR.Intervention.Forms
             }
             int count = dt.Rows.Count;
             datagridTagList.DataSource = dt;
+            // Mono's link cells don't keep the column's UseColumnTextForLinkValue, so each row's link gets its text.
+            foreach (DataGridViewRow row in datagridTagList.Rows)
+                row.Cells["Delete"].Value = "Delete";
             // Keeps the record count label and the print button in step with the newly bound
             // table.
             OnDatagridTagListModified();

@@ -30,6 +30,11 @@ namespace System.Data.OleDb
             { "BLOB", typeof(byte[]) }, { "TEXT", typeof(string) }, { "CHAR", typeof(string) }, { "VARCHAR", typeof(string) },
         };
 
+        // Dates are written as text whose order is the dates' order: the plain "yyyy-MM-dd HH:mm:ss"
+        // form, the fraction of a second only when there is one (for DateTime parameters the driver
+        // would always write ".000", which a plain literal or stored date of the same time sorts before).
+        const string DateForm = "yyyy-MM-dd HH:mm:ss.FFF";
+
         static readonly string[] DateFormats =
         {
             "M/d/yyyy", "M/d/yyyy H:mm:ss", "M/d/yyyy h:mm:ss tt", "M/d/yyyy H:mm", "M/d/yyyy h:mm tt",
@@ -61,6 +66,8 @@ namespace System.Data.OleDb
                 return DBNull.Value;
             if (value is decimal)
                 return ((decimal)value).ToString(CultureInfo.InvariantCulture);
+            if (value is DateTime)
+                return ((DateTime)value).ToString(DateForm, CultureInfo.InvariantCulture);
             if (value is Enum)
                 return Convert.ToInt64(value);
             if (value is char || value is Guid)
@@ -179,8 +186,7 @@ namespace System.Data.OleDb
             // A time alone is a time of Jet's day 0, 30 December 1899.
             if (date.Year == 1)
                 date = new DateTime(1899, 12, 30) + date.TimeOfDay;
-            // The form in which the SQLite ODBC driver writes DateTime parameters, so that both compare alike.
-            return "'" + date.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
+            return "'" + date.ToString(DateForm, CultureInfo.InvariantCulture) + "'";
         }
 
         static bool IsWord(string token)

@@ -331,6 +331,9 @@ namespace Spirola.Tests.Core
                 insert.Parameters.AddWithValue("@BirthDate", new DateTime(1960, 1, 1));
                 insert.Parameters.AddWithValue("@TestDate", DateTime.Today);
                 insert.ExecuteNonQuery();
+                // A test at midnight in the plain text form, as sqlite3 writes it.
+                insert.Parameters[1].Value = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss");
+                insert.ExecuteNonQuery();
             }
 
             SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
@@ -349,8 +352,8 @@ namespace Spirola.Tests.Core
 
             // Only the tests from the reload mark (today) on are read again and added.
             ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
-            Assert.Equal(6, al.NumOfTests);
-            Assert.Equal(DateTime.Today, al.GetTestResult(5).TestDate);
+            Assert.Equal(7, al.NumOfTests);
+            Assert.Equal(DateTime.Today, al.GetTestResult(6).TestDate);
             Assert.Equal(4, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
         }
     }

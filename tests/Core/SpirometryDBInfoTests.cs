@@ -109,6 +109,24 @@ namespace Spirola.Tests.Core
         }
 
         [Fact]
+        public void AStartWithAParticipantIdLoadsOnlyThatParticipant()
+        {
+            // As Program.Main does with the argument ParticipantId=8.
+            Settings.StartParameters.ParticipantId = "8";
+            try
+            {
+                ParticipantsList all = LoadSpirometryTable().GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
+                Assert.Single(all);
+                Assert.Equal("8", all[0].Id);
+                Assert.Equal(3, all[0].NumOfTests);
+            }
+            finally
+            {
+                Settings.StartParameters.ParticipantId = string.Empty;
+            }
+        }
+
+        [Fact]
         public void TheDatasetFilterKeepsTheParticipantsWhoseFirstAndLastTestsAreInItsRanges()
         {
             Settings.DatasetFilter filter = new Settings.DatasetFilter();

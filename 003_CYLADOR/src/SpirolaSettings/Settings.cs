@@ -158,7 +158,14 @@ namespace CYLADOR.SpirolaSettings
             public string ParticipantId = string.Empty;
         }
 
-        public static SPIROLA_Lib.Settings.SpirolaStartMode StartMode = SPIROLA_Lib.Settings.SpirolaStartMode.LoadDatabase;
+        /// <summary>
+        /// A start with a participant id (the argument, or handed over by a second start) loads only
+        /// that participant.
+        /// </summary>
+        public static SPIROLA_Lib.Settings.SpirolaStartMode StartMode
+        {
+            get { return string.IsNullOrEmpty(StartParameters.ParticipantId) ? SPIROLA_Lib.Settings.SpirolaStartMode.LoadDatabase : SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant; }
+        }
 
         public static readonly StartParametersInfo StartParameters = new StartParametersInfo();
 

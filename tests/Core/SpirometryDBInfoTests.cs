@@ -109,6 +109,24 @@ namespace Spirola.Tests.Core
         }
 
         [Fact]
+        public void AStartWithAParticipantIdLoadsOnlyThatParticipant()
+        {
+            // As Program.Main does with the argument ParticipantId=8.
+            Settings.StartParameters.ParticipantId = "8";
+            try
+            {
+                ParticipantsList all = LoadSpirometryTable().GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList);
+                Assert.Single(all);
+                Assert.Equal("8", all[0].Id);
+                Assert.Equal(3, all[0].NumOfTests);
+            }
+            finally
+            {
+                Settings.StartParameters.ParticipantId = string.Empty;
+            }
+        }
+
+        [Fact]
         public void TheDatasetFilterKeepsTheParticipantsWhoseFirstAndLastTestsAreInItsRanges()
         {
             Settings.DatasetFilter filter = new Settings.DatasetFilter();
@@ -317,6 +335,9 @@ namespace Spirola.Tests.Core
                 insert.Parameters.AddWithValue("@BirthDate", new DateTime(1960, 1, 1));
                 insert.Parameters.AddWithValue("@TestDate", DateTime.Today);
                 insert.ExecuteNonQuery();
+                // A test at midnight in the plain text form, as sqlite3 writes it.
+                insert.Parameters[1].Value = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss");
+                insert.ExecuteNonQuery();
             }
 
             SpirolaDBConnection connection = SpirolaDBConnection.OpenSpirolaDBConnection(options, SpirolaDBConnection.DatabaseType.SpirometryDB, true, false, false, true);
@@ -335,8 +356,8 @@ namespace Spirola.Tests.Core
 
             // Only the tests from the reload mark (today) on are read again and added.
             ParticipantInfo al = spirometryDBInfo.FindParticipantInfo(false, "7");
-            Assert.Equal(6, al.NumOfTests);
-            Assert.Equal(DateTime.Today, al.GetTestResult(5).TestDate);
+            Assert.Equal(7, al.NumOfTests);
+            Assert.Equal(DateTime.Today, al.GetTestResult(6).TestDate);
             Assert.Equal(4, spirometryDBInfo.GetParticipantsList(SpirometryDBInfo.TypeOfParticipantsList.AllLoadedParticipantsList).Count);
         }
     }

@@ -123,6 +123,72 @@ public class IntervPlansQuestListTests : IDisposable
         Assert.Equal(DateTime.Today, IntervPlanDao.LoadIntervPlan(connStr, null, stored.Id).DateCompleted);
     }
 
+    class ListOwner : SPIROLA_Lib.Intervention.Forms.IntervPlanQuestFormsOptionsOwner
+    {
+        public SpirolaDataProviderBase.DB.DBConnectionOptions DbConnectionOptions
+        {
+            get { return CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions; }
+        }
+    }
+
+    [Fact]
+    public void EditOnAListedQuestionnaireOpensItWithItsAnswers_AndAnAnswerChangedAndSavedThereIsStored()
+    {
+        var admin = CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions;
+        var adminType = CYLADOR.SpirolaSettings.Settings.CurrAdminDBType;
+        Assert.True(Base_Lib.DB.HelperDBFunctions.ExecSQLUpdateStatements(admin, adminType, new[] {
+            "INSERT INTO Quest (QuestId, ParticipantId, DateCreated) VALUES (900, 7, #1/2/2020#)",
+            "INSERT INTO QuestCategory (Id, QuestId, CategorySchemaId, ListItemId) VALUES (90, 900, 2, 1)" })); // 1. asthma: Yes
+        var listed = new CYLADOR.Intervention.Questionnaires.IntervQuestionnaire(900, new SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic("P-7"));
+
+        Form form0 = null;
+        string shownAnswer = null;
+        int tick = 0;
+        var timer = new Timer { Interval = 200 };
+        timer.Tick += delegate
+        {
+            tick++;
+            foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f != form0).ToList())
+            {
+                if (!(open is SPIROLA_Lib.Intervention.Forms.Questionnaires.QuestionnaireDetailsForm))
+                    open.Close(); // the "questionnaire was saved" message
+                else if (tick == 1)
+                {
+                    TreeView tree = open.Controls.OfType<TreeView>().Single();
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    shownAnswer = tree.SelectedNode.Text;
+                    ComboBox answer = open.Controls.OfType<Panel>().Single().Controls.OfType<ComboBox>().Single();
+                    answer.SelectedItem = answer.Items.Cast<object>().Single(item => item.ToString() == "No");
+                    Button save = open.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single();
+                    open.BeginInvoke((Action)(() => save.PerformClick()));
+                }
+                else if (tick > 3)
+                    open.Close();
+            }
+        };
+        using (var form = new Form())
+        {
+            var list = new IntervPlansQuestPagedGridView();
+            form0 = form;
+            form.Controls.Add(list);
+            list.InitPlansQuestPagedGridView(false, new[] { IntervPlansQuestPagedGridView.ColumnNames.PlanQuestId, IntervPlansQuestPagedGridView.ColumnNames.PlanQuestEdit },
+                false, 200, new SPIROLA_Lib.Intervention.Forms.QuestFormsOptions(new ListOwner(), adminType, null, true, true), true, ViewModifyParticipantOptions.View, null);
+            form.Show();
+            list.DataSource.PopulateFrom(new List<IntervPlanQuest> { listed });
+
+            timer.Start();
+            typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(list.GridView, new object[] { new DataGridViewCellEventArgs(1, 0) });
+            timer.Stop();
+        }
+
+        Assert.Equal("1. Have you ever had asthma?  [Yes]", shownAnswer);
+        Assert.NotNull(listed.DateLastModified);
+        var stored = Base_Lib.DB.HelperDBFunctions.GetDataTable(admin, adminType, System.Data.CommandType.Text,
+            "SELECT CategorySchemaId, ListItemId FROM QuestCategory WHERE QuestId = 900");
+        Assert.Equal("2:0", string.Join(",", stored.Rows.Cast<System.Data.DataRow>().Select(row => Convert.ToInt64(row[0]) + ":" + Convert.ToInt64(row[1]))));
+    }
+
     [Fact]
     public void DeletingAListedPlanOrQuestionnaireDeletesOnlyItsRecord()
     {

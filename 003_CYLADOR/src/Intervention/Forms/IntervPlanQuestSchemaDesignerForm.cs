@@ -34,10 +34,20 @@ namespace SPIROLA_Lib.Intervention.Forms
 
         protected static TreeNode CreateCategoryNode(IntervPlanQuestCategorySchema category)
         {
-            TreeNode node = new TreeNode(category.Title);
+            TreeNode node = new TreeNode(CategoryText(category)) { Tag = category };
             foreach (IntervPlanQuestCategorySchema subcategory in category)
                 node.Nodes.Add(CreateCategoryNode(subcategory));
             return node;
+        }
+
+        /// <summary>
+        /// The title, with the answer when the schema is mapped to a questionnaire that answers it.
+        /// </summary>
+        protected static string CategoryText(IntervPlanQuestCategorySchema category)
+        {
+            string answer = category.ValueDataType == null || category.IntervPlanQuestCategoryValue == null ? "" :
+                category.IntervPlanQuestCategoryValue.ValueToStr();
+            return answer == "" ? category.Title : string.Format("{0}  [{1}]", category.Title, answer);
         }
 
         /// <summary>

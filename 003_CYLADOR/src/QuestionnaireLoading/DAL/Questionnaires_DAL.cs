@@ -59,6 +59,7 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                 bool transferred = questId >= 0 && ExecuteOnAdminDB(
                     "UPDATE Quest SET DateCompleted = ?, DateLastModified = ?, SurveyId = ? WHERE QuestId = ?",
                     now, now, survey.Id, questId) && SaveQuestAnswers(loadedQuestInfo.CreateIntervQuestionnaire(questId));
+                CYLADOR.Intervention.Questionnaires.IntervQuestionnaireSchema.DefaultIntervQuestSchema.ReleaseIntervPlanQuest();
                 loadedQuestInfo.QuestTransferedToMainDB = transferred ?
                     LoadedQuestInfo.QuestTransferedToMainDB_Status.Transferred : LoadedQuestInfo.QuestTransferedToMainDB_Status.FailedToTransfer;
                 if (transferred)
@@ -86,7 +87,6 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                     answers.Add(new object[] { answer.CategoryID, quest.Id, categorySchema.CategorySchemaID, answer.ListItemValue.Id });
                 }
             }, true, null);
-            schema.ReleaseIntervPlanQuest();
 
             bool saved = ExecuteOnAdminDB("DELETE FROM QuestCategory WHERE QuestId = ?", quest.Id);
             foreach (object[] answer in answers)
@@ -94,6 +94,19 @@ namespace CYLADOR.QuestionnaireLoading.DAL
                 saved = saved && ExecuteOnAdminDB("INSERT INTO QuestCategory (Id, QuestId, CategorySchemaId, ListItemId) VALUES (?, ?, ?, ?)", answer);
             }
             return saved;
+        }
+
+        /// <summary>
+        /// The questionnaire form's Save: the answers the schema mapped to the questionnaire holds; it is
+        /// modified now. False, after the error is shown, when the database fails.
+        /// </summary>
+        public static bool SaveQuestionnaire(CYLADOR.Intervention.Questionnaires.IntervQuestionnaire quest)
+        {
+            DateTime now = DateTime.Now;
+            if (!ExecuteOnAdminDB("UPDATE Quest SET DateLastModified = ? WHERE QuestId = ?", now, quest.Id) || !SaveQuestAnswers(quest))
+                return false;
+            quest.DateLastModified = now;
+            return true;
         }
 
         /// <summary>

@@ -35,7 +35,8 @@ namespace SPIROLA_Lib.Intervention.DAL
 
         /// <summary>
         /// Reads the dates of the plan (IntervPlan) or questionnaire (Quest) whose Id the given object
-        /// holds; false when there is no such record or the database fails (the error is shown).
+        /// holds, and a questionnaire's answers: the questionnaire schema is mapped to it and takes them
+        /// (release it when done); false when there is no such record or the database fails (the error is shown).
         /// </summary>
         public static bool LoadIntervPlanQuest(IntervPlanQuest planQuest, DBConnectionOptions dbConnOptions, SpirolaDBConnection.DatabaseType databaseType,
             SessionRequestsType sessionRequestsType)
@@ -60,6 +61,8 @@ namespace SPIROLA_Lib.Intervention.DAL
                     planQuest.DateCompleted = ReadDate(reader, 2);
                     planQuest.DateToBeCompleted = ReadDate(reader, 3);
                 }
+                if (planQuest is IntervQuestionnaire)
+                    LoadQuestAnswers((IntervQuestionnaire)planQuest, dbConn);
                 return true;
             }
             catch (Exception exc)
@@ -71,6 +74,27 @@ namespace SPIROLA_Lib.Intervention.DAL
             {
                 SpirolaDBConnection.CloseConnection(dbConn);
             }
+        }
+
+        /// <summary>
+        /// The answers as the questionnaire's transfer writes them: a QuestCategory row a question, its list item.
+        /// </summary>
+        private static void LoadQuestAnswers(IntervQuestionnaire quest, SpirolaDBConnection dbConn)
+        {
+            IntervQuestionnaireSchema schema = IntervQuestionnaireSchema.DefaultIntervQuestSchema;
+            schema.MapToIntervPlanQuest(quest, true);
+            DbCommand command = dbConn.Connection.CreateCommand();
+            command.CommandText = "SELECT Id, CategorySchemaId, ListItemId FROM QuestCategory WHERE QuestId = ?";
+            DbParameter parameter = dbConn.CreateDBParameter();
+            parameter.Value = quest.Id;
+            command.Parameters.Add(parameter);
+            using (DbDataReader reader = command.ExecuteReader())
+                while (reader.Read())
+                {
+                    IntervPlanQuestCategorySchema categorySchema = schema.FindCategorySchema(Convert.ToInt64(reader.GetValue(1)), false);
+                    categorySchema.IntervPlanQuestCategoryValue = quest.CreateCategory(Convert.ToInt64(reader.GetValue(0)), categorySchema);
+                    categorySchema.IntervPlanQuestCategoryValue.ListItemValue = categorySchema.ValueDataType.GetCustomListItemById(Convert.ToInt64(reader.GetValue(2)));
+                }
         }
 
         private static DateTime? ReadDate(DbDataReader reader, int ind)

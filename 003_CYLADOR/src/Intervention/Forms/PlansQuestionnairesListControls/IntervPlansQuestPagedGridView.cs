@@ -10,8 +10,12 @@ using CYLADOR.Intervention.DAL;
 using CYLADOR.Intervention.Forms.InterventionPlans;
 using CYLADOR.Printing.Intervention;
 using CYLADOR.Intervention.InterventionPlans;
+using CYLADOR.Intervention.Questionnaires;
 using CYLADOR.SpirometryData;
 using SPIROLA_Lib.Intervention.BOL;
+using SPIROLA_Lib.Intervention.BOL.Session;
+using SPIROLA_Lib.Intervention.DAL;
+using SPIROLA_Lib.Intervention.Forms.Questionnaires;
 using SPIROLA_Lib.Participant;
 using ControlStyles = Base_Lib.Styles.ControlStyles;
 
@@ -113,6 +117,13 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
                 EditIntervPlan(planQuest);
             else if (_gridView.GetColumnAt(e.ColumnIndex) == ColumnNames.PlanQuestPrint && planQuest is IntervPlan)
                 PrintIntervPlan(planQuest);
+            else if (_gridView.GetColumnAt(e.ColumnIndex) == ColumnNames.PlanQuestEdit)
+            {
+                QuestionnaireDetailsForm.OpenQuestionnaireDetailsFormForExistingQuest((IntervQuestionnaire)planQuest, (QuestFormsOptions)_intervPlanQuestFormsOptions);
+                _gridView.Refresh();
+            }
+            else if (_gridView.GetColumnAt(e.ColumnIndex) == ColumnNames.PlanQuestPrint)
+                PrintQuestionnaire(planQuest);
             if (PlanQuestDataGridViewCellClick != null)
                 PlanQuestDataGridViewCellClick(this, new PlanQuestPagedGridViewArgs(_gridView.GetColumnAt(e.ColumnIndex), e.RowIndex,
                                                                                GetAbsoluteRecornNum(e.RowIndex), planQuest));
@@ -149,6 +160,20 @@ namespace SPIROLA_Lib.Intervention.Forms.PlansQuestionnairesListControls
             PrintDocument_IntervPlan printDocument = new PrintDocument_IntervPlan(_intervPlanQuestFormsOptions.PrintManager);
             printDocument.InitBeforePrinting(intervPlan.IntervPlanQuestSchema);
             _intervPlanQuestFormsOptions.PrintManager.PrintDocument(printDocument, true, FindForm());
+        }
+
+        /// <summary>
+        /// Prints the questionnaire with its answers (the questionnaire document over the questionnaire
+        /// schema, mapped to it while it prints).
+        /// </summary>
+        void PrintQuestionnaire(IntervPlanQuest planQuest)
+        {
+            if (!IntervPlanQuestDao.LoadIntervPlanQuest(planQuest, _intervPlanQuestFormsOptions.DBConnectionOptions, _intervPlanQuestFormsOptions.DatabaseType, SessionRequestsType.None))
+                return;
+            PrintDocument_IntervQuestionnaire printDocument = new PrintDocument_IntervQuestionnaire(_intervPlanQuestFormsOptions.PrintManager);
+            printDocument.InitBeforePrinting(IntervQuestionnaireSchema.DefaultIntervQuestSchema);
+            _intervPlanQuestFormsOptions.PrintManager.PrintDocument(printDocument, true, FindForm());
+            IntervQuestionnaireSchema.DefaultIntervQuestSchema.ReleaseIntervPlanQuest();
         }
 
         void GridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

@@ -7,7 +7,7 @@ namespace SPIROLA_Lib.Settings
     {
         LoadDatabase,
         SingleParticipant,
-        SingleParticipantMode,
+        SingleParticipantMode = SingleParticipant,
         StartSpirolaToShowIntervetionPlan,
         PlansQuestsOnly,
         DLL

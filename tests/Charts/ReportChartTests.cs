@@ -44,5 +44,31 @@ namespace Spirola.Tests.Charts
                 Assert.Contains("If confirmed that FEV1<LLN and FEV1/FVC<LLN, results indicate airflow obstruction.", page.Texts);
             }
         }
+
+        [Fact]
+        public void SummaryReportAfterTheGroupChartsShowsNoneThenTheSelectedParticipant()
+        {
+            SpirometryDBInfo db = ChartTestData.Load(ChartTestData.Columns,
+                "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 3100, 5100, 'op1', 'A', 'A'",
+                "'8', 'F', 'White', #6/7/1965#, 64, #3/4/2009#, 3000, 3900, 'op1', 'A', 'A'");
+            var chart = new IndividualReports_Chart(new TestChartsManager(), new Panel(), db);
+            chart.ChartStateObject = db.GetParticipantInfoFromAllPartsAt(0);
+            // The group charts hand the individual ones no participant; the report panel can be
+            // painted then (Mono paints it at once), before the selected participant comes.
+            chart.ChartStateObject = null;
+
+            using (var bitmap = new Bitmap(700, 600))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                var page = new TextRecordingGraphics(graphics);
+                chart.ConfigureChartObjects(page, 0, 0, 700, 600, false, true);
+                chart.DrawReport_OnPrint(page, 10, 10, 680);
+                Assert.Empty(page.Texts);
+
+                chart.ChartStateObject = db.GetParticipantInfoFromAllPartsAt(1);
+                chart.DrawReport_OnPrint(page, 10, 10, 680);
+                Assert.Contains("8", page.Texts);
+            }
+        }
     }
 }

@@ -1365,12 +1365,12 @@ namespace CYLADOR.SpirometryData
             /// </summary>
             public void CalculateStatistics()
             {
-                // Returns early, leaving all previous statistics in place, when there is no
-                // participant or no data is loaded yet.
+                // With no participant, or no data loaded yet, no tests are included and the rest
+                // of the previous statistics stay in place.
+                _testsIncludedInAnalysis.Clear();
                 if (CurrParticipantInfo == null || !CurrParticipantInfo.SpirometryDBInfo.IsDataLoaded)
                     return;
 
-                _testsIncludedInAnalysis.Clear();
                 if (_isUsedForIndividualCharts)
                 {
                     _regrResultsForLastYears.Clear();

@@ -295,9 +295,9 @@ namespace CYLADOR.SpirometryData
                                             _overallOperQualityControlStats.NumOfRepeatibilityTests_FEV1++;
                                             operQualityControlStat.NumOfRepeatibilityTests_FEV1++;
 
-                                            // A second FEV1 that is smaller but within 150 of the
-                                            // first counts as a failed repeatability check.
-                                            if ((testResult.FEV1 - testResult.FEV1_2 <= 150) && (testResult.FEV1_2.HasValue == true))
+                                            // A second FEV1 that is more than 150 below the first
+                                            // counts as a failed repeatability check.
+                                            if ((testResult.FEV1 - testResult.FEV1_2 > 150) && (testResult.FEV1_2.HasValue == true))
                                             {
                                                 _overallOperQualityControlStats.NumOfFailedRepeatibilityTests_FEV1++;
                                                 operQualityControlStat.NumOfFailedRepeatibilityTests_FEV1++;
@@ -318,8 +318,8 @@ namespace CYLADOR.SpirometryData
                                             _overallOperQualityControlStats.NumOfRepeatibilityTests_FVC++;
                                             operQualityControlStat.NumOfRepeatibilityTests_FVC++;
 
-                                            // Same 150 limit as for FEV1.
-                                            if ((testResult.FVC - testResult.FVC_2 <= 150) && (testResult.FVC_2.HasValue == true))
+                                            // Same 150 limit as for FEV1: more than 150 below fails.
+                                            if ((testResult.FVC - testResult.FVC_2 > 150) && (testResult.FVC_2.HasValue == true))
                                             {
                                                 _overallOperQualityControlStats.NumOfFailedRepeatibilityTests_FVC++;
                                                 operQualityControlStat.NumOfFailedRepeatibilityTests_FVC++;

@@ -497,6 +497,8 @@ namespace CYLADOR
                 {
                     statusBar.Panels.Add(statusBarPanel);
                 }
+                // Mono's StatusBar does not repaint by itself when its panels change.
+                statusBar.Invalidate();
             }
             // Pairs with the SuspendLayout call at the start of the method; both branches reach
             // this line.

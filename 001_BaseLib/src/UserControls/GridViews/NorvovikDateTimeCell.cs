@@ -64,7 +64,12 @@ namespace Base_Lib.UserControls.GridViews
 			// when the text is set below.
 			_datePickerGridViewControl = null;
 			_maskedDateTimeGridViewTextBox = null;
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			// Mono's DataGridViewTextBoxCell puts its own text box in the place of the editor that the
+			// grid made from EditType (and already added to the grid); .NET's adds the editor to the grid.
+			if (DataGridView.EditingControl.Parent != DataGridView)
+			{
+				base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			}
 
 			INorvovikDateTimeGridViewEditingControl edControl = null;
 

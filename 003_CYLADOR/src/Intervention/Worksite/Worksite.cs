@@ -169,9 +169,28 @@ namespace SPIROLA_Lib.Worksite
     {
         public WorksitesGridViewCombobox(WorksitesDataSource worksitesDataSource)
         {
+            CellTemplate = new WorksitesGridViewComboboxCell();
             DisplayMember = "WorksiteName";
             ValueMember = "WorksiteIdValue";
             DataSource = worksitesDataSource;
+        }
+    }
+
+    /// <summary>
+    /// Takes the chosen worksite's name to its id, as .NET's combobox cell does through DisplayMember
+    /// and ValueMember; Mono's converts the name itself to the id's type, which fails, and the cell
+    /// cannot be left.
+    /// </summary>
+    public class WorksitesGridViewComboboxCell : DataGridViewComboBoxCell
+    {
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            foreach (Worksite worksite in (WorksitesDataSource)DataSource)
+            {
+                if (worksite.WorksiteName == (string)formattedValue)
+                    return worksite.WorksiteIdValue;
+            }
+            return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
         }
     }
 

@@ -164,7 +164,9 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
             dataGridView_ListOfSessions.InitializeDataGridView(true, false, true, DataGridViewTriState.True, Base_Lib.Styles.ControlStyles.DataGridViewStylesWithMediumFonts);
 
             dataGridView_ListOfSessions.AllowUserToDeleteRows = false;
-            dataGridView_ListOfSessions.AllowUserToAddRows = true;
+            // The list keeps its own empty last row (below): Mono's DataGridView cannot add a row to a
+            // bound list itself.
+            dataGridView_ListOfSessions.AllowUserToAddRows = false;
             
             // Columns are created in enum declaration order, which is the order the cell indices
             // below assume.
@@ -190,6 +192,8 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
             {
                 ExceptionProcessor.ThrowNoErrorMessageException();
             }
+
+            _sessionsDataSource.AddNew();
                         
             // Must be off before DataSource is assigned, or the grid would generate its own
             // columns from the item properties alongside the ones added below.
@@ -601,6 +605,8 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
 
                 _sessionsDataSource.CancelNew(rowIndex);
             }
+
+            _sessionsDataSource.AddNew();
 
             dataGridView_ListOfSessions.Invalidate();
         }

@@ -382,8 +382,9 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             }
             else
             {
-              // Single-line value boxes accept at most 6 characters.
-              textBoxControl.MaxLength = 6;
+              // Single-line value boxes accept what the admin database's TextValueSingleLine
+              // (CHAR(250)) holds.
+              textBoxControl.MaxLength = 250;
               textBoxControl.Multiline = false;
             }
             textBoxControl.Leave += new EventHandler(this.Leave_TextBoxesEventHandler);

@@ -36,6 +36,7 @@ using CYLADOR.Intervention.Forms.IntervQuestPlans.Session;
 using CYLADOR.Printing;
 using CYLADOR.Intervention;
 using CYLADOR.Intervention.InterventionPlans;
+using CYLADOR.Intervention.Forms.InterventionPlans;
 
 
 
@@ -626,7 +627,9 @@ namespace CYLADOR
         {
             // Opens the designer form for designing an intervention plan/quest.
              if (sender == menuItem_DesignInterventionPlan)
-                new Intervention.Forms.InterventionPlans.ConfigureIntervPlanTemplatesForm().ShowDialog(this);
+                IntervPlanQuestSchemaDesignerForm.OpenLoadIntervPlanQuestSchemaDesignerForm(
+                    true, Settings.CurrSettings.AdminDBConnectionOptions,
+                    this.PrintManager);
             else if (sender == menuItem_DesignQuestionnaire)
                 IntervPlanQuestSchemaDesignerForm.OpenLoadIntervPlanQuestSchemaDesignerForm(
                     false, Settings.CurrSettings.AdminDBConnectionOptions, this.PrintManager);
@@ -665,24 +668,25 @@ namespace CYLADOR
 
         private void menuItem_CreateInterventionPlan_Click(object sender, EventArgs e)
         {
-            // A plan hangs on one of the participant's interventions (tags), the newest, through
-            // which the plans lists find it. The plans list for the participant is shown once a
-            // plan form came back.
-            this._currParticipantInfo.SynchParticipantInfoWithAdminDB(
-                    Settings.CurrSettings.AdminDBConnectionOptions,
-                    CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true);
-            if (this._currParticipantInfo.IsSynchronizedWithAdminDB == false)
-                return;
-            System.Data.DataTable interventions = Intervention.DAL.InterventionDao.FilterRecords(null, null,
-                this._currParticipantInfo.Id_Company, 0, "Intervention.DateCreated", "DESC");
-            if (interventions == null || interventions.Rows.Count == 0)
-            {
-                MessageBox.Show("An intervention plan belongs to a tag of the participant: please tag the participant first (Intervention > Tag for Quality Control/Retesting).");
-                return;
-            }
-            if (Intervention.Forms.InterventionPlans.IntervPlanForm.OpenCreateIntervPlanForm(this, this._currParticipantInfo,
-                    Convert.ToInt32(interventions.Rows[0]["InterventionId"])) != null)
-                ShowPlansQuestList(true, _currParticipantInfo, true, false);
+           IntervPlan intervPlanInfo = null;
+
+            // The request type is left at its default value because a plan is created here, not
+            // answered for a request.
+            IntervPlanFormsOptions intervPlanFormOptions = new IntervPlanFormsOptions(this,
+                SPIROLA_Lib.Settings.Settings.CurrAdminDBType, PrintManager, true, true,
+                default(SessionRequestsType));
+
+            // intervPlanInfo starts null and is passed by ref, so the form may hand back a created
+            // plan.
+            IntervPlanForm.OpenCreateIntervPlanForm(this._currParticipantInfo, ref intervPlanInfo,
+                 intervPlanFormOptions,
+                delegate(ParticipantInfoBasic paricipantInfo) 
+                { 
+                    // The callback reads the _currParticipantInfo field, not its parameter, so it
+                    // lists plans for whichever participant is current when it runs.
+                    ShowPlansQuestList(true, _currParticipantInfo, true, false);
+                }
+                );
         }
 
         /// <summary>

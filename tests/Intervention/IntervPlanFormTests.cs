@@ -2,32 +2,58 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using CYLADOR.Intervention;
 using CYLADOR.Intervention.DAL;
+using CYLADOR.Intervention.DAL.IntervQuestPlans;
 using CYLADOR.Intervention.Forms.InterventionPlans;
 using CYLADOR.Intervention.InterventionPlans;
+using CYLADOR.SpirometryData;
+using SPIROLA_Lib.Intervention.BOL.Session;
+using SPIROLA_Lib.Intervention.Forms;
+using SPIROLA_Lib.Participant.BOL;
+using Spirola.Tests.Charts;
 using Xunit;
 using SpirolaSettings = CYLADOR.SpirolaSettings.Settings;
 
 [Collection("Program settings")]
-public class IntervPlanFormTests : IDisposable
+public class IntervPlanFormTests : IDisposable, IntervPlanQuestFormsOptionsOwner
 {
-    readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
+    string _adminDbFilePath;
 
     public void Dispose()
     {
         File.Delete(_adminDbFilePath);
     }
 
-    [Fact]
-    public void ANewPlanOpensWithTheTemplatesSectionsAndIsSavedWithItsCommentsAndCompletion()
+    public SpirolaDataProviderBase.DB.DBConnectionOptions DbConnectionOptions
     {
+        get { return SpirolaSettings.CurrSettings.AdminDBConnectionOptions; }
+    }
+
+    static IEnumerable<Control> AllControls(Control control)
+    {
+        return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
+    }
+
+    /// <summary>
+    /// Intervention > Intervention Setup as the main window calls it, for a participant with no tag:
+    /// the plan form opens on a new plan, an answer typed into a single-line box is kept whole, and
+    /// the saved plan is the participant's, which the callback is handed.
+    /// </summary>
+    [Fact]
+    public void APlanSetUpForAParticipantKeepsItsTypedAnswerAndIsTheParticipants()
+    {
+        ParticipantInfo participant = ChartTestData.Load(ChartTestData.Columns,
+            "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 4300, 5300, 'op1', 'A', 'A'").GetParticipantInfoFromAllPartsAt(0);
+        _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
         string connStr = SpirolaSettings.ConnectionStrForAdminDb;
         IntervPlanSchema template = IntervPlanDao.CreateIntervPlanSchema(connStr);
-        template.SchemaName = "Workplace";
+        var root = (IntervPlanCategorySchema)template.RootCategorySchema;
+        root.AddSubcategory(new IntervPlanCategorySchema(root, "Workplace", CustomDataTypes.TEXT_SINGLE_LINE_DATATYPE));
         Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, new List<List<long>>(), true));
 
-        var listedSections = new List<string>();
         int tick = 0;
         var timer = new Timer { Interval = 200 };
         timer.Tick += delegate
@@ -35,30 +61,41 @@ public class IntervPlanFormTests : IDisposable
             tick++;
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                var planForm = form as IntervPlanForm;
-                if (planForm == null)
-                    form.Close(); // the "plan was saved" message
-                else if (tick == 1)
+                if (form is IntervPlanDetailsForm)
                 {
-                    listedSections.AddRange(form.Controls.OfType<ListBox>().Single().Items.Cast<string>());
-                    form.Controls.OfType<TextBox>().Single(textBox => textBox.Multiline).Text = "Referred to the quit line";
-                    form.Controls.OfType<CheckBox>().Single().Checked = true;
-                    planForm.LoadCategoriesToControls(); // as a closing category form does: what was typed stays
-                    Button save = form.Controls.OfType<Button>().Single(button => button.Text == "Save");
-                    form.BeginInvoke((Action)(() => save.PerformClick()));
+                    TextBox answer = AllControls(form).OfType<TextBox>().Single(textBox => !textBox.Multiline);
+                    answer.Focus();
+                    foreach (char typed in "Paint shop, line 3") // typed as keys: the box's length limit applies
+                        typeof(TextBoxBase).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(answer, new object[] { Message.Create(answer.Handle, 0x102, (IntPtr)typed, IntPtr.Zero) });
+                    Button exit = AllControls(form).OfType<Button>().Single(b => b.Text == "Exit");
+                    exit.Focus(); // leaving the box keeps its answer
+                    exit.PerformClick();
                 }
-                else if (tick > 3)
-                    form.Close();
+                else if (form is IntervPlanForm && tick < 5)
+                {
+                    Button button = form.Controls.OfType<Button>().Single(b => b.Text == (tick == 1 ? "Category..." : "Save"));
+                    ListBox categories = form.Controls.OfType<ListBox>().Single();
+                    categories.SelectedIndex = categories.Items.Count - 1; // Workplace
+                    if (tick == 1 || tick == 3)
+                        form.BeginInvoke((Action)(() => button.PerformClick()));
+                }
+                else
+                    form.Close(); // the "plan was saved" message, then the plan form
             }
         };
+        IntervPlan plan = null;
+        ParticipantInfoBasic listedParticipant = null;
         timer.Start();
-        IntervPlanForm planForm = IntervPlanForm.OpenCreateIntervPlanForm(null, null, 5);
+        IntervPlanForm.OpenCreateIntervPlanForm(participant, ref plan,
+            new IntervPlanFormsOptions(this, SpirolaSettings.CurrAdminDBType, null, true, true, default(SessionRequestsType)),
+            delegate(ParticipantInfoBasic participantInfo) { listedParticipant = participantInfo; });
         timer.Stop();
 
-        Assert.Equal(new[] { "Smoking referral", "Weight loss referral", "Disease management", "Clinical intervention" }, listedSections);
-        IntervPlan saved = IntervPlanDao.LoadIntervPlan(connStr, null, planForm.IntervPlan.Id);
-        Assert.Equal(5, saved.IntervId);
-        Assert.Equal("Referred to the quit line", saved.Comments);
-        Assert.Equal(DateTime.Today, saved.DateCompleted);
+        Assert.Same(participant, listedParticipant);
+        IntervPlan saved = IntervPlanDao.LoadIntervPlan(connStr, participant, plan.Id);
+        IntervPlanQuestCategorySchema savedRoot = saved.IntervPlanQuestSchema.RootCategorySchema;
+        Assert.Equal("Paint shop, line 3", savedRoot[savedRoot.NumOfSubcategories - 1].IntervPlanQuestCategoryValue.Value);
+        Assert.Equal(saved.DateCreated.ToString(), IntervPlansQuestListDAO.LoadLastInterventionSummary("7"));
     }
 }

@@ -12,4 +12,11 @@ namespace SPIROLA_Lib.Settings
         PlansQuestsOnly,
         DLL
     }
+
+    /// <summary>
+    /// The program's settings as the callers that name SPIROLA_Lib.Settings.Settings reach them.
+    /// </summary>
+    public class Settings : CYLADOR.SpirolaSettings.Settings
+    {
+    }
 }

@@ -19,7 +19,6 @@ using Base_Lib.UserControls.GridViews;
 using System.Data;
 using NorvovikForm = CYLADOR.SpirolaForm;
 using NorvovikLabel_M = Base_Lib.UserControls.NorvovikLabel_M;
-using CYLADOR.SpirolaSettings;
 
 #endregion
 

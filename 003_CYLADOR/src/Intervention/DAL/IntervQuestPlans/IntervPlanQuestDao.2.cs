@@ -79,16 +79,19 @@ namespace SPIROLA_Lib.Intervention.DAL
         }
 
         /// <summary>
-        /// A new plan from the default template, under the participant's newest tag (a plan belongs to
-        /// an intervention in this version); null when the participant has no tag. It is stored when
-        /// the plan form saves it.
+        /// A new plan from the default template, under the participant's newest intervention (a plan
+        /// belongs to an intervention in this version); a participant without one is given one. The
+        /// plan is stored when the plan form saves it.
         /// </summary>
         public static IntervPlan CreateIntervPlan(ParticipantInfoBasic participantInfo, DBConnectionOptions dbConnOptions, SpirolaDBConnection.DatabaseType databaseType)
         {
             participantInfo.SynchParticipantInfoWithAdminDB(dbConnOptions, databaseType, true);
             DataTable interventions = InterventionDao.FilterRecords(null, null, participantInfo.Id_Company, 0, "Intervention.DateCreated", "DESC");
-            if (interventions == null || interventions.Rows.Count == 0)
-                return null;
+            if (interventions.Rows.Count == 0)
+            {
+                InterventionDao.Insert(new CYLADOR.Intervention.BOL.Intervention { ParticipantInfo = participantInfo, DateCreated = DateTime.Now, DateLastModified = DateTime.Now });
+                interventions = InterventionDao.FilterRecords(null, null, participantInfo.Id_Company, 0, "Intervention.DateCreated", "DESC");
+            }
             return IntervPlanDao.CreateIntervPlan(dbConnOptions.ConnectionString, participantInfo as ParticipantInfo,
                 Convert.ToInt64(interventions.Rows[0]["InterventionId"]));
         }

@@ -4,8 +4,9 @@ using System.Windows.Forms;
 
 using CYLADOR.Intervention.DAL;
 using CYLADOR.Intervention.InterventionPlans;
-using CYLADOR.SpirometryData;
 using CYLADOR.SpirolaSettings;
+using SPIROLA_Lib.Intervention.DAL;
+using SPIROLA_Lib.Intervention.Forms;
 
 namespace CYLADOR.Intervention.Forms.InterventionPlans
 {
@@ -38,26 +39,35 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         }
 
         /// <summary>
-        /// Creates a plan from the default plan template for the intervention and shows it; null
-        /// when the template cannot be loaded.
+        /// Called with the plan's participant when the plan form closed on a saved plan.
         /// </summary>
-        public static IntervPlanForm OpenCreateIntervPlanForm(Form openingForm, ParticipantInfo participantInfo, int interventionId)
+        public delegate void IntervPlanSavedDelegate(SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo);
+
+        /// <summary>
+        /// Shows the plan; when it is null, a new plan of the participant from the default plan
+        /// template (IntervPlanQuestDao.CreateIntervPlan), handed back through intervPlan. Nothing
+        /// is shown when the template cannot be loaded.
+        /// </summary>
+        public static void OpenCreateIntervPlanForm(SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic participantInfo, ref IntervPlan intervPlan,
+            IntervPlanFormsOptions intervPlanFormsOptions, IntervPlanSavedDelegate intervPlanSaved)
         {
-            IntervPlan intervPlan;
             try
             {
-                intervPlan = IntervPlanDao.CreateIntervPlan(Settings.ConnectionStrForAdminDb, participantInfo, interventionId);
+                if (intervPlan == null)
+                    intervPlan = IntervPlanQuestDao.CreateIntervPlan(participantInfo, intervPlanFormsOptions.DBConnectionOptions, intervPlanFormsOptions.DatabaseType);
             }
             catch (IntervPlanDao.IntervPlanSchemaFailedToLoadException)
             {
-                return null;
+                return;
             }
             catch (Exception)
             {
                 IntervPlanDao.ShowErrorMessageOnAdminDBError();
-                return null;
+                return;
             }
-            return ShowIntervPlanForm(openingForm, intervPlan);
+            ShowIntervPlanForm(null, intervPlan);
+            if (intervPlan.RecordExistsInDB)
+                intervPlanSaved(participantInfo);
         }
 
         /// <summary>

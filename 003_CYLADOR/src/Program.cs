@@ -66,7 +66,7 @@ namespace CYLADOR
                     // parameter unset.
                     if (!string.IsNullOrEmpty(participantId))
                     {
-                        CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId = participantId;
+                        SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId = participantId;
                     }
                 }
 

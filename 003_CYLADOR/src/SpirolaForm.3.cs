@@ -194,7 +194,7 @@ namespace CYLADOR
 
         protected void OnOtherSpiorlaTriesToStart(string participantIdToLoad, bool promptIfPartShouldBeLoaded)
         {
-            SpirolaStartMode startMode = CYLADOR.SpirolaSettings.Settings.StartMode;
+            SpirolaStartMode startMode = SPIROLA_Lib.Settings.Settings.StartMode;
 
             FindIfNewPartDataShouldBeLoadedDelegate findIfNewPartDataShouldBeLoaded = delegate (string arg1, bool arg2)
             {
@@ -208,7 +208,7 @@ namespace CYLADOR
                 else
                 {
                     //Load the new database only if the spirola already runs in "DB mode"
-                    load = (CYLADOR.SpirolaSettings.Settings.StartMode == SpirolaStartMode.LoadDatabase);
+                    load = (SPIROLA_Lib.Settings.Settings.StartMode == SpirolaStartMode.LoadDatabase);
                 }
                 ActivateSpirolaWindow();
                 FormCollection loadedForms = Application.OpenForms;
@@ -265,7 +265,7 @@ namespace CYLADOR
 
             LoadNewParticipantData loadNewParticipantData = delegate ()
               {
-                  CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId = participantIdToLoad;
+                  SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId = participantIdToLoad;
                   LoadSpirometryDataWithCurrSettings(false, false);
               };
 

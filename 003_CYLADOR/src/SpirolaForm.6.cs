@@ -539,7 +539,7 @@ namespace CYLADOR
                         SPIROLA_Lib.Printing.PrintManager.PrintToDeviceOperationType.PrintQuest, 
                         fileDialog.FileName, null,
                         questToBeCompletedDate, this.DbConnectionOptions, 
-                        CYLADOR.SpirolaSettings.Settings.CurrAdminDBType,
+                        SPIROLA_Lib.Settings.Settings.CurrAdminDBType,
                         null, null);
 
                     // The path is only reported once a document was really produced, so callers
@@ -561,7 +561,7 @@ namespace CYLADOR
                    GeneralPrintHelper.PrintOrPrintPreviewPlanQuestTemplate(
                    this.PrintManager,
                    docType, printOperType, questToBeCompletedDate, this.DbConnectionOptions,
-                   CYLADOR.SpirolaSettings.Settings.CurrAdminDBType,
+                   SPIROLA_Lib.Settings.Settings.CurrAdminDBType,
                    null, // no participant yet created for whom to print a quest, 
                          // so there are no questions with pre-filled answers
                    this);
@@ -709,7 +709,7 @@ namespace CYLADOR
                 // sees the participant's admin-database state.
                 participantInfo.SynchParticipantInfoWithAdminDB (
                         Settings.CurrSettings.AdminDBConnectionOptions,
-                        CYLADOR.SpirolaSettings.Settings.CurrAdminDBType,true);
+                        SPIROLA_Lib.Settings.Settings.CurrAdminDBType,true);
 
                 filterControlOptions.InitialFilteredParticipant = participantInfo;
                 filterControlOptions.CurrFilteredParticipantId = participantInfo.Id_Spirola;
@@ -718,7 +718,7 @@ namespace CYLADOR
                 // participant, whatever the argument says.
                 filterControlOptions.AllowSelectOnlyCurrParticipant = 
 						allowSelectingOnlyCurrParticipant ||
-                        (CYLADOR.SpirolaSettings.Settings.StartMode ==
+                        (SPIROLA_Lib.Settings.Settings.StartMode ==
                             SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipantMode);
             }
             IntervPlansQuestForm.OpenIntervPlansQuestForm(filterControlOptions, allowEditingPlansQuest);
@@ -772,7 +772,7 @@ namespace CYLADOR
 
             // The filter row only makes sense when more than one participant can be loaded. In
             // single-participant mode that fact is shown instead.
-            if (CYLADOR.SpirolaSettings.Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipantMode)
+            if (SPIROLA_Lib.Settings.Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipantMode)
             {
 
                 string name = "Data is Filtered";
@@ -825,7 +825,7 @@ namespace CYLADOR
             // synchronization does not succeed, the tag form is not opened.
             this._currParticipantInfo.SynchParticipantInfoWithAdminDB(
                     Settings.CurrSettings.AdminDBConnectionOptions,
-                    CYLADOR.SpirolaSettings.Settings.CurrAdminDBType, true);
+                    SPIROLA_Lib.Settings.Settings.CurrAdminDBType, true);
 
             if (this._currParticipantInfo.IsSynchronizedWithAdminDB == false)
                 return;

@@ -602,9 +602,9 @@ namespace CYLADOR
 
             SentReceivedMessage message = null;
             SpirolaStatusMessage statusMessage = new SpirolaStatusMessage();
-            if (CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId != string.Empty)
+            if (SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId != string.Empty)
             {
-                statusMessage.IdOfParticipantToLoad = CYLADOR.SpirolaSettings.Settings.StartParameters.ParticipantId;
+                statusMessage.IdOfParticipantToLoad = SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId;
             }
 
             message = statusMessage;

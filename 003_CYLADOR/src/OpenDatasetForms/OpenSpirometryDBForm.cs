@@ -410,7 +410,7 @@ namespace CYLADOR.OpenDatasetForms {
 
             // In DLL start mode the subset button is disabled. The saved filter still applies and
             // the checkbox shows it.
-            if (CYLADOR.SpirolaSettings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.DLL)
+            if (SPIROLA_Lib.Settings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.DLL)
                 button_DataSubset.Enabled = false;
         }
 

@@ -214,7 +214,7 @@ namespace CYLADOR.RiskListForms
 
                 // In PlansQuestsOnly start mode, selection is always limited to the current
                 // participant, whatever the caller passes.
-                filterControlOptions.AllowSelectOnlyCurrParticipant = allowSelectingOnlyCurrParticipant || CYLADOR.SpirolaSettings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.PlansQuestsOnly;
+                filterControlOptions.AllowSelectOnlyCurrParticipant = allowSelectingOnlyCurrParticipant || SPIROLA_Lib.Settings.Settings.StartMode == SPIROLA_Lib.Settings.SpirolaStartMode.PlansQuestsOnly;
             }
 
             CYLADOR.Intervention.Forms.IntervQuestPlans.IntervPlansQuestForm.OpenIntervPlansQuestForm(filterControlOptions, allowEditingPlansQuest);

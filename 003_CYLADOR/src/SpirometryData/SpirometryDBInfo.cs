@@ -485,7 +485,7 @@ namespace CYLADOR.SpirometryData
             _dataLoadStatus = DataLoadStatus.StartedLoadingData;
             // In single-participant start mode, any selector or id list from the caller is
             // ignored. Only the configured participant id is loaded.
-            if (Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant)
+            if (SPIROLA_Lib.Settings.Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant)
             {
                 if (loadSpirometryDataArgs.ParticipantsSelectorOnDataLoad != null && loadSpirometryDataArgs.ParticipantsSelectorOnDataLoad.HasFilter)
                 {
@@ -495,7 +495,7 @@ namespace CYLADOR.SpirometryData
             }
             else
             {
-                listOfPartIdsToLoad = new string[] { Settings.StartParameters.ParticipantId };
+                listOfPartIdsToLoad = new string[] { SPIROLA_Lib.Settings.Settings.StartParameters.ParticipantId };
             }
             if (loadSpirometryDataArgs.DataProviderArgs != null)
             {
@@ -1892,7 +1892,7 @@ namespace CYLADOR.SpirometryData
             {
                 if (SpirometryDataLoadStatus == DataLoadStatus.DataLoaded)
                 {
-                    if (TestDatesMarkForReloadingNewTestResults.HasValue && Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant)
+                    if (TestDatesMarkForReloadingNewTestResults.HasValue && SPIROLA_Lib.Settings.Settings.StartMode != SPIROLA_Lib.Settings.SpirolaStartMode.SingleParticipant)
                     {
                         return Settings.CurrSettings.DbSettings.DataProviderType == Settings.SpirolaDatabaseSettings.SpirolaDataProviderType.CustomDataProvider
                             || (Settings.CurrSettings.DbSettings.DBConnectionOptions.DbmsQueryHandler.IsKnownDataseType && Settings.CurrSettings.DbSettings.DBConnectionOptions.DbmsQueryHandler.DateTypeValuesWrapper != null && _testDateColumnIsDateTimeType);

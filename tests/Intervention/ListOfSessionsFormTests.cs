@@ -49,6 +49,7 @@ public class ListOfSessionsFormTests : IDisposable
             Assert.True(grid.BeginEdit(true));
             var datePicker = Assert.IsType<NorvovikDatePickerGridViewControl>(grid.EditingControl);
             datePicker.Value = new DateTime(2026, 12, 1);
+            Assert.Equal(new DateTime(2026, 12, 1).ToString(SpirolaSettings.CurrSettings.ShortDateFormat), datePicker.Text);
             Assert.True(grid.EndEdit());
 
             var request = (IntervPlanQuestSessionInfo)newRow.DataBoundItem;

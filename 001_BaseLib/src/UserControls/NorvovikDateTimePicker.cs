@@ -28,6 +28,8 @@ namespace Base_Lib.UserControls
 				// designer hide CustomFormat after the first set.
 				CustomFormat = Base_Lib.Settings.Settings.CurrSettings.ShortDateFormat;
 			}
+			// Mono draws no date for a Custom format without one (Windows draws its short date).
+			base.CustomFormat = Base_Lib.Settings.Settings.CurrSettings.ShortDateFormat;
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

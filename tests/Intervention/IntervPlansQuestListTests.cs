@@ -90,16 +90,13 @@ public class IntervPlansQuestListTests : IDisposable
         Assert.Equal(70, source.Single().IntervId);
     }
 
-    [Fact]
-    public void EditOnAListedPlanOpensItInThePlanForm_AndWhatIsSavedThereShowsInTheList()
+    /// <summary>
+    /// Clicks Edit on the listed plan or questionnaire; the form it opens is handed to change, whose Save
+    /// button is then clicked (its message closed), and the form closed.
+    /// </summary>
+    static void ClickEditInTheList<TForm>(bool isPlans, SPIROLA_Lib.Intervention.Forms.IntervPlanQuestFormsOptions options,
+        IntervPlanQuest listed, Func<Form, Button> change) where TForm : Form
     {
-        string connStr = CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb;
-        IntervPlanSchema template = IntervPlanDao.CreateIntervPlanSchema(connStr);
-        Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, new List<List<long>>(), true));
-        IntervPlan stored = IntervPlanDao.CreateIntervPlan(connStr, null, 5);
-        Assert.True(IntervPlanDao.SaveIntervPlan(connStr, stored));
-        IntervPlan listed = new IntervPlan(stored.Id, null, 5, null);
-
         Form form0 = null;
         int tick = 0;
         var timer = new Timer { Interval = 200 };
@@ -108,12 +105,11 @@ public class IntervPlansQuestListTests : IDisposable
             tick++;
             foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f != form0).ToList())
             {
-                if (!(open is IntervPlanForm))
-                    open.Close(); // the "plan was saved" message
+                if (!(open is TForm))
+                    open.Close(); // the "was saved" message
                 else if (tick == 1)
                 {
-                    open.Controls.OfType<CheckBox>().Single().Checked = true;
-                    Button save = open.Controls.OfType<Button>().Single(button => button.Text == "Save");
+                    Button save = change(open);
                     open.BeginInvoke((Action)(() => save.PerformClick()));
                 }
                 else if (tick > 3)
@@ -125,8 +121,8 @@ public class IntervPlansQuestListTests : IDisposable
             var list = new IntervPlansQuestPagedGridView();
             form0 = form;
             form.Controls.Add(list);
-            list.InitPlansQuestPagedGridView(true, new[] { IntervPlansQuestPagedGridView.ColumnNames.PlanQuestId, IntervPlansQuestPagedGridView.ColumnNames.PlanQuestEdit },
-                false, 200, null, true, ViewModifyParticipantOptions.View, null);
+            list.InitPlansQuestPagedGridView(isPlans, new[] { IntervPlansQuestPagedGridView.ColumnNames.PlanQuestId, IntervPlansQuestPagedGridView.ColumnNames.PlanQuestEdit },
+                false, 200, options, true, ViewModifyParticipantOptions.View, null);
             form.Show();
             list.DataSource.PopulateFrom(new List<IntervPlanQuest> { listed });
 
@@ -135,6 +131,23 @@ public class IntervPlansQuestListTests : IDisposable
                 .Invoke(list.GridView, new object[] { new DataGridViewCellEventArgs(1, 0) });
             timer.Stop();
         }
+    }
+
+    [Fact]
+    public void EditOnAListedPlanOpensItInThePlanForm_AndWhatIsSavedThereShowsInTheList()
+    {
+        string connStr = CYLADOR.SpirolaSettings.Settings.ConnectionStrForAdminDb;
+        IntervPlanSchema template = IntervPlanDao.CreateIntervPlanSchema(connStr);
+        Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, new List<List<long>>(), true));
+        IntervPlan stored = IntervPlanDao.CreateIntervPlan(connStr, null, 5);
+        Assert.True(IntervPlanDao.SaveIntervPlan(connStr, stored));
+        IntervPlan listed = new IntervPlan(stored.Id, null, 5, null);
+
+        ClickEditInTheList<IntervPlanForm>(true, null, listed, open =>
+        {
+            open.Controls.OfType<CheckBox>().Single().Checked = true;
+            return open.Controls.OfType<Button>().Single(button => button.Text == "Save");
+        });
 
         Assert.Equal(DateTime.Today, listed.DateCompleted);
         Assert.Equal(DateTime.Today, IntervPlanDao.LoadIntervPlan(connStr, null, stored.Id).DateCompleted);
@@ -158,46 +171,17 @@ public class IntervPlansQuestListTests : IDisposable
             "INSERT INTO QuestCategory (Id, QuestId, CategorySchemaId, ListItemId) VALUES (90, 900, 2, 1)" })); // 1. asthma: Yes
         var listed = new CYLADOR.Intervention.Questionnaires.IntervQuestionnaire(900, new SPIROLA_Lib.Participant.BOL.ParticipantInfoBasic("P-7"));
 
-        Form form0 = null;
         string shownAnswer = null;
-        int tick = 0;
-        var timer = new Timer { Interval = 200 };
-        timer.Tick += delegate
+        ClickEditInTheList<SPIROLA_Lib.Intervention.Forms.Questionnaires.QuestionnaireDetailsForm>(false,
+            new SPIROLA_Lib.Intervention.Forms.QuestFormsOptions(new ListOwner(), adminType, null, true, true), listed, open =>
         {
-            tick++;
-            foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && f != form0).ToList())
-            {
-                if (!(open is SPIROLA_Lib.Intervention.Forms.Questionnaires.QuestionnaireDetailsForm))
-                    open.Close(); // the "questionnaire was saved" message
-                else if (tick == 1)
-                {
-                    TreeView tree = open.Controls.OfType<TreeView>().Single();
-                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                    shownAnswer = tree.SelectedNode.Text;
-                    ComboBox answer = open.Controls.OfType<Panel>().Single().Controls.OfType<ComboBox>().Single();
-                    answer.SelectedItem = answer.Items.Cast<object>().Single(item => item.ToString() == "No");
-                    Button save = open.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single();
-                    open.BeginInvoke((Action)(() => save.PerformClick()));
-                }
-                else if (tick > 3)
-                    open.Close();
-            }
-        };
-        using (var form = new Form())
-        {
-            var list = new IntervPlansQuestPagedGridView();
-            form0 = form;
-            form.Controls.Add(list);
-            list.InitPlansQuestPagedGridView(false, new[] { IntervPlansQuestPagedGridView.ColumnNames.PlanQuestId, IntervPlansQuestPagedGridView.ColumnNames.PlanQuestEdit },
-                false, 200, new SPIROLA_Lib.Intervention.Forms.QuestFormsOptions(new ListOwner(), adminType, null, true, true), true, ViewModifyParticipantOptions.View, null);
-            form.Show();
-            list.DataSource.PopulateFrom(new List<IntervPlanQuest> { listed });
-
-            timer.Start();
-            typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(list.GridView, new object[] { new DataGridViewCellEventArgs(1, 0) });
-            timer.Stop();
-        }
+            TreeView tree = open.Controls.OfType<TreeView>().Single();
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            shownAnswer = tree.SelectedNode.Text;
+            ComboBox answer = open.Controls.OfType<Panel>().Single().Controls.OfType<ComboBox>().Single();
+            answer.SelectedItem = answer.Items.Cast<object>().Single(item => item.ToString() == "No");
+            return open.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single();
+        });
 
         Assert.Equal("1. Have you ever had asthma?  [Yes]", shownAnswer);
         Assert.NotNull(listed.DateLastModified);

@@ -17,7 +17,7 @@ using Spirola.Tests.Charts;
 using Xunit;
 
 [Collection("Program settings")]
-public class IntervPlansQuestListTests : IDisposable
+public class IntervPlansQuestListTests : IDisposable, SPIROLA_Lib.Intervention.Forms.IntervPlanQuestFormsOptionsOwner
 {
     readonly string _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
 
@@ -153,12 +153,9 @@ public class IntervPlansQuestListTests : IDisposable
         Assert.Equal(DateTime.Today, IntervPlanDao.LoadIntervPlan(connStr, null, stored.Id).DateCompleted);
     }
 
-    class ListOwner : SPIROLA_Lib.Intervention.Forms.IntervPlanQuestFormsOptionsOwner
+    public SpirolaDataProviderBase.DB.DBConnectionOptions DbConnectionOptions
     {
-        public SpirolaDataProviderBase.DB.DBConnectionOptions DbConnectionOptions
-        {
-            get { return CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions; }
-        }
+        get { return CYLADOR.SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions; }
     }
 
     [Fact]
@@ -173,7 +170,7 @@ public class IntervPlansQuestListTests : IDisposable
 
         string shownAnswer = null;
         ClickEditInTheList<SPIROLA_Lib.Intervention.Forms.Questionnaires.QuestionnaireDetailsForm>(false,
-            new SPIROLA_Lib.Intervention.Forms.QuestFormsOptions(new ListOwner(), adminType, null, true, true), listed, open =>
+            new SPIROLA_Lib.Intervention.Forms.QuestFormsOptions(this, adminType, null, true, true), listed, open =>
         {
             TreeView tree = open.Controls.OfType<TreeView>().Single();
             tree.SelectedNode = tree.Nodes[0].Nodes[0];

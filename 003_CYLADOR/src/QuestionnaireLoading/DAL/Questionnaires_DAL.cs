@@ -112,17 +112,12 @@ namespace CYLADOR.QuestionnaireLoading.DAL
         /// <summary>
         /// False, after the error is shown, when the statement fails.
         /// </summary>
-        protected static bool ExecuteOnAdminDB(string sql, params object[] values)
-        {
-            return ExecuteOnAdminDB(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions, sql, values);
-        }
-
-        internal static bool ExecuteOnAdminDB(SpirolaDataProviderBase.DB.DBConnectionOptions adminDBConnOptions, string sql, params object[] values)
+        internal static bool ExecuteOnAdminDB(string sql, params object[] values)
         {
             SpirolaDBConnection adminDbConn = null;
             try
             {
-                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(adminDBConnOptions,
+                adminDbConn = SpirolaDBConnection.OpenSpirolaDBConnection(SpirolaSettings.Settings.CurrSettings.AdminDBConnectionOptions,
                     SpirolaDBConnection.DatabaseType.SpirolaAdminDB, true, false);
                 DbCommand command = adminDbConn.Connection.CreateCommand();
                 command.CommandText = sql;

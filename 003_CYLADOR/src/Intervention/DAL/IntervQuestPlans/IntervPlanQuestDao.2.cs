@@ -89,12 +89,14 @@ namespace SPIROLA_Lib.Intervention.DAL
             parameter.Value = quest.Id;
             command.Parameters.Add(parameter);
             using (DbDataReader reader = command.ExecuteReader())
+            {
                 while (reader.Read())
                 {
                     IntervPlanQuestCategorySchema categorySchema = schema.FindCategorySchema(Convert.ToInt64(reader.GetValue(1)), false);
                     categorySchema.IntervPlanQuestCategoryValue = quest.CreateCategory(Convert.ToInt64(reader.GetValue(0)), categorySchema);
                     categorySchema.IntervPlanQuestCategoryValue.ListItemValue = categorySchema.ValueDataType.GetCustomListItemById(Convert.ToInt64(reader.GetValue(2)));
                 }
+            }
         }
 
         private static DateTime? ReadDate(DbDataReader reader, int ind)

@@ -17,7 +17,7 @@ namespace SPIROLA_Lib.Intervention.DAL
             if (isIntervPlan)
                 return IntervPlanDao.DeleteIntervPlan(adminDBConnOptions.ConnectionString, planQuestId);
 
-            return CYLADOR.QuestionnaireLoading.DAL.Questionnaires_DAL.ExecuteOnAdminDB(adminDBConnOptions, "DELETE FROM Quest WHERE QuestId = ?", planQuestId);
+            return CYLADOR.QuestionnaireLoading.DAL.Questionnaires_DAL.ExecuteOnAdminDB("DELETE FROM Quest WHERE QuestId = ?", planQuestId);
         }
     }
 }

@@ -583,8 +583,6 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                 sb.Append(PlansQuestTablesInfo.PlanQuestTable.DateLastModified_ColName);
                 if (filterControlOptions.IsIntervPlansControl == false)
                     sb.Append(", SurveyId");
-                else
-                    sb.Append(", InterventionId");
                 sb.Append("  FROM ((");
                 sb.Append(PlansQuestTablesInfo.PlanQuestTable.TableName);
                 sb.Append(" INNER JOIN Participants ON Participants.ParticipantId_Spirola=");
@@ -757,7 +755,6 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                             if (filterControlOptions.IsIntervPlansControl)
                             {
                                 intervPlanQuest = new IntervPlan(intervPlanId, loadedParticipantInfo);
-                                intervPlanQuest.IntervId = Int64.Parse(row["InterventionId"].ToString());
                             }
                             else
                             {

@@ -17,22 +17,16 @@ namespace SPIROLA_Lib.Intervention.Forms.Questionnaires
     /// </summary>
     public class QuestionnaireDetailsForm : IntervPlanQuestSchemaDesignerForm
     {
-        protected IntervQuestionnaire _questInfo;
         protected ComboBox comboBoxAnswer;
 
         protected QuestionnaireDetailsForm(IntervQuestionnaire questInfo)
             : base(IntervQuestionnaireSchema.DefaultIntervQuestSchema)
         {
-            _questInfo = questInfo;
             Text = "Questionnaire Details";
             comboBoxAnswer = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList, Enabled = false };
             comboBoxAnswer.SelectedIndexChanged += comboBoxAnswer_SelectedIndexChanged;
             Button buttonSave = new Button { Text = "Save", Dock = DockStyle.Right };
-            buttonSave.Click += delegate
-            {
-                if (Questionnaires_DAL.SaveQuestionnaire(_questInfo))
-                    MessageBox.Show("The questionnaire was saved!");
-            };
+            buttonSave.Click += buttonSave_Click;
             Panel panelAnswer = new Panel { Dock = DockStyle.Bottom, Height = 28 };
             panelAnswer.Controls.AddRange(new Control[] { comboBoxAnswer, buttonSave });
             Controls.Add(panelAnswer);
@@ -69,6 +63,15 @@ namespace SPIROLA_Lib.Intervention.Forms.Questionnaires
             IntervPlanQuestCategorySchema category = (IntervPlanQuestCategorySchema)node.Tag;
             category.IntervPlanQuestCategoryValue.ListItemValue = (CustomDataType.CustomListItem)comboBoxAnswer.SelectedItem;
             node.Text = CategoryText(category);
+        }
+
+        /// <summary>
+        /// Stores the answers of the questionnaire the schema is mapped to (the one shown).
+        /// </summary>
+        void buttonSave_Click(object sender, System.EventArgs e)
+        {
+            if (Questionnaires_DAL.SaveQuestionnaire((IntervQuestionnaire)IntervQuestionnaireSchema.DefaultIntervQuestSchema.MappedIntervPlanQuest))
+                MessageBox.Show("The questionnaire was saved!");
         }
 
         /// <summary>

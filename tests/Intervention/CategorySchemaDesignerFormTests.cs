@@ -60,4 +60,37 @@ public class CategorySchemaDesignerFormTests
         Assert.Equal(12, newCategory.DistanceFromCategoyAbove);
         Assert.Equal(2, newCategory.Level);
     }
+
+    /// <summary>Presses and releases the left mouse button on the grid's cell, as a click there does.</summary>
+    static void ClickCell(DataGridView grid, int columnIndex, int rowIndex)
+    {
+        System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(columnIndex, rowIndex, false);
+        var args = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+        foreach (string handler in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+            typeof(DataGridView).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { args });
+    }
+
+    [Fact]
+    public void AValueTypeTickedWithOneClickStaysSelectedWhenAnotherCellIsClicked_AndIsSaved()
+    {
+        var schema = new IntervPlanSchema();
+        var root = (IntervPlanCategorySchema)schema.RootCategorySchema;
+        var workplace = new IntervPlanCategorySchema(root, "Workplace", (CustomDataType)null);
+        root.AddSubcategory(workplace);
+        var container = new IntervPlanDetailsContainer();
+        container.LoadPlanSchema(schema, null);
+        container.InitOnContainerFormOpened(-1);
+        var designer = new CategorySchemaDesignerForm(container);
+        designer.InitFromCategorySchema(workplace);
+        designer.Show();
+        var grid = (DataGridView)designer.Controls.Find("dataGridViewCategoryValueDataType", true)[0];
+        object firstType = grid.Rows[0].Cells[1].Value;
+
+        ClickCell(grid, 0, 0);
+        ClickCell(grid, 1, 2);
+
+        Assert.Equal(firstType, designer.Controls.Find("labelSelectedValueType_Value", true)[0].Text);
+        Assert.Empty(ClickOk(designer, "Workplace", "30"));
+        Assert.Equal(firstType, workplace.ValueDataType.DisplayName);
+    }
 }

@@ -493,15 +493,16 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
                 DataGridViewCheckBoxColumn colChk = (DataGridViewCheckBoxColumn)col;
                 int idColIndex = (int)ColumnNames.DataTypeId;
                 long dataTypeId = (long)dataRow[idColIndex];
-                // Clicking the selected type clears it, and clicking another type selects it. The
-                // rewrite below keeps at most one row checked.
-                if (_selectedCategoryValueDataType != null && dataTypeId == _selectedCategoryValueDataType.Id)
-                {
-                    _selectedCategoryValueDataType = null;
-                }
-                else
+                // The selected type follows the box as it now stands (Mono raises this event again
+                // when the cell is left): a ticked box selects its type, an unticked one clears it
+                // if it was the selected type. The rewrite below keeps at most one row checked.
+                if (true.Equals(dataRow[e.ColumnIndex]))
                 {
                     _selectedCategoryValueDataType = CustomDataTypes.GetCustomDataTypeById(dataTypeId);
+                }
+                else if (_selectedCategoryValueDataType != null && dataTypeId == _selectedCategoryValueDataType.Id)
+                {
+                    _selectedCategoryValueDataType = null;
                 }
                 for (int i = 0; i < _valueDataTypesDataTable.Rows.Count; i++)
                 {

@@ -529,6 +529,41 @@ namespace CYLADOR.Intervention.DAL
         }
         #endregion
 
+        /// <summary>
+        /// Deletes the plan template and its category schemas (the level-1 ones, which every template
+        /// shares, stay) in one transaction; an error rolls it back and passes to the caller.
+        /// </summary>
+        public static void DeleteIntervPlanSchema(string connectionStr, long intervPlanSchemaId)
+        {
+            OleDbConnection dbConnection = null;
+            OleDbTransaction dbTransaction = null;
+            try
+            {
+                dbConnection = new OleDbConnection(connectionStr);
+                dbConnection.Open();
+                dbTransaction = dbConnection.BeginTransaction();
+                foreach (string cmdText in new string[] { "DELETE FROM tblIntervPlanCategory2_Schema WHERE PlanSchemaId=@Id", "DELETE FROM tblIntervPlanSchema WHERE Id=@Id" })
+                {
+                    OleDbCommand dbCommand = new OleDbCommand(cmdText, dbConnection, dbTransaction);
+                    dbCommand.Parameters.AddWithValue("@Id", intervPlanSchemaId);
+                    dbCommand.ExecuteNonQuery();
+                }
+                dbTransaction.Commit();
+            }
+            catch
+            {
+                if (dbTransaction != null) dbTransaction.Rollback();
+                throw;
+            }
+            finally
+            {
+                if ((dbConnection != null) && (dbConnection.State != ConnectionState.Closed))
+                {
+                    try { dbConnection.Close(); } catch {/* Just ignore it*/ }
+                }
+            }
+        }
+
 
         /// <summary>
         /// Returns true if save is successfull, false if it is not successfull

@@ -134,8 +134,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
         }
 
         /// <summary>
-        /// The row's View/Modify opens its template, Set makes it the default template. Delete has
-        /// nothing to call: IntervPlanDao deletes no template.
+        /// The row's View/Modify opens its template, Set makes it the default template, Delete deletes
+        /// it after a confirmation, unless it is the default template or plans use it.
         /// </summary>
         private void dataGridViewIntervPlanSchemas_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
@@ -150,6 +150,20 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
                                                    new List<List<long>>(), true);
                 _intervPlanSchemasDataTable.Rows.Clear();
                 LoadIntervPlanSchemas();
+            }
+            else if (e.ColumnIndex == (int)ColumnNames.DeletePlanTemplate)
+            {
+                if (intervPlanSchemaId == IntervPlanDao.DEFAULT_INTERV_PLAN_SCHEMA_ID)
+                    MessageBox.Show("The default intervention plan template cannot be deleted. Set another template as the default first.");
+                else if (IntervPlanDao.LoadIntervPlanSchema(SpirolaSettings.Settings.ConnectionStrForAdminDb, intervPlanSchemaId, true).SchemaStatistics.NumOfPlansUsingThePlanSchema > 0)
+                    MessageBox.Show("This intervention plan template cannot be deleted: there are intervention plans that use it.");
+                else if (MessageBox.Show(string.Format("Do you want to delete the intervention plan template '{0}'?", dataGridViewIntervPlanSchemas.Rows[e.RowIndex].Cells[(int)ColumnNames.InterPlanTemplateName].Value),
+                                         "Deleting the intervention plan template...", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    IntervPlanDao.DeleteIntervPlanSchema(SpirolaSettings.Settings.ConnectionStrForAdminDb, intervPlanSchemaId);
+                    _intervPlanSchemasDataTable.Rows.Clear();
+                    LoadIntervPlanSchemas();
+                }
             }
         }
         #endregion

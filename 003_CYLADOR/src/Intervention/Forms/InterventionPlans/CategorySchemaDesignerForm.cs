@@ -493,9 +493,10 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
                 DataGridViewCheckBoxColumn colChk = (DataGridViewCheckBoxColumn)col;
                 int idColIndex = (int)ColumnNames.DataTypeId;
                 long dataTypeId = (long)dataRow[idColIndex];
-                // The selected type follows the box as it now stands (Mono raises this event again
-                // when the cell is left): a ticked box selects its type, an unticked one clears it
-                // if it was the selected type. The rewrite below keeps at most one row checked.
+                // The selected type follows the box as it now stands: Mono raises this event at the
+                // commit in CurrentCellDirtyStateChanged, before the box has changed, and again when
+                // the cell is left. A ticked box selects its type, an unticked one clears it if it was
+                // the selected type. The rewrite below keeps at most one row checked.
                 if (true.Equals(dataRow[e.ColumnIndex]))
                 {
                     _selectedCategoryValueDataType = CustomDataTypes.GetCustomDataTypeById(dataTypeId);

@@ -104,6 +104,8 @@ namespace CYLADOR.Intervention.Forms
             datagridTagList.Columns["ColumnInterventionID"].Visible = false;
             datagridTagList.Columns["ColumnParticipantId"].DataPropertyName = "ParticipantId_Company";
             datagridTagList.Columns["ColumnTagType"].DataPropertyName = "TagTypeDescr";
+            // At least its 150 px: the grid's AllCells sizing sizes it to its header before the rows are bound (under Mono).
+            datagridTagList.Columns["ColumnTagType"].MinimumWidth = 150;
             datagridTagList.Columns["ColumnFirstName"].DataPropertyName = "ParticipantFirstName";
             datagridTagList.Columns["ColumnFirstName"].Visible = false;
             datagridTagList.Columns["ColumnLastName"].DataPropertyName = "ParticipantLastName";

@@ -98,4 +98,32 @@ public class IntervPlanFormTests : IDisposable, IntervPlanQuestFormsOptionsOwner
         Assert.Equal("Paint shop, line 3", savedRoot[savedRoot.NumOfSubcategories - 1].IntervPlanQuestCategoryValue.Value);
         Assert.Equal(saved.DateCreated.ToString(), IntervPlansQuestListDAO.LoadLastInterventionSummary("7"));
     }
+
+    /// <summary>
+    /// Intervention > Intervention Setup for a participant with no intervention, its plan form closed
+    /// without Save: no plan is stored, and no intervention is left behind.
+    /// </summary>
+    [Fact]
+    public void APlanSetUpAndClosedWithoutSaveLeavesTheParticipantWithoutAnIntervention()
+    {
+        ParticipantInfo participant = ChartTestData.Load(ChartTestData.Columns,
+            "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 4300, 5300, 'op1', 'A', 'A'").GetParticipantInfoFromAllPartsAt(0);
+        _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
+        IntervPlanSchema template = IntervPlanDao.CreateIntervPlanSchema(SpirolaSettings.ConnectionStrForAdminDb);
+        var root = (IntervPlanCategorySchema)template.RootCategorySchema;
+        root.AddSubcategory(new IntervPlanCategorySchema(root, "Workplace", CustomDataTypes.TEXT_SINGLE_LINE_DATATYPE));
+        Assert.True(IntervPlanDao.SaveIntervPlanSchema(SpirolaSettings.ConnectionStrForAdminDb, template, new List<List<long>>(), true));
+
+        var timer = new Timer { Interval = 200 };
+        timer.Tick += delegate { foreach (Form form in Application.OpenForms.OfType<IntervPlanForm>().ToList()) form.Close(); };
+        IntervPlan plan = null;
+        timer.Start();
+        IntervPlanForm.OpenCreateIntervPlanForm(participant, ref plan,
+            new IntervPlanFormsOptions(this, SpirolaSettings.CurrAdminDBType, null, true, true, default(SessionRequestsType)),
+            delegate { });
+        timer.Stop();
+
+        Assert.False(plan.RecordExistsInDB);
+        Assert.Empty(InterventionDao.SelectAll(null, null).Rows);
+    }
 }

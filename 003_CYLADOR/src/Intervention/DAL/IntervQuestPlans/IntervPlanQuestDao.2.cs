@@ -104,20 +104,25 @@ namespace SPIROLA_Lib.Intervention.DAL
 
         /// <summary>
         /// A new plan from the default template, under the participant's newest intervention (a plan
-        /// belongs to an intervention in this version); a participant without one is given one. The
-        /// plan is stored when the plan form saves it.
+        /// belongs to an intervention in this version); for a participant without one its IntervId is
+        /// -1 and the plan form gives the participant one (CreateIntervention) when it saves the plan.
+        /// The plan is stored when the plan form saves it.
         /// </summary>
         public static IntervPlan CreateIntervPlan(ParticipantInfoBasic participantInfo, DBConnectionOptions dbConnOptions, SpirolaDBConnection.DatabaseType databaseType)
         {
             participantInfo.SynchParticipantInfoWithAdminDB(dbConnOptions, databaseType, true);
             DataTable interventions = InterventionDao.FilterRecords(null, null, participantInfo.Id_Company, 0, "Intervention.DateCreated", "DESC");
-            if (interventions.Rows.Count == 0)
-            {
-                InterventionDao.Insert(new CYLADOR.Intervention.BOL.Intervention { ParticipantInfo = participantInfo, DateCreated = DateTime.Now, DateLastModified = DateTime.Now });
-                interventions = InterventionDao.FilterRecords(null, null, participantInfo.Id_Company, 0, "Intervention.DateCreated", "DESC");
-            }
             return IntervPlanDao.CreateIntervPlan(dbConnOptions.ConnectionString, participantInfo as ParticipantInfo,
-                Convert.ToInt64(interventions.Rows[0]["InterventionId"]));
+                interventions.Rows.Count == 0 ? -1 : Convert.ToInt64(interventions.Rows[0]["InterventionId"]));
+        }
+
+        /// <summary>
+        /// Gives the participant a new intervention; its id.
+        /// </summary>
+        public static long CreateIntervention(ParticipantInfoBasic participantInfo)
+        {
+            InterventionDao.Insert(new CYLADOR.Intervention.BOL.Intervention { ParticipantInfo = participantInfo, DateCreated = DateTime.Now, DateLastModified = DateTime.Now });
+            return Convert.ToInt64(InterventionDao.FilterRecords(null, null, participantInfo.Id_Company, 0, "Intervention.DateCreated", "DESC").Rows[0]["InterventionId"]);
         }
 
         /// <summary>

@@ -159,6 +159,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
                 _intervPlan.DateCompleted = DateTime.Today;
             try
             {
+                if (_intervPlan.IntervId < 0)
+                    _intervPlan.IntervId = IntervPlanQuestDao.CreateIntervention(_intervPlan.ParticipantInfo);
                 IntervPlanDao.SaveIntervPlan(Settings.ConnectionStrForAdminDb, _intervPlan);
                 MessageBox.Show("The plan was saved!");
             }

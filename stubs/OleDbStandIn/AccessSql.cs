@@ -33,7 +33,7 @@ namespace System.Data.OleDb
         // Dates are written as text whose order is the dates' order: the plain "yyyy-MM-dd HH:mm:ss"
         // form, the fraction of a second only when there is one (for DateTime parameters the driver
         // would always write ".000", which a plain literal or stored date of the same time sorts before).
-        const string DateForm = "yyyy-MM-dd HH:mm:ss.FFF";
+        internal const string DateForm = "yyyy-MM-dd HH:mm:ss.FFF";
 
         static readonly string[] DateFormats =
         {

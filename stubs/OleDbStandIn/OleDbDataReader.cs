@@ -75,6 +75,12 @@ namespace System.Data.OleDb
             if (type == typeof(byte[]))
                 return GetBytesValue(ordinal);
             object value = _reader.GetValue(ordinal);
+            // SQLite takes a UNION's column types from its last SELECT, where a NULL has no declared type (the driver's
+            // "varchar"): a date there, in the form the stand-in writes, comes back as the date Jet gives.
+            DateTime date;
+            if (value is string && _reader.GetDataTypeName(ordinal) == "varchar" &&
+                DateTime.TryParseExact((string)value, AccessSql.DateForm, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+                return date;
             if (value.GetType() == type)
                 return value;
             if (type == typeof(DateTime) && value is string)

@@ -79,5 +79,6 @@ public class SavePlansQuestsInTabularFormatTests : IDisposable
         Assert.Equal(plan.Id.ToString(), line["PlanId"]);
         Assert.Equal("1", line["Wear a mask"]);
         Assert.Equal("Paint", line["Shop"]);
+        Assert.Equal(line["DateCreated"], line["DateLastModified"]); // the plan's two dates, saved alike, are written alike
     }
 }

@@ -37,13 +37,8 @@ public class IntervPlanFormTests : IDisposable, IntervPlanQuestFormsOptionsOwner
         return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
     }
 
-    /// <summary>
-    /// Intervention > Intervention Setup as the main window calls it, for a participant with no tag:
-    /// the plan form opens on a new plan, an answer typed into a single-line box is kept whole, and
-    /// the saved plan is the participant's, which the callback is handed.
-    /// </summary>
-    [Fact]
-    public void APlanSetUpForAParticipantKeepsItsTypedAnswerAndIsTheParticipants()
+    /// <summary>Participant 7, in a new administrative database whose default template has a single-line Workplace.</summary>
+    ParticipantInfo ParticipantWithADefaultTemplate()
     {
         ParticipantInfo participant = ChartTestData.Load(ChartTestData.Columns,
             "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 4300, 5300, 'op1', 'A', 'A'").GetParticipantInfoFromAllPartsAt(0);
@@ -53,6 +48,19 @@ public class IntervPlanFormTests : IDisposable, IntervPlanQuestFormsOptionsOwner
         var root = (IntervPlanCategorySchema)template.RootCategorySchema;
         root.AddSubcategory(new IntervPlanCategorySchema(root, "Workplace", CustomDataTypes.TEXT_SINGLE_LINE_DATATYPE));
         Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, new List<List<long>>(), true));
+        return participant;
+    }
+
+    /// <summary>
+    /// Intervention > Intervention Setup as the main window calls it, for a participant with no tag:
+    /// the plan form opens on a new plan, an answer typed into a single-line box is kept whole, and
+    /// the saved plan is the participant's, which the callback is handed.
+    /// </summary>
+    [Fact]
+    public void APlanSetUpForAParticipantKeepsItsTypedAnswerAndIsTheParticipants()
+    {
+        ParticipantInfo participant = ParticipantWithADefaultTemplate();
+        string connStr = SpirolaSettings.ConnectionStrForAdminDb;
 
         int tick = 0;
         var timer = new Timer { Interval = 200 };
@@ -106,13 +114,7 @@ public class IntervPlanFormTests : IDisposable, IntervPlanQuestFormsOptionsOwner
     [Fact]
     public void APlanSetUpAndClosedWithoutSaveLeavesTheParticipantWithoutAnIntervention()
     {
-        ParticipantInfo participant = ChartTestData.Load(ChartTestData.Columns,
-            "'7', 'M', 'White', #1/2/1960#, 70, #3/4/2000#, 4300, 5300, 'op1', 'A', 'A'").GetParticipantInfoFromAllPartsAt(0);
-        _adminDbFilePath = AdminDbFile.CreateAndMakeCurrent();
-        IntervPlanSchema template = IntervPlanDao.CreateIntervPlanSchema(SpirolaSettings.ConnectionStrForAdminDb);
-        var root = (IntervPlanCategorySchema)template.RootCategorySchema;
-        root.AddSubcategory(new IntervPlanCategorySchema(root, "Workplace", CustomDataTypes.TEXT_SINGLE_LINE_DATATYPE));
-        Assert.True(IntervPlanDao.SaveIntervPlanSchema(SpirolaSettings.ConnectionStrForAdminDb, template, new List<List<long>>(), true));
+        ParticipantInfo participant = ParticipantWithADefaultTemplate();
 
         var timer = new Timer { Interval = 200 };
         timer.Tick += delegate { foreach (Form form in Application.OpenForms.OfType<IntervPlanForm>().ToList()) form.Close(); };

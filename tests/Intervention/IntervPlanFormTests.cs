@@ -128,4 +128,41 @@ public class IntervPlanFormTests : IDisposable, IntervPlanQuestFormsOptionsOwner
         Assert.False(plan.RecordExistsInDB);
         Assert.Empty(InterventionDao.SelectAll(null, null).Rows);
     }
+
+    /// <summary>
+    /// Intervention Setup for a participant with no intervention, the plan saved by the Save of its
+    /// category form: the plan is stored under the intervention the participant is given.
+    /// </summary>
+    [Fact]
+    public void APlanSavedFromItsCategoryFormIsStoredUnderTheParticipantsNewIntervention()
+    {
+        ParticipantInfo participant = ParticipantWithADefaultTemplate();
+        bool saveClicked = false;
+        var timer = new Timer { Interval = 200 };
+        timer.Tick += delegate
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form is IntervPlanDetailsForm && !saveClicked)
+                {
+                    saveClicked = true;
+                    Button save = AllControls(form).OfType<Button>().Single(b => b.Text == "Save");
+                    form.BeginInvoke((Action)(() => { save.PerformClick(); form.Close(); }));
+                }
+                else if (form is IntervPlanForm && !saveClicked)
+                    form.BeginInvoke((Action)(() => form.Controls.OfType<Button>().Single(b => b.Text == "Category...").PerformClick()));
+                else if (!(form is IntervPlanDetailsForm))
+                    form.Close(); // the "plan was saved" message, then the plan form
+            }
+        };
+        IntervPlan plan = null;
+        timer.Start();
+        IntervPlanForm.OpenCreateIntervPlanForm(participant, ref plan,
+            new IntervPlanFormsOptions(this, SpirolaSettings.CurrAdminDBType, null, true, true, default(SessionRequestsType)),
+            delegate { });
+        timer.Stop();
+
+        Assert.Equal(IntervPlanDao.LoadIntervPlan(SpirolaSettings.ConnectionStrForAdminDb, participant, plan.Id).DateCreated.ToString(),
+            IntervPlansQuestListDAO.LoadLastInterventionSummary("7"));
+    }
 }

@@ -107,8 +107,8 @@ namespace SPIROLA_Lib.Intervention.DAL
         /// <summary>
         /// A new plan from the default template, under the participant's newest intervention (a plan
         /// belongs to an intervention in this version); for a participant without one its IntervId is
-        /// -1 and the plan form gives the participant one (CreateIntervention) when it saves the plan.
-        /// The plan is stored when the plan form saves it.
+        /// -1 and the plan form or its category form gives the participant one (CreateIntervention)
+        /// when it saves the plan, which is stored only then.
         /// </summary>
         public static IntervPlan CreateIntervPlan(ParticipantInfoBasic participantInfo, DBConnectionOptions dbConnOptions, SpirolaDBConnection.DatabaseType databaseType)
         {

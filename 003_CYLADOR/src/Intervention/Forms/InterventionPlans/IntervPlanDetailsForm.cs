@@ -274,6 +274,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
             try
             {
                 // save the plan
+                if (_currIntervPlan.IntervId < 0)
+                    _currIntervPlan.IntervId = SPIROLA_Lib.Intervention.DAL.IntervPlanQuestDao.CreateIntervention(_currIntervPlan.ParticipantInfo);
                 IntervPlanDao.SaveIntervPlan(Settings.ConnectionStrForAdminDb, _currIntervPlan);
 
                 // This is reached only when SaveIntervPlan returned without throwing.

@@ -161,6 +161,9 @@ namespace Base_Lib.AsyncTasks
         public void StopCurrentTaskProgrammatically()
         {
             _currTaskStopRequestedStatus = TaskStopRequestedStatus.TaskStopRequestedProgrammatically;
+            // When called on the thread running the task, waiting could never end; the flag is set.
+            if (System.Threading.Monitor.IsEntered(_startStopTaskSynchObj))
+                return;
             // Polls every 400 ms as well as waking on PulseAll, so a missed pulse cannot stall it
             // forever. If no task is running, it returns at once.
             for (; ; )

@@ -1477,7 +1477,7 @@ namespace Base_Lib.Charts
                     {
                         isFirstCoordSys = false;
                         textInfo.TextLocationX = _Y_Axes2_Captions_Bounds.DrawnAreaRectangle.X +
-                            (_YAxis1CaptionsMaxWidth - textInfo.TextWidth);
+                            (_YAxis2CaptionsMaxWidth - textInfo.TextWidth);
                     }
 
                     // The Y caption is centred vertically on its gridline's pixel Y. Values

@@ -14,6 +14,7 @@ using NorvovikDBConnection = Base_Lib.DB.SpirolaDBConnection;
 using System.Data.Common;
 using System.IO.IsolatedStorage;
 using System.Collections;
+using System.Globalization;
 
 using Base_Lib.ExceptionHandling;
 
@@ -473,6 +474,10 @@ namespace Base_Lib.DB
                                 {
                                     strBuilder.Append(" no action ");
                                 }
+                                else if (relation.DeleteRule == Rule.SetNull)
+                                {
+                                    strBuilder.Append(" set null ");
+                                }
                                 else
                                 {
                                     strBuilder.Append(" cascade ");
@@ -497,7 +502,7 @@ namespace Base_Lib.DB
             strBuilder.Append("]");
             if (columnDataType == NorvovikDataTypes.StringType)
             {
-                if (maxLen <= 250)
+                if (maxLen > 0 && maxLen <= 250)
                 {
                     strBuilder.Append(" CHAR(");
                     strBuilder.Append(maxLen);
@@ -1669,7 +1674,7 @@ namespace Base_Lib.DB
 
             if (dbDataType == DBDataType.Numeric)
             {
-                return sourceStrValue;
+                return Convert.ToString(colValue, CultureInfo.InvariantCulture).TrimEnd(new char[] { });
             }
             if (dbDataType == DBDataType.Date)
             {

@@ -67,16 +67,18 @@ namespace Base_Lib.DB
             #region ctor(s)
 
             /// <summary>
-            /// Starts with type Unknown, version -1 and subversion -1, the property defaults. Only
-            /// the options and the expiry time are set here.
+            /// Starts with type Unknown, version -1 and subversion -1, the property defaults.
             /// </summary>
             public DB_Info(DBConnectionOptions dbConnectionOptions): 
-                this(dbConnectionOptions, DatabaseType.Unknown, -2, -1) {}
+                this(dbConnectionOptions, DatabaseType.Unknown, -1, -1) {}
 
             public DB_Info(DBConnectionOptions dbConnectionOptions, DatabaseType databaseType,
                 long db_Version, int db_Subversion)
             {
                 _dbConnectionOptions = dbConnectionOptions;
+                _databaseType = databaseType;
+                _db_Version = db_Version;
+                _db_Subversion = db_Subversion;
                 // The expiry time is set at creation, so a new entry is valid for a full day.
                 RefreshExpireTimeOnConnUsed();
             }

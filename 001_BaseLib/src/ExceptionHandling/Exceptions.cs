@@ -46,9 +46,9 @@ namespace Base_Lib.ExceptionHandling
         {
             get
             {
-                // base.Message is this wrapper's default text, not e's message; the extra info
+                // The message comes from e; the extra info
                 // goes first, followed by a blank line.
-                return $"{_additionalInfoToAddToMessage}{Environment.NewLine}{Environment.NewLine}{base.Message}";
+                return $"{_additionalInfoToAddToMessage}{Environment.NewLine}{Environment.NewLine}{_srcException.Message}";
             }
         }
         public override System.Collections.IDictionary Data

@@ -92,8 +92,15 @@ namespace Base_Lib
 
         public static Image GetImageFromFile(string filePath)
         {
-            FileStream fileStream;
-            Image img = GetImageFromFile(filePath, out fileStream);
+            FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
+            MemoryStream memoryStream = new MemoryStream();
+            byte[] buffer = new byte[81920];
+            int bytesRead;
+            while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) > 0)
+            {
+                memoryStream.Write(buffer, 0, bytesRead);
+            }
+            Image img = Image.FromStream(memoryStream);
             try
             {
                 fileStream.Close();
@@ -485,7 +492,7 @@ namespace Base_Lib
                     bool currCharIsNumber = char.IsNumber(currChar);
                     bool currCharIsLast = !currCharIsNumber;
 
-                    if (currCharIsNumber)
+                    if (currCharIsNumber && (charArrayIndex < digitArr.Length))
                     {
                         digitArr[charArrayIndex++] = currChar;
                     }

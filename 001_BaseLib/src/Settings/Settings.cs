@@ -166,6 +166,8 @@ namespace Base_Lib.Settings
             foreach (XmlNode node in appSettingsNode)
             {
                 value = null;
+                if (node.Attributes == null)
+                    continue;
                 attr = node.Attributes["key"];
                 if ((attr != null) && (attr.Value != null))
                 {

@@ -1005,6 +1005,7 @@ namespace Base_Lib.TextRecognition
                         {
                             if (side == 0)
                             {
+                                parsedTextOuterBounds.Height += parsedTextOuterBounds.Y - lineCoord;
                                 parsedTextOuterBounds.Y = lineCoord;
                             }
                             else
@@ -1016,6 +1017,7 @@ namespace Base_Lib.TextRecognition
                         }
                         else if (side == 2)
                         {
+                            parsedTextOuterBounds.Width += parsedTextOuterBounds.X - lineCoord;
                             parsedTextOuterBounds.X = lineCoord;
                         }
                         else

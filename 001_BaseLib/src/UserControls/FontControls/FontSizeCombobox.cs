@@ -54,7 +54,7 @@ namespace Base_Lib.UserControls.FontControls
                     return;
 
                 // Calculate new selected index
-                int selectedIndex = (fontSizeInt - 8) * 2;
+                int selectedIndex = (fontSizeInt - MinFontSize) * 2;
                 if (fontSizePointOne > 0) selectedIndex++; // Combobox always starts with integer values, followed by half steps
 
                 SelectedIndex = selectedIndex;

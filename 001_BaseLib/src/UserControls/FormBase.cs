@@ -267,6 +267,10 @@ public class FormBase : Form
     protected override void OnClosing(CancelEventArgs e)
     {
         base.OnClosing(e);
+        if (e.Cancel)
+        {
+            return;
+        }
         _formLoadedState = FormLoadedState.Closing;
 
         ActionsToPerformOnClosing();

@@ -117,10 +117,10 @@ namespace Base_Lib.UserControls.GridViews
                 ButtonRenderer.DrawButton(graphics, buttonArea, PushButtonState.Disabled);
                 // Non-string values draw an empty disabled button. The text uses the grid's font,
                 // not cellStyle.Font.
-                if (this.FormattedValue is string)
+                if (formattedValue is string)
                 {
                     TextRenderer.DrawText(graphics,
-                        (string)this.FormattedValue,
+                        (string)formattedValue,
                         this.DataGridView.Font,
                         buttonArea, SystemColors.GrayText);
                 }

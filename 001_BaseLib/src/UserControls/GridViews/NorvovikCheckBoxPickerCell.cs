@@ -53,6 +53,7 @@ namespace Base_Lib.UserControls.GridViews
 			: base(new NorvovikDataGridViewCheckBoxCell())
 		{
 			this.CheckedStateChanged = CheckedStateChanged;
+			((NorvovikDataGridViewCheckBoxCell)base.CellTemplate).CheckedStateChanged = CheckedStateChanged;
 		}
 
 		public override DataGridViewCell CellTemplate
@@ -107,12 +108,18 @@ namespace Base_Lib.UserControls.GridViews
 
 			//default-values of the control
 			NorvovikCheckBoxEditingControl checkbBoxControl = DataGridView.EditingControl as NorvovikCheckBoxEditingControl;
-			// This is a reference comparison of object with a string, so it is true only when
-			// Value holds the same string instance as "X".
-			checkbBoxControl.Checked = Value == "X";
+			// Value is compared with "X" by content, so any string holding "X" counts as checked.
+			checkbBoxControl.Checked = "X".Equals(Value);
 
 			// The editor gets the cell's callback so it can report checked-state changes.
 			checkbBoxControl.CheckedStateChanged = CheckedStateChanged;
+		}
+
+		public override object Clone()
+		{
+			NorvovikDataGridViewCheckBoxCell cell = (NorvovikDataGridViewCheckBoxCell)base.Clone();
+			cell.CheckedStateChanged = CheckedStateChanged;
+			return cell;
 		}
 
 		public override System.Type EditType

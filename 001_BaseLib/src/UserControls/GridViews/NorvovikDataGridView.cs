@@ -334,6 +334,7 @@ namespace Base_Lib.UserControls.GridViews
                 if (l == null) return;
 
                 l.Sort(_itemsComparer);
+                this.ResetBindings();
             }
 
             protected override bool SupportsSortingCore

@@ -18,6 +18,14 @@ namespace Base_Lib.UserControls.GridViews
 
 		public NorvovikDatePickerGridViewControl()
 		{
+			this.ValueChanged += delegate
+			{
+				_editingControlValueChanged = true;
+				if (_dataGridView != null)
+				{
+					_dataGridView.NotifyCurrentCellDirty(true);
+				}
+			};
 		}
 
 		public void ApplyCellStyleToEditingControl(DataGridViewCellStyle dataGridViewCellStyle)

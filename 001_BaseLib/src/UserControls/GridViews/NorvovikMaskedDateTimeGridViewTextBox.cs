@@ -69,6 +69,14 @@ namespace Base_Lib.UserControls.GridViews
 			set { _editingControlValueChanged = value; }
 		}
 
+		protected override void OnTextChanged(EventArgs e)
+		{
+			_editingControlValueChanged = true;
+			if (_dataGridView != null)
+				_dataGridView.NotifyCurrentCellDirty(true);
+			base.OnTextChanged(e);
+		}
+
 		bool IDataGridViewEditingControl.EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey)
 		{
 			// Return is not claimed here, unlike the date picker, so the grid handles Enter and

@@ -48,8 +48,8 @@ namespace Base_Lib.UserControls
 
         /// <summary>
         /// Builds the mask from the short date format: each d, M or y becomes a '0' digit slot, and
-        /// each run of other characters collapses to one date separator. For example "dd.MM.yyyy"
-        /// with separator '.' gives "00.00.0000".
+        /// each run of other characters collapses to one escaped date separator. For example "dd.MM.yyyy"
+        /// with separator '.' gives "00\.00\.0000".
         /// </summary>
         protected static void InitDateMask()
         {
@@ -58,12 +58,12 @@ namespace Base_Lib.UserControls
                 return;
             }
 
-            // Collects every non-digit character, uncollapsed, so it matches the text of an empty
-            // box once blanks and prompts are removed.
+            // Collects one separator per run of non-digit characters, so it matches the text of an
+            // empty box once blanks and prompts are removed.
             StringBuilder emptyDateMaskedValue = new StringBuilder();
             int maskInd = 0;
 
-            char[] mask = new char[Settings.Settings.CurrSettings.ShortDateFormat.Length];
+            char[] mask = new char[Settings.Settings.CurrSettings.ShortDateFormat.Length * 2];
             bool lastAddedWasSep = false;
   
             for(int i = 0; i < Settings.Settings.CurrSettings.ShortDateFormat.Length; ++i)
@@ -82,7 +82,10 @@ namespace Base_Lib.UserControls
                 else
                 {
                     addCh = Settings.Settings.CurrSettings.DateSeparator;
-                    emptyDateMaskedValue.Append(addCh);
+                    if(!lastAddedWasSep)
+                    {
+                        emptyDateMaskedValue.Append(addCh);
+                    }
                     skipAddIfLastAddedWasSep = true;
                 }
                                
@@ -90,6 +93,10 @@ namespace Base_Lib.UserControls
                 // added.
                 if(!skipAddIfLastAddedWasSep || !lastAddedWasSep)
                 {
+                    if(skipAddIfLastAddedWasSep)
+                    {
+                        mask[maskInd++] = '\\';
+                    }
                     mask[maskInd++] = addCh;
                 }
 
@@ -121,6 +128,7 @@ namespace Base_Lib.UserControls
         /// </summary>
         protected override void OnLostFocus(EventArgs e)
         {
+            base.OnLostFocus(e);
             string enteredDateStr;
 
             if (ValidateDateMaskedTextbox(this, this.DisplayName, out enteredDateStr, _stayOnControlIfWrongDate))

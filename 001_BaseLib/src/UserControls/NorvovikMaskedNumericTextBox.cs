@@ -231,7 +231,7 @@ namespace Base_Lib.UserControls
             {
               // If this is the form, add the relative location of the control to the form and the form's location
               form = currControl as Form;
-              Point globalFormLocation = form.PointToScreen(new Point(0, 0));
+              Point globalFormLocation = currControl.PointToScreen(new Point(0, 0));
               currGlobalLocaionOfControlUpLeft.X += globalFormLocation.X;
               currGlobalLocaionOfControlUpLeft.Y += globalFormLocation.Y;
               break;

@@ -41,8 +41,9 @@ namespace Base_Lib.UserControls
         /// </summary>
         public void AppendText(string text, Font textFont, Color textColor)
         {
+            int start = this.Text.Length;
             base.AppendText(text);
-            this.Select(this.Text.Length - text.Length, text.Length);
+            this.Select(start, this.Text.Length - start);
             this.SelectionFont = textFont;
             this.SelectionColor = textColor;
         }

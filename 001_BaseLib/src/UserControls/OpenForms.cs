@@ -36,10 +36,18 @@ namespace Base_Lib.UserControls
             }
             else
             {
-                // Only the top form is popped. Closing a form that is not on top leaves the stack
-                // unchanged, so it stays in the stack.
+                // Only the top form is popped. A form that is not on top is removed from its place
+                // in the stack, keeping the order of the others.
                 if (openedOrClosedForm == mostRecentlyOpenedForm)
                     _openedForms.Pop();
+                else if (_openedForms.Contains(openedOrClosedForm))
+                {
+                    FormBase[] remaining = _openedForms.ToArray();
+                    _openedForms.Clear();
+                    for (int i = remaining.Length - 1; i >= 0; i--)
+                        if (remaining[i] != openedOrClosedForm)
+                            _openedForms.Push(remaining[i]);
+                }
             }
         }
         /// <summary>

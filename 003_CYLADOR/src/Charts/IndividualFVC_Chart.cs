@@ -319,7 +319,7 @@ namespace CYLADOR.Charts
                         {
                             y2 = testResult.AgeAtTestDate + 8;
                         }
-                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit(1.645F, useRelativeLine, 
+                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit_FVC(1.645F, useRelativeLine, 
                                                                             baseValue, slopeToUseForCYLADOR_Calc,
                                                                             x2, y2, 
                                                                             out yMax);

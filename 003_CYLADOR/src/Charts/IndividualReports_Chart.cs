@@ -141,7 +141,11 @@ namespace CYLADOR.Charts
 
             // Check if data is loaded 
             if (participantInfoStatistics.NumOfTestsIncludedInAnalysis == 0)
+            {
+                if (summaryReportGraphics == null)
+                    graphics.Dispose();
                 return;
+            }
 
             // initialize Graphics and objects that we will need
             //
@@ -826,6 +830,8 @@ namespace CYLADOR.Charts
             // tests happens before they are taken.
             rectPoolObject.Free();
             strFormatPoolObject.Free();
+            if (summaryReportGraphics == null)
+                graphics.Dispose();
         }
     }
 }

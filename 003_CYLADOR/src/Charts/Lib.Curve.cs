@@ -281,10 +281,12 @@ namespace CYLADOR.Charts
                 this._segmentsCurve = segmentsCurve;
                 this._point1 = point1;
                 this._point2 = point2;
-                // For equal X values the intercept and slope stay 0, since the helper is not
-                // called.
+                // For equal X values the intercept and slope are set to Single.MaxValue, the
+                // vertical marker.
                 if ((System.Math.Abs(this._point2.Coord_X - this._point1.Coord_X)) > 0)
                     FindLinearSegmentInterceptAndSlope(this._point1.Coord_X, this._point1.Coord_Y, this._point2.Coord_X, this._point2.Coord_Y, out this._segmentIntercept, out this._segmentSlope);
+                else
+                    this._segmentIntercept = this._segmentSlope = Single.MaxValue;
             }
             #endregion
 
@@ -946,8 +948,8 @@ namespace CYLADOR.Charts
                 do
                 {
                     prevPoint = this._curvePoints[prevCurvePointIndex];
-                    if ((prevPoint.CurrCurvePointStatus & CurvePointStatus.PartOfCurvePathPoint)
-                            == CurvePointStatus.PartOfCurvePathPoint)
+                    if ((prevPoint.CurrCurvePointStatus & CurvePointStatus.PartOfCurvePathPoint & CurvePointStatus.PointIsWithinCoordSysBounds_RESET_MASK)
+                            == (CurvePointStatus.PartOfCurvePathPoint & CurvePointStatus.PointIsWithinCoordSysBounds_RESET_MASK))
                     {
                         prevCurvePointWasFound = true;
                         break;

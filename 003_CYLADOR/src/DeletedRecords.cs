@@ -16,14 +16,41 @@ namespace CYLADOR
 		public DeletedRecords()
 		{
 		}
+        private static string JetType(Type t)
+        {
+            switch (Type.GetTypeCode(t))
+            {
+                case TypeCode.Boolean: return "BIT";
+                case TypeCode.Byte: return "BYTE";
+                case TypeCode.Int16: return "SMALLINT";
+                case TypeCode.Int32: return "INTEGER";
+                case TypeCode.Single: return "REAL";
+                case TypeCode.Double: return "DOUBLE";
+                case TypeCode.DateTime: return "DATETIME";
+                default: return "MEMO";
+            }
+        }
+        private static OleDbCommand InsertCommand(string tableName, DataTable source, OleDbConnection conn)
+        {
+            // One "?" a column, each filled from the row's column of the same name.
+            OleDbCommand cmd = new OleDbCommand("", conn);
+            string values="";
+            foreach (DataColumn dc in source.Columns)
+            {
+                values = values+"?, ";
+                cmd.Parameters.Add(new OleDbParameter("@"+dc.ColumnName, null)).SourceColumn = dc.ColumnName;
+            }
+            cmd.CommandText = "INSERT INTO "+tableName+" VALUES( "+values.Substring(0,values.Length-2)+")";
+            return cmd;
+        }
 		public void CreateDirtyTable(string TableName,string DataBaseName, DataSet SourceDS)
         {
-            // Builds a "name type, " pair for each source column, using the column's .NET type
-            // name.
+            // Builds a "name type, " pair for each source column, using the Jet type that matches
+            // the column's .NET type.
             string schema="";
             foreach (DataColumn dc in SourceDS.Tables[0].Columns)
-                schema = schema+dc.ColumnName+" "+dc.DataType+", ";
-            schema = schema.Substring(0,schema.Length-1);
+                schema = schema+dc.ColumnName+" "+JetType(dc.DataType)+", ";
+            schema = schema.Substring(0,schema.Length-2);
             string connStr =
                 "Provider=Microsoft.Jet.OLEDB.4.0;"+@"Data Source=" + DataBaseName;
 
@@ -40,10 +67,12 @@ namespace CYLADOR
                 cmdStr = "SELECT * FROM "+TableName;
                 cmd = new OleDbCommand(cmdStr,conn);
                 OleDbDataAdapter da = new OleDbDataAdapter(cmdStr,conn);
+                da.InsertCommand = InsertCommand(TableName, SourceDS.Tables[0], conn);
                 da.Fill(dataSet);
                 // Update(DataSet) acts on the table mapped as "Table", which is the one Fill
-                // created; the added copy keeps its own name.
-                dataSet.Tables.Add(SourceDS.Tables[0].Copy());
+                // created, so the source rows are added to it as new rows.
+                foreach (DataRow row in SourceDS.Tables[0].Rows)
+                    dataSet.Tables[0].Rows.Add(row.ItemArray);
                 da.Update(dataSet);
             }
             catch (System.Data.OleDb.OleDbException e)
@@ -66,7 +95,11 @@ namespace CYLADOR
                 conn.Open();
                 DataSet DataSet = new DataSet();
 
-                string sql = "CREATE TABLE "+tableName;
+                string schema="";
+                foreach (DataColumn dc in SourceDS.Tables[0].Columns)
+                    schema = schema+dc.ColumnName+" "+JetType(dc.DataType)+", ";
+                schema = schema.Substring(0,schema.Length-2);
+                string sql = "CREATE TABLE "+tableName+ " ( "+schema+")";
                 OleDbCommand cmd = new OleDbCommand(sql, conn);
                 cmd.ExecuteNonQuery();
 
@@ -74,8 +107,10 @@ namespace CYLADOR
                 cmd = new OleDbCommand(sql, conn);
 
                 OleDbDataAdapter myDA = new OleDbDataAdapter(sql, conn);
+                myDA.InsertCommand = InsertCommand(tableName, SourceDS.Tables[0], conn);
                 myDA.Fill(DataSet);
-                DataSet.Tables.Add(SourceDS.Tables[0].Clone());
+                foreach (DataRow row in SourceDS.Tables[0].Rows)
+                    DataSet.Tables[0].Rows.Add(row.ItemArray);
                 myDA.Update(DataSet);
             }
             catch (System.Data.OleDb.OleDbException e)

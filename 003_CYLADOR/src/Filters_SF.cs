@@ -153,6 +153,7 @@ namespace CYLADOR
                 if (_EditFlag)
                 {
                     lstCustom.Items.Clear();
+                    lstNative.Items.Clear();
                     clbVariables.Items.Clear();
                     foreach (int key in _VariablesList.Keys)
                     {
@@ -246,6 +247,8 @@ namespace CYLADOR
                             {
                                 DataTable dt = DSpirola.ReadDistictVariableData_SP(kv.Key, DSpirola_SP_Intervention.DATA_FIELD, tmpDt);
 
+                                dt.Columns.Add("COMPONENT");
+
                                 foreach (DataRow dr in dt.Rows)
                                 {
                                     ListItemHashtable t = new ListItemHashtable();
@@ -332,6 +335,8 @@ namespace CYLADOR
                             if (tmpDt.Rows.Count > 0)
                             {
                                 DataTable dt = DSpirola.ReadDistictVariableData_SP(kv.Key, DSpirola_SP_Intervention.DATA_FIELD, tmpDt);
+
+                                dt.Columns.Add("COMPONENT");
 
                                 foreach (DataRow dr in dt.Rows)
                                 {
@@ -580,9 +585,12 @@ namespace CYLADOR
 
             ListItemHashtable _lt = (ListItemHashtable)lstCustom.SelectedItem;
 
+            string name;
+            if (!_VariablesList.TryGetValue(_lt.ITEM_VARIABLE_ID, out name) || name != _lt.ITEM_VARIABLE_TEXT || !_lt.ITEM_VARIABLE_TEXT.StartsWith("[Custom] "))
+                return;
+
             // Nine is the length of the "[Custom] " prefix added on create and rename, so the
-            // dialog shows only the user's part. Text shorter than nine characters makes Substring
-            // throw.
+            // dialog shows only the user's part.
             ad.TextEntered = _lt.ITEM_VARIABLE_TEXT.Substring(9, (_lt.ITEM_VARIABLE_TEXT.Length - 9));
             if (ad.ShowDialog() == DialogResult.OK)
             {
@@ -628,7 +636,9 @@ namespace CYLADOR
             ListItemHashtable _lt = (ListItemHashtable)lstCustom.SelectedItem;
             // Taken out of the shared dictionary first, so the caller no longer sees this custom
             // variable.
-            _VariablesList.Remove(_lt.ITEM_VARIABLE_ID);
+            string name;
+            if (_VariablesList.TryGetValue(_lt.ITEM_VARIABLE_ID, out name) && name == _lt.ITEM_VARIABLE_TEXT)
+                _VariablesList.Remove(_lt.ITEM_VARIABLE_ID);
 
             for(int i = 0; i < clbVariables.Items.Count; i++)
             {
@@ -667,6 +677,7 @@ namespace CYLADOR
         private void btnLoad_Click(object sender, EventArgs e)
         {
             btnSelectAll.Enabled = true;
+            clbVariables.Items.Clear();
             
 
             foreach (int key in _VariablesList.Keys)
@@ -714,7 +725,7 @@ namespace CYLADOR
             // neither.
             ListItemHashtable t1 = new ListItemHashtable();
             List<object> l1 = new List<object>();
-            foreach(object item in clbVariables.Items)
+            object item = clbVariables.Items[e.Index];
             {
                 l1 = (List<object>)item;
                 t1 = (ListItemHashtable)l1[0];

@@ -530,10 +530,9 @@ private void statusBar1_PanelClick(object sender, System.Windows.Forms.StatusBar
 					this.ConnectDataBaseP(comboBox1.SelectedItem.ToString(),SelectedTableName,SelectedDatabaseName);
 					this.getDataP();
 					GetInfo();
-					// Any individual view, including the dual window, falls back to IFEV1 when a
-					// person is picked; this relies on every individual type being ordered at or
-					// below IDaulWin in the enum.
-					if(EvaluationT<=EvaluationType.IDaulWin)//modified 2011.10.25
+					// A group view falls back to IFEV1 when a person is picked; individual views,
+					// ordered from IFEV1 up in the enum, stay.
+					if(EvaluationT<EvaluationType.IFEV1)//modified 2011.10.25
 						EvaluationT = EvaluationType.IFEV1;
 					menuItemResults.Enabled = true;
 					TagMenuItem(true);
@@ -542,9 +541,8 @@ private void statusBar1_PanelClick(object sender, System.Windows.Forms.StatusBar
 				else if (comboBox1.SelectedIndex==0)
 				{
 					// Switching back to the group entry (index 0) keeps group views as they are
-					// but moves any individual view down to GSpSr, so the enum order must keep
-					// every group type at or above GSpSr.
-					if(EvaluationT>=EvaluationType.GSpSr) EvaluationT=EvaluationType.GSpSr;//added 2011.10.25
+					// but moves any individual view, ordered from IFEV1 up in the enum, to GSpSr.
+					if(EvaluationT>=EvaluationType.IFEV1) EvaluationT=EvaluationType.GSpSr;//added 2011.10.25
 					if (DualWin)DualWin = false;//added 2011.12.13
 					panel2.Hide();//added 2011.12.13
 					dataGrid1.Hide();

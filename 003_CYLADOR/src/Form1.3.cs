@@ -618,10 +618,10 @@ namespace CYLADOR
 
             if (FollowUpYearsI < 8)
             {
-                if (determineLastObs()[0].IndexOf("FEV1 below CYLADOR") >= 0)
+                if (determineLastObs()[0].IndexOf("FEV1 below LLDr") >= 0)
                     retest = "Examine spirometry quality and re-test. If confirmed that FEV1 is below LLDr consider annual testing \n   and intervention.";
             }
-            else if (determineLastObs()[0].IndexOf("FEV1 below CYLADOR") >= 0) retest = "Examine spirometry quality and re-test. If confirmed that FEV1 is below LLDr consider annual testing.";
+            else if (determineLastObs()[0].IndexOf("FEV1 below LLDr") >= 0) retest = "Examine spirometry quality and re-test. If confirmed that FEV1 is below LLDr consider annual testing.";
 
             // This runs after the CYLADOR branches and replaces any earlier text. Slot 0 can hold both
             // messages only if the band is inverted.

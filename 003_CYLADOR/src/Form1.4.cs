@@ -564,6 +564,11 @@ namespace CYLADOR
 			pageSetupDialog1.PageSettings = new System.Drawing.Printing.PageSettings();
 			pageSetupDialog1.PrinterSettings = new System.Drawing.Printing.PrinterSettings();
 			DialogResult res = pageSetupDialog1.ShowDialog();
+			if (res == DialogResult.OK)
+			{
+				pgSettings = pageSetupDialog1.PageSettings;
+				printDocument1.DefaultPageSettings = pgSettings;
+			}
 		}
 
 		private void menuItemOptionsVariation_Click(object sender, System.EventArgs e)
@@ -574,7 +579,7 @@ namespace CYLADOR
 
 		private void menuItemOptionsDisplay_Click(object sender, System.EventArgs e)
 		{
-			if(Fdisplay == null)
+			if(Fdisplay == null || Fdisplay.IsDisposed)
 				Fdisplay = new FormDisplay();
 			Fdisplay.Show();
 		}
@@ -729,6 +734,21 @@ namespace CYLADOR
 
 					IDList = null;
 					comboBox1.DataSource = IDList;
+
+					menuItemSpSr.Enabled = false;
+					menuItemMeanFEV1.Enabled = false;
+					menuItemMeanFVC.Enabled = false;
+					menuItemFEV1.Enabled = false;
+					menuItemFVC.Enabled = false;
+					menuItemPercentpred.Enabled = false;
+					menuItemRiskList.Enabled = false;
+					menuItemTagList.Enabled = false;
+					menuItemGroupSlope.Enabled = false;
+					menuItemDualWin.Enabled = false;
+					menuItemReportPrintpreview.Enabled = false;
+					menuItemReportPrint.Enabled = false;
+					menuItemReportSave.Enabled = false;
+					menuItemResults.Enabled = false;
               
 					label1.Text = String.Format("Wrong data format ...");
 					return;

@@ -309,7 +309,7 @@ namespace CYLADOR
 								risker.ID = this.IDList[i].ToString();
 								array.SetValue(this.IDList[i].ToString(), num2);
 								this.COPDIDList[num2++] = this.IDList[i];
-								if (this.determineLastObs()[0].IndexOf("below CYLADOR") >= 0)
+								if (this.determineLastObs()[0].IndexOf("below LLDr") >= 0)
 								{
 									num4++;
 									risker.belowCYLADOR = 1;
@@ -350,12 +350,12 @@ namespace CYLADOR
 								// Selected if the projected FEV1 at 70 falls to or below the
 								// threshold, the slope is steeper than -90 mL/year, or any
 								// last-observation check fails.
-								if ((this.RegSlope * (double)num12 + this.RegIntercept <= num13) || (this.RegSlope < -90.0) || (this.determineLastObs()[0].IndexOf("below CYLADOR") >= 0) || (this.determineLastObs()[1].IndexOf("below LLN") >= 0) || (this.determineLastObs()[2].IndexOf("below") >= 0) || (this.determineLastObs()[0].IndexOf("below 60%") >= 0))
+								if ((this.RegSlope * (double)num12 + this.RegIntercept <= num13) || (this.RegSlope < -90.0) || (this.determineLastObs()[0].IndexOf("below LLDr") >= 0) || (this.determineLastObs()[1].IndexOf("below LLN") >= 0) || (this.determineLastObs()[2].IndexOf("below") >= 0) || (this.determineLastObs()[0].IndexOf("below 60%") >= 0))
 								{
 									array.SetValue(this.IDList[i].ToString(), num2);
 									this.COPDIDList[num2++] = this.IDList[i];
 									risker.ID = this.IDList[i].ToString();
-									if (this.determineLastObs()[0].IndexOf("below CYLADOR") >= 0)
+									if (this.determineLastObs()[0].IndexOf("below LLDr") >= 0)
 									{
 										num4++;
 										risker.belowCYLADOR = 1;
@@ -387,6 +387,7 @@ namespace CYLADOR
 								}
 							}
 						}
+						num3 = num2 - 1;
 						this.label2.Text = string.Format("\t{0,-25}\t{1}\n\t{2,-21}\t{3}%\n\t{4,-16}\t{5}\n\t{6,-20}\t{7}", new object[]
 						{
 							"Scan ID :",
@@ -650,8 +651,8 @@ namespace CYLADOR
 		/// </summary>
 		private void menuItemAbsoluteSigma_Click(object sender, EventArgs e)
 		{
-			// Each parameter window is created once and reused on later clicks.
-			if (this.FparameterA == null)
+			// Each parameter window is reused on later clicks until it is closed.
+			if (this.FparameterA == null || this.FparameterA.IsDisposed)
 			{
 				this.FparameterA = new FormParameter();
 				this.FparameterA.setupAorR(true);
@@ -664,7 +665,7 @@ namespace CYLADOR
         /// </summary>
         private void menuItemRelativeSigma_Click(object sender, EventArgs e)
 		{
-			if (this.FparameterR == null)
+			if (this.FparameterR == null || this.FparameterR.IsDisposed)
 			{
 				this.FparameterR = new FormParameter();
 				this.FparameterR.setupAorR(false);

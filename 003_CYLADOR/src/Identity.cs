@@ -211,7 +211,9 @@ namespace CYLADOR
 		{
 			// Column 3 is ID because it is fourth in the SELECT list, so reordering that list
 			// changes which value is returned.
-			WantedID=dataGridID[dataGridID.CurrentRowIndex,3].ToString();
+			DataView shownView=dataGridID.DataSource as DataView;
+			if(shownView!=null && dataGridID.CurrentRowIndex>=0 && dataGridID.CurrentRowIndex<shownView.Count)
+				WantedID=dataGridID[dataGridID.CurrentRowIndex,3].ToString();
 			this.Close();
 		}
 
@@ -226,7 +228,7 @@ namespace CYLADOR
 			{
 				myConnection.Open();
 				string SqlQuery = "SELECT distinct Last_Name,Middle_Initial ,First_Name, ID, SEX, Race " +
-					"FROM " + tableName +" WHERE id not in(null) ";
+					"FROM " + tableName +" WHERE id is not null ";
 				// A null or "Whole Dataset" argument leaves the ID restriction off, and the
 				// constructor passes null, so every row loads.
 				if(where!=null && where!="Whole Dataset")SqlQuery=SqlQuery+" AND id in( "+where+" )";
@@ -271,6 +273,7 @@ namespace CYLADOR
 
 		private void buttonFind_Click(object sender, System.EventArgs e)
 		{
+			if(dvmID==null)return;
 			string ww=null;
 			// Every nonempty box joins the filter with AND as an exact match; when all are empty
 			// the filter is "", which shows all rows again.

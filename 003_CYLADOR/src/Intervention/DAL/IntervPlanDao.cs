@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Text;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 
 
 using CYLADOR.Library;
@@ -399,9 +400,9 @@ namespace CYLADOR.Intervention.DAL
 
                     sbSQLStatement.Append(", ");
                     sbSQLStatement.Append("DateLastModified=#");
-                    // The date is written with the current culture's default format between #
+                    // The date is written in a fixed month-first invariant format between #
                     // delimiters.
-                    sbSQLStatement.Append(dbModifDate.ToString());
+                    sbSQLStatement.Append(ToDBDate(dbModifDate));
                     sbSQLStatement.Append("#, ");
 
                     sbSQLStatement.Append("DateCompleted=");
@@ -413,7 +414,7 @@ namespace CYLADOR.Intervention.DAL
                     else
                     {
                         sbSQLStatement.Append("#");
-                        sbSQLStatement.Append(intervPlan.DateCompleted.ToString());
+                        sbSQLStatement.Append(ToDBDate(intervPlan.DateCompleted.Value));
                         sbSQLStatement.Append("#");
                     }
 
@@ -434,10 +435,10 @@ namespace CYLADOR.Intervention.DAL
                     sbSQLStatement.Append(HelperDBFunctions.ToDBValue(intervPlan.Comments));
                     sbSQLStatement.Append(", ");
                     sbSQLStatement.Append("#");
-                    sbSQLStatement.Append(dbModifDate.ToString());
+                    sbSQLStatement.Append(ToDBDate(dbModifDate));
                     sbSQLStatement.Append("#, ");
                     sbSQLStatement.Append("#");
-                    sbSQLStatement.Append(dbModifDate.ToString());
+                    sbSQLStatement.Append(ToDBDate(dbModifDate));
                     sbSQLStatement.Append("#, ");
                     if (intervPlan.DateCompleted == null)
                     {
@@ -446,7 +447,7 @@ namespace CYLADOR.Intervention.DAL
                     else
                     {
                         sbSQLStatement.Append("#");
-                        sbSQLStatement.Append(intervPlan.DateCompleted.ToString());
+                        sbSQLStatement.Append(ToDBDate(intervPlan.DateCompleted.Value));
                         sbSQLStatement.Append("#");
                     }
                     sbSQLStatement.Append(")");
@@ -631,7 +632,7 @@ namespace CYLADOR.Intervention.DAL
 
                     sbSQLStatement.Append(", ");
                     sbSQLStatement.Append("DateLastModified=#");
-                    sbSQLStatement.Append(dbModifDate.ToString());
+                    sbSQLStatement.Append(ToDBDate(dbModifDate));
                     sbSQLStatement.Append("# ");
 
 
@@ -651,10 +652,10 @@ namespace CYLADOR.Intervention.DAL
                     sbSQLStatement.Append(HelperDBFunctions.ToDBValue(intervPlanSchema.SchemaDescription));
                     sbSQLStatement.Append(", ");
                     sbSQLStatement.Append("#");
-                    sbSQLStatement.Append(dbModifDate.ToString());
+                    sbSQLStatement.Append(ToDBDate(dbModifDate));
                     sbSQLStatement.Append("#, ");
                     sbSQLStatement.Append("#");
-                    sbSQLStatement.Append(dbModifDate.ToString());
+                    sbSQLStatement.Append(ToDBDate(dbModifDate));
                     sbSQLStatement.Append("# ");
                     sbSQLStatement.Append(")");
                 }
@@ -745,6 +746,11 @@ namespace CYLADOR.Intervention.DAL
 
         #region Private Helper Methods
 
+        private static string ToDBDate(DateTime date)
+        {
+            return date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+
         /// <summary>
         /// Queues one INSERT or UPDATE per category value, depth first through the tree, into the
         /// caller's transaction. The commands are only executed by the caller.
@@ -831,7 +837,7 @@ namespace CYLADOR.Intervention.DAL
                     if (planCategoryValueHasChanged)
                     {
                         sbSQLStatement.Append(" DateLastModified=#");
-                        sbSQLStatement.Append(dbModifDate);
+                        sbSQLStatement.Append(ToDBDate(dbModifDate));
                         sbSQLStatement.Append("#, ");
                     }
 
@@ -844,7 +850,7 @@ namespace CYLADOR.Intervention.DAL
                     else
                     {
                         sbSQLStatement.Append("#");
-                        sbSQLStatement.Append(catValue.DateCompleted.ToString());
+                        sbSQLStatement.Append(ToDBDate(catValue.DateCompleted.Value));
                         sbSQLStatement.Append("# ");
                     }
                     
@@ -918,7 +924,7 @@ namespace CYLADOR.Intervention.DAL
                     sbSQLStatement.Append(categorySchema.CategorySchemaID.ToString());
                     sbSQLStatement.Append(",");
                     sbSQLStatement.Append(" #");
-                    sbSQLStatement.Append(dbModifDate);
+                    sbSQLStatement.Append(ToDBDate(dbModifDate));
                     sbSQLStatement.Append("#, ");
                     if (catValue.DateCompleted == null)
                     {
@@ -927,7 +933,7 @@ namespace CYLADOR.Intervention.DAL
                     else
                     {
                         sbSQLStatement.Append("#");
-                        sbSQLStatement.Append(catValue.DateCompleted.ToString());
+                        sbSQLStatement.Append(ToDBDate(catValue.DateCompleted.Value));
                         sbSQLStatement.Append("# ");
                     }
 

@@ -420,7 +420,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                             }
                         }
                     }
-                    if (filterCriteriaPart != null)
+                    if (filterCriteriaPart != null && filterCriteriaPart.Length > 0)
                     {
                         if (filterCriteria == null)
                         {
@@ -670,7 +670,7 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                             }
                         }
                     }
-                    if (filterCriteriaPart != null)
+                    if (filterCriteriaPart != null && filterCriteriaPart.Length > 0)
                     {
                         if (filterCriteria == null)
                         {

@@ -694,11 +694,11 @@ namespace CYLADOR.Intervention.DAL.IntervQuestPlans
                         }
 
                         // Save adherence to plan and whether plan was successful data, if there are any
-                        if (_isSavePlansOperation)
+                        if (_isSavePlansOperation && csInfo.FirstColumnIndex >= 0)
                         {
                             // The adherence column comes right after the schema's own column, then
                             // the success column, as set up in CategorySchemaColumnInfo. A schema
-                            // with no columns would write to the wrong index here.
+                            // with no columns is skipped here.
                             int currIndex = csInfo.FirstColumnIndex;
 
                             // Adherence to plan variable

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Data;
@@ -207,8 +208,8 @@ namespace CYLADOR.Intervention.DAL
 			sbSql.Append(" " + HelperDBFunctions.ToDBValue(questionnaire.CigarettesPerDay) + ","); 
 			sbSql.Append(" " + YesNoValueFunctions.ToDBStringValue(questionnaire.SmokingCessationProgram) + ","); 
 			sbSql.Append(" " + HelperDBFunctions.ToDBValue(questionnaire.Comments.ToString()) + ","); 
-			sbSql.Append(" #" + questionnaire.DateAdded.ToString() + "#,"); 
-			sbSql.Append(" #" + questionnaire.DateLastModified.ToString() + "# "); 
+			sbSql.Append(" #" + questionnaire.DateAdded.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "#,"); 
+			sbSql.Append(" #" + questionnaire.DateLastModified.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "# "); 
  			sbSql.Append(" ) ");
 	
 			return HelperDBFunctions.ExecSQLUpdateStatements(Settings.ConnectionStrForAdminDb, new [] { sbSql.ToString() });
@@ -290,7 +291,7 @@ namespace CYLADOR.Intervention.DAL
 			sbSql.Append(" [CigarettesPerDay]=" + HelperDBFunctions.ToDBValue(questionnaire.CigarettesPerDay) +","); 
 			sbSql.Append(" [SmokingCessationProgram]=" + YesNoValueFunctions.ToDBStringValue(questionnaire.SmokingCessationProgram) +","); 
 			sbSql.Append(" [Comments]=" + HelperDBFunctions.ToDBValue(questionnaire.Comments) +","); 
-			sbSql.Append(" [DateLastModified]= #" + questionnaire.DateLastModified + "# "); 
+			sbSql.Append(" [DateLastModified]= #" + questionnaire.DateLastModified.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "# "); 
             sbSql.Append(" WHERE [QuestionnaireId]= " + questionnaire.QuestionnaireId + " "); 
 
             if (HelperDBFunctions.ExecSQLUpdateStatements(Settings.ConnectionStrForAdminDb, new[] { sbSql.ToString() }))

@@ -171,6 +171,19 @@ namespace CYLADOR.Intervention.Forms.IntervQuestPlans.Session
                 return;
             }
 
+            if (fileName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
+            {
+                Base_Lib.UserControls.CustomMessageBox.Show
+                            (
+                                 string.Format("The file name '{0}' contains invalid characters, please specify different file name!", fileName),
+                                 "Warning",
+                                 System.Windows.Forms.MessageBoxButtons.OK,
+                                 System.Windows.Forms.MessageBoxIcon.Warning
+                            );
+
+                return;
+            }
+
             string extension = Path.GetExtension(fileName);
             if (extension != ".spreq")
             {

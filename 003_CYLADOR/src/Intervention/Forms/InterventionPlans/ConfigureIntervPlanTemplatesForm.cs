@@ -112,7 +112,12 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
 
             // The count is still -1 only when the load failed before it was set.
             if (_numOfIntervPlaSchemas < 0)
-                Close();
+            {
+                if (IsHandleCreated)
+                    Close();
+                else
+                    Shown += (sender, e) => Close();
+            }
         }
 
         private void buttonCloseForm_Click(object sender, EventArgs e)

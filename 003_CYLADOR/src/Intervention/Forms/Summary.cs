@@ -213,8 +213,8 @@ namespace CYLADOR.Intervention.Forms {
 
                             DataTable dTable = (DataTable)datagridQuesionnaireList.DataSource;
                             // Removes the row from the bound table so the grid updates without a
-                            // new query. e.RowIndex is used as the table row index.
-                            dTable.Rows.RemoveAt(e.RowIndex);
+                            // new query. The table row is taken from the clicked grid row.
+                            dTable.Rows.Remove(((DataRowView)datagridQuesionnaireList.Rows[e.RowIndex].DataBoundItem).Row);
                         }
                         else {
                             MessageBox.Show("Failed to delete the record from the database!");
@@ -272,7 +272,7 @@ namespace CYLADOR.Intervention.Forms {
                             MessageBox.Show("The record was deleted from the database!");
 
                             DataTable dTable = (DataTable)datagridPlanList.DataSource;
-                            dTable.Rows.RemoveAt(e.RowIndex);
+                            dTable.Rows.Remove(((DataRowView)datagridPlanList.Rows[e.RowIndex].DataBoundItem).Row);
                         }
                         else {
                             MessageBox.Show("Failed to delete the record from the database!");

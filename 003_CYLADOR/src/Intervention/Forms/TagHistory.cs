@@ -296,12 +296,12 @@ namespace CYLADOR.Intervention.Forms
                 && e.ColumnIndex > -1)
             {
                 DataTable dt = (DataTable)datagridTagList.DataSource;
-                DataRow dr = dt.Rows[e.RowIndex];
+                DataRow dr = ((DataRowView)datagridTagList.Rows[e.RowIndex].DataBoundItem).Row;
 
                 int interventionId = Convert.ToInt32(datagridTagList.Rows[e.RowIndex].Cells["ColumnInterventionID"].Value);
                 int iTagTypeId = 0;
                 TagType tagType = (TagType)(-1);
-                if (int.TryParse(dt.Rows[e.RowIndex]["TagTypeId"].ToString(), out iTagTypeId))
+                if (int.TryParse(dr["TagTypeId"].ToString(), out iTagTypeId))
                 {
                     tagType = TagTypeFunctions.FindTagTypeById(iTagTypeId);
                 }
@@ -321,7 +321,7 @@ namespace CYLADOR.Intervention.Forms
                         {
                             // The row leaves the table only after the database reports the delete
                             // succeeded, so the grid never drops a record that still exists.
-                            dt.Rows.RemoveAt(e.RowIndex);
+                            dt.Rows.Remove(dr);
                             this.OnDatagridTagListModified();
                             CustomMessageBox.Show("The record was deleted from the database!", "Record deleted...");
                         }

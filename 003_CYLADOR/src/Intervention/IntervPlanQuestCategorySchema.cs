@@ -216,15 +216,14 @@ namespace CYLADOR.Intervention {
 		public int IndexOfSubcategory(IntervPlanQuestCategorySchema categorySchema) { return _subcategories.IndexOf(categorySchema); }
 
 		/// <summary>
-		/// Passing Count - 1 makes InsertSubcategory append; on an empty list it passes -1, which
-		/// also equals Count - 1 and so appends.
+		/// Passing Count makes InsertSubcategory append, including on an empty list.
 		/// </summary>
-		public void AddSubcategory(IntervPlanQuestCategorySchema categorySchema) { InsertSubcategory(NumOfSubcategories - 1, categorySchema); }
+		public void AddSubcategory(IntervPlanQuestCategorySchema categorySchema) { InsertSubcategory(NumOfSubcategories, categorySchema); }
 
 		public void InsertSubcategory(int indexInParent, IntervPlanQuestCategorySchema categorySchema) {
-			// An index equal to Count - 1 appends to the end rather than inserting before the last
-			// item, so a category can never be inserted directly before the current last one.
-			if (indexInParent == NumOfSubcategories - 1) { _subcategories.Add(categorySchema); }
+			// An index equal to Count appends to the end; any other index inserts before the item
+			// currently at that index.
+			if (indexInParent == NumOfSubcategories) { _subcategories.Add(categorySchema); }
 			else { _subcategories.Insert(indexInParent, categorySchema); }
 
 			// The owning schema is told after every insert so its own records of the tree stay in

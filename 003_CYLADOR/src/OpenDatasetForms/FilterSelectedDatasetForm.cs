@@ -310,7 +310,7 @@ namespace CYLADOR.OpenDatasetForms
             }
             else
             {
-                radioButton_SubDataSet.Checked = SpirolaSettings.CurrSettings.DbSettings.DatasetFilter.UseFirstLastTestRange;
+                radioButton_SubDataSet.Checked = _datasetFilter.UseFirstLastTestRange;
             }
         }
 

@@ -154,7 +154,11 @@ namespace CYLADOR.OpenDatasetForms {
             // InitSpirolaDataProviderInfos, only when the tables were read. InitControlsAtRuntime
             // needs both, so it is skipped on failure.
             if (openFormIsOK == false)
+            {
+                if (!this.IsDisposed)
+                    this.Close();
                 return;
+            }
 
             InitControlsAtRuntime();
         }

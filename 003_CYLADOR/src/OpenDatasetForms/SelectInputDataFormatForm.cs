@@ -780,7 +780,7 @@ namespace CYLADOR.OpenDatasetForms
             // Trying to erase the value in this location.
             // We can erase it only if it's not the only value in the list -
             // i.e. count of items in strValuesInDBForRace is > 1
-            if (strValuesInDBForRace.Count > 1)
+            if (strValuesInDBForRace.Count > 1 && index < strValuesInDBForRace.Count)
               strValuesInDBForRace.RemoveAt(index);
 
             return;

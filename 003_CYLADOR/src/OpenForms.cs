@@ -29,10 +29,9 @@ namespace CYLADOR
                     _openedForms.Add(formType, openedOrClosedForm);
                 }
             }
-            else if (closedForm != null)
+            else if (closedForm != null && ReferenceEquals(closedForm, openedOrClosedForm))
             {
-                // Closing any instance of the type removes the entry, even when a different
-                // instance was the one registered.
+                // Only closing the registered instance of the type removes the entry.
                 _openedForms.Remove(formType);
             }
         }// end method...

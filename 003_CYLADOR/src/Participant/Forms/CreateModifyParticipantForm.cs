@@ -505,8 +505,8 @@ namespace CYLADOR.Participant.Forms
             else
             {
                 ParticipantsTableColumns columnsToModify
-                    = ParticipantsTableColumns.LastName | ParticipantsTableColumns.MiddleName | ParticipantsTableColumns.DateOfBirth
-                      | ParticipantsTableColumns.Race;
+                    = ParticipantsTableColumns.FirstName | ParticipantsTableColumns.LastName | ParticipantsTableColumns.MiddleName | ParticipantsTableColumns.DateOfBirth
+                      | ParticipantsTableColumns.Sex | ParticipantsTableColumns.Race;
 
                 if(_modifyPartDetailsOptions == CreateModifyParticipantForm.ModifyPartDetailsOptions.AllowModifyAllFields)
                 {

@@ -366,8 +366,8 @@ namespace CYLADOR.Participant.Forms
                     {
                         // modifiedPartRelIndex still holds the edited row's original position,
                         // because modifiedPartInd was just redirected to the similar record.
+                        this._allLoadedParticipants.Remove(this._participantsGridViewDataSource[modifiedPartRelIndex].ParticipantInfo);
                         this._participantsGridViewDataSource.RemoveAt(modifiedPartRelIndex);
-                        this._allLoadedParticipants.Remove(this._allLoadedParticipants[modifiedPartRelIndex]);
                     }
                 }
             }

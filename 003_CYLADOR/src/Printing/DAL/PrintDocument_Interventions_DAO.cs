@@ -45,9 +45,10 @@ namespace CYLADOR.Printing.DAL
                 //Añadimos los ids de intervenciones pasados como filtro
                 if (interventionIds != null)
                 {
+                    if (interventionIds.Count == 0)
+                        return true;
                     query.Append(" WHERE ");
-                    // If the list is empty, no ids are appended after WHERE, leaving a bare "
-                    // WHERE  ORDER BY" in the query text.
+                    // An empty list returns above, so at least one id is appended after WHERE.
                     if (interventionIds != null)
                     {
                         for (int i = 0; i < interventionIds.Count; i++)

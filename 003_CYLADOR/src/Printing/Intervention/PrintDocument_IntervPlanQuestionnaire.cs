@@ -327,8 +327,8 @@ namespace CYLADOR.Printing.Intervention
 			// order, so positions match the measured layout.
 			PreprocessOrDrawCategoriesOfCurrPage(false);
 
-			// With no category placed on this page, the resume point and the more-pages flag stay
-			// as set at the start of the method, so another page is requested.
+			// With no category placed on this page, no categories remain, so no further page is
+			// requested.
 			if (_numOfCategorySchemasOnCurrPage >= 1)
 			{
 				_lastCategorySchemaOfPrevPage = _categorySchemasOnCurrPage[_numOfCategorySchemasOnCurrPage - 1];
@@ -336,6 +336,8 @@ namespace CYLADOR.Printing.Intervention
 				// find if any categories remain after the last one of the current page
 				FindIfHasMorePages();
 			}
+			else
+				_hasMorePages = false;
 		}
 
 		protected void FindIfHasMorePages()
@@ -393,14 +395,18 @@ namespace CYLADOR.Printing.Intervention
 			
 			if (_isPreprocessingStage)
 			{
-				// A category whose bottom passes the printable area ends the page. It is not added
-				// to the page list, so it becomes the first category of the next page.
-				if (_curr_Y_Coord > _rectangleWithinWhichToPrint.Bottom)
+				// A category whose bottom passes the printable area ends the page, unless it is the
+				// first one on the page. It is not added to the page list, so it becomes the first
+				// category of the next page.
+				if (_curr_Y_Coord > _rectangleWithinWhichToPrint.Bottom && _numOfCategorySchemasOnCurrPage > 0)
 				{
 					stopProcessing = true;
+					int numBeforeRemoval = _numOfCategorySchemasOnCurrPage;
 					// Trailing parent categories are dropped so a heading is never left at the
-					// bottom of a page without its subcategories below it.
+					// bottom of a page without its subcategories below it, unless all would go.
 					RemoveSomeCategoriesFromCurrentPage();
+					if (_numOfCategorySchemasOnCurrPage == 0)
+						_numOfCategorySchemasOnCurrPage = numBeforeRemoval;
 					return;
 				}
 

@@ -188,9 +188,8 @@ namespace CYLADOR.Printing
 				rowInd++;
 				if( !DrawTableRow(_currPrintedTableInd, rowInd, ref curr_Y_Coord) )
 				{
-					// The rejected row is stepped back so the next page starts with it again. If
-					// one row is taller than a whole empty page, no page can ever fit it and
-					// printing never ends.
+					// The rejected row is stepped back so the next page starts with it again. A
+					// row is never taller than the table space of a new page, so it fits there.
 					rowInd--;
 					break;
 				}
@@ -436,6 +435,13 @@ namespace CYLADOR.Printing
 						rowHeight = _tableRowHeight;
 					else
 						rowHeight += EXTRA_HEIGHT;
+
+					// A row taller than the table space of a first page (under the title, summary
+					// and header) is cut to that space, and its reason text is clipped.
+					int emptyPageRowSpace = _rectangleWithinWhichToPrint.Bottom - _rectangleWithinWhichToPrint.Top -
+						_reportTitleHeigth - _reportSummaryBlockHeigt - ti.HeaderColsHeight;
+					if(rowHeight > emptyPageRowSpace && emptyPageRowSpace >= _tableRowHeight)
+						rowHeight = emptyPageRowSpace;
 				}
 			}
 

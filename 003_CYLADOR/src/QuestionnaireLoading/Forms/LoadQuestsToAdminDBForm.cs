@@ -200,6 +200,11 @@ namespace CYLADOR.QuestionnaireLoading.Forms
         /****************************************************************/
         public void ParticipantAddedUpdatedDeleted(ParticipantAddedUpdatedDeletedEventArgs e)
         {
+            if (_questsLoader == null)
+            {
+                return;
+            }
+
             Boolean found = false;
             foreach (LoadedQuestInfo questInfo in _questsLoader.ScanedQuestionnaires)
             {
@@ -605,6 +610,7 @@ namespace CYLADOR.QuestionnaireLoading.Forms
 
                     // Only the year of birth is shown.
                     label_ParticipantDateOfBirthInDB_Value.Text =
+                        _questsLoader.CurrLoadedQuestInfo.LoadedParticipantInfo.ParticipantInfo == null ||
                         !_questsLoader.CurrLoadedQuestInfo.LoadedParticipantInfo.ParticipantInfo.DateOfBirth.HasValue ?
                         "N/A" :
                         _questsLoader.CurrLoadedQuestInfo.LoadedParticipantInfo.ParticipantInfo.DateOfBirth.Value.Year.ToString();
@@ -1120,11 +1126,13 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             }
             else
             {
+                _tempDisableEvents = tempDisableEvents;
                 return;
             }
 
             if (newRowPos < 0 || newRowPos >= _questsLoader.ScannedPageInfos.Count)
             {
+                _tempDisableEvents = tempDisableEvents;
                 return;
             }
 

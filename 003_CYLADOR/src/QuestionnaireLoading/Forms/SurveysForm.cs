@@ -414,6 +414,9 @@ namespace CYLADOR.QuestionnaireLoading.Forms
             // changes.
             if (newSurveyInfo != null)
             {
+                if (this.gridView_QuestSurveys.DataSource == null)
+                    this.gridView_QuestSurveys.DataSource = new SurveyInfoDataSource();
+
                 this.gridView_QuestSurveys.DataSource.Add(newSurveyInfo);
 
                 this.gridView_QuestSurveys.OnInvalidateRequired();

@@ -358,6 +358,7 @@ namespace CYLADOR.ReferenceEq
                                     if (requiredOptionsCount < 3)
                                     {
                                         // Something wrong happened. Sex or test were incorrect. Don't unserialize list of attributes.
+                                        listOfParams.Clear();
                                         break;
                                     }
                                 }

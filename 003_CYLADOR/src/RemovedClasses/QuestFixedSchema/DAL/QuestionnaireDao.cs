@@ -145,8 +145,10 @@ namespace CYLADOR.RemovedClasses.QuestFixedSchema.DAL
             try
             {
                 spirolaDBConnection = SpirolaDBConnection.OpenSpirolaDBConnection(dbConnOptions, databaseType, true, false);
-                // On success the connection is not closed here; only the failure path closes it.
+                // The connection is closed on both the success and the failure path.
                 bool result = SelectInsertUpdateQuestionnaire(questionnaire, questDBOperationType, spirolaDBConnection);
+                SpirolaDBConnection.CloseConnection(spirolaDBConnection);
+                spirolaDBConnection = null;
 
                 return result;
             }
@@ -434,7 +436,10 @@ namespace CYLADOR.RemovedClasses.QuestFixedSchema.DAL
                     sqlStatement.Append(questionnaire.IntervQuestionnaire.Id);
                 }
 
-                HelperDBFunctions.ExecSQLUpdateStatements(spirolaDBConnection, new string[] { sqlStatement.ToString() });
+                if (!HelperDBFunctions.ExecSQLUpdateStatements(spirolaDBConnection, new string[] { sqlStatement.ToString() }))
+                {
+                    return false;
+                }
                 // The in-memory dates are set only after the statement runs, so they match what
                 // was written.
                 questionnaire.IntervQuestionnaire.DateLastModified = currTime;

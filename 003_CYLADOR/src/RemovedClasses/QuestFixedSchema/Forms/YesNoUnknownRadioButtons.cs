@@ -159,7 +159,7 @@ namespace CYLADOR.RemovedClasses.QuestFixedSchema.Forms
         /// </summary>
         private void radioButton_CheckedChanged( object sender , EventArgs e )
         {
-            if ( ( sender != radioButton_Yes && sender != radioButton_No && sender != radioButton_Unknown ) || _radioButtonEventsAreDisabled )
+            if ( ( sender != radioButton_Yes && sender != radioButton_No && sender != radioButton_Unknown ) || _radioButtonEventsAreDisabled || !( (RadioButton) sender ).Checked )
             {
                 return ;
             }

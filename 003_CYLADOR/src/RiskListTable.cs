@@ -40,10 +40,10 @@ namespace CYLADOR
 			}
 			catch (OleDbException exc) 
 			{
-				// Only this exact provider message is treated as "table exists", so the table is
-				// emptied instead of recreated; a different table name or message text falls
-				// through to the console log.
-				if (exc.Errors[0].Message == "Table 'Risk_List' already exists.")
+				// Only the provider's "already exists" message for this table is treated as
+				// "table exists", so the table is emptied instead of recreated; other message text
+				// falls through to the console log.
+				if (exc.Errors[0].Message == "Table '" + tableName + "' already exists.")
 				{
 					string cmdString = "Delete * From "+ tableName;
 					OleDbCommand dbCommand=new OleDbCommand(cmdString,dbCon); 
@@ -143,7 +143,7 @@ namespace CYLADOR
 			{
 				// As with the risk table, only this exact message leads to clearing the table;
 				// other errors are only logged.
-				if (exc.Errors[0].Message == "Table 'RiskList_Summary' already exists.")
+				if (exc.Errors[0].Message == "Table '" + summaryTableName + "' already exists.")
 				{
 					string cmdString = "Delete * From "+ summaryTableName;
 					OleDbCommand dbCommand=new OleDbCommand(cmdString,dbCon); 

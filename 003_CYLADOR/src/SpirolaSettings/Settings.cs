@@ -344,7 +344,7 @@ namespace CYLADOR.SpirolaSettings
                     // Files older than this revision stored the table as one bracketed, possibly
                     // schema-qualified name. For example, "[dbo].[Workers]" becomes "dbo.Workers",
                     // then schema "dbo" and table "Workers".
-                    if (LoadedSettingsRevisionDate < new DateTime(2010, 8, 18))
+                    if (!LoadedSettingsRevisionDate.HasValue || LoadedSettingsRevisionDate < new DateTime(2010, 8, 18))
                     {
                         string tableName = DbSettings.SpirolaTableInfo.TableName.Replace("[", string.Empty).Replace("]", string.Empty);
                         string tableSchema = null;
@@ -1072,7 +1072,7 @@ namespace CYLADOR.SpirolaSettings
             
             protected ChartsMode _chartsMode;
 
-            protected IndividualEvalChartTypes _individualEvalChartTypeInSingleChartMode;
+            protected IndividualEvalChartTypes _individualEvalChartTypeInSingleChartMode = IndividualEvalChartTypes.None;
 
             /// <summary>
             /// Sized from the enum name count, which includes None. That gives 5 slots for 4

@@ -728,7 +728,7 @@ namespace CYLADOR.SpirolaSettings
                 SpirolaDataProvider.CurrSpirolaDataProviderFilePath = null;
             }
 
-            return true;
+            return false;
         }
 
         protected static byte[] ReadFile( string filePath )

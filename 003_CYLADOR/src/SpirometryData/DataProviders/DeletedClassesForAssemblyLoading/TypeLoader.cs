@@ -198,8 +198,8 @@ namespace CYLADOR.SpirometryData.DataProviders.DeletedClassesForAssemblyLoading
                 {
                     if (appDomain != null)
                     {
-                        appDomain.AssemblyResolve -= new ResolveEventHandler(Domain_AssemblyResolve);
-                        appDomain.AssemblyLoad -= new AssemblyLoadEventHandler(Domain_AssemblyLoad);
+                        AppDomain.CurrentDomain.AssemblyResolve -= new ResolveEventHandler(Domain_AssemblyResolve);
+                        AppDomain.CurrentDomain.AssemblyLoad -= new AssemblyLoadEventHandler(Domain_AssemblyLoad);
                     }
                     // Cleared in every case, so the handlers do not pick up a loader whose call
                     // has finished.
@@ -270,11 +270,13 @@ namespace CYLADOR.SpirometryData.DataProviders.DeletedClassesForAssemblyLoading
                 }
             }
             Assembly retVal;
-            if (loadedAssemblyPath2 == null)
+            if ((loadedAssemblyPath2 == null) && (TypeLoader._nameBeingLoaded != args.Name))
             {
                 // * Attempt #1
+                string prevNameBeingLoaded = TypeLoader._nameBeingLoaded;
                 try
                 {
+                    TypeLoader._nameBeingLoaded = args.Name;
                     retVal = Assembly.Load(args.Name);
                     if (retVal != null)
                     {
@@ -283,6 +285,10 @@ namespace CYLADOR.SpirometryData.DataProviders.DeletedClassesForAssemblyLoading
                 }
                 catch (Exception)
                 {
+                }
+                finally
+                {
+                    TypeLoader._nameBeingLoaded = prevNameBeingLoaded;
                 }
             }
             if (loadedAssemblyPath2 == null)
@@ -293,6 +299,10 @@ namespace CYLADOR.SpirometryData.DataProviders.DeletedClassesForAssemblyLoading
                 {
                     loadedAssemblyPath2 = Path.Combine(loadedAssemblyDirPath, string.Format("{0}.dll", newNameSegs[0].Trim()));
                 }
+            }
+            if ((loadedAssemblyPath2 == null) || !File.Exists(loadedAssemblyPath2))
+            {
+                return null;
             }
             retVal = Assembly.LoadFrom(loadedAssemblyPath2);
             return retVal;
@@ -309,6 +319,8 @@ namespace CYLADOR.SpirometryData.DataProviders.DeletedClassesForAssemblyLoading
 
         #region Managing AppDomains
         protected static TypeLoader _currTypeLoader = null; /**< The TypeLoader object currently being processed by the ExtractTypeFromAssemblyAndCreateObject() function. */
+        [ThreadStatic]
+        private static string _nameBeingLoaded; /**< The assembly name currently being loaded by name inside Domain_AssemblyResolve on this thread. */
         protected static Dictionary<string, AppDomain> _allCreatedAppDomains = new Dictionary<string, AppDomain>(30); /**< All the creaied AppDomains for which the AppDomain.Unload has not yet been caled. */
 
 

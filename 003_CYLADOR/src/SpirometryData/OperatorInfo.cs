@@ -81,7 +81,7 @@ namespace CYLADOR.SpirometryData
             {
                 if (operator1_Id == ALL_OPERATORS_INFO_ID)
                 {
-                    return -1;
+                    return (operator2_Id == ALL_OPERATORS_INFO_ID) ? 0 : -1;
                 }
                 if (operator2_Id == ALL_OPERATORS_INFO_ID)
                 {

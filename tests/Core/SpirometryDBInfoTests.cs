@@ -211,16 +211,16 @@ namespace Spirola.Tests.Core
             ParticipantInfo.ParticipantInfoStatistics statistics = new ParticipantInfo.ParticipantInfoStatistics(false);
             float sqrt2 = (float)Math.Sqrt(2);
 
-            // Eight years of tests: the FVC regression line (5000 ml at 40, -40 ml a year) is the
-            // centre, SIGMAwr_FVC (0.03 by default) of the base value times 1.645 * sqrt(2) the
-            // half-width. The FVC pass runs last and leaves its limits in these properties.
+            // Eight years of tests: the FEV1 regression line (4000 ml at 40, -50 ml a year) is the
+            // centre, SIGMAwr (0.04 by default) of the base value times 1.645 * sqrt(2) the
+            // half-width. The FVC limits do not replace them.
             statistics.SetParticipantInfo(al, true);
-            Assert.Equal(4680f - 0.03f * 5000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
+            Assert.Equal(3600f - 0.04f * 4000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
 
-            Settings.CurrSettings.CYLADOR_LLN_Params.SIGMAwr_FVC = 0.05;
+            Settings.CurrSettings.CYLADOR_LLN_Params.SIGMAwr = 0.05;
             statistics.SetParticipantInfo(al, true);
-            Assert.Equal(4680f - 0.05f * 5000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
-            Assert.Equal(4680f + 0.05f * 5000 * 1.645f * sqrt2, statistics.Upper95PercConfLimitAtLastTestAge, 0);
+            Assert.Equal(3600f - 0.05f * 4000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
+            Assert.Equal(3600f + 0.05f * 4000 * 1.645f * sqrt2, statistics.Upper95PercConfLimitAtLastTestAge, 0);
         }
 
         [Fact]

@@ -295,12 +295,11 @@ namespace CYLADOR.SpirometryData
                     else
                     {
                         // Non-standard values that parse as numbers are shown rounded to 2
-                        // decimals, e.g. 3.14159 becomes 3.14. This call fails on a null value
-                        // because ToString is called on it.
+                        // decimals, e.g. 3.14159 becomes 3.14. A null value is inserted as is.
                         currValueToInsert = currTestResult.GetNonStandardColumnValueAt(nonTestParticColInd - numOfStandardColumns);
 
                         double currValueAsDouble;
-                        if (Double.TryParse(currValueToInsert.ToString(), out currValueAsDouble))
+                        if (currValueToInsert != null && Double.TryParse(currValueToInsert.ToString(), out currValueAsDouble))
                             currValueToInsert = Math.Round(currValueAsDouble, 2);
                     }
 
@@ -1809,6 +1808,7 @@ namespace CYLADOR.SpirometryData
                         _currParticipantInfo.Obstructions |= ParticipantObstructions.FEV1_Above_CYLADOR_CONF_LIMIT_SET_MASK;
 
                     float slopeFVC = 0;
+                    float lowerFVCLimitAtLastTestAge, upperFVCLimitAtLastTestAge;
                     if (_numOfYearsBetweenFirstAndLastTests < 8 || !LinearRegressionEngine_FVC_Age.RegressionWasRunSuccessuly)
                     {
                         slopeFVC = (float)Settings.CurrSettings.CYLADOR_LLN_Params.RefRateFVC;
@@ -1821,12 +1821,11 @@ namespace CYLADOR.SpirometryData
                         else
                             predictedValAtFirstTestAge = _testsIncludedInAnalysis[0].FVC;
 
-                        // These limits reuse the FEV1 limit fields, so the FEV1 values are
-                        // overwritten here. Lower95PercConfLimitAtLastTestAge therefore reports
-                        // the FVC limit after this runs.
+                        // These limits are kept in locals, so Lower95PercConfLimitAtLastTestAge
+                        // keeps reporting the FEV1 limit.
                         SpirolaFormulas.GetFVC_LowerAndUpper_X_PercentCYLADORLimits(1.645f, true, predictedValAtFirstTestAge, slopeFVC, _testsIncludedInAnalysis[0].AgeAtTestDate,
                                                                                    _testsIncludedInAnalysis[_testsIncludedInAnalysis.Count - 1].AgeAtTestDate,
-                                                                                   out _lower95PercConfLimitAtLastTestAge, out _upper95PercConfLimitAtLastTestAge);
+                                                                                   out lowerFVCLimitAtLastTestAge, out upperFVCLimitAtLastTestAge);
                     }
                     else
                     {
@@ -1835,15 +1834,15 @@ namespace CYLADOR.SpirometryData
 
                         SpirolaFormulas.GetFVC_LowerAndUpper_X_PercentCYLADORLimits(1.645f, true, predictedValAtFirstTestAge, slopeFVC, _testsIncludedInAnalysis[0].AgeAtTestDate,
                                                                                   _testsIncludedInAnalysis[_testsIncludedInAnalysis.Count - 1].AgeAtTestDate,
-                                                                                  out _lower95PercConfLimitAtLastTestAge, out _upper95PercConfLimitAtLastTestAge);
+                                                                                  out lowerFVCLimitAtLastTestAge, out upperFVCLimitAtLastTestAge);
                     }
 
                     _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.FVC_Bellow_CYLADOR_CONF_LIMIT_SET_MASK;
                     _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.FVC_Above_CYLADOR_CONF_LIMIT_SET_MASK;
 
-                    if (lastIncludedTest.FVC < _lower95PercConfLimitAtLastTestAge)
+                    if (lastIncludedTest.FVC < lowerFVCLimitAtLastTestAge)
                         _currParticipantInfo.Obstructions |= ParticipantObstructions.FVC_Bellow_CYLADOR_CONF_LIMIT_SET_MASK;
-                    else if (lastIncludedTest.FVC > _upper95PercConfLimitAtLastTestAge)
+                    else if (lastIncludedTest.FVC > upperFVCLimitAtLastTestAge)
                         _currParticipantInfo.Obstructions |= ParticipantObstructions.FVC_Above_CYLADOR_CONF_LIMIT_SET_MASK;
 
                     //// Fev1/Fev1/Fvc 70% Analysis //////////////////////////////////////////////

@@ -3542,12 +3542,13 @@ namespace CYLADOR.SpirometryData
                     statisticsForSpecificYear.MeanFVC_Predicted += fvcPredicted;
                     statisticsForSpecificYear.MeanFEV1_Z_Score += fev1ZScore;
                     statisticsForSpecificYear.MeanFVC_Z_Score += fvcZScore;
-                    // Adds the ratio of the running sums, not of this test's own values. The later
-                    // division by NumOfTests yields a mean of these running ratios.
-                    statisticsForSpecificYear.MeanFEV1_PercentPredicted += statisticsForSpecificYear.MeanFEV1 / statisticsForSpecificYear.MeanFEV1_Predicted;
-                    statisticsForSpecificYear.MeanFVC_PercentPredicted += statisticsForSpecificYear.MeanFVC / statisticsForSpecificYear.MeanFVC_Predicted;
+                    // Adds this test's own measured/predicted ratio. The later division by
+                    // NumOfTests yields a mean of these ratios.
+                    statisticsForSpecificYear.MeanFEV1_PercentPredicted += testResult.FEV1 / fev1Predicted;
+                    statisticsForSpecificYear.MeanFVC_PercentPredicted += testResult.FVC / fvcPredicted;
                     statisticsForSpecificYear.NumOfTests++;
                     _numOfTestsInAnalysis++;
+                    _numOfTestsInAnalysisFVC++;
                 }
             }
 

@@ -342,7 +342,7 @@ namespace CYLADOR
 			{
 				conn.Open();
 
-				string select = "SELECT * FROM " + tableName + " WHERE id not in(null) ";
+				string select = "SELECT * FROM " + tableName + " WHERE id is not null ";
 				OleDbCommand objCommand = new OleDbCommand(select,conn);
 
 				dsID=new DataSet();

@@ -54,7 +54,8 @@ namespace CYLADOR.Temp
 
         public static void StopLogs()
         {
-            _logsStreamWriter.Close();
+            if (_logsStreamWriter != null)
+                _logsStreamWriter.Close();
             _logsStreamWriter = null;
         }
     }

@@ -72,7 +72,7 @@ namespace CYLADOR.UserControls
             }
             set
             {
-                base.Multiline = true;
+                base.Multiline = false;
             }
         }
     }

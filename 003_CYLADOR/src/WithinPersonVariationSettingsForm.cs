@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 using static CYLADOR.SpirolaSettings.Settings;
@@ -157,8 +158,8 @@ namespace CYLADOR
 
                 _longitudinalLimitValues[i] = Math.Round(_longitudinalLimitValues[i], decimalsCount);
 
-                strSigmaValue = _sigmaValues[i].ToString();
-                strLongitudinalLimitValue = _longitudinalLimitValues[i].ToString();
+                strSigmaValue = _sigmaValues[i].ToString(CultureInfo.InvariantCulture);
+                strLongitudinalLimitValue = _longitudinalLimitValues[i].ToString(CultureInfo.InvariantCulture);
 
                 // Whole numbers print without a decimal, so "160" becomes "160.0" to keep the
                 // entries uniform.

@@ -28,6 +28,21 @@ public class HelperDBFunctionsTests
     }
 
     [Fact]
+    public void DecimalNumbersAreWrittenWithAPointUnderACommaCulture()
+    {
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal("2.5", HelperDBFunctions.ToDBValue(2.5, DBDataType.Numeric, Access));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void DatesAreWrappedForTheDatabaseWithoutTheTime()
     {
         var date = new DateTime(2001, 2, 3, 14, 5, 0);

@@ -60,6 +60,23 @@ namespace Spirola.Tests.Core
             Assert.Equal(Path.Combine(_dataHome, "Admin.mdb"), read.AdminDbFilePath);
         }
 
+        [Fact]
+        public void ACommentAmongTheSavedSettingsIsSkipped()
+        {
+            Settings saved = new Settings();
+            Base_Lib.Settings.Settings.SetAndLoadCurrSettings(saved, true);
+            saved.CYLADOR_LLN_Params.RefRate = 33.5;
+            Assert.True(saved.SaveSettingsToAppConfig());
+            var file = new System.Xml.XmlDocument();
+            file.Load(saved.AppConfigFilePath);
+            file.SelectSingleNode("/configuration/appSettings").PrependChild(file.CreateComment(" edited by hand "));
+            file.Save(saved.AppConfigFilePath);
+
+            Settings read = new Settings();
+            Base_Lib.Settings.Settings.SetAndLoadCurrSettings(read, true);
+            Assert.Equal(33.5, read.CYLADOR_LLN_Params.RefRate);
+        }
+
         /// <summary>What the chart options and within-person variation forms set, read back by a new start.</summary>
         [Fact]
         public void CurvesAndWithinPersonVariationAreReadBackWhileGroupChartsStartAllShown()

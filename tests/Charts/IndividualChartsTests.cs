@@ -51,5 +51,24 @@ namespace Spirola.Tests.Charts
             var hidden = ChartTestData.ClickAt(chart, true, age, lln) as Curve.CurveSegment;
             Assert.True(hidden == null || hidden.SegmentsCurve.CurveDetailedDescription != SpirolaCurveDescriptions.FEV1_FVC_LLN_CURVE_DESCRIPTION);
         }
+
+        [Fact]
+        public void FVCChart_LLDrLineEndsAtTheFVCLimit()
+        {
+            SpirometryDBInfo db = OneParticipantWithThreeTests();
+            ParticipantInfo participant = db.GetParticipantInfoFromAllPartsAt(0);
+            var chart = new IndividualFVC_Chart(new TestChartsManager(), db);
+            ChartTestData.Layout(chart, participant);
+
+            // From the first FVC (5300 mL), falling by the reference FVC rate, less the band of the FVC relative
+            // within-person variation: a year after the first test to 8 years after it (9 years of follow-up).
+            float firstAge = participant.GetTestResult(0).AgeAtTestDate;
+            double rate = Settings.CurrSettings.CYLADOR_LLN_Params.RefRateFVC;
+            double band = 1.645 * Math.Sqrt(2) * Settings.CurrSettings.CYLADOR_LLN_Params.SIGMAwr_FVC * 5300;
+            var segment = Assert.IsType<Curve.CurveSegment>(ChartTestData.ClickAt(chart, true, firstAge + 1.5f, (float)(5300 - 1.5 * rate - band)));
+            Assert.Equal(SpirolaCurveDescriptions.FVC_LLDr_CURVE_DESCRIPTION, segment.SegmentsCurve.CurveDetailedDescription);
+            Assert.Equal(5300 - rate - band, segment.Point1.Coord_Y, 0);
+            Assert.Equal(5300 - 8 * rate - band, segment.Point2.Coord_Y, 0);
+        }
     }
 }

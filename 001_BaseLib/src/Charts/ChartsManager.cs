@@ -463,7 +463,8 @@ namespace Base_Lib.Charts
 				reportChart = displayedChart as ReportChart;
 				if (reportChart != null)
 				{
-					displayedChart.DrawChart(new PrinterGraphics(reportChart.ReportPanel.CreateGraphics()));
+					using (NorvovikGraphics reportGraphics = new PrinterGraphics(reportChart.ReportPanel.CreateGraphics()))
+						displayedChart.DrawChart(reportGraphics);
 				}
 				else
                 {
@@ -471,6 +472,7 @@ namespace Base_Lib.Charts
 				}
 			}
 			_chartsPanel.ResumeLayout();
+			graphics.Dispose();
 		}
 		
 		// -----------------------------------------------------------------------

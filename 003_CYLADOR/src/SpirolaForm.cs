@@ -296,6 +296,7 @@ namespace CYLADOR
                 // The panel is cleared to the shared default main-panel colour from
                 // Base_Lib.Styles, so it matches other main panels.
                 g.Clear(Base_Lib.Styles.ControlStyles.DefaultBackroundColorOfMainPanel);
+                g.Dispose();
             }
 
             this.panel_Main.ResumeLayout();

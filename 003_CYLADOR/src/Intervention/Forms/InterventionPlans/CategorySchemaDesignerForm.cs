@@ -485,8 +485,8 @@ namespace CYLADOR.Intervention.Forms.InterventionPlans
                 return;
             }
             _temporarilyDisableEvents = true;
-            // This assumes grid rows stay in the same order as table rows.
-            DataRow dataRow = _valueDataTypesDataTable.Rows[e.RowIndex];
+            // The table row is taken from the grid row, which differs once the grid is sorted.
+            DataRow dataRow = ((DataRowView)dataGridViewCategoryValueDataType.Rows[e.RowIndex].DataBoundItem).Row;
             DataGridViewColumn col = dataGridViewCategoryValueDataType.Columns[e.ColumnIndex];
             if (e.ColumnIndex == (int)ColumnNames.IsSelected)
             {

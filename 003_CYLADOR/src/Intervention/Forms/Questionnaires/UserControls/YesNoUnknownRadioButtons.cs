@@ -193,7 +193,8 @@ namespace CYLADOR.Intervention.Forms.Questionnaires.UserControls {
                 ( sender != radioButton_Yes &&
                   sender != radioButton_No &&
                   sender != radioButton_Unknown ) ||
-                _radioButtonEventsAreDisabled )
+                _radioButtonEventsAreDisabled ||
+                !( (RadioButton) sender ).Checked )
             {
                 return;
             }

@@ -218,10 +218,10 @@ namespace CYLADOR.Library
 
         public static string ToDBValue(DateTime date, bool useShortDateFormat)
         {
-            // The text comes from the current culture's date or time pattern wrapped in '#'
-            // delimiters. The non-short form holds only the time of day and drops the date.
-            return string.Format(@"#{0}#",
-                (useShortDateFormat ? date.ToShortDateString() : date.ToLongTimeString()));
+            // The text is a fixed month-first date or a time wrapped in '#' delimiters. The
+            // non-short form holds only the time of day and drops the date.
+            return string.Format(@"#{0}#", date.ToString(useShortDateFormat ? "MM/dd/yyyy" : "HH:mm:ss",
+                System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }

@@ -104,4 +104,25 @@ public class IntervPlanDaoTests : IDisposable
 
         Assert.NotEmpty(document.PrintToImages(new System.Drawing.Rectangle(0, 0, 850, 1100), new System.Drawing.Rectangle(100, 100, 650, 900)));
     }
+
+    [Fact]
+    public void UnderADayFirstCultureAPlanKeepsItsCompletionDate()
+    {
+        string connStr = SpirolaSettings.ConnectionStrForAdminDb;
+        SaveDefaultPlanTemplate(connStr);
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+        try
+        {
+            IntervPlan plan = IntervPlanDao.CreateIntervPlan(connStr, null, 7);
+            plan.DateCompleted = new DateTime(2011, 5, 3);
+            Assert.True(IntervPlanDao.SaveIntervPlan(connStr, plan));
+
+            Assert.Equal(new DateTime(2011, 5, 3), IntervPlanDao.LoadIntervPlan(connStr, null, plan.Id).DateCompleted);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
 }

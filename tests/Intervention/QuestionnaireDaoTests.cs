@@ -50,4 +50,27 @@ public class QuestionnaireDaoTests : IDisposable
         Assert.Equal(new DateTime(2010, 4, 1, 9, 0, 0), row["DateLastModified"]);
         Assert.Equal(new DateTime(2010, 3, 4, 10, 20, 30), row["DateAdded"]);
     }
+
+    [Fact]
+    public void UnderADayFirstCultureAQuestionnaireKeepsItsDates()
+    {
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+        try
+        {
+            var questionnaire = new Questionnaire { InterventionId = 6, ExposureAtWorkComment = "", CurrentJob = "", DateAdded = new DateTime(2010, 3, 4), DateLastModified = new DateTime(2010, 3, 4) };
+            Assert.True(QuestionnaireDao.Insert(questionnaire));
+            DataRow row = Assert.Single(QuestionnaireDao.SelectByInterventionId(6, "DateAdded", "DESC").Rows.Cast<DataRow>());
+            Assert.Equal(new DateTime(2010, 3, 4), row["DateAdded"]);
+
+            questionnaire.QuestionnaireId = Convert.ToInt32(row["QuestionnaireId"]);
+            questionnaire.DateLastModified = new DateTime(2010, 4, 1);
+            Assert.True(QuestionnaireDao.Update(questionnaire));
+            Assert.Equal(new DateTime(2010, 4, 1), QuestionnaireDao.SelectByQuestionnaireId(questionnaire.QuestionnaireId).Rows[0]["DateLastModified"]);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
 }

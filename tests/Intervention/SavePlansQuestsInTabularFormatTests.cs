@@ -81,4 +81,31 @@ public class SavePlansQuestsInTabularFormatTests : IDisposable
         Assert.Equal("Paint", line["Shop"]);
         Assert.Equal(line["DateCreated"], line["DateLastModified"]); // the plan's two dates, saved alike, are written alike
     }
+
+    [Fact]
+    public void ExportInterventionData_AHeadingWithAdherenceButNoValueLeavesTheParticipantColumnsAlone()
+    {
+        string connStr = SpirolaSettings.ConnectionStrForAdminDb;
+        IntervPlanSchema template = IntervPlanDao.CreateIntervPlanSchema(connStr);
+        var root = (IntervPlanCategorySchema)template.RootCategorySchema;
+        root.AddSubcategory(new IntervPlanCategorySchema(root, "Shop", CustomDataTypes.TEXT_SINGLE_LINE_DATATYPE));
+        var masks = new IntervPlanCategorySchema(root, "Masks", null);
+        masks.HasAdherenceToPlan = true;
+        root.AddSubcategory(masks);
+        Assert.True(IntervPlanDao.SaveIntervPlanSchema(connStr, template, new List<List<long>>(), true));
+        Assert.True(Base_Lib.DB.HelperDBFunctions.ExecSQLUpdateStatements(SpirolaSettings.CurrSettings.AdminDBConnectionOptions,
+            SpirolaSettings.CurrAdminDBType, new[] {
+            "INSERT INTO Participants (ParticipantId_Spirola, ParticipantId_Company, FirstName, LastName) VALUES (7, 'P-7', 'Ann', 'Lee')",
+            "INSERT INTO Intervention (InterventionId, ParticipantId) VALUES (70, 7)" }));
+        IntervPlan plan = IntervPlanDao.CreateIntervPlan(connStr, null, 70);
+        IntervPlanQuestCategorySchema planRoot = plan.IntervPlanQuestSchema.RootCategorySchema;
+        ((IntervPlanCategorySchema)planRoot[planRoot.NumOfSubcategories - 1]).IntervPlanCategoryValue.AdherenceToPlanItemValue =
+            CustomDataTypes.ADHERENCE_LEVEL_DATATYPE.GetCustomListItemById(4);
+        Assert.True(IntervPlanDao.SaveIntervPlan(connStr, plan));
+
+        Dictionary<string, string> line = Export(true, _outFilePath).Single();
+
+        Assert.Equal("P-7", line["ParticipantId"]);
+        Assert.Equal(plan.Id.ToString(), line["PlanId"]);
+    }
 }

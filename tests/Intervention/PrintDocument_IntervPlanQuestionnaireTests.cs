@@ -17,4 +17,15 @@ public class PrintDocument_IntervPlanQuestionnaireTests
         Assert.True(pages.Count > 1);
         Assert.True(pages.Count < 20);
     }
+
+    [Fact]
+    public void TheBlankQuestionnairePrintsOnSixByFourCards_AndPrintingEnds()
+    {
+        var document = new PrintDocument_IntervQuestionnaire(new SPIROLA_Lib.Printing.PrintManager());
+        document.InitBeforePrinting(IntervQuestionnaireSchema.DefaultIntervQuestSchema);
+        int printedPages = 0;
+        document.PrintPage += delegate { Assert.True(++printedPages < 100, "printing does not end"); };
+
+        Assert.True(document.PrintToImages(new Rectangle(0, 0, 600, 400), new Rectangle(75, 75, 450, 250)).Count > 1);
+    }
 }

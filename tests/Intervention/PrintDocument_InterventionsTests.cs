@@ -41,4 +41,24 @@ public class PrintDocument_InterventionsTests : IDisposable
         Assert.Equal(new[] { "Barcode", "RFID" }, document.Interventions.Select(i => i.TagType.ToString()).OrderBy(t => t));
         Assert.Single(document.PrintToImages(new Rectangle(0, 0, 850, 1100), new Rectangle(100, 100, 650, 900)));
     }
+
+    [Fact]
+    public void ATagWhoseReasonIsTallerThanThePagePrintsOnOnePage()
+    {
+        Base_Lib.DB.HelperDBFunctions.ExecSQLUpdateStatements(SpirolaSettings.CurrSettings.AdminDBConnectionOptions,
+            SpirolaSettings.CurrAdminDBType, new[] { "INSERT INTO Participants (ParticipantId_Spirola, ParticipantId_Company) VALUES (3, 'P-3')" });
+        Assert.True(InterventionDao.Insert(new CYLADOR.Intervention.BOL.Intervention
+        {
+            ParticipantInfo = new ParticipantInfoBasic("P-3", 3L), TagType = TagType.RFID,
+            Comments = string.Join("\n", Enumerable.Range(1, 20).Select(i => "Retest step " + i)),
+            DateCreated = new DateTime(2012, 5, 6), DateLastModified = new DateTime(2012, 5, 6)
+        }));
+        var document = new PrintDocument_Interventions(new SPIROLA_Lib.Printing.PrintManager());
+        document.InitBeforePrinting(InterventionDao.SelectAll(null, null).Rows.Cast<DataRow>().Select(row => Convert.ToInt64(row["InterventionId"])).ToList(),
+            new DateTime(2012, 5, 1), new DateTime(2012, 5, 31));
+        int printedPages = 0;
+        document.PrintPage += delegate { Assert.True(++printedPages < 10, "printing does not end"); };
+
+        Assert.Single(document.PrintToImages(new Rectangle(0, 0, 850, 500), new Rectangle(100, 100, 650, 300)));
+    }
 }

@@ -76,6 +76,18 @@ namespace SpirolaDataProviderBase.DB
         /// Access date literals are delimited with #, for example #d#.
         /// </summary>
         public override String DateTypeValuesWrapper { get { return ("#"); } }
+
+        /// <summary>
+        /// Access reads # literals month first whatever the culture, so the date is written in a
+        /// fixed month-first form.
+        /// </summary>
+        public override string ConvertDateTimeValueToDBValue(DateTime? dateTime, bool disregardTimePart)
+        {
+            if (!dateTime.HasValue)
+                return base.ConvertDateTimeValueToDBValue(dateTime, disregardTimePart);
+            return "#" + dateTime.Value.ToString(disregardTimePart ? "MM/dd/yyyy" : "MM/dd/yyyy HH:mm:ss",
+                System.Globalization.CultureInfo.InvariantCulture) + "#";
+        }
     }
 
     #endregion

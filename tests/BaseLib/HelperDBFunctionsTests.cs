@@ -46,7 +46,7 @@ public class HelperDBFunctionsTests
     public void DatesAreWrappedForTheDatabaseWithoutTheTime()
     {
         var date = new DateTime(2001, 2, 3, 14, 5, 0);
-        Assert.Equal("#" + date.ToShortDateString() + "#", HelperDBFunctions.ToDBValue(date, DBDataType.Date, Access));
+        Assert.Equal("#02/03/2001#", HelperDBFunctions.ToDBValue(date, DBDataType.Date, Access));
         Assert.Equal("'" + date.ToShortDateString() + "'",
             HelperDBFunctions.ToDBValue(date, DBDataType.Date, new MSSQLServer_DBMSQueryHandler()));
     }

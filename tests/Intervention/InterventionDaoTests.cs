@@ -43,4 +43,28 @@ public class InterventionDaoTests : IDisposable
         Assert.True(InterventionDao.DeleteIntervention(Convert.ToInt32(row["InterventionId"])));
         Assert.Empty(InterventionDao.SelectAll(null, null).Rows.Cast<DataRow>());
     }
+
+    [Fact]
+    public void UnderADayFirstCultureATagKeepsItsDateAndIsFoundByIt()
+    {
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+        try
+        {
+            Assert.True(Base_Lib.DB.HelperDBFunctions.ExecSQLUpdateStatements(SpirolaSettings.CurrSettings.AdminDBConnectionOptions,
+                SpirolaSettings.CurrAdminDBType, new[] { "INSERT INTO Participants (ParticipantId_Spirola, ParticipantId_Company) VALUES (7, 'P-7')" }));
+            Assert.True(InterventionDao.Insert(new CYLADOR.Intervention.BOL.Intervention
+            {
+                ParticipantInfo = new ParticipantInfoBasic("P-7", 7L), TagType = TagType.RFID, Comments = "",
+                DateCreated = new DateTime(2012, 2, 3, 9, 30, 0), DateLastModified = new DateTime(2012, 2, 3, 9, 30, 0)
+            }));
+
+            Assert.Equal(new DateTime(2012, 2, 3, 9, 30, 0), InterventionDao.SelectAll(null, null).Rows[0]["DateCreated"]);
+            Assert.Single(InterventionDao.FilterRecords(new DateTime(2012, 2, 3), new DateTime(2012, 2, 3), "P-7", 0, null, null).Rows);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
 }

@@ -1,13 +1,16 @@
 using System;
 using System.Data.OleDb;
 using System.IO;
+using System.Windows.Forms;
 using Base_Lib.DB;
+using CYLADOR.Participant.Forms;
 using CYLADOR.SpirolaSettings;
 using SpirolaDataProviderBase.DB;
 using SPIROLA_Lib.Participant.BOL;
 using SPIROLA_Lib.Participant.DAL;
 using Xunit;
 
+[Collection("Program settings")]
 public class ParticipantInfoDaoTests : IDisposable
 {
     readonly string _adminDbFilePath = AdminDbFile.MakeFromScript("003_CYLADOR/Template Files/SPIROLA_Admin.sql");
@@ -141,5 +144,41 @@ public class ParticipantInfoDaoTests : IDisposable
         eve.SynchParticipantInfoWithAdminDB(_options, AdminDB, true);
         Assert.True(eve.IsSynchronizedWithAdminDB);
         Assert.Equal(eve.Id_Spirola, Find("E5", null)[0].Id_Spirola);
+    }
+
+    [Fact]
+    public void TheFirstNameAndSexEditedInTheParticipantFormAreSaved()
+    {
+        File.Delete(AdminDbFile.CreateAndMakeCurrent());
+        Settings.CurrSettings.SetAdminDbFilePath(_adminDbFilePath, false);
+        var ben = Find("B7", null)[0];
+        // The user types the first name, picks Male and clicks Save.
+        using (var user = new Timer { Interval = 100 })
+        {
+            bool typed = false;
+            int ticks = 0;
+            user.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.InvokeRequired) continue; // another test's
+                    if (++ticks > 50) { form.Close(); return; } // a form that takes no clicks fails the test, not hangs it
+                    if (form is CreateModifyParticipantForm && !typed)
+                    {
+                        typed = true;
+                        form.Controls.Find("textBox_FirstName", true)[0].Text = "Benjamin";
+                        ((ComboBox)form.Controls.Find("comboBox_Sex", true)[0]).SelectedIndex = 1;
+                        form.BeginInvoke((MethodInvoker)((Button)form.Controls.Find("button_Save", true)[0]).PerformClick);
+                        return;
+                    }
+                }
+            };
+            user.Start();
+            CreateModifyParticipantForm.OpenModifyParticipantForm(false, ref ben);
+        }
+
+        var stored = Find("B7", null)[0];
+        Assert.Equal("Benjamin", stored.FirstName);
+        Assert.Equal(Sex.Male, stored.ParticipantSex);
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Data.OleDb;
 using System.IO;
+using System.Windows.Forms;
 using Base_Lib.DB;
+using CYLADOR.OpenDatasetForms;
 using CYLADOR.ReferenceEq;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
@@ -141,6 +143,32 @@ namespace Spirola.Tests.Core
             Assert.Single(all);
             Assert.Equal("7", all[0].Id);
             Assert.Equal(5, all[0].NumOfTests);
+        }
+
+        [Fact]
+        public void TheSubsetDialogKeepsTheModeOfTheFilterItIsGiven()
+        {
+            // The open-database screen's own copy asks for the subset; the program's filter still
+            // takes the whole data set. The user clicks Ok.
+            Settings.DatasetFilter filter = new Settings.DatasetFilter();
+            filter.SetUseFirstLastTestRange(true, false);
+            using (Timer user = new Timer { Interval = 100 })
+            {
+                user.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form is FilterSelectedDatasetForm && !form.InvokeRequired)
+                        {
+                            user.Stop();
+                            ((Button)form.Controls.Find("button_Ok", true)[0]).PerformClick();
+                            return;
+                        }
+                };
+                user.Start();
+                FilterSelectedDatasetForm.ShowFilterSelectedDatasetForm(filter);
+            }
+
+            Assert.True(filter.UseFirstLastTestRange);
         }
 
         [Fact]

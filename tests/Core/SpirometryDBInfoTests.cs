@@ -172,6 +172,37 @@ namespace Spirola.Tests.Core
         }
 
         [Fact]
+        public void ClearingTheEmptyThirdValueOfARaceInTheInputFormatDialogKeepsItsValues()
+        {
+            // A race has two values by default; the user clears the empty Value 3 cell of the first.
+            Settings.InputDataFormat inputDataFormat = new Settings.InputDataFormat();
+            inputDataFormat.CopyFrom(Settings.CurrSettings.DbSettings.InputDataFormat);
+            SelectInputDataFormatForm.DataGridView_Races.RaceDatasourceObject race = null;
+            Exception thrown = null;
+            using (Timer user = new Timer { Interval = 100 })
+            {
+                user.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form is SelectInputDataFormatForm && !form.InvokeRequired)
+                        {
+                            user.Stop();
+                            race = ((SelectInputDataFormatForm.DataGridView_Races)form.Controls.Find("dataGridView_Races", true)[0]).DataSource[0];
+                            try { race.ColValue_3 = ""; }
+                            catch (ArgumentOutOfRangeException e) { thrown = e; }
+                            form.Close();
+                            return;
+                        }
+                };
+                user.Start();
+                SelectInputDataFormatForm.ShowSelectInputDataFormatForm(inputDataFormat);
+            }
+
+            Assert.Null(thrown);
+            Assert.NotEqual(string.Empty, race.ColValue_2);
+        }
+
+        [Fact]
         public void AParticipantsStatisticsGiveTheDeclinesFromTheRegressionOnAge()
         {
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();

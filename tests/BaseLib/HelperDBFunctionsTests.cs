@@ -28,10 +28,25 @@ public class HelperDBFunctionsTests
     }
 
     [Fact]
+    public void DecimalNumbersAreWrittenWithAPointUnderACommaCulture()
+    {
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal("2.5", HelperDBFunctions.ToDBValue(2.5, DBDataType.Numeric, Access));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void DatesAreWrappedForTheDatabaseWithoutTheTime()
     {
         var date = new DateTime(2001, 2, 3, 14, 5, 0);
-        Assert.Equal("#" + date.ToShortDateString() + "#", HelperDBFunctions.ToDBValue(date, DBDataType.Date, Access));
+        Assert.Equal("#02/03/2001#", HelperDBFunctions.ToDBValue(date, DBDataType.Date, Access));
         Assert.Equal("'" + date.ToShortDateString() + "'",
             HelperDBFunctions.ToDBValue(date, DBDataType.Date, new MSSQLServer_DBMSQueryHandler()));
     }

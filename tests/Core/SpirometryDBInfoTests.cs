@@ -1,7 +1,9 @@
 using System;
 using System.Data.OleDb;
 using System.IO;
+using System.Windows.Forms;
 using Base_Lib.DB;
+using CYLADOR.OpenDatasetForms;
 using CYLADOR.ReferenceEq;
 using CYLADOR.SpirolaSettings;
 using CYLADOR.SpirometryData;
@@ -144,6 +146,63 @@ namespace Spirola.Tests.Core
         }
 
         [Fact]
+        public void TheSubsetDialogKeepsTheModeOfTheFilterItIsGiven()
+        {
+            // The open-database screen's own copy asks for the subset; the program's filter still
+            // takes the whole data set. The user clicks Ok.
+            Settings.DatasetFilter filter = new Settings.DatasetFilter();
+            filter.SetUseFirstLastTestRange(true, false);
+            using (Timer user = new Timer { Interval = 100 })
+            {
+                user.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form is FilterSelectedDatasetForm && !form.InvokeRequired)
+                        {
+                            user.Stop();
+                            ((Button)form.Controls.Find("button_Ok", true)[0]).PerformClick();
+                            return;
+                        }
+                };
+                user.Start();
+                FilterSelectedDatasetForm.ShowFilterSelectedDatasetForm(filter);
+            }
+
+            Assert.True(filter.UseFirstLastTestRange);
+        }
+
+        [Fact]
+        public void ClearingTheEmptyThirdValueOfARaceInTheInputFormatDialogKeepsItsValues()
+        {
+            // A race has two values by default; the user clears the empty Value 3 cell of the first.
+            Settings.InputDataFormat inputDataFormat = new Settings.InputDataFormat();
+            inputDataFormat.CopyFrom(Settings.CurrSettings.DbSettings.InputDataFormat);
+            SelectInputDataFormatForm.DataGridView_Races.RaceDatasourceObject race = null;
+            Exception thrown = null;
+            using (Timer user = new Timer { Interval = 100 })
+            {
+                user.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                        if (form is SelectInputDataFormatForm && !form.InvokeRequired)
+                        {
+                            user.Stop();
+                            race = ((SelectInputDataFormatForm.DataGridView_Races)form.Controls.Find("dataGridView_Races", true)[0]).DataSource[0];
+                            try { race.ColValue_3 = ""; }
+                            catch (ArgumentOutOfRangeException e) { thrown = e; }
+                            form.Close();
+                            return;
+                        }
+                };
+                user.Start();
+                SelectInputDataFormatForm.ShowSelectInputDataFormatForm(inputDataFormat);
+            }
+
+            Assert.Null(thrown);
+            Assert.NotEqual(string.Empty, race.ColValue_2);
+        }
+
+        [Fact]
         public void AParticipantsStatisticsGiveTheDeclinesFromTheRegressionOnAge()
         {
             SpirometryDBInfo spirometryDBInfo = LoadSpirometryTable();
@@ -211,16 +270,16 @@ namespace Spirola.Tests.Core
             ParticipantInfo.ParticipantInfoStatistics statistics = new ParticipantInfo.ParticipantInfoStatistics(false);
             float sqrt2 = (float)Math.Sqrt(2);
 
-            // Eight years of tests: the FVC regression line (5000 ml at 40, -40 ml a year) is the
-            // centre, SIGMAwr_FVC (0.03 by default) of the base value times 1.645 * sqrt(2) the
-            // half-width. The FVC pass runs last and leaves its limits in these properties.
+            // Eight years of tests: the FEV1 regression line (4000 ml at 40, -50 ml a year) is the
+            // centre, SIGMAwr (0.04 by default) of the base value times 1.645 * sqrt(2) the
+            // half-width. The FVC limits do not replace them.
             statistics.SetParticipantInfo(al, true);
-            Assert.Equal(4680f - 0.03f * 5000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
+            Assert.Equal(3600f - 0.04f * 4000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
 
-            Settings.CurrSettings.CYLADOR_LLN_Params.SIGMAwr_FVC = 0.05;
+            Settings.CurrSettings.CYLADOR_LLN_Params.SIGMAwr = 0.05;
             statistics.SetParticipantInfo(al, true);
-            Assert.Equal(4680f - 0.05f * 5000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
-            Assert.Equal(4680f + 0.05f * 5000 * 1.645f * sqrt2, statistics.Upper95PercConfLimitAtLastTestAge, 0);
+            Assert.Equal(3600f - 0.05f * 4000 * 1.645f * sqrt2, statistics.Lower95PercConfLimitAtLastTestAge, 0);
+            Assert.Equal(3600f + 0.05f * 4000 * 1.645f * sqrt2, statistics.Upper95PercConfLimitAtLastTestAge, 0);
         }
 
         [Fact]

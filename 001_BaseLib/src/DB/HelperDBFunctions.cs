@@ -1656,14 +1656,14 @@ namespace Base_Lib.DB
             }
             if (dbDataType == DBDataType.YesNoUndefNumericType)
             {
-                YesNoValue YYNNUU = (YesNoValue)(colValue);
-                if (YYNNUU == YesNoValue.Undefined)
+                YesNoValue yesNoValue = (YesNoValue)(colValue);
+                if (yesNoValue == YesNoValue.Undefined)
                 {
                     sourceStrValue = dbmsQueryHandler.NullValue;
                 }
                 else
                 {
-                    sourceStrValue = ((int)YYNNUU).ToString(); // In Access YYNNUU.ToString() is returning an int
+                    sourceStrValue = ((int)yesNoValue).ToString(); // In Access yesNoValue.ToString() is returning an int
                 }                
             }
 

@@ -1378,7 +1378,7 @@ namespace Base_Lib.DB
                 // 1 - passes filter
                 // 2 - passes filter and filter is used with exact comparison - we don't need to pass any later records
                 int passestFilter = string.Empty.Equals(filteredObjectName) ? 1 :
-                ((bool)useExactFilterComparison ?
+                (useExactFilterComparison ?
                     (string.Compare(filteredObjectName, tableName, true) == 0 ? 2 : 0) :
                     (tableName.ToLower().Contains(filteredObjectName) ? 1 : 0));
                 

@@ -438,7 +438,7 @@ namespace CYLADOR.OpenDatasetForms {
 
                     for (int tableIndex = 0; tableIndex < _dbTableAndQueries.Count; tableIndex++)
                     {
-                        DatabaseTableInfo dbTableInfo = (DatabaseTableInfo)_dbTableAndQueries.Values[tableIndex];
+                        DatabaseTableInfo dbTableInfo = _dbTableAndQueries.Values[tableIndex];
                         string dbTableName = dbTableInfo.TableName.ToUpper();
 
                         // Names are compared upper-cased, so "~tmpclp1" or "rl_x_risk_list" are

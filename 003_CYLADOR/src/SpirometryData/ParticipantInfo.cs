@@ -446,7 +446,7 @@ namespace CYLADOR.SpirometryData
                 // Guards against division by zero when no test has a valid height. In that case
                 // the previous value is kept.
                 if (numOfValidHeights > 0)
-                    _height = (float)(sumOfValidHeights / numOfValidHeights);
+                    _height = sumOfValidHeights / numOfValidHeights;
 
                 return _height;
             }

@@ -769,7 +769,7 @@ namespace CYLADOR.Intervention.DAL
                 string tableName = (categorySchema.Level == 1) ? "tblIntervPlanCategory1" : "tblIntervPlanCategory2";
                 // Every category at level 1 or below is expected to have a value object attached,
                 // since its fields are read without a null check.
-                IntervPlanCategory catValue = (IntervPlanCategory)categorySchema.IntervPlanCategoryValue;
+                IntervPlanCategory catValue = categorySchema.IntervPlanCategoryValue;
 
                 OleDbCommand dbCommand = new OleDbCommand();
                 // The command is added before its text is set, so commands stay in

@@ -922,11 +922,11 @@ namespace CYLADOR
                 // The false flag gives the LLDa column and the true flag gives LLDr. Both use the
                 // first test's age as the start age and this test's age as the end age. The upper
                 // limit is discarded.
-                SpirolaSettings.SpirolaFormulas.GetLowerAndUpper_X_PercentCYLADORLimits(1.645f,
+                SpirolaSettings.SpirolaFormulas.GetLowerAndUpper_X_PercentCYLADORLimits(SpirolaSettings.SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR,
                     false, averageFEV1, (float)Settings.CurrSettings.CYLADOR_LLN_Params.RefRate,
                     testR1.AgeAtTestDate, testR.AgeAtTestDate, out LLDa, out unused);
 
-                SpirolaSettings.SpirolaFormulas.GetLowerAndUpper_X_PercentCYLADORLimits(1.645f,
+                SpirolaSettings.SpirolaFormulas.GetLowerAndUpper_X_PercentCYLADORLimits(SpirolaSettings.SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR,
                      true, averageFEV1, (float)Settings.CurrSettings.CYLADOR_LLN_Params.RefRate,
                      testR1.AgeAtTestDate, testR.AgeAtTestDate, out LLDr, out unused);
 

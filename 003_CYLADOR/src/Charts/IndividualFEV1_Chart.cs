@@ -268,12 +268,12 @@ namespace CYLADOR.Charts
           {
             lln = true;
             // 1.645 gives the 5th percentile (LLN) and 3.1 the 0.1th percentile.
-            z_threshold = 1.645f;
+            z_threshold = SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR;
           }
           else
           {
             lln = false;
-            z_threshold = 3.1f;
+            z_threshold = SpirolaFormulas.STAND_NORMAL_DISTR_99_9_PERCENT_CL_FACTROR;
           }
           AddLLNCurvePoints(c, lln, SpirolaSettings.TestType.FEV1, z_threshold);
           return;
@@ -305,7 +305,7 @@ namespace CYLADOR.Charts
           bool useRegressionForBoundaryCurves = false;
           // 1.645 is the one-sided z value for the 5% limit; every CYLADOR-style curve here uses the
           // same threshold.
-          float z_threshold_for_5_Percent_CYLADOR = 1.645f;
+          float z_threshold_for_5_Percent_CYLADOR = SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR;
           if (curveInd == (int)CHART_CURVES.RegrCurve_95_Perc_CL || curveInd == (int)CHART_CURVES.RegrCurve_95_Perc_CL_RELATIVE)
           {
             // The regression-based 95% confidence limit curves are drawn only when the tests span

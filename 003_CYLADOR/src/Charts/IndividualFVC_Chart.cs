@@ -219,12 +219,12 @@ namespace CYLADOR.Charts
                     if (curveInd == (int)(CHART_CURVES.LLN))
                     {
                         useResidualSDksByDefault = true;
-                        sdToUse = 1.645F;
+                        sdToUse = SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR;
                     }
                     else
                     {
                         useResidualSDksByDefault = false;
-                        sdToUse = 3.1F;
+                        sdToUse = SpirolaFormulas.STAND_NORMAL_DISTR_99_9_PERCENT_CL_FACTROR;
                     }
 
                     this.AddLLNCurvePoints(currCurve, useResidualSDksByDefault, TestType.FVC, sdToUse);                    
@@ -277,7 +277,7 @@ namespace CYLADOR.Charts
                         // Despite its name, y2_Min is an age (an X value), one year after the base
                         // age.
                         y2_Min = x2 + 1;
-                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit(1.645F, useRelativeLine, 
+                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit(SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR, useRelativeLine, 
                                                                         baseValue, slopeToUseForCYLADOR_Calc, 
                                                                         x2,
                                                                         y2_Min,
@@ -288,7 +288,7 @@ namespace CYLADOR.Charts
                         // right edge; otherwise it ends at the last included test's age. The
                         // variable lastUsedFVC holds that age, not an FVC value.
                         y2 = (Settings.CurrSettings.ChartOptions.DisplayedCurves.ShowProjectedRegrLine)? this.CoordSystemMax_X_Coord : lastUsedFVC;
-                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit(1.645F, useRelativeLine, 
+                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit(SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR, useRelativeLine, 
                                                                             baseValue, slopeToUseForCYLADOR_Calc,
                                                                             x2, 
                                                                             y2,
@@ -303,7 +303,7 @@ namespace CYLADOR.Charts
                         slopeToUseForCYLADOR_Calc = (float)Settings.CurrSettings.CYLADOR_LLN_Params.RefRateFVC;
                         baseValue = SpirolaFormulas.FindBaseFVC(SpirometryData.ParticipantInfo.CurrParticipantStatistics);
                         y2_Min = testResult.AgeAtTestDate + 1;
-                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit_FVC(1.645F, useRelativeLine,
+                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit_FVC(SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR, useRelativeLine,
                                                                                 baseValue, slopeToUseForCYLADOR_Calc,
                                                                                 x2, y2_Min, 
                                                                                 out yMin);
@@ -319,7 +319,7 @@ namespace CYLADOR.Charts
                         {
                             y2 = testResult.AgeAtTestDate + 8;
                         }
-                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit_FVC(1.645F, useRelativeLine, 
+                        SpirolaFormulas.GetLower_X_PercentCYLADORLimit_FVC(SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR, useRelativeLine, 
                                                                             baseValue, slopeToUseForCYLADOR_Calc,
                                                                             x2, y2, 
                                                                             out yMax);

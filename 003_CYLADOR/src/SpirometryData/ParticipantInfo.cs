@@ -1779,7 +1779,7 @@ namespace CYLADOR.SpirometryData
 
                         // 1.645 is the one-sided 95% z value. The limits are projected from the
                         // first test's age to the last test's age.
-                        SpirolaFormulas.GetLowerAndUpper_X_PercentCYLADORLimits(1.645f, true, predictedValAtFirstTestAge, slopeToUse, _testsIncludedInAnalysis[0].AgeAtTestDate,
+                        SpirolaFormulas.GetLowerAndUpper_X_PercentCYLADORLimits(SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR, true, predictedValAtFirstTestAge, slopeToUse, _testsIncludedInAnalysis[0].AgeAtTestDate,
                                                                                    _testsIncludedInAnalysis[_testsIncludedInAnalysis.Count - 1].AgeAtTestDate,
                                                                                    out _lower95PercConfLimitAtLastTestAge, out _upper95PercConfLimitAtLastTestAge);
                     }
@@ -1793,7 +1793,7 @@ namespace CYLADOR.SpirometryData
 
                         predictedValAtFirstTestAge = LinearRegressionEngine_FEV1_Age.RegrFunctionIntercept + LinearRegressionEngine_FEV1_Age.RegrFunctionSlope * _testsIncludedInAnalysis[0].AgeAtTestDate;
 
-                        SpirolaFormulas.GetLowerAndUpper_X_PercentCYLADORLimits(1.645f, true, predictedValAtFirstTestAge, slopeFev, _testsIncludedInAnalysis[0].AgeAtTestDate,
+                        SpirolaFormulas.GetLowerAndUpper_X_PercentCYLADORLimits(SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR, true, predictedValAtFirstTestAge, slopeFev, _testsIncludedInAnalysis[0].AgeAtTestDate,
                                                                                   _testsIncludedInAnalysis[_testsIncludedInAnalysis.Count - 1].AgeAtTestDate,
                                                                                   out _lower95PercConfLimitAtLastTestAge, out _upper95PercConfLimitAtLastTestAge);
                     }
@@ -1823,7 +1823,7 @@ namespace CYLADOR.SpirometryData
 
                         // These limits are kept in locals, so Lower95PercConfLimitAtLastTestAge
                         // keeps reporting the FEV1 limit.
-                        SpirolaFormulas.GetFVC_LowerAndUpper_X_PercentCYLADORLimits(1.645f, true, predictedValAtFirstTestAge, slopeFVC, _testsIncludedInAnalysis[0].AgeAtTestDate,
+                        SpirolaFormulas.GetFVC_LowerAndUpper_X_PercentCYLADORLimits(SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR, true, predictedValAtFirstTestAge, slopeFVC, _testsIncludedInAnalysis[0].AgeAtTestDate,
                                                                                    _testsIncludedInAnalysis[_testsIncludedInAnalysis.Count - 1].AgeAtTestDate,
                                                                                    out lowerFVCLimitAtLastTestAge, out upperFVCLimitAtLastTestAge);
                     }
@@ -1832,7 +1832,7 @@ namespace CYLADOR.SpirometryData
                         slopeFVC = -LinearRegressionEngine_FVC_Age.RegrFunctionSlope;
                         float predictedValAtFirstTestAge = LinearRegressionEngine_FVC_Age.RegrFunctionIntercept + LinearRegressionEngine_FVC_Age.RegrFunctionSlope * _testsIncludedInAnalysis[0].AgeAtTestDate;
 
-                        SpirolaFormulas.GetFVC_LowerAndUpper_X_PercentCYLADORLimits(1.645f, true, predictedValAtFirstTestAge, slopeFVC, _testsIncludedInAnalysis[0].AgeAtTestDate,
+                        SpirolaFormulas.GetFVC_LowerAndUpper_X_PercentCYLADORLimits(SpirolaFormulas.STAND_NORMAL_DISTR_95_PERCENT_CL_FACTROR, true, predictedValAtFirstTestAge, slopeFVC, _testsIncludedInAnalysis[0].AgeAtTestDate,
                                                                                   _testsIncludedInAnalysis[_testsIncludedInAnalysis.Count - 1].AgeAtTestDate,
                                                                                   out lowerFVCLimitAtLastTestAge, out upperFVCLimitAtLastTestAge);
                     }
@@ -1911,7 +1911,7 @@ namespace CYLADOR.SpirometryData
 
                         // 3.1 standard deviations below predicted gives the one-sided "0.1 percent
                         // of normal" limit.
-                        if (SpirolaFormulas.Calculate_LLN_OneSidedConfidenceInterval(out _lowerConfLimit_01_PercentNormal_FEV1, 3.1f, TestType.FEV1, lastIncludedTest.AgeAtTestDate, _currParticipantInfo.ParticipantRace, _currParticipantInfo.ParticipantSex, _currParticipantInfo.Height))
+                        if (SpirolaFormulas.Calculate_LLN_OneSidedConfidenceInterval(out _lowerConfLimit_01_PercentNormal_FEV1, SpirolaFormulas.STAND_NORMAL_DISTR_99_9_PERCENT_CL_FACTROR, TestType.FEV1, lastIncludedTest.AgeAtTestDate, _currParticipantInfo.ParticipantRace, _currParticipantInfo.ParticipantSex, _currParticipantInfo.Height))
                         {
                             _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.FEV1_Below_01_PercentNormal_SET_MASK;
                             if (lastIncludedTest.FEV1 < _lowerConfLimit_01_PercentNormal_FEV1)
@@ -1928,7 +1928,7 @@ namespace CYLADOR.SpirometryData
                         if (_lowerConfLimit_LLN_FVC > 0 && lastIncludedTest.FVC < _lowerConfLimit_LLN_FVC)
                             _currParticipantInfo.Obstructions |= ParticipantObstructions.FVC_Below_LLN_SET_MASK;
 
-                        if (SpirolaFormulas.Calculate_LLN_OneSidedConfidenceInterval(out _lowerConfLimit_01_PercentNormal_FVC, 3.1f, TestType.FVC, lastIncludedTest.AgeAtTestDate, _currParticipantInfo.ParticipantRace, _currParticipantInfo.ParticipantSex, _currParticipantInfo.Height))
+                        if (SpirolaFormulas.Calculate_LLN_OneSidedConfidenceInterval(out _lowerConfLimit_01_PercentNormal_FVC, SpirolaFormulas.STAND_NORMAL_DISTR_99_9_PERCENT_CL_FACTROR, TestType.FVC, lastIncludedTest.AgeAtTestDate, _currParticipantInfo.ParticipantRace, _currParticipantInfo.ParticipantSex, _currParticipantInfo.Height))
                         {
                             _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.FVC_Below_01_PercentNormal_SET_MASK;
                             if (lastIncludedTest.FVC < _lowerConfLimit_01_PercentNormal_FVC)
@@ -1951,7 +1951,7 @@ namespace CYLADOR.SpirometryData
                             float participAge = 70;
                             float predict = LinearRegressionEngine_FEV1_Age.GetPredictedVarValueAt(participAge);
 
-                            if (SpirolaFormulas.Calculate_LLN_OneSidedConfidenceInterval(out _lowerConfLimit_01_PercentNormal_FEV1_Age70, 3.1f, TestType.FEV1, participAge, _currParticipantInfo.ParticipantRace, _currParticipantInfo.ParticipantSex, _currParticipantInfo.Height))
+                            if (SpirolaFormulas.Calculate_LLN_OneSidedConfidenceInterval(out _lowerConfLimit_01_PercentNormal_FEV1_Age70, SpirolaFormulas.STAND_NORMAL_DISTR_99_9_PERCENT_CL_FACTROR, TestType.FEV1, participAge, _currParticipantInfo.ParticipantRace, _currParticipantInfo.ParticipantSex, _currParticipantInfo.Height))
                             {
                                 _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.AgeAt70_Below_01_PercentNormal_SET_MASK;
                                 if (predict < _lowerConfLimit_01_PercentNormal_FEV1_Age70)

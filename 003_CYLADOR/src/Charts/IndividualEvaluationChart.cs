@@ -303,15 +303,15 @@ namespace CYLADOR.Charts
             {
                 minVal = ParticipantInfo.CurrParticipantStatistics.MinValidFEV1;
                 maxVal = ParticipantInfo.CurrParticipantStatistics.MaxValidFEV1;
-                minValueLimit = 100;
-                maxValueLimit = 8000;
+                minValueLimit = SpirolaSettings.Settings.MIN_ALLOWED_FEV1_VALUE;
+                maxValueLimit = SpirolaSettings.Settings.MAX_ALLOWED_FEV1_VALUE;
             }
             else
             {
                 minVal = ParticipantInfo.CurrParticipantStatistics.MinValidFVC;
                 maxVal = ParticipantInfo.CurrParticipantStatistics.MaxValidFVC;
-                minValueLimit = 100;
-                maxValueLimit = 9000;
+                minValueLimit = SpirolaSettings.Settings.MIN_ALLOWED_FVC_VALUE;
+                maxValueLimit = SpirolaSettings.Settings.MAX_ALLOWED_FVC_VALUE;
             }
             // First set the min and max values if they are out of the limits.
             if (minVal < minValueLimit)

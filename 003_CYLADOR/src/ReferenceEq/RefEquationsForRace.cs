@@ -135,7 +135,7 @@ namespace CYLADOR.ReferenceEq
         {
             // Outside age 15..100 or height 130..215 cm, or for an undefined sex, -1 is returned
             // instead of a predicted value.
-            if (sex == Sex.Unknown || age < 15 || age > 100 || heightInCm < 130 || heightInCm > 215)
+            if (sex == Sex.Unknown || age < SpirolaSettings.Settings.MIN_ALLOWED_AGE_VALUE || age > SpirolaSettings.Settings.MAX_ALLOWED_AGE_VALUE || heightInCm < SpirolaSettings.Settings.MIN_ALLOWED_HEIGHT_VALUE || heightInCm > SpirolaSettings.Settings.MAX_ALLOWED_HEIGHT_VALUE)
             {
                 return -1;
             }

@@ -265,12 +265,12 @@ namespace CYLADOR.SpirometryData
         }
 
         /// <summary>
-        /// Bounds are inclusive. The same 15..100 range is repeated as literals in TryParse and
-        /// ParseTestResultDataRow.
+        /// Bounds are inclusive. TryParse and ParseTestResultDataRow check the same range
+        /// (Settings.MIN_ALLOWED_AGE_VALUE..MAX_ALLOWED_AGE_VALUE).
         /// </summary>
         public static bool IsAgeValid(float age)
         {
-            return age >= 15f && age <= 100f;
+            return age >= Settings.MIN_ALLOWED_AGE_VALUE && age <= Settings.MAX_ALLOWED_AGE_VALUE;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace CYLADOR.SpirometryData
         /// </summary>
         public static bool IsHeightValid(float heightInCm)
         {
-            return heightInCm >= 130f && heightInCm <= 215f;
+            return heightInCm >= Settings.MIN_ALLOWED_HEIGHT_VALUE && heightInCm <= Settings.MAX_ALLOWED_HEIGHT_VALUE;
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace CYLADOR.SpirometryData
         /// </summary>
         public static bool IsFEV1Valid(float fev1Value)
         {
-            return fev1Value >= 100f && fev1Value <= 8000f;
+            return fev1Value >= Settings.MIN_ALLOWED_FEV1_VALUE && fev1Value <= Settings.MAX_ALLOWED_FEV1_VALUE;
         }
 
         /// <summary>
@@ -295,7 +295,7 @@ namespace CYLADOR.SpirometryData
         /// </summary>
         public static bool IsFVCValid(float fvcValue)
         {
-            return fvcValue >= 100f && fvcValue <= 9000f;
+            return fvcValue >= Settings.MIN_ALLOWED_FVC_VALUE && fvcValue <= Settings.MAX_ALLOWED_FVC_VALUE;
         }
 
         /// <summary>
@@ -1436,7 +1436,7 @@ namespace CYLADOR.SpirometryData
             }
             if (errorMessages != null)
             {
-                errorMessages.Add(string.Format("Age of the participant at test date should be a number between {0} and {1}!", 15f, 100f));
+                errorMessages.Add(string.Format("Age of the participant at test date should be a number between {0} and {1}!", Settings.MIN_ALLOWED_AGE_VALUE, Settings.MAX_ALLOWED_AGE_VALUE));
             }
         }
 
@@ -1557,11 +1557,11 @@ namespace CYLADOR.SpirometryData
                             return false;
                         }
                     }
-                    else if (testResultsColumn == TestResultsColumn.BirthDate && ParticipantInfo.GetAgeAtDate(_dataLoadStartTime, dateValue) < 15f)
+                    else if (testResultsColumn == TestResultsColumn.BirthDate && ParticipantInfo.GetAgeAtDate(_dataLoadStartTime, dateValue) < Settings.MIN_ALLOWED_AGE_VALUE)
                     {
                         if (errorMessages != null)
                         {
-                            errorMessages.Add(string.Format("The participant age at test date is less then {0}!", 15f));
+                            errorMessages.Add(string.Format("The participant age at test date is less then {0}!", Settings.MIN_ALLOWED_AGE_VALUE));
                         }
                         return false;
                     }
@@ -1595,20 +1595,20 @@ namespace CYLADOR.SpirometryData
                         }
                         if (testResultsColumn == TestResultsColumn.FEV1 || testResultsColumn == TestResultsColumn.FEV12)
                         {
-                            if (numericValue < 100d || numericValue > 8000d)
+                            if (numericValue < Settings.MIN_ALLOWED_FEV1_VALUE || numericValue > Settings.MAX_ALLOWED_FEV1_VALUE)
                             {
                                 if (errorMessages != null)
                                 {
-                                    errorMessages.Add(string.Format("Column '{0}' should have numeric value between {1} and {2}!", columnName, 100f, 8000f));
+                                    errorMessages.Add(string.Format("Column '{0}' should have numeric value between {1} and {2}!", columnName, Settings.MIN_ALLOWED_FEV1_VALUE, Settings.MAX_ALLOWED_FEV1_VALUE));
                                 }
                                 valueOutOfRange = true;
                             }
                         }
-                        else if (numericValue < 100d || numericValue > 9000d)
+                        else if (numericValue < Settings.MIN_ALLOWED_FVC_VALUE || numericValue > Settings.MAX_ALLOWED_FVC_VALUE)
                         {
                             if (errorMessages != null)
                             {
-                                errorMessages.Add(string.Format("Column '{0}' should have numeric value between {1} and {2}!", columnName, 100f, 9000f));
+                                errorMessages.Add(string.Format("Column '{0}' should have numeric value between {1} and {2}!", columnName, Settings.MIN_ALLOWED_FVC_VALUE, Settings.MAX_ALLOWED_FVC_VALUE));
                             }
                             valueOutOfRange = true;
                         }
@@ -1627,11 +1627,11 @@ namespace CYLADOR.SpirometryData
                             // Converts inches to centimetres. For example, 70 becomes 177.8.
                             numericValue *= 2.54;
                         }
-                        if (numericValue < 130d || numericValue > 215d)
+                        if (numericValue < Settings.MIN_ALLOWED_HEIGHT_VALUE || numericValue > Settings.MAX_ALLOWED_HEIGHT_VALUE)
                         {
                             if (errorMessages != null)
                             {
-                                errorMessages.Add(string.Format("Column '{0}' should have numeric value between {1} and {2}!", columnName, 130f, 215f));
+                                errorMessages.Add(string.Format("Column '{0}' should have numeric value between {1} and {2}!", columnName, Settings.MIN_ALLOWED_HEIGHT_VALUE, Settings.MAX_ALLOWED_HEIGHT_VALUE));
                             }
                             parsedValue = string.Format("{0}cm", Math.Round(numericValue, 2));
                             return false;
@@ -1639,11 +1639,11 @@ namespace CYLADOR.SpirometryData
                     }
                     else if (testResultsColumn == TestResultsColumn.Age)
                     {
-                        if (numericValue < 15d || numericValue > 100d)
+                        if (numericValue < Settings.MIN_ALLOWED_AGE_VALUE || numericValue > Settings.MAX_ALLOWED_AGE_VALUE)
                         {
                             if (errorMessages != null)
                             {
-                                errorMessages.Add(string.Format("Column '{0}' should have numeric value between {1} and {2}!", columnName, 15f, 100f));
+                                errorMessages.Add(string.Format("Column '{0}' should have numeric value between {1} and {2}!", columnName, Settings.MIN_ALLOWED_AGE_VALUE, Settings.MAX_ALLOWED_AGE_VALUE));
                             }
                             parsedValue = numericValue;
                             return false;

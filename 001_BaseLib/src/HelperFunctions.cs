@@ -559,7 +559,7 @@ namespace Base_Lib
                 // The three items must all land in range before any calendar check. A two-digit
                 // year such as "11" fails the 1900–2150 bound, so it is reported Invalid rather
                 // than expanded.
-                if ((year >= 1900) && (year <= 2150) &&
+                if ((year >= Settings.Settings.MIN_VALID_YEAR) && (year <= Settings.Settings.MAX_VALID_YEAR) &&
                     (month >= 1) && (month <= 12) &&
                     (day >= 1) && (day <= 31))
                 {

@@ -174,7 +174,7 @@ namespace Base_Lib.UserControls
 
             DateTime parsedDateTime;
 
-            if(HelperFunctions.TryParseDate(enteredDateStr, out parsedDateTime) && parsedDateTime.Year >= 1900 && parsedDateTime.Year <= 2150)
+            if(HelperFunctions.TryParseDate(enteredDateStr, out parsedDateTime) && parsedDateTime.Year >= Settings.Settings.MIN_VALID_YEAR && parsedDateTime.Year <= Settings.Settings.MAX_VALID_YEAR)
             {
                 enteredDateStr = HelperFunctions.ConvertDateToStr(parsedDateTime);
                 return true;

@@ -111,7 +111,7 @@ namespace CYLADOR.Charts
                 Curve.CurvePointStatus pointStat = Curve.CurvePointStatus.PartOfCurvePathPoint;
 
                 // Fewer than 50 elements get a circle marker so that less reliable points stand out.
-                if (statisticsForYear.NumOfWithinPersonVarStDevElements < 50)
+                if (statisticsForYear.NumOfWithinPersonVarStDevElements < SpirolaSettings.Settings.MIN_NUM_OF_ST_DEV_COMPONENTS_FOR_VALID_STATISIC)
                     pointStat |= Curve.CurvePointStatus.PointIsCircleMarked_SET_MASK;
 
                 if (curveInd == (int)(GROUP_WITHIN_PERSON_VAR_CURVES.AbsoluteVariationCurve))

@@ -297,7 +297,7 @@ namespace CYLADOR.SpirometryData
 
                                             // A second FEV1 that is more than 150 below the first
                                             // counts as a failed repeatability check.
-                                            if ((testResult.FEV1 - testResult.FEV1_2 > 150) && (testResult.FEV1_2.HasValue == true))
+                                            if ((testResult.FEV1 - testResult.FEV1_2 > CYLADOR.SpirolaSettings.Settings.MAX_DIFF_BETWEEN_FEV1_VALUES_REPATIBILITY_TEST) && (testResult.FEV1_2.HasValue == true))
                                             {
                                                 _overallOperQualityControlStats.NumOfFailedRepeatibilityTests_FEV1++;
                                                 operQualityControlStat.NumOfFailedRepeatibilityTests_FEV1++;
@@ -319,7 +319,7 @@ namespace CYLADOR.SpirometryData
                                             operQualityControlStat.NumOfRepeatibilityTests_FVC++;
 
                                             // Same 150 limit as for FEV1: more than 150 below fails.
-                                            if ((testResult.FVC - testResult.FVC_2 > 150) && (testResult.FVC_2.HasValue == true))
+                                            if ((testResult.FVC - testResult.FVC_2 > CYLADOR.SpirolaSettings.Settings.MAX_DIFF_BETWEEN_FVC_VALUES_REPATIBILITY_TEST) && (testResult.FVC_2.HasValue == true))
                                             {
                                                 _overallOperQualityControlStats.NumOfFailedRepeatibilityTests_FVC++;
                                                 operQualityControlStat.NumOfFailedRepeatibilityTests_FVC++;
@@ -401,7 +401,7 @@ namespace CYLADOR.SpirometryData
                                     {
                                         // A follow-up test counts only if it falls within 547 days
                                         // of this one, about a year and a half.
-                                        maxDateForNextTestWithinYearAndValidFEV1 = testResult.TestDate.AddDays(547);
+                                        maxDateForNextTestWithinYearAndValidFEV1 = testResult.TestDate.AddDays(CYLADOR.SpirolaSettings.Settings.MAX_NUM_DAYS_BETWEEN_TESTS_FOR_WITHIN_PERS_ST_DEV);
                                         int indexOfNextTestResult = currTestInd + 1;
                                         // Walks forward through this participant's tests until it
                                         // finds one with a valid FEV1 inside the date window whose
@@ -433,7 +433,7 @@ namespace CYLADOR.SpirometryData
                                             double varStdev = System.Math.Abs(testResult.FEV1 - nextTestResultWithinYearAndValidFEV1.FEV1);
                                             // Pairs with identical FEV1 or a difference above 1700
                                             // are left out of the variability sums.
-                                            if ((varStdev > 0) && (varStdev <= 1700))
+                                            if ((varStdev > 0) && (varStdev <= CYLADOR.SpirolaSettings.Settings.MAX_FEV1_DIFFERENCE_BETWEEN_TESTS_FOR_WITHIN_PERS_ST_DEV))
                                             {
                                                 double varSquared = varStdev * varStdev;
                                                 // The relative term divides by this test's FEV1, so

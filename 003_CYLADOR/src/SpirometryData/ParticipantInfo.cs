@@ -1763,7 +1763,7 @@ namespace CYLADOR.SpirometryData
 
                     // Under 8 years of history, or when the regression failed, the reference
                     // decline rate from settings is used instead of the fitted slope.
-                    if (_numOfYearsBetweenFirstAndLastTests < 8 || !LinearRegressionEngine_FEV1_Age.RegressionWasRunSuccessuly)
+                    if (_numOfYearsBetweenFirstAndLastTests < SpirolaFormulas.NUM_OF_TEST_YEARS_TO_USE_REGR_IN_SLOPE_CONF_LIMITS || !LinearRegressionEngine_FEV1_Age.RegressionWasRunSuccessuly)
                     {
                         // If we don't have enough data to perform regression analysis, we
                         // will use the reference rate from the settings for the slope
@@ -1809,7 +1809,7 @@ namespace CYLADOR.SpirometryData
 
                     float slopeFVC = 0;
                     float lowerFVCLimitAtLastTestAge, upperFVCLimitAtLastTestAge;
-                    if (_numOfYearsBetweenFirstAndLastTests < 8 || !LinearRegressionEngine_FVC_Age.RegressionWasRunSuccessuly)
+                    if (_numOfYearsBetweenFirstAndLastTests < SpirolaFormulas.NUM_OF_TEST_YEARS_TO_USE_REGR_IN_SLOPE_CONF_LIMITS || !LinearRegressionEngine_FVC_Age.RegressionWasRunSuccessuly)
                     {
                         slopeFVC = (float)Settings.CurrSettings.CYLADOR_LLN_Params.RefRateFVC;
                         float predictedValAtFirstTestAge;
@@ -1855,20 +1855,20 @@ namespace CYLADOR.SpirometryData
                     if (LinearRegressionEngine_FEV1_Age_LastYears.RegressionWasRunSuccessuly)
                     {
                         _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.ExcessiveSlope_SET_MASK;
-                        if (LinearRegressionEngine_FEV1_Age.RegrFunctionSlope < -90)
+                        if (LinearRegressionEngine_FEV1_Age.RegrFunctionSlope < Settings.EXCESSIVE_FEV1_DECILINE_RATE)
                             _currParticipantInfo.Obstructions |= ParticipantObstructions.ExcessiveSlope_SET_MASK;
 
                         //// Second Slope Analysis /////////////////////////////////////////
                         _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.ExcessiveSlopeLast_N_Years_SET_MASK;
-                        if (LinearRegressionEngine_FEV1_Age_LastYears.RegrFunctionSlope < -90)
+                        if (LinearRegressionEngine_FEV1_Age_LastYears.RegrFunctionSlope < Settings.EXCESSIVE_FEV1_DECILINE_RATE)
                             _currParticipantInfo.Obstructions |= ParticipantObstructions.ExcessiveSlopeLast_N_Years_SET_MASK;
                     }
 
                     //// Third Analysis /////////////////////////////////////////
-                    if (LinearRegressionEngine_FEV1_Age.RegressionWasRunSuccessuly && NumOfTestsIncludedInAnalysis >= 2 && NumOfYearsBetweenFirstAndLastTests >= 4)
+                    if (LinearRegressionEngine_FEV1_Age.RegressionWasRunSuccessuly && NumOfTestsIncludedInAnalysis >= 2 && NumOfYearsBetweenFirstAndLastTests >= Settings.MIN_YEARS_BETWEEN_TESTS_TO_DETECT_HIGH_WITHIN_PERSON_VARIATION)
                     {
                         _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.EXCESSIVE_FEV1_VARIABILITY_SET_MASK;
-                        if (WithinPersonVariation_FEV1_Rel * 100 > 5)
+                        if (WithinPersonVariation_FEV1_Rel * 100 > Settings.EXCESSIVE_WITHIN_PERSON_VARIATION_PERCENT)
                             _currParticipantInfo.Obstructions |= ParticipantObstructions.EXCESSIVE_FEV1_VARIABILITY_SET_MASK;
                     }
 
@@ -1876,20 +1876,20 @@ namespace CYLADOR.SpirometryData
                     if (LinearRegressionEngine_FVC_Age_LastYears.RegressionWasRunSuccessuly)
                     {
                         _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.FVC_ExcessiveSlope_SET_MASK;
-                        if (LinearRegressionEngine_FVC_Age.RegrFunctionSlope < -90)
+                        if (LinearRegressionEngine_FVC_Age.RegrFunctionSlope < Settings.EXCESSIVE_FVC_DECILINE_RATE)
                             _currParticipantInfo.Obstructions |= ParticipantObstructions.FVC_ExcessiveSlope_SET_MASK;
 
                         //// Second Slope Analysis /////////////////////////////////////////
                         _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.FVC_ExcessiveSlopeLast_N_Years_SET_MASK;
-                        if (LinearRegressionEngine_FVC_Age_LastYears.RegrFunctionSlope < -90)
+                        if (LinearRegressionEngine_FVC_Age_LastYears.RegrFunctionSlope < Settings.EXCESSIVE_FVC_DECILINE_RATE)
                             _currParticipantInfo.Obstructions |= ParticipantObstructions.FVC_ExcessiveSlopeLast_N_Years_SET_MASK;
                     }
 
                     //// Third Analysis /////////////////////////////////////////
-                    if (LinearRegressionEngine_FVC_Age.RegressionWasRunSuccessuly && NumOfTestsIncludedInAnalysis >= 2 && NumOfYearsBetweenFirstAndLastTests >= 4)
+                    if (LinearRegressionEngine_FVC_Age.RegressionWasRunSuccessuly && NumOfTestsIncludedInAnalysis >= 2 && NumOfYearsBetweenFirstAndLastTests >= Settings.MIN_YEARS_BETWEEN_TESTS_TO_DETECT_HIGH_WITHIN_PERSON_VARIATION)
                     {
                         _currParticipantInfo.DetectableObstructions |= ParticipantObstructions.EXCESSIVE_FVC_VARIABILITY_SET_MASK;
-                        if (WithinPersonVariation_FVC_Rel * 100 > 5)
+                        if (WithinPersonVariation_FVC_Rel * 100 > Settings.EXCESSIVE_WITHIN_PERSON_VARIATION_PERCENT)
                             _currParticipantInfo.Obstructions |= ParticipantObstructions.EXCESSIVE_FVC_VARIABILITY_SET_MASK;
                     }
 

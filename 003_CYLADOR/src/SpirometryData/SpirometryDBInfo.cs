@@ -3580,7 +3580,7 @@ namespace CYLADOR.SpirometryData
                                 if (prevTestResult != null && prevTestResult.TestDate.Year == year)
                                 {
                                     double fev1Diff = Math.Abs(testResult.FEV1 - prevTestResult.FEV1);
-                                    if (fev1Diff > 0.0 && fev1Diff < 1700.0 && prevTestResult.TestDate.AddDays(547.0) >= testResult.TestDate)
+                                    if (fev1Diff > 0.0 && fev1Diff < Settings.MAX_FEV1_DIFFERENCE_BETWEEN_TESTS_FOR_WITHIN_PERS_ST_DEV && prevTestResult.TestDate.AddDays(Settings.MAX_NUM_DAYS_BETWEEN_TESTS_FOR_WITHIN_PERS_ST_DEV) >= testResult.TestDate)
                                     {
                                         double fev1DiffSquared = fev1Diff * fev1Diff;
                                         // Relative difference is taken against the earlier test.
@@ -3601,7 +3601,7 @@ namespace CYLADOR.SpirometryData
                                 if (prevTestResult != null && prevTestResult.TestDate.Year == year)
                                 {
                                     double fvcDiff = Math.Abs(testResult.FVC - prevTestResult.FVC);
-                                    if (fvcDiff > 0.0 && fvcDiff < 1700.0 && prevTestResult.TestDate.AddDays(547.0) >= testResult.TestDate)
+                                    if (fvcDiff > 0.0 && fvcDiff < Settings.MAX_FVC_DIFFERENCE_BETWEEN_TESTS_FOR_WITHIN_PERS_ST_DEV && prevTestResult.TestDate.AddDays(Settings.MAX_NUM_DAYS_BETWEEN_TESTS_FOR_WITHIN_PERS_ST_DEV) >= testResult.TestDate)
                                     {
                                         double fvcDiffSquared = fvcDiff * fvcDiff;
                                         double fvcDiffRelSquared = fvcDiff / (double)prevTestResult.FVC;

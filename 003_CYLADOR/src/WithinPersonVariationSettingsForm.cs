@@ -45,7 +45,7 @@ namespace CYLADOR
                     4.0 : 3.0;
             else
                 defaultSigmaValue = _chartType == EvaluationChartOptions.IndividualEvalChartTypes.FEV1 ?
-                    160.0 : 170.0;
+                    StatisticalCalcParameters.SIGMAw_Default : StatisticalCalcParameters.SIGMAw_fvc_Default;
 
             // Maps the default back to a list index. For example, absolute 160 gives (160 - 100) /
             // 2 = 30.

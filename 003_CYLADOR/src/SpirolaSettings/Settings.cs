@@ -1609,8 +1609,8 @@ namespace CYLADOR.SpirolaSettings
         
 
         /// <summary>
-        /// Reference rates and standard deviation parameters for the decline limits. Field
-        /// initializers repeat the *_Default constants, so both must change together.
+        /// Reference rates and standard deviation parameters for the decline limits. Fields
+        /// start at the *_Default constants.
         /// </summary>
         public class StatisticalCalcParameters : Base_Lib.Settings.Settings.ComplexAppSetting
         {
@@ -1625,17 +1625,17 @@ namespace CYLADOR.SpirolaSettings
 
             private bool _CustomLLN;
 
-            private double _RefRate = 40;
-            private double _RefRateFVC = 40;
+            private double _RefRate = RefRate_Default;
+            private double _RefRateFVC = RefRateFVC_Default;
 
-            private double _SIGMAw = 160;
-            private double _SIGMAwr = 0.04;
+            private double _SIGMAw = SIGMAw_Default;
+            private double _SIGMAwr = SIGMAwr_Default;
 
-            private double _SIGMAb = 37;
-            private double _SIGMAbr = 0.01;
+            private double _SIGMAb = SIGMAb_Default;
+            private double _SIGMAbr = SIGMAbr_Default;
 
-            private double _SIGMAw_fvc = 170;
-            private double _SIGMAwr_fvc = 0.03;
+            private double _SIGMAw_fvc = SIGMAw_fvc_Default;
+            private double _SIGMAwr_fvc = SIGMAwr_fvc_Default;
 
             public StatisticalCalcParameters() : base("PARAMS_IN_STAT_CALC") 
             {

@@ -34,8 +34,8 @@ namespace Base_Lib.UserControls.FontControls
         #endregion
 
         #region Properties
-        public virtual int MinFontSize { get { return 8; } }   
-        public virtual int MaxFontSize { get { return 28; } }
+        public virtual int MinFontSize { get { return Settings.Settings.MIN_FONT_SIZE; } }   
+        public virtual int MaxFontSize { get { return Settings.Settings.MAX_FONT_SIZE; } }
         
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)] 
         public float SelectedFontSize

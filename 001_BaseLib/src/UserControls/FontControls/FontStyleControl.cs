@@ -40,7 +40,7 @@ namespace Base_Lib.UserControls.FontControls {
             if(value != this.button_BoldStyle.Font.Size) {
                // Both bounds are exclusive, so 8 and 28 are rejected, and values outside the range
                // are ignored without any error.
-               if(8 < value && value < 28) {
+               if(Settings.Settings.MIN_FONT_SIZE < value && value < Settings.Settings.MAX_FONT_SIZE) {
                   for(int i = 0; i < 3; i++) {
                      Button button;
                      if(i == 0) {

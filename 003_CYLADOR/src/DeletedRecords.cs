@@ -16,20 +16,6 @@ namespace CYLADOR
 		public DeletedRecords()
 		{
 		}
-        private static string JetType(Type t)
-        {
-            switch (Type.GetTypeCode(t))
-            {
-                case TypeCode.Boolean: return "BIT";
-                case TypeCode.Byte: return "BYTE";
-                case TypeCode.Int16: return "SMALLINT";
-                case TypeCode.Int32: return "INTEGER";
-                case TypeCode.Single: return "REAL";
-                case TypeCode.Double: return "DOUBLE";
-                case TypeCode.DateTime: return "DATETIME";
-                default: return "MEMO";
-            }
-        }
         private static OleDbCommand InsertCommand(string tableName, DataTable source, OleDbConnection conn)
         {
             // One "?" a column, each filled from the row's column of the same name.
@@ -49,7 +35,7 @@ namespace CYLADOR
             // the column's .NET type.
             string schema="";
             foreach (DataColumn dc in SourceDS.Tables[0].Columns)
-                schema = schema+dc.ColumnName+" "+JetType(dc.DataType)+", ";
+                schema = schema+Base_Lib.DB.HelperDBFunctions.GenerateColumnTypeInfoToTableCreateModifSQL(dc.ColumnName, dc.DataType, dc.MaxLength, true)+", ";
             schema = schema.Substring(0,schema.Length-2);
             string connStr =
                 "Provider=Microsoft.Jet.OLEDB.4.0;"+@"Data Source=" + DataBaseName;
@@ -97,7 +83,7 @@ namespace CYLADOR
 
                 string schema="";
                 foreach (DataColumn dc in SourceDS.Tables[0].Columns)
-                    schema = schema+dc.ColumnName+" "+JetType(dc.DataType)+", ";
+                    schema = schema+Base_Lib.DB.HelperDBFunctions.GenerateColumnTypeInfoToTableCreateModifSQL(dc.ColumnName, dc.DataType, dc.MaxLength, true)+", ";
                 schema = schema.Substring(0,schema.Length-2);
                 string sql = "CREATE TABLE "+tableName+ " ( "+schema+")";
                 OleDbCommand cmd = new OleDbCommand(sql, conn);

@@ -493,7 +493,7 @@ namespace Base_Lib.DB
             }
         }
 
-        protected static string GenerateColumnTypeInfoToTableCreateModifSQL(string columnName,
+        public static string GenerateColumnTypeInfoToTableCreateModifSQL(string columnName,
             Type columnDataType, int maxLen, bool allowsNull)
         {
             StringBuilder strBuilder = new StringBuilder(200);

@@ -113,6 +113,8 @@ namespace Base_Lib.AsyncTasks
                     }
                     catch (Exception ex)
                     {
+                        // A task that could not run is reported as stopped, not as completed.
+                        _currTaskStopRequestedStatus = TaskStopRequestedStatus.TaskStopRequestedProgrammatically;
                         ExceptionProcessor.ProcessException(ex, false);
                     }
                 }

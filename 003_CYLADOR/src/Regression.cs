@@ -56,11 +56,6 @@ namespace CYLADOR
 				ySqr = ySqr + (y[loop] *y[loop]);
 	 
 			}
-            // Only the squared sums are rounded to two places, so slope and intercept use slightly
-            // altered sums of squares.
-            xSqr = Math.Round(xSqr,2);
-            ySqr = Math.Round(ySqr,2);
-            
             sumSQRx = xSqr - ((xSum * xSum)/x.Length);
             sumSQRy = ySqr - ((ySum * ySum)/x.Length);
             topFraction = (x.Length * xySum) - (xSum * ySum);

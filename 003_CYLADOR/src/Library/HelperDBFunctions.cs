@@ -218,9 +218,9 @@ namespace CYLADOR.Library
 
         public static string ToDBValue(DateTime date, bool useShortDateFormat)
         {
-            // The text is a fixed month-first date or a time wrapped in '#' delimiters. The
-            // non-short form holds only the time of day and drops the date.
-            return string.Format(@"#{0}#", date.ToString(useShortDateFormat ? "MM/dd/yyyy" : "HH:mm:ss",
+            // The text is a fixed month-first date wrapped in '#' delimiters; the non-short form
+            // adds the time of day.
+            return string.Format(@"#{0}#", date.ToString(useShortDateFormat ? "MM/dd/yyyy" : "MM/dd/yyyy HH:mm:ss",
                 System.Globalization.CultureInfo.InvariantCulture));
         }
     }

@@ -302,8 +302,8 @@ namespace CYLADOR
             // 
             // panel2
             // 
-            this.panel2.Controls.Add(this.panel1);
             this.panel2.Controls.Add(this.grpState);
+            this.panel2.Controls.Add(this.panel1);
             this.panel2.Location = new System.Drawing.Point(675, 56);
             this.panel2.Name = "panel2";
             this.panel2.Size = new System.Drawing.Size(330, 407);

@@ -83,7 +83,8 @@ namespace Base_Lib.UserControls.GridViews
         {
             // The disabled drawing only greys the look; it does not block clicks, so CellClick
             // handlers must check Enabled themselves.
-            if (!this.Enabled)
+            // Asks with the painted row's index: RowIndex is -1 while a shared row is painted.
+            if (!((_isButtonEnabled == null) || _isButtonEnabled(rowIndex)))
             {
 
                 // Each part is drawn only when the grid asks for it, as the base class does, so

@@ -176,6 +176,11 @@ namespace CYLADOR.SpirometryData.DataProviders.DeletedClassesForAssemblyLoading
                     // compare against this name to spot the plug-in assembly.
                     this._loadedAssemblyName = System.Reflection.AssemblyName.GetAssemblyName(this.LoadedAssemblyPath);
 
+                    // With no type name given, loading the plug-in here fires Domain_AssemblyLoad,
+                    // whose callback sets the name before the object is created.
+                    if (this.ExtractedTypeFullName == null)
+                        Assembly.LoadFrom(this.LoadedAssemblyPath);
+
                     retVal = appDomain.CreateInstanceFrom(this.LoadedAssemblyPath, this.ExtractedTypeFullName).Unwrap();
 
                     // * Executes Code to make sure no failure due to not being able to find loaded assemblies shall be repported.
